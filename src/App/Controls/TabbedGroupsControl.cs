@@ -1,0 +1,2617 @@
+/*
+ * Hosts pages in groups of tabs inside a Windows Forms UserControl, and exposes appearance,
+ * caption and shortcut settings as designer properties. Many of the appearance setters compare the
+ * new value with the stored one and call Invalidate, so the control repaints only on a real
+ * change. Saved layouts arrive as a byte array, Base64 text or a file, and each is wrapped in a
+ * stream for LoadLayoutFromStream. That method positions an XmlTextReader on the first element and
+ * hands it to ReadLayoutXml, which first removes every current page. Saving runs the other way:
+ * file, then stream, then an XmlTextWriter, then WriteLayoutXml. Public events are raised through
+ * virtual On... methods that check for subscribers, and the external drag checks decide from those
+ * subscriptions whether a drop is accepted.
+ */
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Text;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace App.Controls
+{
+    [ToolboxBitmap(typeof(TabbedGroupsControl))]
+    public partial class TabbedGroupsControl : UserControl, ISupportInitialize
+    {
+        private Timer dragTimer;
+
+        private TabGroupLeaf selectedLeaf;
+
+        private TabbedPage activePage;
+
+        /// <summary>
+        /// Starts true, and AllowReorder reports this value.
+        /// </summary>
+        private bool allowReorder = true;
+
+        /// <summary>
+        /// Starts true, matching the DefaultValue(true) on ShowTabIcons, so the designer writes
+        /// nothing for it while it is unchanged.
+        /// </summary>
+        private bool showTabIcons = true;
+
+        /// <summary>
+        /// Starts true, matching the DefaultValue(true) on ShowDropShadow.
+        /// </summary>
+        private bool showDropShadow = true;
+
+        /// <summary>
+        /// Menu caption. The ampersand marks the following letter, C, as the mnemonic, and the
+        /// initial text equals the DefaultValue on CloseText, so the designer does not persist it
+        /// unless it is edited.
+        /// </summary>
+        private string closeText = "&Close";
+
+        /// <summary>
+        /// Has no initializer, so it holds Keys.None (zero) until CloseKey is assigned.
+        /// </summary>
+        private Keys closeKey;
+
+        private bool initializing;
+
+        /// <summary>
+        /// Has no initializer, so it starts at the zero value of SelectionFlags. It is written
+        /// through the SelectionMode setter, which SelectPagesByFlags and EndInit also use.
+        /// </summary>
+        private SelectionFlags selectionMode;
+
+        /// <summary>
+        /// Starts at 0, which is also the DefaultValue on MinGroupWidth.
+        /// </summary>
+        private int minGroupWidth = 0;
+
+        /// <summary>
+        /// Starts at 0, matching the DefaultValue on MinGroupHeight.
+        /// </summary>
+        private int minGroupHeight = 0;
+
+        /// <summary>
+        /// Starts true. The AllowFloating setter writes it only when the value differs and does not
+        /// trigger a repaint.
+        /// </summary>
+        private bool allowFloating = true;
+
+        /// <summary>
+        /// Read and written through DisplayMode, whose setter repaints the control and its children
+        /// when the mode changes.
+        /// </summary>
+        private TabDisplayMode displayMode;
+
+        /// <summary>
+        /// Null until HostType is assigned. It is stored as given, with no check on the type.
+        /// </summary>
+        private Type hostType;
+
+        private bool dirty;
+
+        private App.Skins.VisualStyle style;
+
+        /// <summary>
+        /// Holds the value reported by the Shape property.
+        /// </summary>
+        private App.Theming.ContentCollection shape;
+
+        /// <summary>
+        /// Selects how '&amp;' mnemonics in drawn text are treated. It is changed through
+        /// HotkeyPrefix, which repaints on change.
+        /// </summary>
+        private HotkeyPrefix hotkeyPrefix;
+
+        /// <summary>
+        /// One of three separate render styles, along with groupRenderStyle and pageRenderStyle.
+        /// Each has its own property, and each property repaints the whole control tree when its
+        /// value changes.
+        /// </summary>
+        private TabRenderStyle renderStyle;
+
+        private TabRenderStyle groupRenderStyle;
+
+        private TabRenderStyle pageRenderStyle;
+
+        private bool showCloseButtons = false;
+
+        /// <summary>
+        /// Holds a reference to a shared ImageList, not a copy of it. TabImages compares
+        /// references, so assigning the same list again does not repaint.
+        /// </summary>
+        private ImageList tabImages;
+
+        /// <summary>
+        /// Has no initializer, so it is false, and CanSplit returns it unchanged.
+        /// </summary>
+        private bool canSplit;
+
+        /// <summary>
+        /// Starts false. ShowTabStrip stores any assigned value directly, without comparing and
+        /// without repainting.
+        /// </summary>
+        private bool showTabStrip = false;
+
+        /// <summary>
+        /// The three group colour schemes start at the values named in their DefaultValue
+        /// attributes: SoftWhite, DarkEnhanced and SoftEnhanced.
+        /// </summary>
+        private GroupColorScheme groupColors = GroupColorScheme.SoftWhite;
+
+        private GroupColorScheme activeGroupColors = GroupColorScheme.DarkEnhanced;
+
+        private GroupColorScheme softGroupColors = GroupColorScheme.SoftEnhanced;
+
+        /// <summary>
+        /// Caption with an ampersand mnemonic on N. Like the other captions, it equals its
+        /// property's DefaultValue, so only edited captions are persisted.
+        /// </summary>
+        private string moveNextText = "Move to &Next Tab Group";
+
+        /// <summary>
+        /// Built by OR-ing the Control and Shift modifier flags with the F6 key code into one Keys
+        /// value, which is how Windows Forms represents a key chord.
+        /// </summary>
+        private Keys moveNextKey = Keys.Control | Keys.Shift | Keys.F6;
+
+        private string movePreviousText = "Move to &Previous Tab Group";
+
+        /// <summary>
+        /// The Control flag OR-ed with F6. It differs from moveNextKey only by the absent Shift
+        /// flag.
+        /// </summary>
+        private Keys movePreviousKey = Keys.Control | Keys.F6;
+
+        /// <summary>
+        /// Caption for the horizontal split command, with the mnemonic on H.
+        /// </summary>
+        private string newHorizontalText = "New &Horizontal Tab Group";
+
+        /// <summary>
+        /// Caption for the vertical split command, with the mnemonic on V.
+        /// </summary>
+        private string newVerticalText = "New &Vertical Tab Group";
+
+        private int suspendCount;
+
+        /// <summary>
+        /// Has no initializer, so it holds the zero value of TabColorScheme until TabColors is set.
+        /// </summary>
+        private TabColorScheme tabColors;
+
+        private TabColorScheme activeTabColors;
+
+        private TabColorScheme softTabColors;
+
+        /// <summary>
+        /// Starts false. ShowProminent assigns it without comparing and without repainting.
+        /// </summary>
+        private bool showProminent = false;
+
+        /// <summary>
+        /// Starts as black. TabBackColor stores new colours without invalidating, so a new value
+        /// shows only when something else causes a repaint.
+        /// </summary>
+        private Color tabBackColor = Color.Black;
+
+        private bool allowDetach;
+
+        /// <summary>
+        /// Starts as black, and TabForeColor likewise stores colours without repainting.
+        /// </summary>
+        private Color tabForeColor = Color.Black;
+
+        private TabGroupLeaf prominentLeaf;
+
+        /// <summary>
+        /// Caption with the mnemonic on m, read and written through ProminentText.
+        /// </summary>
+        private string prominentText = "Pro&minent";
+
+        /// <summary>
+        /// Starts false, matching the DefaultValue(false) on AllowRebalance.
+        /// </summary>
+        private bool allowRebalance = false;
+
+        /// <summary>
+        /// The Shift flag combined with F10. The same base key appears in newKey without a modifier
+        /// and in previousKey with Control and Shift, so the three chords differ only by their
+        /// modifiers.
+        /// </summary>
+        private Keys rebalanceKey = Keys.Shift | Keys.F10;
+
+        private string rebalanceText = "&Rebalance";
+
+        /// <summary>
+        /// The bare F10 key, with no modifier flags.
+        /// </summary>
+        private Keys newKey = Keys.F10;
+
+        /// <summary>
+        /// Starts as black. BorderColor stores new colours without invalidating.
+        /// </summary>
+        private Color borderColor = Color.Black;
+
+        private bool allowResize = false;
+
+        /// <summary>
+        /// Starts at -1, which equals the DefaultValue(-1) on DragThreshold, so the designer
+        /// persists it only when it is set to another number.
+        /// </summary>
+        private int dragThreshold = (-1);
+
+        private TabGroupStack activeStack;
+
+        /// <summary>
+        /// Starts true, matching the DefaultValue(true) on UseHorizontal.
+        /// </summary>
+        private bool useHorizontal = true;
+
+        /// <summary>
+        /// The Control flag combined with the Z key.
+        /// </summary>
+        private Keys nextKey = Keys.Control | Keys.Z;
+
+        /// <summary>
+        /// Control and Shift combined with F10.
+        /// </summary>
+        private Keys previousKey = Keys.Control | Keys.Shift | Keys.F10;
+
+        /// <summary>
+        /// Changed through ThemeStyle, which repaints the control and its children when the style
+        /// differs.
+        /// </summary>
+        private App.Skins.VisualStyle themeStyle;
+
+        private int resizeWidth;
+
+        private int resizeHeight;
+
+        private Timer animationTimer = null;
+
+        /// <summary>
+        /// Field initializers run during construction, so these three timestamps start at the
+        /// moment the control instance is created.
+        /// </summary>
+        private DateTime lastClick = DateTime.Now;
+
+        private DateTime lastResize = DateTime.Now;
+
+        private DateTime lastUpdate = DateTime.Now;
+
+        /// <summary>
+        /// Changing it through Orientation both repaints and raises ActiveLeafChanged.
+        /// </summary>
+        private App.Theming.DockAlignment orientation;
+
+        /// <summary>
+        /// Raised by OnActiveLeafChanged, with this control as the sender. The Orientation setter
+        /// triggers it.
+        /// </summary>
+        public event EventHandler ActiveLeafChanged;
+
+        /// <summary>
+        /// Raised by OnDirtyChanged, with this control as the sender.
+        /// </summary>
+        public event EventHandler DirtyChanged;
+
+        /// <summary>
+        /// allow is passed by reference so a handler can accept the drag by setting it to true.
+        /// With several subscribers, each handler sees the value left by the previous one, and the
+        /// caller reads the final value.
+        /// </summary>
+        public delegate void ExternalDragHandler(TabGroupLeaf tgl, TabStrip tc, DragEventArgs e, ref bool allow);
+        /// <summary>
+        /// AllowExternalDragEnter consults this first. A true result from its handlers accepts the
+        /// drag before the drop subscriptions are considered.
+        /// </summary>
+        public event ExternalDragHandler ExternalDragEnter;
+
+        /// <summary>
+        /// AllowExternalDragOver returns whatever its handlers leave in allow. Without subscribers
+        /// the result is false.
+        /// </summary>
+        public event ExternalDragHandler ExternalDragOver;
+
+        /// <summary>
+        /// OnExternalDrop passes a null DragEventArgs, so handlers must not assume e is set.
+        /// </summary>
+        public delegate void ExternalDropHandler(TabGroupLeaf tgl, TabStrip tc, DropData dp, DragEventArgs e);
+        /// <summary>
+        /// Having any subscriber here makes AllowExternalDragEnter accept every external drag that
+        /// its own handlers did not accept, whatever the data contains.
+        /// </summary>
+        public event ExternalDropHandler ExternalDrop;
+
+        /// <summary>
+        /// Receives the unprocessed DragEventArgs, unlike the other drop handlers.
+        /// </summary>
+        public delegate void ExternalDropRawHandler(TabGroupLeaf tgl, TabStrip tc, DragEventArgs rawData);
+        /// <summary>
+        /// Having any subscriber here also makes AllowExternalDragEnter accept the drag
+        /// unconditionally.
+        /// </summary>
+        public event ExternalDropRawHandler ExternalDropRaw;
+
+        /// <summary>
+        /// OnExternalDropType passes a null DragEventArgs.
+        /// </summary>
+        public delegate void ExternalDropTypeHandler(TabGroupLeaf tgl, TabStrip tc, object data, DragEventArgs e);
+        /// <summary>
+        /// Subscribing to this alone accepts a drag in AllowExternalDragEnter only when the dragged
+        /// data carries a DropData object.
+        /// </summary>
+        public event ExternalDropTypeHandler ExternalDropType;
+
+        /// <summary>
+        /// Receives the reader in use, so a handler reads from its current position and moves it
+        /// forward.
+        /// </summary>
+        public delegate void GlobalLoadingHandler(System.Xml.XmlTextReader xmlIn);
+        public event GlobalLoadingHandler GlobalLoading;
+
+        /// <summary>
+        /// Receives the writer in use, so anything a handler writes becomes part of the same XML
+        /// document.
+        /// </summary>
+        public delegate void GlobalSavingHandler(System.Xml.XmlTextWriter xmlOut);
+        public event GlobalSavingHandler GlobalSaving;
+
+        public delegate void PageChangeHandler(TabbedPage tp);
+        public event PageChangeHandler PageChanged;
+
+        /// <summary>
+        /// One signature serves both PageCloseRequested and PageClosed, and both receive the same
+        /// kind of PageCloseEventArgs.
+        /// </summary>
+        public delegate void PageCloseRequestHandler(PageCloseEventArgs e);
+        public event PageCloseRequestHandler PageCloseRequested;
+
+        public event PageCloseRequestHandler PageClosed;
+
+        public delegate void PageContextMenuHandler(PageContextMenuEventArgs e);
+        public event PageContextMenuHandler PageContextMenu;
+
+        public delegate void PageLoadingHandler(PageLoadingEventArgs args);
+        public event PageLoadingHandler PageLoading;
+
+        public delegate void PageSavingHandler(PageSavingEventArgs args);
+        public event PageSavingHandler PageSaving;
+
+        public event EventHandler ProminentLeafChanged;
+
+        public delegate void ResizeFinishedHandler(TabGroupStack tgs);
+        public event ResizeFinishedHandler ResizeFinish;
+
+        /// <summary>
+        /// Returns whether the resize may start. With several subscribers, a multicast delegate
+        /// yields only the last handler's result, so earlier refusals are overwritten.
+        /// </summary>
+        public delegate bool ResizeStartHandler(TabGroupStack tgs);
+        /// <summary>
+        /// OnResizeStart returns true when nothing is subscribed, so resizing is allowed by
+        /// default.
+        /// </summary>
+        public event ResizeStartHandler ResizeStart;
+
+        public delegate void TabControlCreatedHandler(TabStrip tc);
+        public event TabControlCreatedHandler TabControlCreated;
+
+        public delegate void TabControlRemovedHandler(TabStrip tc);
+        public event TabControlRemovedHandler TabControlRemoved;
+
+        /// <summary>
+        /// Lets a subscriber supply a Type. OnTabControlType returns null when no one answers.
+        /// </summary>
+        public delegate Type TabControlTypeHandler();
+        public event TabControlTypeHandler TabControlType;
+
+        [Category("TabbedGroups")]
+        public TabGroupLeaf SelectedLeaf
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(TabGroupLeaf);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        [Category("TabbedGroups")]
+        public TabbedPage ActivePage
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(TabbedPage);
+            }
+        }
+
+        [Category("TabbedGroups")]
+        public bool AllowReorder
+        {
+            // NoInlining stops the JIT from inlining this accessor, so it always runs as its own
+            // call. The same attribute appears on every member here.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return allowReorder;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        [DefaultValue(true)]
+        [Category("TabbedGroups")]
+        public bool ShowTabIcons
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return showTabIcons;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(true)]
+        public bool ShowDropShadow
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return showDropShadow;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        /// <summary>
+        /// Localizable(true) makes the designer write this caption into per-culture resources
+        /// instead of plain code.
+        /// </summary>
+        [DefaultValue("&Close")]
+        [Category("Text String")]
+        [Localizable(true)]
+        public string CloseText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return closeText;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                closeText = value;
+            }
+        }
+
+        /// <summary>
+        /// The Shortcuts category groups all key properties together in the property grid.
+        /// </summary>
+        [Category("Shortcuts")]
+        public Keys CloseKey
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return closeKey;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                closeKey = value;
+            }
+        }
+
+        /// <summary>
+        /// The attribute names All as the default, and the designer compares against it when
+        /// deciding whether to persist the value.
+        /// </summary>
+        [Category("TabbedGroups")]
+        [DefaultValue(typeof(SelectionFlags), "All")]
+        public SelectionFlags SelectionMode
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return selectionMode;
+            }
+            // Equal values return early, so repeated assignments from SelectPagesByFlags or
+            // EndInit cause no repaint.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (selectionMode != value)
+                {
+                    selectionMode = value;
+                    // Passing true invalidates child controls as well, so every hosted tab strip
+                    // is redrawn, not only this control's own surface.
+                    Invalidate(true);
+                }
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(0)]
+        public int MinGroupWidth
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return minGroupWidth;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        [DefaultValue(0)]
+        [Category("TabbedGroups")]
+        public int MinGroupHeight
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return minGroupHeight;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        [Category("TabbedGroups")]
+        public bool AllowFloating
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return allowFloating;
+            }
+            // Writes only on change and does nothing else; no repaint or event follows.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (allowFloating != value)
+                {
+                    allowFloating = value;
+                }
+            }
+        }
+
+        [DefaultValue(typeof(TabDisplayMode), "ShowAll")]
+        [Category("TabbedGroups")]
+        public TabDisplayMode DisplayMode
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return displayMode;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // Compares before assigning, so setting the current mode again does not repaint
+                // anything.
+                if (displayMode != value)
+                {
+                    displayMode = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The (string)null cast selects one DefaultValueAttribute constructor, because a bare null
+        /// would match several overloads. Browsable(false) hides the property from the property
+        /// grid.
+        /// </summary>
+        [DefaultValue((string)null)]
+        [Browsable(false)]
+        public Type HostType
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return hostType;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                hostType = value;
+            }
+        }
+
+        [DefaultValue(typeof(App.Theming.ContentCollection), "Squares")]
+        [Category("TabbedGroups")]
+        public App.Theming.ContentCollection Shape
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return shape;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        /// <summary>
+        /// HotkeyPrefix from System.Drawing.Text decides whether an '&amp;' in drawn text
+        /// underlines the next letter, shows as text or is hidden. A change repaints the control
+        /// tree.
+        /// </summary>
+        [DefaultValue(typeof(HotkeyPrefix), "Show")]
+        [Category("TabbedGroups")]
+        public HotkeyPrefix HotkeyPrefix
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return hotkeyPrefix;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // Only a different value reaches the assignment and the Invalidate(true) call.
+                if (hotkeyPrefix != value)
+                {
+                    hotkeyPrefix = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        [DefaultValue(typeof(TabRenderStyle), "Standard")]
+        [Category("TabbedGroups")]
+        public TabRenderStyle RenderStyle
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return renderStyle;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // Same compare-then-repaint pattern as the other style setters: an equal value
+                // leaves the field and the display untouched.
+                if (renderStyle != value)
+                {
+                    renderStyle = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        [DefaultValue(typeof(TabRenderStyle), "EnhancedDark")]
+        [Category("TabbedGroups")]
+        public TabRenderStyle GroupRenderStyle
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return groupRenderStyle;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (groupRenderStyle != value)
+                {
+                    groupRenderStyle = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(typeof(TabRenderStyle), "Enhanced")]
+        public TabRenderStyle PageRenderStyle
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return pageRenderStyle;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (pageRenderStyle != value)
+                {
+                    pageRenderStyle = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        [DefaultValue(false)]
+        [Category("TabbedGroups")]
+        public bool ShowCloseButtons
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return showCloseButtons;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        /// <summary>
+        /// Compares references, so a different ImageList with the same images still counts as a
+        /// change and repaints.
+        /// </summary>
+        [Category("TabbedGroups")]
+        public ImageList TabImages
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return tabImages;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (tabImages != value)
+                {
+                    tabImages = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// An internal method rather than a property. It returns canSplit, which nothing in this
+        /// class assigns after construction.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal bool CanSplit()
+        {
+            return canSplit;
+        }
+
+        /// <summary>
+        /// Stores any value without comparing and without invalidating.
+        /// </summary>
+        [DefaultValue(false)]
+        [Category("TabbedGroups")]
+        public bool ShowTabStrip
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return showTabStrip;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                showTabStrip = value;
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(typeof(GroupColorScheme), "SoftWhite")]
+        public GroupColorScheme GroupColors
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return groupColors;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // On a change, repaints children too, because group colours affect the hosted
+                // strips.
+                if (groupColors != value)
+                {
+                    groupColors = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(typeof(GroupColorScheme), "DarkEnhanced")]
+        public GroupColorScheme ActiveGroupColors
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return activeGroupColors;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (activeGroupColors != value)
+                {
+                    activeGroupColors = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        [DefaultValue(typeof(GroupColorScheme), "SoftEnhanced")]
+        [Category("TabbedGroups")]
+        public GroupColorScheme SoftGroupColors
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return softGroupColors;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (softGroupColors != value)
+                {
+                    softGroupColors = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The DefaultValue repeats the field initializer exactly, which keeps an unchanged caption
+        /// out of designer output.
+        /// </summary>
+        [DefaultValue("Move to &Next Tab Group")]
+        [Localizable(true)]
+        [Category("Text String")]
+        public string MoveNextText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return moveNextText;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                moveNextText = value;
+            }
+        }
+
+        /// <summary>
+        /// Has no DefaultValue attribute, so the designer cannot treat any Keys value as the
+        /// default when deciding what to persist.
+        /// </summary>
+        [Category("Shortcuts")]
+        public Keys MoveNextKey
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return moveNextKey;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                moveNextKey = value;
+            }
+        }
+
+        [DefaultValue("Move to &Previous Tab Group")]
+        [Localizable(true)]
+        [Category("Text String")]
+        public string MovePreviousText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return movePreviousText;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                movePreviousText = value;
+            }
+        }
+
+        [Category("Shortcuts")]
+        public Keys MovePreviousKey
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return movePreviousKey;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                movePreviousKey = value;
+            }
+        }
+
+        [Localizable(true)]
+        [Category("Text String")]
+        [DefaultValue("New &Horizontal Tab Group")]
+        public string NewHorizontalText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return newHorizontalText;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                newHorizontalText = value;
+            }
+        }
+
+        [Localizable(true)]
+        [Category("Text String")]
+        [DefaultValue("New &Vertical Tab Group")]
+        public string NewVerticalText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return newVerticalText;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                newVerticalText = value;
+            }
+        }
+
+        /// <summary>
+        /// The DefaultValue is "SoftWhite", while the field starts at the enum's zero value.
+        /// </summary>
+        [DefaultValue(typeof(TabColorScheme), "SoftWhite")]
+        [Category("TabbedGroups")]
+        public TabColorScheme TabColors
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return tabColors;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (tabColors != value)
+                {
+                    tabColors = value;
+                    // Calls Invalidate() without true, so only this control's own surface is
+                    // invalidated and child controls are not asked to repaint. The two other tab
+                    // colour setters do the same.
+                    Invalidate();
+                }
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(typeof(TabColorScheme), "DarkEnhanced")]
+        public TabColorScheme ActiveTabColors
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return activeTabColors;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (activeTabColors != value)
+                {
+                    activeTabColors = value;
+                    Invalidate();
+                }
+            }
+        }
+
+        [DefaultValue(typeof(TabColorScheme), "SoftEnhanced")]
+        [Category("TabbedGroups")]
+        public TabColorScheme SoftTabColors
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return softTabColors;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (softTabColors != value)
+                {
+                    softTabColors = value;
+                    Invalidate();
+                }
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(false)]
+        public bool ShowProminent
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return showProminent;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                showProminent = value;
+            }
+        }
+
+        /// <summary>
+        /// A plain store. Because there is no Invalidate call, the new colour appears only on the
+        /// next repaint caused by something else.
+        /// </summary>
+        [Category("TabbedGroups")]
+        public Color TabBackColor
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return tabBackColor;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                tabBackColor = value;
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(true)]
+        public bool AllowDetach
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return allowDetach;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        [Category("TabbedGroups")]
+        public Color TabForeColor
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return tabForeColor;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                tabForeColor = value;
+            }
+        }
+
+        /// <summary>
+        /// Browsable(false) keeps the property out of the property grid, but it stays public to
+        /// code.
+        /// </summary>
+        [Browsable(false)]
+        public TabGroupLeaf ProminentLeaf
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return prominentLeaf;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        [DefaultValue("Pro&minent")]
+        [Localizable(true)]
+        [Category("Text String")]
+        public string ProminentText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return prominentText;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                prominentText = value;
+            }
+        }
+
+        [DefaultValue(false)]
+        [Category("TabbedGroups")]
+        public bool AllowRebalance
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return allowRebalance;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // Writes only on change. Nothing is repainted, since this flag affects no drawing
+                // here.
+                if (allowRebalance != value)
+                {
+                    allowRebalance = value;
+                }
+            }
+        }
+
+        [Category("Shortcuts")]
+        public Keys RebalanceKey
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return rebalanceKey;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                rebalanceKey = value;
+            }
+        }
+
+        [Localizable(true)]
+        [Category("Text String")]
+        [DefaultValue("&Rebalance")]
+        public string RebalanceText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return rebalanceText;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                rebalanceText = value;
+            }
+        }
+
+        [Category("Shortcuts")]
+        public Keys NewKey
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return newKey;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                newKey = value;
+            }
+        }
+
+        [Category("TabbedGroups")]
+        public Color BorderColor
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return borderColor;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                borderColor = value;
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(false)]
+        public bool AllowResize
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return allowResize;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // Same guarded write as AllowRebalance, with no repaint.
+                if (allowResize != value)
+                {
+                    allowResize = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The -1 default matches the field initializer. Any int, negative or not, passes through
+        /// the setter unchecked.
+        /// </summary>
+        [DefaultValue(-1)]
+        [Category("TabbedGroups")]
+        public int DragThreshold
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return dragThreshold;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (dragThreshold != value)
+                {
+                    dragThreshold = value;
+                }
+            }
+        }
+
+        [DefaultValue(typeof(App.Theming.DockAlignment), "Horizontal")]
+        [Category("TabbedGroups")]
+        public App.Theming.DockAlignment Orientation
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return orientation;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // On a change, the setter repaints and then notifies listeners, in that order.
+                if (orientation != value)
+                {
+                    orientation = value;
+                    Invalidate(true);
+                    // Raised after the field is updated, so a handler that reads Orientation
+                    // already sees the new value. Invalidate only queues the repaint, so painting
+                    // happens later on the message loop.
+                    OnActiveLeafChanged(EventArgs.Empty);
+                }
+            }
+        }
+
+        [Browsable(false)]
+        public TabGroupStack ActiveStack
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return activeStack;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(true)]
+        public bool UseHorizontal
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return useHorizontal;
+            }
+            // Assigns unconditionally and does not repaint.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                useHorizontal = value;
+            }
+        }
+
+        [Category("Shortcuts")]
+        public Keys NextKey
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return nextKey;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                nextKey = value;
+            }
+        }
+
+        [Category("Shortcuts")]
+        public Keys PreviousKey
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return previousKey;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                previousKey = value;
+            }
+        }
+
+        [Category("TabbedGroups")]
+        [DefaultValue(typeof(App.Skins.VisualStyle), "Office2007Blue")]
+        public App.Skins.VisualStyle ThemeStyle
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return themeStyle;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // Guarded like the other style setters, so reassigning the current theme costs
+                // nothing.
+                if (themeStyle != value)
+                {
+                    themeStyle = value;
+                    Invalidate(true);
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabbedGroupsControl()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabbedGroupsControl(App.Skins.VisualStyle style)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void InitializeControl()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnStackNotify(TabNotification.NotifyCode code)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void InitializeLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool HasContent(TabGroupStack stack, bool recurse)
+        {
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private TabGroupLeaf FindLeaf(TabGroupStack stack, bool recurse)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private TabGroupLeaf FindNotifiedLeaf(TabGroupStack stack, TabNotification notification, bool recurse)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void SetGroupWidth(int width)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ActivateNextGroup()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ReflowTabs()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ProcessNewCommand()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ProcessRebalanceCommand()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool CanProcessNew()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool CanProcessRebalance()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Forwards to UserControl.Dispose so the base class releases child controls and the window
+        /// handle, whether disposing is true or false.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldShowCloseButton()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldRenderBorder()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldAutoHide()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldCloseOnMiddleClick()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldPaintBackground()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldDrawFocus()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldLayoutOnResize()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldNotifyChanges()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldAnimateTabs()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldRestoreState()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldSkipHidden()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldPersistLayout()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected bool ShouldConfirmClose()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ApplyStyle()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ReloadState()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool ProcessShortcut(Keys keys)
+        {
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void NotifyTabs(TabNotification notification, bool recurse)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ApplyVisualStyle(App.Skins.VisualStyle visualStyle)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void NotifyStack(TabGroupStack stack, TabNotification notification)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void BroadcastNotify(TabNotification notification)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void CollapseStack(TabGroupStack stack)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabGroupLeaf FindLeafByType(Type type)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabGroupLeaf FindLeafByControl(Control cntl)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool TryRemovePage(TabbedPage tpRemove)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Builds a new list on every call, so a caller may remove pages while looping over the
+        /// result, as ReadLayoutXml does, without altering the list it enumerates.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<TabbedPage> GetAllPages()
+        {
+            List<TabbedPage> tpCol = new List<TabbedPage>();
+            return tpCol;
+        }
+
+        /// <summary>
+        /// Also returns a newly created list each time, so changing it does not affect the control.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<TabGroupLeaf> GetAllLeaves()
+        {
+            List<TabGroupLeaf> tglCol = new List<TabGroupLeaf>();
+            return tglCol;
+        }
+
+        /// <summary>
+        /// RemoveControl treats a null result as meaning the control is not itself a page, and then
+        /// searches its children.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabbedPage FindPageByControl(Control cntl)
+        {
+            return default(TabbedPage);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabGroupLeaf FindLeafByPage(TabbedPage pageThis)
+        {
+            return default(TabGroupLeaf);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowPage(TabbedPage pageThis)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void AddControl(Control cntl = null)
+        {
+        }
+
+        /// <summary>
+        /// Removes the page that hosts a control. If the control is not a page, it descends through
+        /// its children until it finds controls that are. For example, a panel holding two page
+        /// controls produces two recursive calls, each of which reaches TryRemovePage for its own
+        /// page.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RemoveControl(Control cntl)
+        {
+            // A null argument throws before any lookup, so the recursion never receives null from
+            // a caller.
+            if (cntl == null)
+            {
+                throw new ArgumentException("cntl");
+            }
+            TabbedPage pageRemove = FindPageByControl(cntl);
+            // No page wraps this control directly, so its children are searched instead. The
+            // container itself is never removed.
+            if (pageRemove == default(TabbedPage))
+            {
+                for (int i = 0; i < cntl.Controls.Count; i++)
+                {
+                    // Skips null entries so the recursive call's null check is not triggered by an
+                    // empty slot.
+                    if (cntl.Controls[i] != default(Control))
+                    {
+                        RemoveControl(cntl.Controls[i]);
+                    }
+                }
+                // Returns after the children so the container, which has no page, is not passed to
+                // TryRemovePage.
+                return;
+            }
+            // A direct match. Child controls are not searched further, because removing the page
+            // takes its contents with it.
+            TryRemovePage(pageRemove);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool ContainsControl(Control cntl)
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool CanRemovePage(TabbedPage tpRemove)
+        {
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool TryRemoveControl(Control cntlRemove)
+        {
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabGroupStack FindStackByPage(TabbedPage pageSearch)
+        {
+            return default(TabGroupStack);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RemoveLeaf(TabGroupLeaf tgl)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ClearLeaves()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabGroupLeaf GetDefaultLeaf()
+        {
+            return default(TabGroupLeaf);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabGroupLeaf GetLeafForPage(TabbedPage page)
+        {
+            return default(TabGroupLeaf);
+        }
+
+        /// <summary>
+        /// Wraps the array in a MemoryStream that starts at position 0 and is disposed once parsing
+        /// returns. An empty array gives a zero-length stream, which LoadLayoutFromStream ignores
+        /// without changing the layout.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LoadLayoutFromBytes(byte[] buffer)
+        {
+            if (buffer == null)
+            {
+                throw new ArgumentNullException("buffer");
+            }
+            using (MemoryStream stream = new MemoryStream(buffer))
+            {
+                LoadLayoutFromStream(stream);
+            }
+        }
+
+        /// <summary>
+        /// Expects Base64 text of the layout bytes. An empty string returns at once and leaves the
+        /// current pages in place, while malformed Base64 makes Convert.FromBase64String throw a
+        /// FormatException before anything is removed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LoadLayoutFromString(string strFrameString)
+        {
+            if (strFrameString == null)
+            {
+                throw new ArgumentNullException("strFrameString");
+            }
+            if (strFrameString.Length > 0)
+            {
+                // The parameterless MemoryStream is expandable, so the decoded bytes can be
+                // written into it.
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    byte[] frames = Convert.FromBase64String(strFrameString);
+                    stream.Write(frames, 0, frames.Length);
+                    // Write leaves the position at the end of the data. Rewinding is required, or
+                    // the reader would start at the end and find no element. For example, 120
+                    // decoded bytes leave the position at 120, and Seek resets it to 0.
+                    stream.Seek(0, SeekOrigin.Begin);
+                    LoadLayoutFromStream(stream);
+                }
+            }
+        }
+
+        /// <summary>
+        /// FileMode.Open throws if the file does not exist, and FileAccess.Read opens it without
+        /// write access. The using block closes the file once parsing finishes or throws.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LoadLayoutFromFile(string filename)
+        {
+            if (filename == null)
+            {
+                throw new ArgumentNullException("filename");
+            }
+            using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
+            {
+                LoadLayoutFromStream(fs);
+            }
+        }
+
+        /// <summary>
+        /// Reading Length requires a seekable stream; a non-seekable stream throws
+        /// NotSupportedException here. Parsing starts at the stream's current position, not
+        /// necessarily at its beginning, and a zero-length stream leaves the layout untouched.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LoadLayoutFromStream(Stream stream)
+        {
+            if (stream == null)
+            {
+                throw new ArgumentNullException("stream");
+            }
+            if (stream.Length > 0)
+            {
+                // The reader is not in a using block, so the stream's lifetime stays with whoever
+                // passed it in.
+                XmlTextReader xmlIn = new XmlTextReader(stream);
+                // Dropping whitespace nodes means indented files, such as those WriteLayoutXml
+                // produces, read the same as compact ones.
+                xmlIn.WhitespaceHandling = WhitespaceHandling.None;
+                // With a null resolver the reader does not fetch external resources, such as a
+                // DTD, that the document refers to.
+                xmlIn.XmlResolver = null;
+                // Before the first Read the node type is None, so the loop always reads at least
+                // once. For example, with "<?xml ...?><Layout>", the first Read gives the
+                // declaration and the second gives the element, which ends the loop.
+                while (xmlIn.NodeType != XmlNodeType.Element)
+                {
+                    if (!xmlIn.Read())
+                    {
+                        // Reaching the end of the input without any element, for example a stream
+                        // holding only a comment, ends the load with this exception.
+                        throw new ApplicationException("Invalid layout file - no element");
+                    }
+                }
+                // The reader now sits on the root element, which is where ReadLayoutXml and any
+                // GlobalLoading handler expect to begin.
+                ReadLayoutXml(xmlIn);
+            }
+        }
+
+        /// <summary>
+        /// Clears every existing page first, then closes the page dialog. Because both steps come
+        /// before the null check, passing null still empties the control.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ReadLayoutXml(XmlTextReader xmlIn)
+        {
+            // Iterates the separate list returned by GetAllPages, so removing pages inside the
+            // loop does not change the sequence being enumerated.
+            foreach (TabbedPage tpRemove in GetAllPages())
+            {
+                TryRemovePage(tpRemove);
+            }
+            ClosePageDialog();
+            if (xmlIn == default(XmlTextReader))
+            {
+                return;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SaveState()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RestoreState()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CollapseAll()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ExpandAll()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SplitHorizontal()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SplitVertical()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MergeAllLeaves()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CloseActiveLeaf()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MoveToNextGroup()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MoveToPreviousGroup()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void FocusNextPage()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void FocusPreviousPage()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowPageMenu()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HidePageMenu()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowAllPages()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HideAllPages()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ResetDrag()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CancelDrag()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void BeginResize()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void EndResize()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ToggleProminent()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SortPages()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ReverseLeaves()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LockLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void UnlockLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RebalanceGroups()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ResizeAllGroups()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RefreshTheme()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RefreshCaptions()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ResetSelection()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SelectFirstPage()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SelectLastPage()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void DetachPage()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void DockPage()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void FloatPage()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MinimizeGroup()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MaximizeGroup()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RestoreGroup()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void FlushLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ValidateLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void NormalizeLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SnapshotLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RevertLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CommitLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void AnimateTransition()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void StopAnimation()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void PauseLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public new void ResumeLayout()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void TrimEmptyLeaves()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ClosePageDialog()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void BeginInit()
+        {
+        }
+
+        /// <summary>
+        /// Shorthand for SelectPagesByFlags with All. It goes through the same guarded setter, so
+        /// nothing repaints if All is already set.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SelectAllPages()
+        {
+            SelectPagesByFlags(SelectionFlags.All);
+        }
+
+        /// <summary>
+        /// Assigns through the SelectionMode property rather than the field, so the change check
+        /// and the Invalidate(true) repaint both apply.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SelectPagesByFlags(SelectionFlags flags)
+        {
+            SelectionMode = flags;
+        }
+
+        /// <summary>
+        /// Completes ISupportInitialize, which designer code calls after setting properties. It
+        /// sends the enum's zero value through SelectPagesByFlags, so SelectionMode ends at that
+        /// value and the control repaints only if it differed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void EndInit()
+        {
+            SelectPagesByFlags(default(SelectionFlags));
+        }
+
+        /// <summary>
+        /// Delegates to the parameterless EndInit, so both overloads end in the same state.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void EndInit(bool events)
+        {
+            EndInit();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabGroupLeaf GetFirstLeaf()
+        {
+            return default(TabGroupLeaf);
+        }
+
+        /// <summary>
+        /// A null current throws ArgumentNullException before any search.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabGroupLeaf GetNextLeaf(TabGroupLeaf current)
+        {
+            if (current == default(TabGroupLeaf))
+            {
+                throw new ArgumentNullException("current");
+            }
+            return default(TabGroupLeaf);
+        }
+
+        /// <summary>
+        /// Null is rejected the same way as in GetNextLeaf.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TabGroupLeaf GetPreviousLeaf(TabGroupLeaf current)
+        {
+            if (current == default(TabGroupLeaf))
+            {
+                throw new ArgumentNullException("current");
+            }
+            return default(TabGroupLeaf);
+        }
+
+        /// <summary>
+        /// The parameterless form is the non-recursive refresh, equivalent to RefreshAll(false).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RefreshAll()
+        {
+            RefreshAll(false);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RefreshAll(bool recurse)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public byte[] SaveLayoutToBytes()
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string SaveLayoutToString()
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SaveLayoutToFile(string filename)
+        {
+        }
+
+        /// <summary>
+        /// FileMode.Create replaces an existing file, truncating it, or creates a new one. The
+        /// using block closes the file even if writing throws.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SaveLayoutToFile(string filename, Encoding encoding)
+        {
+            using (FileStream fs = new FileStream(filename, FileMode.Create, FileAccess.Write))
+            {
+                SaveLayoutToStream(fs, encoding);
+            }
+        }
+
+        /// <summary>
+        /// A null encoding makes XmlTextWriter write UTF-8. Disposing the writer flushes buffered
+        /// output and also closes the stream it was given, so that stream cannot be used
+        /// afterwards.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SaveLayoutToStream(Stream stream, Encoding encoding)
+        {
+            using (XmlTextWriter xmlOut = new XmlTextWriter(stream, encoding))
+            {
+                WriteLayoutXml(xmlOut);
+            }
+        }
+
+        /// <summary>
+        /// Debug.Assert is compiled only into DEBUG builds, so in release builds a null writer goes
+        /// on to the next line, which throws NullReferenceException.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteLayoutXml(XmlTextWriter xmlOut)
+        {
+            Debug.Assert(xmlOut != default(XmlTextWriter));
+            // Indented output puts each element on its own line. LoadLayoutFromStream ignores that
+            // whitespace when reading the file back.
+            xmlOut.Formatting = Formatting.Indented;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void HandleLoad(object sender, EventArgs e)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void HandleLeave(object sender, EventArgs e)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void HandleTimerTick(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Passes this control as the sender. The null check means nothing is raised when no one is
+        /// subscribed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnActiveLeafChanged(EventArgs e)
+        {
+            if (ActiveLeafChanged != default(EventHandler))
+            {
+                ActiveLeafChanged(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Same pattern: raised only when DirtyChanged has subscribers, with this control as the
+        /// sender.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnDirtyChanged(EventArgs e)
+        {
+            if (DirtyChanged != default(EventHandler))
+            {
+                DirtyChanged(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Decides whether an external drag may enter, in a fixed order. First, ExternalDragEnter
+        /// handlers may accept it. Second, any subscriber to ExternalDrop or ExternalDropRaw
+        /// accepts it. Third, an ExternalDropType subscriber accepts it only when the data holds
+        /// DropData. For example, with only ExternalDropType subscribed and plain text dragged, the
+        /// result is false.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool AllowExternalDragEnter(TabGroupLeaf tgl, TabStrip tc, DragEventArgs e)
+        {
+            bool allow = false;
+            try
+            {
+                if (ExternalDragEnter != default(ExternalDragHandler))
+                {
+                    // allow starts false and is read back after every handler has run, so the last
+                    // handler's write decides.
+                    ExternalDragEnter(tgl, tc, e, ref allow);
+                    if (allow)
+                    {
+                        return true;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // An exception from a handler is logged and swallowed, so the checks on the drop
+                // subscriptions below still run. Debug.WriteLine emits output only in DEBUG
+                // builds.
+                Debug.WriteLine("Exception in '" + GetType().Name + ".OnExternalDrag' - " + ex.Message);
+            }
+            // These two subscriptions accept any data, because their handlers receive the drop
+            // regardless of its format.
+            if (ExternalDrop != default(ExternalDropHandler))
+            {
+                return true;
+            }
+            if (ExternalDropRaw != default(ExternalDropRawHandler))
+            {
+                return true;
+            }
+            if (ExternalDropType != default(ExternalDropTypeHandler))
+            {
+                // Checks for null data before calling GetDataPresent, so a drag with no data
+                // object cannot throw here.
+                if (e.Data != default(IDataObject))
+                {
+                    if (e.Data.GetDataPresent(typeof(DropData)))
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Unlike the enter check, this has no fallback: without handlers the answer is false. If a
+        /// handler throws, the method returns whatever allow held at that moment, which may already
+        /// be true.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool AllowExternalDragOver(TabGroupLeaf tgl, TabStrip tc, DragEventArgs e)
+        {
+            bool allow = false;
+            try
+            {
+                if (ExternalDragOver != default(ExternalDragHandler))
+                {
+                    ExternalDragOver(tgl, tc, e, ref allow);
+                }
+            }
+            catch (Exception ex)
+            {
+                Debug.WriteLine("Exception in '" + GetType().Name + ".OnExternalLeafDrag' - " + ex.Message);
+            }
+            return allow;
+        }
+
+        /// <summary>
+        /// Calls the handlers with a null DragEventArgs, so handlers must not use e when the drop
+        /// arrives through this path.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnExternalDrop(TabGroupLeaf tgl, TabStrip tc, DropData dp)
+        {
+            if (ExternalDrop != default(ExternalDropHandler))
+            {
+                ExternalDrop(tgl, tc, dp, default(DragEventArgs));
+            }
+        }
+
+        /// <summary>
+        /// Passes the original DragEventArgs through unchanged.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnExternalDropRaw(TabGroupLeaf tgl, TabStrip tc, DragEventArgs rawData)
+        {
+            if (ExternalDropRaw != default(ExternalDropRawHandler))
+            {
+                ExternalDropRaw(tgl, tc, rawData);
+            }
+        }
+
+        /// <summary>
+        /// Like OnExternalDrop, this supplies null for the DragEventArgs.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnExternalDropType(TabGroupLeaf tgl, TabStrip tc, object data)
+        {
+            if (ExternalDropType != default(ExternalDropTypeHandler))
+            {
+                ExternalDropType(tgl, tc, data, default(DragEventArgs));
+            }
+        }
+
+        /// <summary>
+        /// Hands the reader to subscribers at its current position. Whatever they consume is no
+        /// longer available to the caller.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnGlobalLoading(System.Xml.XmlTextReader xmlIn)
+        {
+            if (GlobalLoading != default(GlobalLoadingHandler))
+            {
+                GlobalLoading(xmlIn);
+            }
+        }
+
+        /// <summary>
+        /// Subscribers write straight into the layout document being produced.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnGlobalSaving(System.Xml.XmlTextWriter xmlOut)
+        {
+            if (GlobalSaving != default(GlobalSavingHandler))
+            {
+                GlobalSaving(xmlOut);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnPageChanged(TabbedPage tp)
+        {
+            if (PageChanged != default(PageChangeHandler))
+            {
+                PageChanged(tp);
+            }
+        }
+
+        /// <summary>
+        /// The same event-args object goes to every handler, so a value one handler sets on it is
+        /// visible to the next.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnPageCloseRequested(PageCloseEventArgs e)
+        {
+            if (PageCloseRequested != default(PageCloseRequestHandler))
+            {
+                PageCloseRequested(e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnPageClosed(PageCloseEventArgs e)
+        {
+            if (PageClosed != default(PageCloseRequestHandler))
+            {
+                PageClosed(e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnPageContextMenu(PageContextMenuEventArgs e)
+        {
+            if (PageContextMenu != default(PageContextMenuHandler))
+            {
+                PageContextMenu(e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnPageLoading(PageLoadingEventArgs e)
+        {
+            if (PageLoading != default(PageLoadingHandler))
+            {
+                PageLoading(e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnPageSaving(PageSavingEventArgs e)
+        {
+            if (PageSaving != default(PageSavingHandler))
+            {
+                PageSaving(e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnProminentLeafChanged(EventArgs e)
+        {
+            if (ProminentLeafChanged != default(EventHandler))
+            {
+                ProminentLeafChanged(this, e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnResizeFinish(TabGroupStack tgs)
+        {
+            if (ResizeFinish != default(ResizeFinishedHandler))
+            {
+                ResizeFinish(tgs);
+            }
+        }
+
+        /// <summary>
+        /// Returns true when no handler is attached. With several handlers, only the last one's
+        /// return value is used.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual bool OnResizeStart(TabGroupStack tgs)
+        {
+            if (ResizeStart != default(ResizeStartHandler))
+            {
+                return ResizeStart(tgs);
+            }
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnTabSelectionChanged(TabStrip tabStrip, TabbedPage oldPage, TabbedPage newPage)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnTabControlCreated(TabStrip tc)
+        {
+            if (TabControlCreated != default(TabControlCreatedHandler))
+            {
+                TabControlCreated(tc);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnTabControlRemoved(TabStrip tc)
+        {
+            if (TabControlRemoved != default(TabControlRemovedHandler))
+            {
+                TabControlRemoved(tc);
+            }
+        }
+
+        /// <summary>
+        /// Without a subscriber, null is returned, so callers need to handle a missing Type.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual Type OnTabControlType()
+        {
+            if (TabControlType != default(TabControlTypeHandler))
+            {
+                return TabControlType();
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Wraps an arbitrary object for drag and drop. AllowExternalDragEnter checks for this
+        /// exact type with GetDataPresent when only ExternalDropType is subscribed.
+        /// </summary>
+        public class DropData
+        {
+            /// <summary>
+            /// Null when the parameterless constructor is used. Otherwise it holds the object
+            /// passed in, readable and replaceable through Tag.
+            /// </summary>
+            private object data;
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public DropData()
+            {
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public DropData(object tag)
+            {
+                data = tag;
+            }
+
+            public object Tag
+            {
+                [MethodImpl(MethodImplOptions.NoInlining)]
+                get
+                {
+                    return data;
+                }
+                [MethodImpl(MethodImplOptions.NoInlining)]
+                set
+                {
+                    data = value;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * Adds parameterless Refresh and Reset to TableBase; EmployeeNote derives from this class.
+ */
+namespace App.Records {
+    public class Employee : TableBase
+    {
+        public void Refresh()
+        {
+        }
+
+        public void Reset()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * Adds parameterless Refresh and Reset to TableBase; OrderDetail builds on this class.
+ */
+namespace App.Records {
+    public class Order2 : TableBase
+    {
+        public void Refresh()
+        {
+        }
+
+        public void Reset()
+        {
+        }
+    }
+}

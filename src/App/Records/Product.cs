@@ -1,0 +1,15 @@
+/*
+ * Adds parameterless Refresh and Reset to TableBase; ProductCategory derives from this class.
+ */
+namespace App.Records {
+    public class Product : TableBase
+    {
+        public void Refresh()
+        {
+        }
+
+        public void Reset()
+        {
+        }
+    }
+}

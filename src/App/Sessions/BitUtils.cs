@@ -1,0 +1,87 @@
+/*
+ * Provides static helpers that test, set and clear single bits of an int. TestBit looks its bit up
+ * in the BitMasks table with a 1-based index, while SetBitValue and SetBit shift 1 left by a
+ * 0-based bit number.
+ */
+using System.Net.Sockets;
+using System.Windows.Forms;
+using System.Diagnostics.CodeAnalysis;
+
+namespace App.Sessions
+{
+    /// <summary>
+    /// 编码工具
+    /// </summary>
+    public class BitUtils
+    {
+        /// <summary>
+        /// 位标记
+        /// </summary>
+        public static readonly uint[] BitMasks = {
+            0x0000001,
+            0x0000002,
+            0x0000004,
+            0x0000008,
+            0x0000010,
+            0x0000020,
+            0x0000040,
+            0x0000080,
+            0x0000100,
+            0x0000200,
+            0x0000400,
+            0x0000800,
+            0x0001000,
+            0x0002000,
+            0x0004000,
+            0x0008000,
+            0x0010000,
+            0x0020000,
+            0x0040000,
+            0x0080000,
+            0x0100000,
+            0x0200000,
+            0x0400000,
+            0x0800000,
+            0x1000000,
+            0x2000000,
+            0x4000000,
+            0x8000000,
+            0x10000000,
+            0x20000000,
+            0x40000000,
+            0x80000000
+        };
+        /// <summary>
+        /// 首位,从左向右是:32~1
+        /// </summary>
+        /// <param name="bit">位</param>
+        public static bool TestBit(int value, int bit)
+        {
+            // Indexes BitMasks with bit - 1, so bit must be 1 to 32 or an IndexOutOfRangeException
+            // is thrown; the &= changes only the local copy.
+            return (value &= (int)BitMasks[bit - 1]) == (int)BitMasks[bit - 1];
+        }
+        /// <param name="bit">位</param>
+        public static bool SetBit(int value, int bit, bool bSet)
+        {
+            // ANDs the input with its own updated form, then compares the result to the lone bit
+            // when bSet is true: SetBit(2, 1, true) gives 2 & 2 = 2 == 2, true, while SetBit(6, 1,
+            // true) gives 6, false.
+            value &= SetBitValue(value, bit, bSet);
+            if ((bool)bSet)
+                return value == ((int)1 << bit);
+            else
+                return value != ((int)1 << bit);
+        }
+        /// <param name="bit">位</param>
+        public static int SetBitValue(int value, int bit, bool bSet)
+        {
+            // An int shift uses only the low five bits of its count, so bit 32 acts as bit 0;
+            // SetBitValue(5, 1, true) returns 7 and SetBitValue(7, 0, false) returns 6.
+            if (bSet)
+                return (int)(value |= ((int)1) << bit);
+            else
+                return (int)(value &= ~(((int)1) << bit));
+        }
+    }
+}

@@ -1,0 +1,526 @@
+/*
+ * Holds the settings for one help export as properties and public fields, and derives every output
+ * path from the export folder and the help title. The path properties form a chain:
+ * TemporaryFolder returns strExportFolder, three properties append fixed subfolders to it, and
+ * four more append fixed subfolders to strExportSiteFolder, which is strExportFolder plus
+ * HelpTitle. The constructor creates Progress, ProjectSettings and Compiler, while Start and
+ * CopyFrom replace the remaining helper objects with new ones. Progress is reported through the
+ * ProgressChanged event by way of OnProgress, which hands back the handler's return value.
+ */
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using App.Records;
+using App.Sessions;
+
+namespace ChmBuilder
+{
+	public partial class ChmBuilder2
+	{
+		/// <summary>
+		/// The getter always returns the fixed literal name, so assigning this property never
+		/// changes what it reads.
+		/// </summary>
+		public string CompiledFileName
+		{
+			get
+			{
+				return "SWordes";
+			}
+			set
+			{
+			}
+		}
+		private string primaryText;
+		private string secondaryText;
+		private string exportFolder;
+		public bool EnableSearch
+		{
+			get
+			{
+				return this.enableSearch == true;
+			}
+			set
+			{
+				this.enableSearch = (value == true);
+			}
+		}
+		private bool enableSearch;
+		public int TopicLimit
+		{
+			get
+			{
+				return this.topicLimit;
+			}
+			set
+			{
+				this.topicLimit = value;
+			}
+		}
+		private int topicLimit;
+		public object ConfigurationData
+		{
+			get
+			{
+				return this.configurationData;
+			}
+			set
+			{
+				this.configurationData = value;
+			}
+		}
+		private object configurationData;
+		public object Metadata
+		{
+			get
+			{
+				return this.metadata;
+			}
+			set
+			{
+				this.metadata = value;
+			}
+		}
+		private object metadata;
+		public string ProjectName
+		{
+			get
+			{
+				return this.projectName;
+			}
+			set
+			{
+				this.projectName = value;
+			}
+		}
+		public string HelpTitle;
+		private string projectName;
+		public bool IncludeHidden;
+		private bool showProgress;
+		private bool useFullPaths;
+		/// <summary>
+		/// Always returns null.
+		/// </summary>
+		public TaskPlanner.TextPacking.ExportStatistics Summary
+		{
+			get
+			{
+				return null;
+			}
+		}
+		public bool UseFullPaths
+		{
+			get
+			{
+				return this.useFullPaths == true;
+			}
+			set
+			{
+				this.useFullPaths = (value == true);
+			}
+		}
+		public bool ShowProgress
+		{
+			get
+			{
+				return this.showProgress == true;
+			}
+			set
+			{
+				this.showProgress = (value == true);
+			}
+		}
+		public System.Windows.Forms.TreeView NavigationTree
+		{
+			get
+			{
+				return this.navigationTree;
+			}
+			set
+			{
+				this.navigationTree = value;
+			}
+		}
+		private System.Windows.Forms.TreeView navigationTree;
+		public List<TreeNode> TreeNodes
+		{
+			get
+			{
+				return this.treeNodes;
+			}
+			set
+			{
+				this.treeNodes = value;
+			}
+		}
+		private List<TreeNode> treeNodes;
+		public ExportSettings ProjectSettings;
+		public Encoding OutputEncoding
+		{
+			get
+			{
+				return this.outputEncoding;
+			}
+			set
+			{
+				this.outputEncoding = value;
+			}
+		}
+		private Encoding outputEncoding;
+		public int TopicCount;
+		public CompilerOptions Compiler;
+		public object CustomData
+		{
+			get
+			{
+				return this.customData;
+			}
+			set
+			{
+				this.customData = value;
+			}
+		}
+		private object customData;
+		private string cssFileName;
+		public int nLcid;
+		public bool bHaveFooter;
+		public bool bHaveHeader;
+		public string CssFileName
+		{
+			get
+			{
+				return this.cssFileName;
+			}
+			set
+			{
+				this.cssFileName = value;
+			}
+		}
+		public int ThumbnailWidth
+		{
+			get
+			{
+				return this.thumbnailWidth;
+			}
+			set
+			{
+				this.thumbnailWidth = value;
+			}
+		}
+		public int ThumbnailHeight
+		{
+			get
+			{
+				return this.thumbnailHeight;
+			}
+			set
+			{
+				this.thumbnailHeight = value;
+			}
+		}
+		private int thumbnailWidth;
+		private int thumbnailHeight;
+		/// <summary>
+		/// Defaults to 11 from the constructor.
+		/// </summary>
+		public int MaxDepth;
+		public bool AutoGenerateIndex;
+		public bool ExportImages;
+		public bool OverwriteExisting;
+		public int TopicIndex;
+		public string strHtmlTemplate;
+		public string FooterHtml;
+		public string HeaderHtml;
+		private string chmFullName;
+		/// <summary>
+		/// Values written here are stored in StylesheetPath, but the getter always returns null, so
+		/// an assigned value can only be read back through StylesheetPath.
+		/// </summary>
+		public string IndexFileName
+		{
+			get
+			{
+				return null;
+			}
+			set
+			{
+				StylesheetPath = value;
+			}
+		}
+		public string StylesheetPath;
+		public string strCHMFullName
+		{
+			get
+			{
+				return this.chmFullName;
+			}
+			set
+			{
+				this.chmFullName = value;
+			}
+		}
+		public object UserData;
+		/// <summary>
+		/// Set to false by both the constructor and Compile.
+		/// </summary>
+		public bool bChmOrWebpage;
+		public System.Windows.Forms.TreeView ContentsTree;
+		public ProjectOptions ExportOptions;
+		public ProjectFlags ContentsMap;
+		public ChmProjectCompiler WebContentPath;
+		public ExportFormat DocumentSource;
+		public ProgressTracker Progress;
+		public int PageWidth;
+		public int PageHeight;
+		public Point WindowLocation;
+		public int ImageQuality;
+		public int IndentSize;
+		public string TemplateName;
+		public List<string> IncludedFiles;
+		public List<string> ExcludedFiles;
+		public List<string> ImageFiles;
+		public List<ExportSection> Sections;
+		/// <summary>
+		/// Stores the value and then calls OnExportFolderChanged; the derived path properties are
+		/// recomputed on every get, so they reflect the new folder at once.
+		/// </summary>
+		public string strExportFolder
+		{
+			get
+			{
+				return this.exportFolder;
+			}
+			set
+			{
+				this.exportFolder = value;
+				this.OnExportFolderChanged();
+			}
+		}
+		private void OnExportFolderChanged()
+		{
+		}
+		/// <summary>
+		/// Every path below is built by plain concatenation with a backslash, so a strExportFolder
+		/// that already ends in a backslash produces a doubled separator.
+		/// </summary>
+		public string TemporaryFolder
+		{
+			get
+			{
+				string result;
+				result = this.strExportFolder;
+				return result;
+			}
+		}
+		public string LogFilePath
+		{
+			get
+			{
+				string result;
+				result = this.TemporaryFolder + "\\表格样式";
+				return result;
+			}
+		}
+		public string ProjectFilePath
+		{
+			get
+			{
+				string result;
+				result = this.TemporaryFolder + "\\表格样式\\LineArt";
+				return result;
+			}
+		}
+		public string HhcFilePath
+		{
+			get
+			{
+				string result;
+				result = this.TemporaryFolder + "\\表格样式\\TableHeader";
+				return result;
+			}
+		}
+		public string HhkFilePath
+		{
+			get
+			{
+				string result;
+				result = this.strExportSiteFolder + "\\Number";
+				return result;
+			}
+		}
+		public string HhpFilePath
+		{
+			get
+			{
+				string result;
+				result = this.strExportSiteFolder + "\\Number\\Bullets";
+				return result;
+			}
+		}
+		public string IndexHtmlPath
+		{
+			get
+			{
+				string result;
+				result = this.strExportSiteFolder + "\\Number\\Content";
+				return result;
+			}
+		}
+		public string DefaultPage
+		{
+			get
+			{
+				string result;
+				result = this.strExportSiteFolder + "\\Number\\Numbering";
+				return result;
+			}
+		}
+		/// <summary>
+		/// For example, strExportFolder "C:\Out" and HelpTitle "Guide" give "C:\Out\Guide", so
+		/// HhkFilePath becomes "C:\Out\Guide\Number"; a null HelpTitle concatenates as empty and
+		/// gives "C:\Out\".
+		/// </summary>
+		public string strExportSiteFolder
+		{
+			get
+			{
+				string result;
+				result = this.strExportFolder + "\\" + this.HelpTitle;
+				return result;
+			}
+		}
+		/// <summary>
+		/// Based on the application's base directory rather than the export folder, and joined
+		/// without a separator, relying on BaseDirectory ending in one.
+		/// </summary>
+		public string ImagesFolder
+		{
+			get
+			{
+				string result;
+				result = AppDomain.CurrentDomain.BaseDirectory + "Helper\\DruidToHTML";
+				return result;
+			}
+		}
+		public string ScriptsFolder
+		{
+			get
+			{
+				string result;
+				result = this.ImagesFolder + "\\DotNetZip.dll";
+				return result;
+			}
+		}
+		/// <summary>
+		/// Rebuilds the same path as ScriptsFolder and returns true only when that file exists on
+		/// disk.
+		/// </summary>
+		public bool IsExportComplete
+		{
+			get
+			{
+				if (!File.Exists(this.ImagesFolder + "\\DotNetZip.dll"))
+				{
+					return false;
+				}
+				return true;
+			}
+		}
+		/// <summary>
+		/// Progress and ProjectSettings are created before Compiler, so both are already set when
+		/// the Compiler receives this builder.
+		/// </summary>
+		public ChmBuilder2(bool showPreview = false)
+		{
+			this.bChmOrWebpage = false;
+			this.Progress = new ProgressTracker();
+			this.ProjectSettings = new ExportSettings();
+			this.Compiler = new CompilerOptions(this);
+			this.MaxDepth = 11;
+		}
+		/// <summary>
+		/// Replaces the four helper objects and Progress with new instances, which drops any state
+		/// the previous ones held; ProjectSettings and Compiler are kept.
+		/// </summary>
+		public void Start()
+		{
+			this.ContentsMap = new ProjectFlags();
+			this.WebContentPath = new ChmProjectCompiler();
+			this.DocumentSource = new ExportFormat();
+			this.ExportOptions = new ProjectOptions();
+			this.Progress = new ProgressTracker();
+		}
+		public void Stop()
+		{
+		}
+		/// <summary>
+		/// Joins folder, ProjectName and strCHMFullName, for example "C:\Out", "Proj" and "Help"
+		/// give "C:\Out\Proj\Help.chm"; it uses ProjectName, not HelpTitle, so it can differ from
+		/// strExportSiteFolder.
+		/// </summary>
+		public string GetDefaultTitle()
+		{
+			return this.strExportFolder + "\\" + this.ProjectName + "\\" + this.strCHMFullName + ".chm";
+		}
+		/// <summary>
+		/// Only resets bChmOrWebpage to false.
+		/// </summary>
+		public void Compile()
+		{
+			this.bChmOrWebpage = false;
+		}
+		/// <summary>
+		/// Sets AutoGenerateIndex to true and ExportImages to false, and replaces the same helpers
+		/// as Start; the outcome does not depend on the source argument.
+		/// </summary>
+		public void CopyFrom(ChmBuilder2 source)
+		{
+			this.AutoGenerateIndex = true;
+			this.ExportImages = false;
+			this.ContentsMap = new ProjectFlags();
+			this.WebContentPath = new ChmProjectCompiler();
+			this.DocumentSource = new ExportFormat();
+			this.ExportOptions = new ProjectOptions();
+			this.Progress = new ProgressTracker();
+		}
+		public void WriteFile(string strHtmlFullName, Encoding encoding)
+		{
+		}
+		/// <summary>
+		/// Always returns null.
+		/// </summary>
+		public Encoding DetectEncoding(string strHtmlFileFullName)
+		{
+			return null;
+		}
+		private object HandleProgress(object sender, QuintEventArgs e)
+		{
+			return null;
+		}
+		/// <summary>
+		/// Handlers return an object, which OnProgress passes back to its caller.
+		/// </summary>
+		public event ChmBuilder2.ExportProgressHandler ProgressChanged;
+		protected virtual object OnProgress(QuintEventArgs e)
+		{
+			// Copying the delegate to a local means an unsubscribe between the null check and the
+			// call cannot make the invocation hit null. With several subscribers, only the last
+			// handler's return value is kept.
+			ExportProgressHandler handler = this.ProgressChanged;
+			object result;
+			if (handler != null)
+			{
+				result = handler(this, e);
+			}
+			else
+			{
+				// Having no subscribers yields the same null as a handler that returns null.
+				result = null;
+			}
+			return result;
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System.Data.SqlClient;
+using System.Runtime.CompilerServices;
+using System.Web;
+using System.Windows.Forms;
+using System.Xml.Xsl;
+using DevExpress.Accessibility;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraRichEdit.Commands;
+using DevExpress.XtraRichEdit.Export;
+using DevExpress.XtraRichEdit.Model;
+using DevExpress.XtraRichEdit.Native;
+using DevExpress.XtraRichEdit.Utils;
+
+namespace DocumentCommands {
+    public class LoadDocumentSecondaryCommand : LoadDocumentCommand {
+        public LoadDocumentSecondaryCommand(IRichEditControl control) : base(control) {
+        }
+
+        /// <summary>
+        /// The state passed in is left exactly as received, because nothing here reads or sets it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void UpdateUIStateCore(DevExpress.Utils.Commands.ICommandUIState state) {
+		}
+
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void ExecuteCore ()
+        {
+		}
+	}
+}

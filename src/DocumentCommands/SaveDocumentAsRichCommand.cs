@@ -1,0 +1,39 @@
+/*
+ * Stands in for the editor's save-as command. The constructor only passes the control to the base,
+ * and both overrides have empty bodies that never call the base, so the inherited save-as logic is
+ * never reached.
+ */
+using System.Data.SqlClient;
+using System.Runtime.CompilerServices;
+using System.Web;
+using System.Windows.Forms;
+using System.Xml.Xsl;
+using DevExpress.Accessibility;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraRichEdit.Commands;
+using DevExpress.XtraRichEdit.Export;
+using DevExpress.XtraRichEdit.Model;
+using DevExpress.XtraRichEdit.Native;
+using DevExpress.XtraRichEdit.Utils;
+
+namespace DocumentCommands {
+    public class SaveDocumentAsRichCommand : SaveDocumentAsCommand {
+        public SaveDocumentAsRichCommand(IRichEditControl control) : base(control) {
+        }
+
+        /// <summary>
+        /// The state object is not written to, so its enabled and checked values stay as the caller
+        /// left them.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void UpdateUIStateCore(DevExpress.Utils.Commands.ICommandUIState state) {
+		}
+
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void ExecuteCore ()
+        {
+		}
+	}
+}

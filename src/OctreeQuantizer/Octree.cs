@@ -1,0 +1,59 @@
+/*
+ * Holds the root of a color octree and routes pixel inserts, palette building and palette lookups
+ * into it. SetPixel must be called for every pixel first, so that leaves collect color sums.
+ * GetPalette then averages each leaf into one entry and stamps the entry's index on the leaf.
+ * GetPixelIndex reads that index back for a pixel.
+ */
+using System.Collections.Generic;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using PinyinConversion.FileTypes;
+
+namespace OctreeQuantizer
+{
+    class Octree
+    {
+        private OctreeNodes.OctreeNode lastLeaf;
+        private int maxColorBits;
+        private OctreeNodes.OctreeNode previousNode;
+        private int leafCount;
+        private int levelCount;
+        private int previousColor;
+
+        internal OctreeNodes.OctreeNode[] NodesByLevel;
+        internal Octree(int colorBits)
+        {
+            maxColorBits = colorBits;
+            // One slot per possible node, 8 to the power colorBits: colorBits 3 gives 1 << 9 = 512
+            // slots. Only slot 0, the root, is filled.
+            NodesByLevel = new OctreeNodes.OctreeNode[1 << (colorBits * 3)];
+            NodesByLevel[0] = new OctreeNodes.OctreeNode(0, colorBits, this);
+        }
+        internal void AddLeaf(OctreeNodes.OctreeNode leaf)
+        {
+            lastLeaf = leaf;
+            leafCount++;
+        }
+        internal void Reduce()
+        {
+            int i;
+            for (i = 0; i < NodesByLevel.Length; i++) NodesByLevel[i] = null;
+        }
+        internal PinyinConversion.Imaging.Pixel[] GetPalette()
+        {
+            List<PinyinConversion.Imaging.Pixel> palette = new List<PinyinConversion.Imaging.Pixel>();
+            NodesByLevel[0].AddPixels(palette);
+            return palette.ToArray();
+        }
+        private void ResetLeafCount()
+        {
+            levelCount--;
+            leafCount = 1 << ((maxColorBits - 1) * 3);
+        }
+        internal unsafe int GetPixelIndex(PinyinConversion.Imaging.Pixel* pixel)
+        {
+            return NodesByLevel[0].FindChildIndex(pixel, 0);
+        }
+        internal unsafe void SetPixel(PinyinConversion.Imaging.Pixel* pixel) { NodesByLevel[0].InsertPixel(pixel, 0, this); }
+    }
+}

@@ -1,0 +1,24 @@
+/*
+ * A ThemedButton subclass whose background painting is overridden to draw nothing.
+ */
+using System.Windows.Forms;
+using App.Controls;
+
+namespace Painting
+{
+	internal class BackgroundPainter : ThemedButton
+	{
+		private IconSet iconSet;
+
+		public BackgroundPainter(IconSet icons)
+		{
+		}
+
+		/// <summary>
+		/// Since base is never called, ThemedButton's background painting is skipped.
+		/// </summary>
+		protected override void OnPaintBackground(PaintEventArgs e)
+		{
+		}
+	}
+}

@@ -1,0 +1,35 @@
+/*
+ * Converts a document page size into a custom printer PaperSize, alongside the page-setup click
+ * entry point.
+ */
+using System;
+using System.Windows.Forms;
+
+using TXTextControl;
+
+using System.Drawing.Printing;
+
+namespace TX_Text_Control_Words
+{
+	/// <summary>
+	/// Provides customization for the page setup according to the page properties.
+	/// </summary>
+	public class PageSetup
+	{
+
+		public static void pageSetup_Click(object sender, EventArgs e, TextControl tc,
+		FileHandler fh)
+		{
+		}
+
+        private static PaperSize ToPaperSize(TXTextControl.PageSize pageSize, bool isInch)
+        {
+            // PaperSize expects hundredths of an inch, so sizes are read as that unit when isInch
+            // is true and as hundredths of a millimetre otherwise; 21000 becomes about 827.
+            PrinterUnit unit = isInch ? PrinterUnit.Display : PrinterUnit.HundredthsOfAMillimeter;
+            return new PaperSize("Custom",
+                PrinterUnitConvert.Convert((int) pageSize.Width, unit, PrinterUnit.Display),
+                PrinterUnitConvert.Convert((int) pageSize.Height, unit, PrinterUnit.Display));
+        }
+	}
+}
