@@ -1,0 +1,51 @@
+/*
+ * Types shared by several areas: the value-carrying event arguments and their handler
+ * delegates, the visual style of the controls, and the text/dock alignment.
+ */
+using System;
+
+namespace App.Skins
+{
+	/// <summary>Carries the values an event reports: the profile, the file path, a result and an item.</summary>
+	public class ValueEventArgs : EventArgs
+	{
+		public DocumentProfile dpd;
+		public string strFilePath;
+		public string nRet;
+		public object Item;
+
+		public ValueEventArgs()
+		{
+		}
+
+		public ValueEventArgs(object item)
+		{
+			Item = item;
+		}
+	}
+
+	public enum VisualStyle
+	{
+		Office2007Blue,
+		Office2007Black,
+		Office2007Silver,
+		MediaPlayerBlue,
+		MediaPlayerOrange,
+		MediaPlayerPurple,
+		Plain
+	}
+
+	public delegate void SelectionChangedHandler(object sender, ValueEventArgs e);
+	public delegate void ItemActivatedHandler(object sender, ValueEventArgs e);
+	public delegate void ViewChangedHandler(object sender, ValueEventArgs e);
+	public delegate void ToolItemEventHandler(object sender, ref ValueEventArgs e);
+}
+
+namespace App.Theming
+{
+	public enum DockAlignment
+	{
+		Horizontal,
+		Vertical
+	}
+}
