@@ -78,12 +78,14 @@ namespace App
 		private ToolStripSeparator separator4;
 		private ToolStripMenuItem menuItem8;
 		private ToolStripMenuItem menuItem9;
+		private List<FileItem> allItems = new List<FileItem>();
 
 		public FileItem CurrentItem
 		{
 			get
 			{
-				return null;
+				int nIndex = GetSelectedIndex();
+				return nIndex < 0 ? null : (FileItem)itemStore.Items[nIndex].Tag;
 			}
 		}
 
@@ -95,10 +97,12 @@ namespace App
 		{
 			get
 			{
-				return default(ViewMode);
+				return displayMode;
 			}
 			set
 			{
+				displayMode = value;
+				ApplyDisplayMode();
 			}
 		}
 
@@ -110,10 +114,12 @@ namespace App
 		{
 			get
 			{
-				return 0;
+				return zoomLevel;
 			}
 			set
 			{
+				zoomLevel = value;
+				UpdateLayout(true);
 			}
 		}
 
@@ -125,10 +131,12 @@ namespace App
 		{
 			get
 			{
-				return 0;
+				return rowHeight;
 			}
 			set
 			{
+				rowHeight = value;
+				UpdateLayout(true);
 			}
 		}
 
@@ -140,10 +148,12 @@ namespace App
 		{
 			get
 			{
-				return null;
+				return emptyText;
 			}
 			set
 			{
+				emptyText = value;
+				emptyLabel.Text = value;
 			}
 		}
 
@@ -155,10 +165,12 @@ namespace App
 		{
 			get
 			{
-				return 0;
+				return itemPadding;
 			}
 			set
 			{
+				itemPadding = value;
+				UpdateLayout(true);
 			}
 		}
 
@@ -170,10 +182,12 @@ namespace App
 		{
 			get
 			{
-				return 0;
+				return thumbnailWidth;
 			}
 			set
 			{
+				thumbnailWidth = value;
+				UpdateLayout(true);
 			}
 		}
 
@@ -185,10 +199,12 @@ namespace App
 		{
 			get
 			{
-				return true;
+				return showThumbnails;
 			}
 			set
 			{
+				showThumbnails = value;
+				UpdateLayout(true);
 			}
 		}
 
@@ -200,10 +216,11 @@ namespace App
 		{
 			get
 			{
-				return true;
+				return enableDrag;
 			}
 			set
 			{
+				enableDrag = value;
 			}
 		}
 
@@ -215,149 +232,425 @@ namespace App
 		{
 			get
 			{
-				return true;
+				return autoRefresh;
 			}
 			set
 			{
+				autoRefresh = value;
+				refreshTimer.Enabled = value;
 			}
 		}
 
 		public ItemBrowserControl()
 		{
+			InitializeComponent();
+			// Start at the values the DefaultValue attributes state; no date range filters yet.
+			displayMode = ViewMode.Icons;
+			zoomLevel = 3;
+			rowHeight = 32;
+			emptyText = "";
+			itemPadding = 24;
+			thumbnailWidth = 160;
+			autoRefresh = true;
+			startDate = DateTime.MinValue;
+			endDate = DateTime.MaxValue;
+			ApplyDisplayMode();
+			UpdateLayout(true);
+			RefreshView();
 		}
 
 		private void ItemBrowserControl_Load(object sender, EventArgs e)
 		{
+			refreshTimer.Enabled = autoRefresh;
+			LoadItems();
 		}
 
 		private void LoadItems()
 		{
+			if (isBusy || currentPath == null)
+				return;
+			isBusy = true;
+			try
+			{
+				allItems.Clear();
+				System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(currentPath);
+				// A missing folder leaves the list empty, so EmptyText shows.
+				if (dir.Exists)
+				{
+					foreach (System.IO.FileSystemInfo info in dir.GetFileSystemInfos())
+						allItems.Add(new FileItem(info));
+				}
+			}
+			finally
+			{
+				isBusy = false;
+			}
+			RefreshView();
 		}
 
 		private bool MatchesFilter(string name)
 		{
-			return true;
+			return searchBox.Text.Length == 0 || name.IndexOf(searchBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
 		}
 
 		private void RefreshView()
 		{
+			// Shows the loaded items that pass the name and date filter, sorted by name when a sort is
+			// set, and keeps the selected item selected. isBusy keeps the rebuild from raising SelectionChanged.
+			FileItem selected = CurrentItem;
+			List<FileItem> lst = allItems.FindAll(item => MatchesFilter(item.Name) && item.Modified >= startDate && item.Modified < endDate);
+			if (sortState.HasValue)
+			{
+				lst.Sort((a, b) => string.Compare(a.Name, b.Name, StringComparison.OrdinalIgnoreCase));
+				if (!sortState.Value)
+					lst.Reverse();
+			}
+			// An unchanged folder (the usual auto refresh) keeps the list as it is, scrolled where it was.
+			bool bSame = lst.Count == itemStore.Items.Count;
+			for (int i = 0; bSame && i < lst.Count; i++)
+			{
+				FileItem shown = (FileItem)itemStore.Items[i].Tag;
+				bSame = shown.Path == lst[i].Path && shown.Modified == lst[i].Modified && shown.Size == lst[i].Size;
+			}
+			if (bSame)
+			{
+				emptyLabel.Visible = !HasItems();
+				return;
+			}
+			isBusy = true;
+			itemStore.BeginUpdate();
+			ClearItems();
+			for (int i = 0; i < lst.Count; i++)
+			{
+				AddItem(lst[i], i);
+				if (selected != null && lst[i].Path == selected.Path)
+					itemStore.Items[i].Selected = true;
+			}
+			itemStore.EndUpdate();
+			isBusy = false;
+			emptyLabel.Visible = !HasItems();
 		}
 
 		private bool HasItems()
 		{
-			return true;
+			return itemStore.Items.Count > 0;
 		}
 
 		private void AddItem(FileItem item, int index)
 		{
+			ListViewItem lvi = new ListViewItem(item.Name);
+			lvi.SubItems.Add(item.IsFolder ? "" : item.Size.ToString("N0"));
+			lvi.SubItems.Add(item.Modified.ToString("g"));
+			lvi.Tag = item;
+			itemStore.Items.Insert(index, lvi);
 		}
 
 		private void UpdateLayout(bool force)
 		{
+			// Icons are 16 pixels a zoom step, or ThumbnailWidth wide with thumbnails; an ImageList takes 1 to 256.
+			int nSize = Math.Max(1, Math.Min(256, showThumbnails ? thumbnailWidth : zoomLevel * 16));
+			imageList.ImageSize = new Size(nSize, nSize);
+			// The small images set the height of a row in the list and details views.
+			imageBuffer1.Images.ImageSize = new Size(1, Math.Max(1, Math.Min(256, rowHeight)));
+			itemStore.TileSize = new Size(nSize + itemPadding * 6, nSize + itemPadding);
+			if (force)
+				itemStore.Invalidate();
 		}
 
 		private int GetSelectedIndex()
 		{
-			return 0;
+			return itemStore.SelectedIndices.Count > 0 ? itemStore.SelectedIndices[0] : -1;
 		}
 
 		private void ClearItems()
 		{
+			itemStore.Items.Clear();
 		}
 
 		public int GetItemCount()
 		{
-			return 0;
+			return itemStore.Items.Count;
 		}
 
 		public void NavigateTo(string strName)
 		{
+			currentPath = System.IO.Path.GetFullPath(strName);
+			currentName = System.IO.Path.GetFileName(currentPath);
+			LoadItems();
 		}
 
 		public void SelectItem(FileItem stvc, ViewMode evt = ViewMode.Default)
 		{
+			if (evt != ViewMode.Default)
+				DisplayMode = evt;
+			foreach (ListViewItem lvi in itemStore.Items)
+				lvi.Selected = stvc != null && ((FileItem)lvi.Tag).Path == stvc.Path;
 		}
 
 		public void SetViewMode(int nMode)
 		{
+			DisplayMode = (ViewMode)nMode;
 		}
 
 		private void ApplyDisplayMode()
 		{
+			switch (displayMode)
+			{
+				case ViewMode.List:
+				case ViewMode.Compact:
+				case ViewMode.Columns:
+					itemStore.View = View.List;
+					break;
+				case ViewMode.Tiles:
+				case ViewMode.Content:
+					itemStore.View = View.Tile;
+					break;
+				case ViewMode.Details:
+				case ViewMode.Grid:
+				case ViewMode.Timeline:
+					itemStore.View = View.Details;
+					break;
+				default:
+					itemStore.View = View.LargeIcon;
+					break;
+			}
+			UpdateMenuState();
 		}
 
 		private void UpdateMenuState()
 		{
+			menuItem1.Checked = displayMode == ViewMode.Icons;
+			menuItem2.Checked = displayMode == ViewMode.List;
+			menuItem3.Checked = displayMode == ViewMode.Tiles;
+			menuItem4.Checked = displayMode == ViewMode.Details;
+			menuItem5.Checked = displayMode == ViewMode.Thumbnails;
+			menuItem6.Checked = sortState.HasValue;
+			menuItem8.Checked = autoRefresh;
+			menuItem9.Enabled = CurrentItem != null && CurrentItem.IsFolder;
 		}
 
 		private void MenuItem1_Click(object sender, EventArgs e)
 		{
+			DisplayMode = ViewMode.Icons;
 		}
 
 		private void MenuItem2_Click(object sender, EventArgs e)
 		{
+			DisplayMode = ViewMode.List;
 		}
 
 		private void SearchBox_TextChanged(object sender, EventArgs e)
 		{
+			RefreshView();
 		}
 
 		private void RefreshTimer_Tick(object sender, EventArgs e)
 		{
+			if (autoRefresh)
+				LoadItems();
 		}
 
 		private void ClearButton_Click(object sender, EventArgs e)
 		{
+			startDate = DateTime.MinValue;
+			endDate = DateTime.MaxValue;
+			datePicker.Checked = false;
+			searchBox.Text = "";
+			RefreshView();
 		}
 
 		private void MenuItem3_Click(object sender, EventArgs e)
 		{
+			DisplayMode = ViewMode.Tiles;
 		}
 
 		private void MenuItem4_Click(object sender, EventArgs e)
 		{
+			DisplayMode = ViewMode.Details;
 		}
 
 		private void MenuItem5_Click(object sender, EventArgs e)
 		{
+			DisplayMode = ViewMode.Thumbnails;
 		}
 
 		private void MenuItem6_Click(object sender, EventArgs e)
 		{
+			// Sort by name: none, ascending, descending, then none again.
+			sortState = !sortState.HasValue ? true : sortState.Value ? false : (bool?)null;
+			RefreshView();
 		}
 
 		private void DatePicker_ValueChanged(object sender, EventArgs e)
 		{
+			// A checked date shows the items last written on that day.
+			startDate = datePicker.Checked ? datePicker.Value.Date : DateTime.MinValue;
+			endDate = datePicker.Checked ? startDate.AddDays(1) : DateTime.MaxValue;
+			RefreshView();
 		}
 
 		private void MenuItem7_Click(object sender, EventArgs e)
 		{
+			LoadItems();
 		}
 
 		private void MenuItem8_Click(object sender, EventArgs e)
 		{
+			AutoRefresh = !autoRefresh;
 		}
 
 		private void ContextMenu_Opening(object sender, CancelEventArgs e)
 		{
+			UpdateMenuState();
 		}
 
 		private void MenuItem9_Click(object sender, EventArgs e)
 		{
+			if (CurrentItem != null && CurrentItem.IsFolder)
+				NavigateTo(CurrentItem.Path);
 		}
 
 		public event SelectionChangedHandler SelectionChanged;
 
 		protected virtual void RaiseSelectionChanged(ValueEventArgs e)
 		{
+			SelectionChangedHandler handler = SelectionChanged;
+			if (handler != null)
+			{
+				handler(this, e);
+			}
 		}
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
 		{
+			components = new Container();
+			emptyLabel = new Label();
+			itemStore = new ItemStore();
+			imageBuffer1 = new ImageBuffer(components);
+			imageList = new ImageList(components);
+			contextMenu = new ContextMenuStrip(components);
+			menuItem1 = new ToolStripMenuItem();
+			menuItem2 = new ToolStripMenuItem();
+			menuItem3 = new ToolStripMenuItem();
+			menuItem4 = new ToolStripMenuItem();
+			menuItem5 = new ToolStripMenuItem();
+			menuItem6 = new ToolStripMenuItem();
+			menuItem7 = new ToolStripMenuItem();
+			menuItem8 = new ToolStripMenuItem();
+			menuItem9 = new ToolStripMenuItem();
+			separator1 = new ToolStripSeparator();
+			separator2 = new ToolStripSeparator();
+			separator3 = new ToolStripSeparator();
+			separator4 = new ToolStripSeparator();
+			searchLabel = new Label();
+			searchBox = new TextBox();
+			datePicker = new DateTimePicker();
+			clearButton = new Button();
+			refreshTimer = new System.Windows.Forms.Timer(components);
+			toolTip = new ToolTip(components);
+			contextMenu.SuspendLayout();
+			SuspendLayout();
+			//
+			// searchLabel, searchBox, datePicker, clearButton
+			//
+			searchLabel.Location = new Point(3, 6);
+			searchLabel.Size = new Size(48, 20);
+			searchLabel.Text = "Search:";
+			searchBox.Location = new Point(54, 3);
+			searchBox.Size = new Size(160, 20);
+			searchBox.TextChanged += new EventHandler(SearchBox_TextChanged);
+			toolTip.SetToolTip(searchBox, "Shows the items whose name contains this text");
+			datePicker.Location = new Point(220, 3);
+			datePicker.Size = new Size(130, 20);
+			datePicker.Format = DateTimePickerFormat.Short;
+			datePicker.ShowCheckBox = true;
+			datePicker.Checked = false;
+			datePicker.ValueChanged += new EventHandler(DatePicker_ValueChanged);
+			toolTip.SetToolTip(datePicker, "Shows the items last written on this day");
+			clearButton.Location = new Point(356, 2);
+			clearButton.Size = new Size(60, 23);
+			clearButton.Text = "Clear";
+			clearButton.Click += new EventHandler(ClearButton_Click);
+			//
+			// imageList, imageBuffer1
+			//
+			imageList.ColorDepth = ColorDepth.Depth32Bit;
+			//
+			// itemStore
+			//
+			itemStore.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			itemStore.Location = new Point(0, 28);
+			itemStore.Size = new Size(420, 272);
+			itemStore.HideSelection = false;
+			itemStore.MultiSelect = false;
+			itemStore.LargeImageList = imageList;
+			itemStore.SmallImageList = imageBuffer1.Images;
+			itemStore.ContextMenuStrip = contextMenu;
+			itemStore.Columns.Add("Name", 200);
+			itemStore.Columns.Add("Size", 80, HorizontalAlignment.Right);
+			itemStore.Columns.Add("Modified", 120);
+			itemStore.SelectedIndexChanged += (s, e) => { if (!isBusy && CurrentItem != null) RaiseSelectionChanged(new ValueEventArgs(CurrentItem)); };
+			itemStore.ItemDrag += (s, e) => { if (enableDrag) itemStore.DoDragDrop(new DataObject(DataFormats.FileDrop, new string[] { ((FileItem)((ListViewItem)e.Item).Tag).Path }), DragDropEffects.Copy); };
+			//
+			// emptyLabel: covers the list while it has no items
+			//
+			emptyLabel.Anchor = itemStore.Anchor;
+			emptyLabel.Bounds = itemStore.Bounds;
+			emptyLabel.BackColor = SystemColors.Window;
+			emptyLabel.ForeColor = SystemColors.GrayText;
+			emptyLabel.TextAlign = ContentAlignment.MiddleCenter;
+			//
+			// contextMenu: open, the view modes, sort, refresh and auto refresh
+			//
+			menuItem9.Text = "Open folder";
+			menuItem9.Click += new EventHandler(MenuItem9_Click);
+			menuItem1.Text = "Icons";
+			menuItem1.Click += new EventHandler(MenuItem1_Click);
+			menuItem2.Text = "List";
+			menuItem2.Click += new EventHandler(MenuItem2_Click);
+			menuItem3.Text = "Tiles";
+			menuItem3.Click += new EventHandler(MenuItem3_Click);
+			menuItem4.Text = "Details";
+			menuItem4.Click += new EventHandler(MenuItem4_Click);
+			menuItem5.Text = "Thumbnails";
+			menuItem5.Click += new EventHandler(MenuItem5_Click);
+			menuItem6.Text = "Sort by name";
+			menuItem6.Click += new EventHandler(MenuItem6_Click);
+			menuItem7.Text = "Refresh";
+			menuItem7.Click += new EventHandler(MenuItem7_Click);
+			menuItem8.Text = "Auto refresh";
+			menuItem8.Click += new EventHandler(MenuItem8_Click);
+			contextMenu.Items.AddRange(new ToolStripItem[] { menuItem9, separator4, menuItem1, menuItem2, menuItem3, menuItem4, menuItem5, separator1, menuItem6, separator2, menuItem7, separator3, menuItem8 });
+			contextMenu.Opening += new CancelEventHandler(ContextMenu_Opening);
+			//
+			// refreshTimer
+			//
+			refreshTimer.Interval = 2000;
+			refreshTimer.Tick += new EventHandler(RefreshTimer_Tick);
+			//
+			// ItemBrowserControl
+			//
+			Controls.Add(emptyLabel);
+			Controls.Add(itemStore);
+			Controls.Add(searchLabel);
+			Controls.Add(searchBox);
+			Controls.Add(datePicker);
+			Controls.Add(clearButton);
+			Name = "ItemBrowserControl";
+			Size = new Size(420, 300);
+			Load += new EventHandler(ItemBrowserControl_Load);
+			contextMenu.ResumeLayout(false);
+			ResumeLayout(false);
+			PerformLayout();
 		}
 	}
 	
@@ -379,22 +672,82 @@ namespace App
 
 		public OptionsDialog()
 		{
+			InitializeComponent();
+			// The radio button of the browser's current view starts checked.
+			RadioButton3.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.List;
+			RadioButton4.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.Details;
+			RadioButton2.Checked = !RadioButton3.Checked && !RadioButton4.Checked;
 		}
 
 		public void SetTitle(string strTitle)
 		{
+			Text = strTitle;
 		}
 
 		private void Button1_Click(object sender, EventArgs e)
 		{
+			// OK applies the chosen view to the browser.
+			BrowserControl.DisplayMode = RadioButton4.Checked ? ItemBrowserControl.ViewMode.Details : RadioButton3.Checked ? ItemBrowserControl.ViewMode.List : ItemBrowserControl.ViewMode.Icons;
+			DialogResult = DialogResult.OK;
+			Close();
 		}
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
 		{
+			components = new Container();
+			BrowserControl = new ItemBrowserControl();
+			RadioButton2 = new RadioButton();
+			RadioButton3 = new RadioButton();
+			RadioButton4 = new RadioButton();
+			Button1 = new Button();
+			Button2 = new Button();
+			SuspendLayout();
+			BrowserControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			BrowserControl.Location = new Point(8, 8);
+			BrowserControl.Size = new Size(424, 300);
+			RadioButton2.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			RadioButton2.Location = new Point(8, 316);
+			RadioButton2.Size = new Size(80, 24);
+			RadioButton2.Text = "Icons";
+			RadioButton3.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			RadioButton3.Location = new Point(92, 316);
+			RadioButton3.Size = new Size(80, 24);
+			RadioButton3.Text = "List";
+			RadioButton4.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			RadioButton4.Location = new Point(176, 316);
+			RadioButton4.Size = new Size(80, 24);
+			RadioButton4.Text = "Details";
+			Button1.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			Button1.Location = new Point(276, 316);
+			Button1.Size = new Size(75, 24);
+			Button1.Text = "OK";
+			Button1.Click += new EventHandler(Button1_Click);
+			Button2.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			Button2.DialogResult = DialogResult.Cancel;
+			Button2.Location = new Point(357, 316);
+			Button2.Size = new Size(75, 24);
+			Button2.Text = "Cancel";
+			AcceptButton = Button1;
+			CancelButton = Button2;
+			ClientSize = new Size(440, 348);
+			Controls.Add(BrowserControl);
+			Controls.Add(RadioButton2);
+			Controls.Add(RadioButton3);
+			Controls.Add(RadioButton4);
+			Controls.Add(Button1);
+			Controls.Add(Button2);
+			Name = "OptionsDialog";
+			StartPosition = FormStartPosition.CenterParent;
+			ResumeLayout(false);
 		}
 	}
 	
@@ -406,18 +759,37 @@ namespace App
 
 		public TextViewerForm()
 		{
+			InitializeComponent();
 		}
 
 		private void ContentBox_LinkClicked(object sender, LinkClickedEventArgs e)
 		{
+			System.Diagnostics.Process.Start(e.LinkText);
 		}
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
 		{
+			components = new Container();
+			contentBox = new RichTextBox();
+			SuspendLayout();
+			contentBox.Dock = DockStyle.Fill;
+			contentBox.ReadOnly = true;
+			contentBox.BackColor = SystemColors.Window;
+			contentBox.DetectUrls = true;
+			contentBox.LinkClicked += new LinkClickedEventHandler(ContentBox_LinkClicked);
+			ClientSize = new Size(480, 360);
+			Controls.Add(contentBox);
+			Name = "TextViewerForm";
+			ResumeLayout(false);
 		}
 	}
 	
@@ -463,30 +835,139 @@ namespace App
 
 		public ConverterForm(DataService.UnitConverter conv)
 		{
+			converter = conv;
+			InitializeComponent();
 		}
 
 		private void ConverterForm_Load(object sender, EventArgs e)
 		{
+			Text = converter.Title;
+			Label1.Text = converter.Title;
+			Label3.Text = converter.FromUnit;
+			Label5.Text = converter.ToUnit + " per " + converter.FromUnit;
+			Label7.Text = converter.ToUnit;
+			Label10.Text = converter.ToUnit;
+			TextBox1.Text = "1";
+			TextBox2.Text = converter.Factor.ToString(CultureInfo.CurrentCulture);
+			TextBox3.Text = converter.Offset.ToString(CultureInfo.CurrentCulture);
+			LinkLabel1.Visible = !string.IsNullOrEmpty(converter.Link);
+			UpdateResult();
+			Timer1.Start();
 		}
 
 		private void UpdateResult()
 		{
+			// The factor and offset typed in become the converter's; the result is left empty while a box
+			// does not hold a number.
+			double dValue, dFactor, dOffset;
+			if (double.TryParse(TextBox1.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dValue)
+				&& double.TryParse(TextBox2.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dFactor)
+				&& double.TryParse(TextBox3.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dOffset))
+			{
+				converter.Factor = dFactor;
+				converter.Offset = dOffset;
+				Label8.Text = converter.Convert(dValue).ToString("G10", CultureInfo.CurrentCulture);
+			}
+			else
+			{
+				Label8.Text = "";
+			}
 		}
 
 		private void Timer1_Tick(object sender, EventArgs e)
 		{
+			UpdateResult();
 		}
 
 		private void LinkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
+			System.Diagnostics.Process.Start(converter.Link);
 		}
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
 		{
+			components = new Container();
+			PictureBox1 = new PictureBox();
+			Label1 = new Label();
+			Label2 = new Label();
+			Label4 = new Label();
+			Label6 = new Label();
+			Label9 = new Label();
+			TextBox1 = new TextBox();
+			TextBox2 = new TextBox();
+			TextBox3 = new TextBox();
+			Label3 = new BrushSet();
+			Label5 = new BrushSet();
+			Label7 = new BrushSet();
+			Label8 = new BrushSet();
+			Label10 = new BrushSet();
+			Panel1 = new IconSet();
+			LinkLabel1 = new LinkLabel();
+			Timer1 = new System.Windows.Forms.Timer(components);
+			SuspendLayout();
+			PictureBox1.Location = new Point(12, 12);
+			PictureBox1.Size = new Size(32, 32);
+			PictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
+			Label1.Location = new Point(52, 18);
+			Label1.Size = new Size(300, 20);
+			Label1.Font = new Font(Font, FontStyle.Bold);
+			Label2.Location = new Point(12, 59);
+			Label2.Size = new Size(60, 20);
+			Label2.Text = "Value:";
+			TextBox1.Location = new Point(76, 56);
+			TextBox1.Size = new Size(120, 20);
+			Label3.Location = new Point(204, 59);
+			Label3.Size = new Size(150, 20);
+			Label4.Location = new Point(12, 87);
+			Label4.Size = new Size(60, 20);
+			Label4.Text = "Factor:";
+			TextBox2.Location = new Point(76, 84);
+			TextBox2.Size = new Size(120, 20);
+			Label5.Location = new Point(204, 87);
+			Label5.Size = new Size(150, 20);
+			Label6.Location = new Point(12, 115);
+			Label6.Size = new Size(60, 20);
+			Label6.Text = "Offset:";
+			TextBox3.Location = new Point(76, 112);
+			TextBox3.Size = new Size(120, 20);
+			Label7.Location = new Point(204, 115);
+			Label7.Size = new Size(150, 20);
+			Panel1.BorderStyle = BorderStyle.FixedSingle;
+			Panel1.Location = new Point(12, 144);
+			Panel1.Size = new Size(342, 32);
+			Label9.Location = new Point(4, 7);
+			Label9.Size = new Size(56, 20);
+			Label9.Text = "Result:";
+			Label8.Location = new Point(64, 7);
+			Label8.Size = new Size(128, 20);
+			Label8.Font = new Font(Font, FontStyle.Bold);
+			Label10.Location = new Point(192, 7);
+			Label10.Size = new Size(140, 20);
+			Panel1.Controls.Add(Label9);
+			Panel1.Controls.Add(Label8);
+			Panel1.Controls.Add(Label10);
+			LinkLabel1.Location = new Point(12, 186);
+			LinkLabel1.Size = new Size(200, 20);
+			LinkLabel1.Text = "About this conversion";
+			LinkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(LinkLabel1_LinkClicked);
+			Timer1.Interval = 250;
+			Timer1.Tick += new EventHandler(Timer1_Tick);
+			ClientSize = new Size(368, 214);
+			Controls.AddRange(new Control[] { PictureBox1, Label1, Label2, TextBox1, Label3, Label4, TextBox2, Label5, Label6, TextBox3, Label7, Panel1, LinkLabel1 });
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = false;
+			Name = "ConverterForm";
+			Load += new EventHandler(ConverterForm_Load);
+			ResumeLayout(false);
 		}
 	}
 	
@@ -498,42 +979,78 @@ namespace App
 
 		public WebPageForm(string strTitle, string strAddress)
 		{
+			InitializeComponent();
+			Text = strTitle;
+			browser.Navigate(strAddress);
 		}
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
 		{
+			components = new Container();
+			browser = new WebBrowser();
+			SuspendLayout();
+			browser.Dock = DockStyle.Fill;
+			ClientSize = new Size(800, 600);
+			Controls.Add(browser);
+			Name = "WebPageForm";
+			ResumeLayout(false);
 		}
 	}
 }
 namespace App.Store
 {
+	using System.Linq;
+	using StoreTree = App.Controls.NodeTreeView;
+
+	/// <summary>
+	/// Names in a store tree: folders are the nodes that hold nodes, files the leaf nodes, and
+	/// tags the texts kept in the nodes' UserData (the node's tag).
+	/// </summary>
 	public class StoreTreeHelper
 	{
 		public static List<string> GetFolderNames(StoreTree storeTree)
 		{
-			return null;
+			List<string> names = new List<string>();
+			CollectNames(storeTree, ref names, node => node.IsLeaf ? null : node.Text);
+			return names;
 		}
 
 		public static List<string> GetFileNames(StoreTree storeTree)
 		{
-			return null;
+			List<string> names = new List<string>();
+			CollectNames(storeTree, ref names, node => node.IsLeaf ? node.Text : null);
+			return names;
 		}
 
 		public static List<string> GetTagNames(StoreTree storeTree)
 		{
-			return null;
+			List<string> names = new List<string>();
+			CollectNames(storeTree, ref names, node => node.UserData as string);
+			return names.Distinct().ToList();
 		}
 
-		private static void CollectNames(StoreTree tree, ref List<string> names)
+		private static void CollectNames(StoreTree tree, ref List<string> names, Func<TreeNodeItem, string> nameOf)
 		{
+			foreach (TreeNodeItem node in tree.Nodes)
+				CollectNodeNames(node, ref names, nameOf);
 		}
 
-		private static void CollectNodeNames(TreeNodeItem node, ref List<string> names)
+		private static void CollectNodeNames(TreeNodeItem node, ref List<string> names, Func<TreeNodeItem, string> nameOf)
 		{
+			string name = nameOf(node);
+			if (name != null)
+				names.Add(name);
+			foreach (TreeNodeItem child in node.Nodes)
+				CollectNodeNames(child, ref names, nameOf);
 		}
 	}
 }
@@ -593,14 +1110,29 @@ namespace App.Ads
 
 		public AdBannerControl()
 		{
+			InitializeComponent();
 		}
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
 		{
+			components = new Container();
+			okBtn = new Button();
+			SuspendLayout();
+			okBtn.Dock = DockStyle.Fill;
+			okBtn.Text = "OK";
+			Controls.Add(okBtn);
+			Name = "AdBannerControl";
+			Size = new Size(120, 30);
+			ResumeLayout(false);
 		}
 	}
 
@@ -612,14 +1144,29 @@ namespace App.Ads
 
 		public AdLinkControl()
 		{
+			InitializeComponent();
 		}
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
 		{
+			components = new Container();
+			Button1 = new Button();
+			SuspendLayout();
+			Button1.Dock = DockStyle.Fill;
+			Button1.Text = "More...";
+			Controls.Add(Button1);
+			Name = "AdLinkControl";
+			Size = new Size(120, 30);
+			ResumeLayout(false);
 		}
 	}
 }

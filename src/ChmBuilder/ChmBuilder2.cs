@@ -21,19 +21,20 @@ namespace ChmBuilder
 	public partial class ChmBuilder2
 	{
 		/// <summary>
-		/// The getter always returns the fixed literal name, so assigning this property never
-		/// changes what it reads.
+		/// "SWordes" until another name is assigned.
 		/// </summary>
 		public string CompiledFileName
 		{
 			get
 			{
-				return "SWordes";
+				return this.compiledFileName;
 			}
 			set
 			{
+				this.compiledFileName = value;
 			}
 		}
+		private string compiledFileName = "SWordes";
 		private string primaryText;
 		private string secondaryText;
 		private string exportFolder;
@@ -102,15 +103,16 @@ namespace ChmBuilder
 		private bool showProgress;
 		private bool useFullPaths;
 		/// <summary>
-		/// Always returns null.
+		/// The statistics of the last Compile; null before the first.
 		/// </summary>
 		public TaskPlanner.TextPacking.ExportStatistics Summary
 		{
 			get
 			{
-				return null;
+				return this.summary;
 			}
 		}
+		private TaskPlanner.TextPacking.ExportStatistics summary;
 		public bool UseFullPaths
 		{
 			get
@@ -235,21 +237,18 @@ namespace ChmBuilder
 		public string FooterHtml;
 		public string HeaderHtml;
 		private string chmFullName;
-		/// <summary>
-		/// Values written here are stored in StylesheetPath, but the getter always returns null, so
-		/// an assigned value can only be read back through StylesheetPath.
-		/// </summary>
 		public string IndexFileName
 		{
 			get
 			{
-				return null;
+				return this.indexFileName;
 			}
 			set
 			{
-				StylesheetPath = value;
+				this.indexFileName = value;
 			}
 		}
+		private string indexFileName;
 		public string StylesheetPath;
 		public string strCHMFullName
 		{
@@ -455,6 +454,7 @@ namespace ChmBuilder
 		}
 		public void Stop()
 		{
+			if (this.WebContentPath != null) this.WebContentPath.Stop();
 		}
 		/// <summary>
 		/// Joins folder, ProjectName and strCHMFullName, for example "C:\Out", "Proj" and "Help"
@@ -466,39 +466,61 @@ namespace ChmBuilder
 			return this.strExportFolder + "\\" + this.ProjectName + "\\" + this.strCHMFullName + ".chm";
 		}
 		/// <summary>
-		/// Only resets bChmOrWebpage to false.
+		/// Resets bChmOrWebpage to false and compiles through WebContentPath (created by Start);
+		/// its progress reaches ProgressChanged and its statistics become Summary.
 		/// </summary>
 		public void Compile()
 		{
 			this.bChmOrWebpage = false;
+			this.Progress.ProgressChanged += this.HandleProgress;
+			try
+			{
+				this.summary = this.WebContentPath.Compile(this.Compiler, this.Progress);
+			}
+			finally
+			{
+				this.Progress.ProgressChanged -= this.HandleProgress;
+			}
 		}
 		/// <summary>
-		/// Sets AutoGenerateIndex to true and ExportImages to false, and replaces the same helpers
-		/// as Start; the outcome does not depend on the source argument.
+		/// Takes every setting of source (lists are shared, not copied), keeps this builder's
+		/// Compiler and subscribers, and replaces the same helpers as Start.
 		/// </summary>
 		public void CopyFrom(ChmBuilder2 source)
 		{
-			this.AutoGenerateIndex = true;
-			this.ExportImages = false;
+			foreach (System.Reflection.FieldInfo fi in typeof(ChmBuilder2).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			{
+				if (fi.Name != "Compiler" && fi.Name != "ProgressChanged") fi.SetValue(this, fi.GetValue(source));
+			}
 			this.ContentsMap = new ProjectFlags();
 			this.WebContentPath = new ChmProjectCompiler();
 			this.DocumentSource = new ExportFormat();
 			this.ExportOptions = new ProjectOptions();
 			this.Progress = new ProgressTracker();
 		}
+		/// <summary>
+		/// Writes HeaderHtml (when bHaveHeader), strHtmlTemplate and FooterHtml (when bHaveFooter).
+		/// </summary>
 		public void WriteFile(string strHtmlFullName, Encoding encoding)
 		{
+			string strHtml = (this.bHaveHeader ? this.HeaderHtml : "") + this.strHtmlTemplate + (this.bHaveFooter ? this.FooterHtml : "");
+			Core.Utilities.FileHelper.SaveWithEncoding(strHtml, strHtmlFullName, encoding);
 		}
 		/// <summary>
-		/// Always returns null.
+		/// The byte-order mark, else the charset the HTML declares, else OutputEncoding, else the
+		/// system default.
 		/// </summary>
 		public Encoding DetectEncoding(string strHtmlFileFullName)
 		{
-			return null;
+			Encoding encoding = Core.Utilities.FileHelper.DetectEncoding(strHtmlFileFullName, null);
+			if (encoding != null) return encoding;
+			System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(File.ReadAllText(strHtmlFileFullName, Encoding.ASCII), "charset\\s*=\\s*[\"']?([\\w.:-]+)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			encoding = match.Success ? Core.Utilities.FileHelper.GetEncodingByName(match.Groups[1].Value) : null;
+			return encoding ?? this.OutputEncoding ?? Encoding.Default;
 		}
 		private object HandleProgress(object sender, QuintEventArgs e)
 		{
-			return null;
+			return this.OnProgress(e);
 		}
 		/// <summary>
 		/// Handlers return an object, which OnProgress passes back to its caller.

@@ -22,8 +22,8 @@ namespace DataExchange
     public partial class DocumentViewerControl : UserControl
     {   
         /// <summary>
-        /// Set to DateTime.MinValue in the constructor and to the current time in OnViewerStarted;
-        /// each refresh tick measures the elapsed span from it.
+        /// Set to DateTime.MinValue in the constructor and to the current time in OnViewerStarted,
+        /// which also sets showElapsed; each refresh tick measures the elapsed span from it.
         /// </summary>
         private DateTime editStartTime;
         private Label elapsedLabel;
@@ -71,7 +71,7 @@ namespace DataExchange
             Closed = (a, b) => { };
             LoadCompleted = (a, b) => { };
 
-            DoubleBuffered = showElapsed = true;
+            DoubleBuffered = true;
             this.SetLabelText(elapsedLabel, "", false);
             
             statusMessage = string.Empty;
@@ -114,9 +114,9 @@ namespace DataExchange
 
         /// <summary>
         /// Teardown order: cancel the worker, stop monitoring, delete temp files, set the exit
-        /// flag, pause 125 ms, close, wait for the viewer process, then clear the card store and
-        /// raise LoadCompleted. DisplayName is read only after the wait, so it holds whatever
-        /// OnOpenWorkerDoWork wrote.
+        /// flag, pause 125 ms, close the host form, end and wait for the viewer process, then clear
+        /// the card store and raise LoadCompleted and Closed. DisplayName is read only after the
+        /// wait, so it holds whatever OnOpenWorkerDoWork wrote.
         /// </summary>
         private void CloseViewer()
         {
@@ -125,15 +125,21 @@ namespace DataExchange
             CommonUtils.ClearTempFiles();
             CommonUtils.m_bExitApp = true;
             Thread.Sleep(125);
-            Close();
+            if (ParentForm != null)
+                ParentForm.Close();
             if (ViewerProcess != null)
             {
+                // A viewer still running (the exchange service closed) is asked to close, then ended.
+                ViewerProcess.Exited -= OnViewerExited;
+                if (!ViewerProcess.HasExited && !(ViewerProcess.CloseMainWindow() && ViewerProcess.WaitForExit(5000)))
+                    ViewerProcess.Kill();
                 ViewerProcess.WaitForExit();
             }
             cardStore.Clear();
             cardStore.OwnerName = this.Name;
             OnLoadCompleted(new App.Skins.ValueEventArgs { dpd = profile, strFilePath = FilesInfoBus.strCurrFilePath, nRet = DisplayName });
             refreshTimer.Enabled = false;
+            OnClosed(new App.Skins.ValueEventArgs { dpd = profile, strFilePath = FilesInfoBus.strCurrFilePath, nRet = DisplayName });
         }
         
         /// <summary>
@@ -200,12 +206,10 @@ namespace DataExchange
             {
                 return;
             }
-            // One hour is added to the span, so the hour count is already 1 when editing starts
-            // and FormatElapsed always picks the long pattern. Example: 90 s after the start gives
-            // 3690 s, shown as " 1:01:30" with the built-in patterns.
-            TimeSpan ts = DateTime.Now - editStartTime + new TimeSpan(1, 0, 0);
+            // Example: 90 s after the start shows "01:30" with the built-in patterns.
+            TimeSpan ts = DateTime.Now - editStartTime;
             this.SetLabelText(elapsedLabel, FormatElapsed(ts, false), false);
-            this.SetLabelText(null, new string(DateTimeOffset.Now.Second % 2 == 0 ? ':' : ' ', 1), false);
+            this.SetLabelText(colonLabel, new string(DateTimeOffset.Now.Second % 2 == 0 ? ':' : ' ', 1), false);
         }
 
         /// <summary>
@@ -342,6 +346,25 @@ namespace DataExchange
         {
             DocumentOpener fee = new DocumentOpener();
             DisplayName = fee.Open(Document, profile, (string)(e.Argument), AllowPrinting, AllowSaving, FilesInfoBus.strHash, FilesInfoBus.nQuickSave);
+            ViewerProcess = fee.ViewerProcess;
+        }
+
+        /// <summary>
+        /// Back on the UI thread: a failed open is logged and shown in the time label; otherwise
+        /// the viewer's exit is watched on this control's thread and the session starts.
+        /// </summary>
+        private void OnOpenWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                CommonUtils.WriteLog(e.Error.Message);
+                this.SetLabelText(elapsedLabel, e.Error.Message, false);
+                return;
+            }
+            ViewerProcess.SynchronizingObject = this;
+            ViewerProcess.Exited += OnViewerExited;
+            ViewerProcess.EnableRaisingEvents = true;
+            OnViewerStarted(sender, e);
         }
 
         /// <summary>
@@ -353,6 +376,7 @@ namespace DataExchange
             LockOperation.Begin();
             
             editStartTime = DateTime.Now;
+            showElapsed = true;
 
             this.viewButton.BackColor = DefaultBackColor;
             this.editStateButton.BackColor = Color.OrangeRed;

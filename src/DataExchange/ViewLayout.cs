@@ -1,8 +1,8 @@
 /*
  * Holds layout data for panels: a column-width array filled from the PanelSlot enum and a set of
  * panel and feature flags. Both constructors run InitColumnWidths, and the long one then passes
- * its eighteen values to ApplySettings in the same order. Every flag property returns true
- * unconditionally.
+ * its eighteen values to ApplySettings in the same order. Each flag property returns whether
+ * its own value, at the same position, is non-zero.
  */
 using System;
 
@@ -15,6 +15,7 @@ namespace DataExchange
         /// member, so 20 entries.
         /// </summary>
         public int[] ColumnWidths;
+        private int[] flags = new int[18];
 
         /// <summary>
         /// Enum.GetValues returns a PanelSlot[], and the runtime allows casting it to int[] because
@@ -45,136 +46,138 @@ namespace DataExchange
         public void ApplySettings(int nMain, int nPropertTab, int nTreeTab, int nRapidBar, int nProperty, int nExraProperty, int nEventReminder, int nSign, int nSignInBus, 
                         int nArchive, int nDirectory, int nAutoPlay, int nIndex, int nSearch, int nEnableReview, int nEnbaleAnnotation, int nEnableAutoShowCtrl, int nReadOnly)
         {
+            flags = new int[] { nMain, nPropertTab, nTreeTab, nRapidBar, nProperty, nExraProperty, nEventReminder, nSign, nSignInBus,
+                    nArchive, nDirectory, nAutoPlay, nIndex, nSearch, nEnableReview, nEnbaleAnnotation, nEnableAutoShowCtrl, nReadOnly };
         }
 
         /// <summary>
-        /// Returns true no matter which values were given to the constructor or to ApplySettings.
-        /// The same holds for every property below, including IsReadOnly.
+        /// True when the matching value given to the constructor or to ApplySettings is non-zero;
+        /// false for all after the parameterless constructor. The same holds for every property below.
         /// </summary>
         public bool HasMain
         {
             get
             {
-                return true;
+                return flags[0] != 0;
             }
         }
         public bool HasPropertyTab
         {
             get
             {
-                return true;
+                return flags[1] != 0;
             }
         }
         public bool HasTreeTab
         {
             get
             {
-                return true;
+                return flags[2] != 0;
             }
         }
         public bool HasRapidBar
         {
             get
             {
-                return true;
+                return flags[3] != 0;
             }
         }
         public bool HasProperty
         {
             get
             {
-                return true;
+                return flags[4] != 0;
             }
         }
         public bool HasExtraProperty
         {
             get
             {
-                return true;
+                return flags[5] != 0;
             }
         }
         public bool HasEventReminder
         {
             get
             {
-                return true;
+                return flags[6] != 0;
             }
         }
         public bool HasSign
         {
             get
             {
-                return true;
+                return flags[7] != 0;
             }
         }
         public bool HasSignInBus
         {
             get
             {
-                return true;
+                return flags[8] != 0;
             }
         }
         public bool HasArchive
         {
             get
             {
-                return true;
+                return flags[9] != 0;
             }
         }
         public bool HasDirectory
         {
             get
             {
-                return true;
+                return flags[10] != 0;
             }
         }
         public bool HasAutoPlay
         {
             get
             {
-                return true;
+                return flags[11] != 0;
             }
         }
         public bool HasIndex
         {
             get
             {
-                return true;
+                return flags[12] != 0;
             }
         }
         public bool HasSearch
         {
             get
             {
-                return true;
+                return flags[13] != 0;
             }
         }
         public bool HasReview
         {
             get
             {
-                return true;
+                return flags[14] != 0;
             }
         }
         public bool HasAnnotation
         {
             get
             {
-                return true;
+                return flags[15] != 0;
             }
         }
         public bool HasAutoShowCtrl
         {
             get
             {
-                return true;
+                return flags[16] != 0;
             }
         }
         public bool IsReadOnly
         {
             get
             {
-                return true;
+                return flags[17] != 0;
             }
         }
         /// <summary>

@@ -12,10 +12,12 @@ namespace DataService
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Reset()
 		{
+			ClearColumns();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Commit()
 		{
+			Insert();
 		}
 	}
 }

@@ -1,8 +1,8 @@
 /*
- * Feature settings derived from SettingsBase2 that report a constant state: IsEnabled always
- * returns true, RetryCount and BufferSize always read 0, DisplayName reads null, and every setter
- * discards its value.
+ * Feature settings derived from SettingsBase2 (the settings base, ProcessorBase) that keep what is
+ * set; a feature counts as enabled once it has a display name.
  */
+using SettingsBase2 = DataService.ProcessorBase;
 using System.Windows.Forms;
 using System.ComponentModel;
 
@@ -10,29 +10,34 @@ namespace DataService
 {
     public class FeatureOptions : SettingsBase2
     {
+        private int retryCount, bufferSize;
+        private string displayName;
+
         public bool IsEnabled()
         {
-            return true;
+            return !string.IsNullOrEmpty(displayName);
         }
 
         public int RetryCount
         {
             get
             {
-                return 0;
+                return retryCount;
             }
             set
             {
+                retryCount = value;
             }
         }
         public int BufferSize
         {
             get
             {
-                return 0;
+                return bufferSize;
             }
             set
             {
+                bufferSize = value;
             }
         }
 
@@ -40,9 +45,9 @@ namespace DataService
         {
             get
             {
-                return null;
+                return displayName;
             }
-            set { }
+            set { displayName = value; }
         }
     }
 }

@@ -1,5 +1,5 @@
 /*
- * HandlerBase extends ActionBase with Initialize and Reset, and both are empty.
+ * HandlerBase extends ActionBase with Initialize (creates its table) and Reset (clears its columns).
  */
 using System.Data.SqlClient;
 using EntityLibrary;
@@ -10,9 +10,11 @@ namespace DataService
     {
         public void Initialize()
         {
+            CreateTable();
         }
         public void Reset()
         {
+            ClearColumns();
         }
 
     }

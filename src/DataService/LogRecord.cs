@@ -1,6 +1,6 @@
 /*
  * LogRecord is a HandlerBase that holds level, channel, sequence, retry, flag, message and source
- * columns. WriteEntry keeps none of its arguments.
+ * columns. WriteEntry fills them in that order and inserts the row.
  */
 using System;
 using System.Data.SqlClient;
@@ -13,11 +13,15 @@ namespace DataService
 
         public void WriteEntry(int nClass, int nType, int nValue, int nSubType, int nSubValue, string strContent, string strAddition)
         {
+            Level = nClass; Channel = nType; Sequence = nValue; Retries = nSubType; Flags = nSubValue; Message = strContent; Source = strAddition;
+            if (!Validate())
+                throw new ArgumentException("A log entry needs a message and no negative number.");
+            Insert();
         }
         public bool Validate()
         {
-            // This always succeeds, so no record is ever rejected, whatever its fields hold.
-            return true;
+            // A row needs a message, and none of its numbers may be negative.
+            return !String.IsNullOrEmpty(Message) && Level >= 0 && Channel >= 0 && Sequence >= 0 && Retries >= 0 && Flags >= 0;
         }
         #region 列名,通常列名也是属性名，但是如果列名不符合成为类属性的名称时，将反映为以下属性名
         public int Level { set; get; }

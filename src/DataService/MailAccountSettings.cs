@@ -1,9 +1,8 @@
 /*
  * Mail account settings built on ProviderBase and shown in a Windows Forms property grid through
  * Category, Description, ReadOnly and Browsable attributes. The nested collection and entry types
- * describe a list of mailboxes. Getters return fixed values (null, 0 or true), and setters,
- * Configure and both Load methods keep nothing. A value written through the grid or Configure
- * therefore never reads back, and Accounts is not assigned in this class.
+ * describe a list of mailboxes. The properties keep what the grid or Configure sets, and the
+ * mailbox list turns to and from text: entries "enabled,type,address" joined by ";".
  */
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,11 +12,14 @@ namespace DataService
     public class MailAccountSettings : ProviderBase
     {
         private string _text;
+        private string _email, _account, _provider, _contactEmail, _password, _pop3Host, _smtpHost, _ispName, _ispUrl, _note;
+        private bool _isActive, _useSsl;
+        private int _mailboxType, _pop3Port, _smtpPort;
 
         /// <summary>
         /// 邮箱列表
         /// </summary>
-        public MailAccountSettings.MailAccountCollection Accounts;
+        public MailAccountSettings.MailAccountCollection Accounts = new MailAccountCollection();
 
 
         /// <summary>
@@ -34,16 +36,18 @@ namespace DataService
         /// <param name="strSmtpHost">SmtpHost</param>
         public void Configure(bool bIsUse, int nType, bool bSsl, int nPortPop3, int nPortSmtp, string strAddress, string strPwd, string strPopHost, string strSmtpHost)
         {
+            IsActive = bIsUse; MailboxType = nType; UseSsl = bSsl; Pop3Port = nPortPop3; SmtpPort = nPortSmtp;
+            Email = strAddress; Password = strPwd; Pop3Host = strPopHost; SmtpHost = strSmtpHost;
 
         }
 
 
         /// <summary>
-        /// Always true, whatever was passed to Configure or the IsActive setter.
+        /// Whether the mailbox is in use (IsActive, as Configure or the grid set it).
         /// </summary>
         public bool IsEnabled()
         {
-            return true;
+            return _isActive;
         }
 
         #region ============================客户端动态属性--邮箱=============================
@@ -55,8 +59,8 @@ namespace DataService
         [DescriptionAttribute("邮箱地址")]
         public string Email
         {
-            get { return null; }
-            set { }
+            get { return _email; }
+            set { _email = value; }
         }
         /// <summary>
         /// Account and Provider carry no Category attribute, so the grid lists them under its
@@ -66,20 +70,22 @@ namespace DataService
         {
             get
             {
-                return null;
+                return _account;
             }
             set
             {
+                _account = value;
             }
         }
         public string Provider
         {
             get
             {
-                return null;
+                return _provider;
             }
             set
             {
+                _provider = value;
             }
         }
         /// <summary>
@@ -93,14 +99,15 @@ namespace DataService
         {
             get
             {
-                return null;
+                return _contactEmail;
             }
             set
             {
+                _contactEmail = value;
             }
         }
         /// <summary>
-        /// Always reads null, so the grid shows an empty password after any edit.
+        /// Kept as typed; the grid shows it as plain text.
         /// </summary>
         [CategoryAttribute("1.用户"), ReadOnly(false)]
         [DescriptionAttribute("邮箱密码")]
@@ -108,14 +115,15 @@ namespace DataService
         {
             get
             {
-                return null;
+                return _password;
             }
             set
             {
+                _password = value;
             }
         }
         /// <summary>
-        /// Always reads true, so every instance reports itself as the current mailbox in use.
+        /// Whether this is a current mailbox in use; IsEnabled reports it.
         /// </summary>
         [CategoryAttribute("2.用途"), ReadOnly(false)]
         [DescriptionAttribute("允许当前使用。\n您可以设置多个邮箱。\n您可设置一个客户和一个客服为当前使用邮箱。")]
@@ -123,14 +131,15 @@ namespace DataService
         {
             get
             {
-                return true;
+                return _isActive;
             }
             set
             {
+                _isActive = value;
             }
         }
         /// <summary>
-        /// Edited as a plain integer; the getter returns 0 regardless of what the user enters.
+        /// Edited as a plain integer.
         /// </summary>
         [CategoryAttribute("2.用途"), ReadOnly(false)]
         [DescriptionAttribute("软件注册、购买、激活和反馈的专用邮箱。\n客户注意：\n1)一旦启用，邮箱内原邮件将被全部自动删除！\n2)因此强烈建议您为软件申请新的专用邮箱！\n3)该邮箱需具备POP接收和SMTP发送功能。")]
@@ -138,14 +147,15 @@ namespace DataService
         {
             get
             {
-                return 0;
+                return _mailboxType;
             }
             set
             {
+                _mailboxType = value;
             }
         }
         /// <summary>
-        /// Always reads true, so SSL appears on whatever is set through the grid.
+        /// Whether the mail servers are reached over SSL.
         /// </summary>
         [CategoryAttribute("3.建议"), ReadOnly(false)]
         [DescriptionAttribute("SSL")]
@@ -153,14 +163,15 @@ namespace DataService
         {
             get
             {
-                return true;
+                return _useSsl;
             }
             set
             {
+                _useSsl = value;
             }
         }
         /// <summary>
-        /// Always 0, like SmtpPort, whatever port value was passed to Configure.
+        /// Set, like SmtpPort, by Configure or the grid.
         /// </summary>
         [CategoryAttribute("3.建议"), ReadOnly(false)]
         [DescriptionAttribute("POP3 端口")]
@@ -168,10 +179,11 @@ namespace DataService
         {
             get
             {
-                return 0;
+                return _pop3Port;
             }
             set
             {
+                _pop3Port = value;
             }
         }
         [CategoryAttribute("3.建议"), ReadOnly(false)]
@@ -180,14 +192,15 @@ namespace DataService
         {
             get
             {
-                return 0;
+                return _smtpPort;
             }
             set
             {
+                _smtpPort = value;
             }
         }
         /// <summary>
-        /// Always null, like SmtpHost, so no host name reaches a caller.
+        /// Set, like SmtpHost, by Configure or the grid.
         /// </summary>
         [CategoryAttribute("3.建议"), ReadOnly(false)]
         [DescriptionAttribute("POP3 主机")]
@@ -195,10 +208,11 @@ namespace DataService
         {
             get
             {
-                return null;
+                return _pop3Host;
             }
             set
             {
+                _pop3Host = value;
             }
         }
         [CategoryAttribute("3.建议"), ReadOnly(false)]
@@ -207,10 +221,11 @@ namespace DataService
         {
             get
             {
-                return null;
+                return _smtpHost;
             }
             set
             {
+                _smtpHost = value;
             }
         }
         /// <summary>
@@ -223,10 +238,11 @@ namespace DataService
         {
             get
             {
-                return null;
+                return _ispName;
             }
             set
             {
+                _ispName = value;
             }
         }
         [CategoryAttribute("3.建议"), ReadOnly(false), BrowsableAttribute(false)]
@@ -235,10 +251,11 @@ namespace DataService
         {
             get
             {
-                return null;
+                return _ispUrl;
             }
             set
             {
+                _ispUrl = value;
             }
         }
         /// <summary>
@@ -248,10 +265,11 @@ namespace DataService
         {
             get
             {
-                return null;
+                return _note;
             }
             set
             {
+                _note = value;
             }
         }
         #endregion
@@ -271,6 +289,7 @@ namespace DataService
             /// </summary>
             public MailAccountCollection()
             {
+                Entries = new List<MailAccountEntry>();
 
             }
 
@@ -279,6 +298,13 @@ namespace DataService
             /// </summary>
             public void Load(string strFuctions)
             {
+                Entries = new List<MailAccountEntry>();
+                foreach (string strItem in (strFuctions ?? "").Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+                {
+                    MailAccountEntry entry = new MailAccountEntry();
+                    entry.Load(strItem);
+                    Entries.Add(entry);
+                }
 
             }
 
@@ -287,16 +313,16 @@ namespace DataService
             /// </summary>
             public string Describe()
             {
-                // Returns null, so callers receive no function-code string.
-                return null;
+                // One line per mailbox.
+                return string.Join("\n", Entries.ConvertAll(e => e.Describe()));
             }
             /// <summary>
             /// 获取邮箱列表 
             /// </summary>
             public string Export()
             {
-                // Returns null rather than a serialized mailbox list.
-                return null;
+                // The text Load reads back.
+                return string.Join(";", Entries.ConvertAll(e => e.Serialize()));
             }
 
             /// <summary>
@@ -305,9 +331,8 @@ namespace DataService
             /// <param name="nEmailType">根据邮箱类型</param>
             public MailAccountEntry FindByType(int nEmailType)
             {
-                // Returns null for every mailbox type, so callers must check the result before
-                // using it.
-                return null;
+                // The first mailbox of that type, or null when there is none.
+                return Entries.Find(e => e.EmailType == nEmailType);
             }
         }
 
@@ -317,8 +342,7 @@ namespace DataService
         public class MailAccountEntry
         {
             /// <summary>
-            /// Public fields; the three-argument constructor does not assign them, so they stay 0,
-            /// 0 and null.
+            /// Public fields, which the three-argument constructor and Load assign.
             /// </summary>
             public int Enabled;
             public int EmailType;
@@ -333,30 +357,35 @@ namespace DataService
             /// <summary>
             /// 邮箱列表子类
             /// </summary>
-            public MailAccountEntry(int nEnable, int nEmailType, string strEmail) { }
+            public MailAccountEntry(int nEnable, int nEmailType, string strEmail) { Enabled = nEnable; EmailType = nEmailType; Email = strEmail; }
 
             /// <summary>
             /// 初始化邮箱
             /// </summary>
             public void Load(string strFuctionItem)
             {
+                // "enabled,type,address"; the address keeps any further commas.
+                string[] parts = strFuctionItem.Split(new[] { ',' }, 3);
+                Enabled = int.Parse(parts[0]);
+                EmailType = int.Parse(parts[1]);
+                Email = parts[2];
 
             }
 
             /// <summary>
-            /// Returns null for every entry.
+            /// The address, its type and whether it is enabled, for a reader.
             /// </summary>
             public string Describe()
             {
-                return null;
+                return Email + " (type " + EmailType + (Enabled != 0 ? ", enabled)" : ", disabled)");
             }
 
             /// <summary>
-            /// Returns null, so no serialized entry text is produced.
+            /// The text Load reads back.
             /// </summary>
             public string Serialize()
             {
-                return null;
+                return Enabled + "," + EmailType + "," + Email;
             }
         }
     }

@@ -1,7 +1,7 @@
 /*
- * Mail message type built on ReceiverBase that declares header, sender, recipient, body and
- * signature fields. No getter reads those fields: each returns null or 0. Create returns null, and
- * Reset, Sanitize, Append and every setter leave the object unchanged.
+ * Mail message type built on ReceiverBase that holds header, sender, recipient, body and
+ * signature. Create builds one from content (the body) and the four other parts in that order;
+ * Append adds an answer to the body, and Offset tells where the last answer begins.
  */
 namespace DataService
 {
@@ -17,48 +17,63 @@ namespace DataService
 
 		private string _signature;
 
+		private int _offset, _priority;
+
+		private string _token, _nonce, _checksum;
+
+		private byte[] _payload;
+
 		public MailHeader Header
 		{
 			get
 			{
-				return null;
+				return _header;
 			}
 		}
 
 		/// <summary>
-		/// Callers must handle a null result, because Create returns null for any five strings
-		/// passed.
+		/// strContent is the body; strVash the header's subject, strUash the sender, strTash the
+		/// recipient and strSash the signature.
 		/// </summary>
 		public static MailEnvelope Create(string strContent, string strVash, string strUash, string strTash, string strSash)
 		{
-			return null;
+			return new MailEnvelope { _header = new MailHeader(strVash), _sender = strUash, _recipient = strTash, _body = strContent, _signature = strSash };
 		}
 
 		public void Reset()
 		{
+			_header = null;
+			_sender = _recipient = _body = _signature = _token = _nonce = _checksum = null;
+			_offset = _priority = 0;
+			_payload = null;
 		}
 
 		public bool IsEnabled()
 		{
-			return true;
+			return !string.IsNullOrEmpty(_sender) && !string.IsNullOrEmpty(_recipient);
 		}
 
 		/// <summary>
-		/// The text is taken by ref, yet the caller's string comes back exactly as it was passed.
+		/// The text is taken by ref: control characters (line breaks too) become single spaces,
+		/// and the ends are trimmed, so the caller's string can go into a header line.
 		/// </summary>
 		public void Sanitize(ref string strText)
 		{
+			strText = System.Text.RegularExpressions.Regex.Replace(strText ?? "", @"[\x00-\x1F\x7F]+", " ").Trim();
 		}
 
 		public void Append(string strCombineAnswer)
 		{
+			_body = string.IsNullOrEmpty(_body) ? "" : _body + "\r\n";
+			_offset = _body.Length;
+			_body += strCombineAnswer;
 		}
 
 		public string Sender
 		{
 			get
 			{
-				return null;
+				return _sender;
 			}
 		}
 
@@ -66,7 +81,7 @@ namespace DataService
 		{
 			get
 			{
-				return null;
+				return _recipient;
 			}
 		}
 
@@ -74,7 +89,7 @@ namespace DataService
 		{
 			get
 			{
-				return null;
+				return _body;
 			}
 		}
 
@@ -82,7 +97,7 @@ namespace DataService
 		{
 			get
 			{
-				return null;
+				return _signature;
 			}
 		}
 
@@ -90,7 +105,7 @@ namespace DataService
 		{
 			get
 			{
-				return 0;
+				return (_body == null ? 0 : _body.Length);
 			}
 		}
 
@@ -98,7 +113,7 @@ namespace DataService
 		{
 			get
 			{
-				return 0;
+				return _offset;
 			}
 		}
 
@@ -106,10 +121,11 @@ namespace DataService
 		{
 			get
 			{
-				return 0;
+				return _priority;
 			}
 			set
 			{
+				_priority = value;
 			}
 		}
 
@@ -117,10 +133,11 @@ namespace DataService
 		{
 			get
 			{
-				return null;
+				return _token;
 			}
 			set
 			{
+				_token = value;
 			}
 		}
 
@@ -128,10 +145,11 @@ namespace DataService
 		{
 			get
 			{
-				return null;
+				return _nonce;
 			}
 			set
 			{
+				_nonce = value;
 			}
 		}
 
@@ -139,10 +157,11 @@ namespace DataService
 		{
 			get
 			{
-				return null;
+				return _checksum;
 			}
 			set
 			{
+				_checksum = value;
 			}
 		}
 
@@ -150,10 +169,11 @@ namespace DataService
 		{
 			get
 			{
-				return null;
+				return _payload;
 			}
 			set
 			{
+				_payload = value;
 			}
 		}
 	}

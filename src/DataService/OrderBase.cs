@@ -1,5 +1,5 @@
 /*
- * OrderBase extends ActionBase with Initialize and Reset, and both bodies are empty.
+ * OrderBase extends ActionBase with Initialize (creates its table) and Reset (clears its columns).
  */
 using System.Data.SqlClient;
 using System.Data.Odbc;
@@ -12,11 +12,13 @@ namespace DataService
     {
         public void Initialize()
         {
+            CreateTable();
         }
 
 
         public void Reset()
         {
+            ClearColumns();
         }
 
     }

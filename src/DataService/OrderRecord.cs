@@ -4,7 +4,7 @@
  * Description and ReadOnly attributes from System.ComponentModel, which a Windows Forms
  * PropertyGrid uses to group and display it. The numeric prefixes ("1.Status" through "5.Time")
  * make the grid's alphabetical category sort follow that order. ReadOnly(true) stops editing only
- * in such a grid, and code can still set every property. Attach has an empty body.
+ * in such a grid, and code can still set every property. Attach adds the order to an export.
  */
 using System;
 using System.ComponentModel;
@@ -91,11 +91,12 @@ namespace DataService
 
 
         /// <summary>
-        /// The body is empty: coll is neither stored nor checked for null, and calling this changes
-        /// nothing on the record.
+        /// Adds this order to the orders of the export coll, once.
         /// </summary>
         public void Attach(DataExportSettings coll)
         {
+            if (!coll.Orders.Contains(this))
+                coll.Orders.Add(this);
         }
 
     }

@@ -1,6 +1,6 @@
 /*
  * QueryRecord is a ServiceBase with flag, filter and sort columns and a list of child records.
- * Query has an empty body, so it fills nothing.
+ * Query fills Children with the rows its WHERE clause picks.
  */
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -14,8 +14,12 @@ namespace DataService
         /// iterating.
         /// </summary>
         public List<QueryRecord> Children = null;
+        /// <summary>
+        /// The clause runs as given; values are its parameters @p0, @p1, ...
+        /// </summary>
         public void Query(string strWhereClause, int type, params int[] values)
         {
+            Children = Select<QueryRecord>(strWhereClause, values);
         }
         #region 列名,通常列名也是属性名，但是如果列名不符合成为类属性的名称时，将反映为以下属性名
         public bool IsActive { set; get; }

@@ -1,5 +1,5 @@
 /*
- * ActionBase subtype whose Start and Stop return immediately without side effects.
+ * ActionBase subtype whose Start and Stop open and close the connection its statements share.
  */
 namespace DataService
 {
@@ -7,9 +7,11 @@ namespace DataService
     {
         public void Start()
         {
+            Open();
         }
         public void Stop()
         {
+            Close();
         }
     }
 }

@@ -19,10 +19,11 @@ namespace DataService
 
 		/// <summary>
 		/// Because of params, callers may pass no ints, several ints or an int array; with none,
-		/// values is an empty array.
+		/// values is an empty array. They are the clause's parameters @p0, @p1, ...
 		/// </summary>
 		public void ExecuteQuery(string strWhereClause, int level, params int[] values)
 		{
+			RelatedSettings = Select<DataServerSettings>(strWhereClause, values);
 		}
 		/// <summary>
 		/// Socket and port values are plain ints with no range check, and an unset one reads 0.
@@ -230,6 +231,10 @@ namespace DataService
 	/// </summary>
 	public class DataExportSettings : DataRecordHandler
 	{
+		/// <summary>
+		/// The orders attached to this export.
+		/// </summary>
+		public List<OrderRecord> Orders = new List<OrderRecord>();
 		public int DataIntervalSeconds
 		{
 			get;

@@ -45,82 +45,112 @@ namespace Diagnostics
 		private ArrayList linkedTypes;
 		private int typeId;
 
-		public InfoType()
+		public InfoType() : this(null, null, null)
 		{
 		}
 
-		public InfoType(string name, string description)
+		public InfoType(string name, string description) : this(name, description, null)
 		{
 		}
 
 		public InfoType(string name, string description, ArrayList linkedInformationTypes)
 		{
-		}
-
-		internal void WriteTo(ref BinaryWriter writer)
-		{
+			this.name = name;
+			this.description = description;
+			this.linkedTypes = linkedInformationTypes ?? new ArrayList();
 		}
 
 		/// <summary>
-		/// Takes a format version alongside the reader.
+		/// Writes the Version2 layout: name, description, type id, then the linked types' names.
+		/// </summary>
+		internal void WriteTo(ref BinaryWriter writer)
+		{
+			writer.Write(this.name ?? "");
+			writer.Write(this.description ?? "");
+			writer.Write(this.typeId);
+			writer.Write(this.linkedTypes.Count);
+			foreach (InfoType type in this.linkedTypes)
+				writer.Write(type.Name ?? "");
+		}
+
+		/// <summary>
+		/// Takes a format version alongside the reader; Version1 has no type id. Linked types come
+		/// back as name-only InfoTypes until LinkTo puts the real ones in their place.
 		/// </summary>
 		internal void ReadFrom(ref BinaryReader reader, Diagnostics.Storage.FormatVersion version)
 		{
-		}
-
-		internal void LinkTo(InfoType other)
-		{
+			this.name = reader.ReadString();
+			this.description = reader.ReadString();
+			this.typeId = version >= Diagnostics.Storage.FormatVersion.Version2 ? reader.ReadInt32() : 0;
+			this.linkedTypes = new ArrayList();
+			for (int i = reader.ReadInt32(); i > 0; i--)
+				this.linkedTypes.Add(new InfoType(reader.ReadString(), null));
 		}
 
 		/// <summary>
-		/// Always returns 0.
+		/// Puts other in place of the linked type of the same name, or adds it.
 		/// </summary>
+		internal void LinkTo(InfoType other)
+		{
+			for (int i = 0; i < this.linkedTypes.Count; i++)
+			{
+				if (((InfoType)this.linkedTypes[i]).Name == other.Name)
+				{
+					this.linkedTypes[i] = other;
+					return;
+				}
+			}
+			this.linkedTypes.Add(other);
+		}
+
 		[System.Runtime.CompilerServices.SpecialName]
 		internal int GetTypeId()
 		{
-			return 0;
+			return this.typeId;
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		internal void SetTypeId(int value)
 		{
+			this.typeId = value;
 		}
 
 		public string Name
 		{
-			get { return null; }
-			set { }
+			get { return this.name; }
+			set { this.name = value; }
 		}
 		public string Description
 		{
-			get { return null; }
-			set { }
+			get { return this.description; }
+			set { this.description = value; }
 		}
 
 		public ArrayList LinkedTypes
 		{
-			get { return null; }
+			get { return this.linkedTypes; }
 		}
 
-		public void AddLinkedType(InfoTypeDefinition type)
+		public void AddLinkedType(InfoType type)
 		{
+			if (!this.linkedTypes.Contains(type)) this.linkedTypes.Add(type);
 		}
 
-		public void RemoveLinkedType(InfoTypeDefinition type)
+		public void RemoveLinkedType(InfoType type)
 		{
+			this.linkedTypes.Remove(type);
 		}
 
-		/// <summary>
-		/// Both overloads always return true.
-		/// </summary>
-		public bool HasLinkedType(InfoTypeDefinition type)
+		public bool HasLinkedType(InfoType type)
 		{
-			return true;
+			return this.linkedTypes.Contains(type);
 		}
 
 		public bool HasLinkedType(string name)
 		{
-			return true;
+			foreach (InfoType type in this.linkedTypes)
+				if (type.Name == name) return true;
+			return false;
 		}
 	}
 }

@@ -1,7 +1,6 @@
 /*
  * Stands in for the editor's primary load-document command. The constructor only passes the
- * control to the base, and both overrides skip the base, so the inherited loading logic never runs
- * through this class.
+ * control to the base, and both overrides run the inherited loading logic and UI state.
  */
 using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
@@ -22,10 +21,11 @@ namespace DocumentCommands {
         }
 
         /// <summary>
-        /// No base call here, so the state is never changed on this command's behalf.
+        /// The base sets the state from whether the control is editable.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void UpdateUIStateCore(DevExpress.Utils.Commands.ICommandUIState state) {
+            base.UpdateUIStateCore(state);
 		}
 
 
@@ -33,6 +33,7 @@ namespace DocumentCommands {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void ExecuteCore ()
         {
+            base.ExecuteCore();
 		}
 	}
 }

@@ -17,10 +17,11 @@ namespace DocumentCommands {
         }
 
         /// <summary>
-        /// The state passed in is left exactly as received, because nothing here reads or sets it.
+        /// The base sets the state from whether the control is editable.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void UpdateUIStateCore(DevExpress.Utils.Commands.ICommandUIState state) {
+            base.UpdateUIStateCore(state);
 		}
 
 
@@ -28,6 +29,7 @@ namespace DocumentCommands {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void ExecuteCore ()
         {
+            base.ExecuteCore();
 		}
 	}
 }

@@ -1,7 +1,6 @@
 /*
  * Stands in for the editor's save-as command. The constructor only passes the control to the base,
- * and both overrides have empty bodies that never call the base, so the inherited save-as logic is
- * never reached.
+ * and both overrides run the inherited save-as logic and UI state.
  */
 using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
@@ -22,11 +21,11 @@ namespace DocumentCommands {
         }
 
         /// <summary>
-        /// The state object is not written to, so its enabled and checked values stay as the caller
-        /// left them.
+        /// The base sets the state: the command is enabled and visible.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void UpdateUIStateCore(DevExpress.Utils.Commands.ICommandUIState state) {
+            base.UpdateUIStateCore(state);
 		}
 
 
@@ -34,6 +33,7 @@ namespace DocumentCommands {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void ExecuteCore ()
         {
+            base.ExecuteCore();
 		}
 	}
 }

@@ -1,6 +1,6 @@
 /*
- * Exposes save settings and a save-dialog call for a text document; each getter returns a fixed
- * value and each setter discards its argument, so nothing persists between calls.
+ * Exposes save settings and a save-dialog call for a text document; the save dialog itself holds
+ * the file name, the overwrite prompt and the chosen filter, which maps to a StreamType.
  */
 using System;
 using System.Windows.Forms;
@@ -12,7 +12,7 @@ namespace DocumentIO
     {
         #region Variables
 
-        private SaveFileDialog saveFileDialog;
+        private SaveFileDialog saveFileDialog = new SaveFileDialog { Filter = "Rich Text Format (*.rtf)|*.rtf|Text Files (*.txt)|*.txt|HTML Files (*.htm;*.html)|*.htm;*.html" };
 
         #endregion
 
@@ -20,28 +20,28 @@ namespace DocumentIO
 
         public Boolean CanSave()
         {
-            // Always true, whatever the settings.
-            return true;
+            return !String.IsNullOrEmpty(FileName);
         }
 
         public void SetOverwrite(Boolean value)
         {
+            saveFileDialog.OverwritePrompt = value;
         }
 
         public StreamType GetStreamType()
         {
-            // Literal zero converts implicitly to the StreamType value zero.
-            return 0;
+            return ConvertFilterIndex(saveFileDialog.FilterIndex);
         }
 
         public void SetStreamType(StreamType value)
         {
+            saveFileDialog.FilterIndex = ConvertSelectedFileType(value);
         }
 
         public String FileName
         {
-            get { return null; }
-            set {  }
+            get { return saveFileDialog.FileName; }
+            set { saveFileDialog.FileName = value; }
         }
 
         #endregion
@@ -50,18 +50,27 @@ namespace DocumentIO
 
         public Boolean ShowSaveDialog(IWin32Window parent)
         {
-            // Reports success without showing any dialog.
-            return true;
+            return saveFileDialog.ShowDialog(parent) == DialogResult.OK;
         }
 
         private StreamType ConvertFilterIndex(int filterIndex)
         {
-            return 0;
+            switch (filterIndex)
+            {
+                case 2: return StreamType.PlainText;
+                case 3: return StreamType.HTMLFormat;
+                default: return StreamType.RichTextFormat;
+            }
         }
 
         private int ConvertSelectedFileType(StreamType selFileType)
         {
-            return 0;
+            switch (selFileType)
+            {
+                case StreamType.PlainText: return 2;
+                case StreamType.HTMLFormat: return 3;
+                default: return 1;
+            }
         }
 
         #endregion

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using App.Skins;
 using ProductGallery;
 using TX_Text_Control_Words;
+using ProductView = ProductGallery.ProductBrowser2;
 
 namespace MainViews
 {
@@ -44,18 +45,24 @@ namespace MainViews
 
 		public void RefreshView()
 		{
+			productView1.Refresh();
 		}
 
 		public void ResetView()
 		{
+			// Empties the gallery and the status line.
+			productView1.SetProducts(null);
+			ShowStatus("");
 		}
 
 		public void ShowStatus(string sText)
 		{
+			statusLabel.Text = sText;
 		}
 
 		public void ShowStatusWithDetail(string sText, string sDetail)
 		{
+			statusLabel.Text = sText + System.Environment.NewLine + sDetail;
 		}
 
 		protected override void Dispose(bool disposing)

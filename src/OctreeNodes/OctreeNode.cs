@@ -77,10 +77,9 @@ namespace OctreeNodes
             if (!IsLeaf)
             {
                 int index = (((pixel->R & Mask[level]) > 0) ? 4 : 0) | (((pixel->G & Mask[level]) > 0) ? 2 : 0) | (((pixel->B & Mask[level]) > 0) ? 1 : 0);
-                // If the exact child is missing, the first existing child's own PaletteIndex is
-                // returned without descending further.
+                // If the exact child is missing, the search goes on in the first existing child.
                 if (Children[index] != null) return Children[index].FindChildIndex(pixel, level + 1);
-                else for (int i = 0; i < 8; i++) if (Children[i] != null) return Children[i].GetPaletteIndex();
+                else for (int i = 0; i < 8; i++) if (Children[i] != null) return Children[i].FindChildIndex(pixel, level + 1);
             }
             return PaletteIndex;
         }

@@ -34,10 +34,32 @@ namespace OctreeQuantizer
             lastLeaf = leaf;
             leafCount++;
         }
-        internal void Reduce()
+        /// <summary>
+        /// Folds the deepest inner nodes into leaves, level by level, until at most
+        /// 1 << maxColorBits leaves, the palette's size, remain.
+        /// </summary>
+        internal unsafe void Reduce()
         {
-            int i;
-            for (i = 0; i < NodesByLevel.Length; i++) NodesByLevel[i] = null;
+            PinyinConversion.Imaging.Pixel average;
+            for (int level = maxColorBits - 1; level >= 0 && leafCount > (1 << maxColorBits); level--)
+            {
+                List<OctreeNodes.OctreeNode> nodes = new List<OctreeNodes.OctreeNode>();
+                CollectInnerNodes(NodesByLevel[0], level, nodes);
+                for (int i = 0; i < nodes.Count && leafCount > (1 << maxColorBits); i++)
+                {
+                    // The children are leaves, so folding them replaces that many leaves by one.
+                    int children = 0;
+                    foreach (OctreeNodes.OctreeNode child in nodes[i].Children) if (child != null) children++;
+                    nodes[i].RemovePixel(&average);
+                    leafCount -= children - 1;
+                }
+            }
+        }
+        private static void CollectInnerNodes(OctreeNodes.OctreeNode node, int level, List<OctreeNodes.OctreeNode> nodes)
+        {
+            if (node.IsLeaf) return;
+            if (node.Level == level) { nodes.Add(node); return; }
+            foreach (OctreeNodes.OctreeNode child in node.Children) if (child != null) CollectInnerNodes(child, level, nodes);
         }
         internal PinyinConversion.Imaging.Pixel[] GetPalette()
         {

@@ -12,6 +12,7 @@ namespace Painting
 
 		public BackgroundPainter(IconSet icons)
 		{
+			iconSet = icons;
 		}
 
 		/// <summary>

@@ -7,6 +7,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+// The gallery shows the catalogue's items.
+using Product = CatalogItem;
 
 namespace ProductGallery
 {

@@ -12,6 +12,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using App.Skins;
 using ItemListView;
+using Product = CatalogItem;
 
 namespace ProductGallery
 {
@@ -84,6 +85,7 @@ namespace ProductGallery
 					m_layout.AddSlot(Rectangle.Empty, lst[i], i);
 				}
 			}
+			LayoutSlots();
 
 			Invalidate();
 		}
@@ -94,6 +96,157 @@ namespace ProductGallery
 			// Gives -1 when no slot is flagged, for example straight after SetProducts, because
 			// new slots start unselected.
 			return slot != null ? slot.Index : -1;
+		}
+
+		/// <summary>
+		/// Raised when a click changes the selected card; Item is the selected product, or null.
+		/// </summary>
+		public event SelectionChangedHandler ItemSelected;
+
+		private const int CardWidth = 140;
+		private const int CardHeight = 100;
+		private const int CardGap = 8;
+		private readonly CustomItemRenderer m_renderer = new CustomItemRenderer();
+
+		private void LayoutSlots()
+		{
+			// Cards flow left to right in list order and wrap at the control's width, at least one
+			// a row; the scroll range covers the last row.
+			int nColumns = Math.Max(1, (ClientSize.Width - CardGap) / (CardWidth + CardGap));
+			for (int i = 0; i < m_layout.Slots.Count; i++)
+			{
+				m_layout.Slots[i].Bounds = new Rectangle(CardGap + i % nColumns * (CardWidth + CardGap),
+					CardGap + i / nColumns * (CardHeight + CardGap), CardWidth, CardHeight);
+			}
+			int nRows = (m_layout.Slots.Count + nColumns - 1) / nColumns;
+			AutoScrollMinSize = new Size(0, nRows == 0 ? 0 : CardGap + nRows * (CardHeight + CardGap));
+		}
+
+		private LayoutSlot HitTest(Point pt)
+		{
+			// Slot bounds are in scrolled content coordinates.
+			return m_layout.HitTest(new Point(pt.X - AutoScrollPosition.X, pt.Y - AutoScrollPosition.Y));
+		}
+
+		private void SelectSlot(LayoutSlot slot)
+		{
+			if (slot == m_layout.FindSelectedSlot())
+				return;
+
+			foreach (LayoutSlot s in m_layout.Slots)
+				s.IsSelected = s == slot;
+			SelectedProduct = slot != null ? slot.Product : null;
+			Invalidate();
+
+			SelectionChangedHandler handler = ItemSelected;
+			if (handler != null)
+			{
+				handler(this, new ValueEventArgs(SelectedProduct));
+			}
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			// The designer sizes the control before the constructor creates the layout.
+			if (m_layout != null)
+			{
+				LayoutSlots();
+				Invalidate();
+			}
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			Graphics g = e.Graphics;
+			g.TranslateTransform(AutoScrollPosition.X, AutoScrollPosition.Y);
+			foreach (LayoutSlot slot in m_layout.Slots)
+			{
+				m_renderer.RenderItem(null, g, slot.Bounds, slot.Product);
+				// The selected card is tinted with the highlight colour, the card under the mouse framed.
+				if (slot.IsSelected)
+				{
+					using (Brush brush = new SolidBrush(Color.FromArgb(96, SystemColors.Highlight)))
+						g.FillRectangle(brush, slot.Bounds);
+				}
+				if (m_bOver && slot == m_layout.HoverSlot)
+					g.DrawRectangle(SystemPens.HotTrack, Rectangle.Inflate(slot.Bounds, 2, 2));
+				using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
+					g.DrawString(slot.Product.Caption, Font, SystemBrushes.WindowText, slot.Bounds, format);
+			}
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			m_bOver = true;
+			LayoutSlot slot = HitTest(e.Location);
+			if (slot != m_layout.HoverSlot)
+			{
+				m_layout.HoverSlot = slot;
+				Invalidate();
+			}
+		}
+
+		protected override void OnMouseLeave(EventArgs e)
+		{
+			base.OnMouseLeave(e);
+			m_bOver = false;
+			m_layout.HoverSlot = null;
+			Invalidate();
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			Focus();
+			LayoutSlot slot = HitTest(e.Location);
+			// A second left click on the selected card within the double-click time activates it.
+			if (e.Button == MouseButtons.Left && slot != null && slot.IsSelected
+				&& (DateTime.Now - m_dtLastClick).TotalMilliseconds <= SystemInformation.DoubleClickTime)
+			{
+				m_dtLastClick = DateTime.MinValue;
+				OnItemActivated(new ValueEventArgs(slot.Product));
+				return;
+			}
+			m_dtLastClick = DateTime.Now;
+			SelectSlot(slot);
+		}
+
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return keyData == Keys.Enter || base.IsInputKey(keyData);
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (e.KeyCode == Keys.Enter && SelectedProduct != null)
+				OnItemActivated(new ValueEventArgs(SelectedProduct));
+		}
+
+		private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
+		{
+			toolStripMenuItem1.Enabled = CanSelect;
+			toolStripMenuItem2.Enabled = CanSelect;
+		}
+
+		private void toolStripMenuItem1_Click(object sender, EventArgs e)
+		{
+			if (SelectedProduct != null)
+				OnItemActivated(new ValueEventArgs(SelectedProduct));
+		}
+
+		private void toolStripMenuItem2_Click(object sender, EventArgs e)
+		{
+			// Takes the selected card out of the gallery; the others close up.
+			LayoutSlot slot = m_layout.FindSelectedSlot();
+			if (slot == null)
+				return;
+			SelectSlot(null);
+			m_layout.RemoveItem(slot);
+			LayoutSlots();
 		}
 
 		public event ItemActivatedHandler ItemActivated;

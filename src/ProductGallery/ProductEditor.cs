@@ -121,6 +121,38 @@ namespace ProductGallery
 			return Catalog.Items.Count-1;
 		}
 
+		private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			// Choosing a row shows that item's title and link for editing.
+			int nIndex = listBox1.SelectedIndex;
+			if (nIndex < 0 || nIndex >= Catalog.Items.Count)
+				return;
+
+			SelectedTitle = Catalog.Items[nIndex].Caption;
+			SelectedLink = Catalog.Items[nIndex].Url;
+		}
+
+		private void button1_Click(object sender, EventArgs e)
+		{
+			LoadItems();
+		}
+
+		private void button2_Click(object sender, EventArgs e)
+		{
+			// The list is reloaded so an edited title shows, and the row stays chosen.
+			int nIndex = SelectedIndex;
+			SaveChanges();
+			LoadItems();
+			SelectedIndex = nIndex;
+		}
+
+		private void button3_Click(object sender, EventArgs e)
+		{
+			int nIndex = AddItem(textBox3.Text, SelectedTitle, SelectedLink, textBox4.Text, comboBox1.SelectedIndex == 1);
+			if (nIndex < listBox1.Items.Count)
+				SelectedIndex = nIndex;
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (components != null))

@@ -182,8 +182,8 @@ namespace TX_Text_Control_Words
 
         /// <summary>
         /// Branches are tested in order and the first match wins. Trace: with the default
-        /// CustomRange choice and b4kp7r3YlGcVRrcxU5j equal to HtmlExportMode.Auto, every test
-        /// fails and the method returns without calling the handler; with any other mode it calls
+        /// CustomRange choice and b4kp7r3YlGcVRrcxU5j equal to HtmlExportMode.Auto, it calls
+        /// KoGp7DAUWdPB22pRRBi and then JQop7IrncaOgCGmkaeX; with any other mode it calls
         /// ISsp7CkqwPLb3bTLKh3 and then JQop7IrncaOgCGmkaeX.
         /// </summary>
         private void ApplyOptions(object sender, EventArgs e)
@@ -209,7 +209,7 @@ namespace TX_Text_Control_Words
                     this.Handler.KoGp7DAUWdPB22pRRBi();
                     this.Handler.ISsp7CkqwPLb3bTLKh3();
                 }
-                if (!this.AllPagesRadioButton.Checked)
+                if (!this.CustomRangeRadioButton.Checked)
                     return;
                 this.Handler.KoGp7DAUWdPB22pRRBi();
                 this.Handler.JQop7IrncaOgCGmkaeX();

@@ -20,6 +20,20 @@ namespace TX_Text_Control_Words
 		public static void pageSetup_Click(object sender, EventArgs e, TextControl tc,
 		FileHandler fh)
 		{
+			// The stand-in TextControl keeps its page in hundredths of an inch.
+			PageSettings pageSettings = new PageSettings();
+			pageSettings.PaperSize = ToPaperSize(tc.PageSize, true);
+			pageSettings.Margins = new Margins((int) tc.PageMargins.Left, (int) tc.PageMargins.Right,
+				(int) tc.PageMargins.Top, (int) tc.PageMargins.Bottom);
+			pageSettings.Landscape = tc.Landscape;
+			PageSetupDialog pageSetupDialog = new PageSetupDialog();
+			pageSetupDialog.PageSettings = pageSettings;
+			if (pageSetupDialog.ShowDialog() != DialogResult.OK)
+				return;
+			tc.PageSize = new TXTextControl.PageSize(pageSettings.PaperSize.Width, pageSettings.PaperSize.Height);
+			tc.PageMargins = new PageMargins(pageSettings.Margins.Left, pageSettings.Margins.Top,
+				pageSettings.Margins.Right, pageSettings.Margins.Bottom);
+			tc.Landscape = pageSettings.Landscape;
 		}
 
         private static PaperSize ToPaperSize(TXTextControl.PageSize pageSize, bool isInch)

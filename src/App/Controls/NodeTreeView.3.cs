@@ -2,10 +2,9 @@
  * Declares the designer surface of a Windows Forms tree control: grouped, described properties for
  * node clicking and expanding, check boxes, expand boxes and lines, group nodes, borders,
  * scrolling and context menus, plus internal queries for layout, cell size, content bounds, the
- * node store and hit-test styling. Every member stands alone: getters return a constant or the
- * type's default, setters discard the incoming value, and there are no fields, so no state is
- * shared, no call order matters and nothing assigned can be read back. Each accessor and method
- * carries NoInlining, which keeps the JIT from folding it into its callers.
+ * node store and hit-test styling. The properties keep their values in the fields of
+ * NodeTreeView.cs and NodeTreeView.Core.cs and lay the view out or repaint it when set. Each
+ * accessor and method carries NoInlining, which keeps the JIT from folding it into its callers.
  */
 using System.Drawing;
 using System.Runtime.CompilerServices;
@@ -17,12 +16,12 @@ namespace App.Controls
     public partial class NodeTreeView : Control
     {
         /// <summary>
-        /// Does nothing when called, so invoking it after changing a layout-related property
-        /// recomputes nothing; NoInlining only keeps it a distinct call on the stack.
+        /// Lays out the visible rows again and repaints; setters of layout-related properties call it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ResetLayout()
         {
+            LayoutRows();
         }
 
         /// <summary>
@@ -36,13 +35,12 @@ namespace App.Controls
         }
 
         /// <summary>
-        /// Overrides the message entry point without calling base.WndProc, so every window message
-        /// routed here stops in this method and Control's built-in message processing is not
-        /// reached for it.
+        /// Forwards every message to Control's built-in message processing.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void WndProc(ref Message m)
         {
+            base.WndProc(ref m);
         }
 
         /// <summary>
@@ -55,12 +53,10 @@ namespace App.Controls
         [DefaultValue(false)]
         public bool CollapseSiblingsOnExpand
         {
-            // Reports true on every read, whatever was last assigned.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
-            // Drops the assigned value; no field is written and no change event is raised.
+            get { return collapseSiblingsOnExpand; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { collapseSiblingsOnExpand = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -73,9 +69,9 @@ namespace App.Controls
         public bool EditOnSlowClick
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return editOnSlowClick; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { editOnSlowClick = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -86,19 +82,14 @@ namespace App.Controls
         [DefaultValue(typeof(Color), "Window")]
         public override Color BackColor
         {
-            // Returns Color.Empty and never reads base.BackColor, so the background inherited from
-            // a parent control is not reported through this property.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
-            // The base setter is not called, so the inherited background is left untouched and
-            // this assignment raises no BackColorChanged.
+            get { return base.BackColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { base.BackColor = value; }
         }
 
         /// <summary>
-        /// Designer default resolves to the system WindowText colour; reads return Color.Empty
-        /// regardless of assignment.
+        /// Designer default resolves to the system WindowText colour.
         /// </summary>
         [DefaultValue(typeof(Color), "WindowText")]
         [Category("Border")]
@@ -106,9 +97,9 @@ namespace App.Controls
         public Color BorderColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return borderColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { borderColor = value; PropertyChanged(BorderChanged, false); }
         }
 
         /// <summary>
@@ -119,11 +110,10 @@ namespace App.Controls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Description("Specifies indentation between border and inside drawing")]
         [Category("Border")]
-        public BorderInset BorderPadding { [MethodImpl(MethodImplOptions.NoInlining)] get { return default(BorderInset); } }
+        public BorderInset BorderPadding { [MethodImpl(MethodImplOptions.NoInlining)] get { return viewStyle; } }
 
         /// <summary>
-        /// The getter returns default(BorderKind), the enum's zero value, independent of the
-        /// BorderKind.Theme designer default.
+        /// The designer default is BorderKind.Theme.
         /// </summary>
         [DefaultValue(BorderKind.Theme)]
         [Description("Indicates whether or not the tree control should have a border.")]
@@ -131,9 +121,9 @@ namespace App.Controls
         public BorderKind BorderTheme
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(BorderKind); }
+            get { return themeInfo; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { themeInfo = value; PropertyChanged(BorderChanged, true); }
         }
 
         /// <summary>
@@ -146,14 +136,13 @@ namespace App.Controls
         public Color BoxBorderColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return boxBorderColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { boxBorderColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         /// <summary>
-        /// Uses the same DrawStyle enum and Themed default as CheckDrawStyle; reads return the
-        /// enum's zero value.
+        /// Uses the same DrawStyle enum and Themed default as CheckDrawStyle.
         /// </summary>
         [Category("Lines and Boxes")]
         [DefaultValue(DrawStyle.Themed)]
@@ -161,13 +150,13 @@ namespace App.Controls
         public DrawStyle BoxDrawStyle
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(DrawStyle); }
+            get { return itemPainter; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { itemPainter = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Designer default is the system Window colour; reads return Color.Empty.
+        /// Designer default is the system Window colour.
         /// </summary>
         [Description("Defines the color of box borders.")]
         [Category("Lines and Boxes")]
@@ -175,14 +164,13 @@ namespace App.Controls
         public Color BoxOutlineColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return boxOutlineColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { boxOutlineColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         /// <summary>
-        /// Reads always return 0 and the setter stores nothing, so zero, negative or very large
-        /// lengths are neither rejected nor clamped.
+        /// Zero, negative or very large lengths are neither rejected nor clamped.
         /// </summary>
         [Description("Defines length used for drawing box.")]
         [DefaultValue(9)]
@@ -190,13 +178,13 @@ namespace App.Controls
         public int BoxLength
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(int); }
+            get { return boxLength; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { boxLength = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Reads return true on every call and assignments are ignored.
+        /// Draws a +/- box also on nodes without children.
         /// </summary>
         [Description("Should box be drawn when node has no children.")]
         [DefaultValue(false)]
@@ -204,14 +192,13 @@ namespace App.Controls
         public bool ShowBoxWithoutChildren
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return showBoxWithoutChildren; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { showBoxWithoutChildren = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Designer default resolves to the system WindowText colour; the getter returns
-        /// Color.Empty.
+        /// Designer default resolves to the system WindowText colour.
         /// </summary>
         [Description("Defines the color of box signs.")]
         [Category("Lines and Boxes")]
@@ -219,14 +206,13 @@ namespace App.Controls
         public Color BoxSignColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return boxSignColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { boxSignColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         /// <summary>
-        /// Designer default is LineVisibilityMode.Everywhere; the getter returns the enum's zero
-        /// value.
+        /// Designer default is LineVisibilityMode.Everywhere.
         /// </summary>
         [Description("Determine when Boxes are displayed.")]
         [DefaultValue(LineVisibilityMode.Everywhere)]
@@ -234,14 +220,14 @@ namespace App.Controls
         public LineVisibilityMode BoxVisibility
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(LineVisibilityMode); }
+            get { return dragTracker; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { dragTracker = value; PropertyChanged(null, true); }
         }
 
         /// <summary>
-        /// Reads true, matching DefaultValue(true), so the designer never marks it as changed;
-        /// setting false has no effect on what is read back.
+        /// Reads true by default, matching DefaultValue(true); false keeps the user from expanding
+        /// or collapsing by mouse and keys, while code still can.
         /// </summary>
         [Description("Can user expand or collapse nodes.")]
         [DefaultValue(true)]
@@ -249,14 +235,13 @@ namespace App.Controls
         public bool AllowExpandCollapse
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return allowExpandCollapse; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { allowExpandCollapse = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Designer default resolves to the system ControlDarkDark colour; the getter returns
-        /// Color.Empty.
+        /// Designer default resolves to the system ControlDarkDark colour.
         /// </summary>
         [DefaultValue(typeof(Color), "ControlDarkDark")]
         [Description("Defines the color of check borders.")]
@@ -264,14 +249,13 @@ namespace App.Controls
         public Color CheckBorderColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return checkBorderColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { checkBorderColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         /// <summary>
-        /// Reads return 0 and no range check is applied to assigned widths, since the setter
-        /// discards them.
+        /// No range check is applied to assigned widths.
         /// </summary>
         [Category("Check")]
         [Description("Width of the check border.")]
@@ -279,13 +263,13 @@ namespace App.Controls
         public int CheckBorderWidth
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(int); }
+            get { return checkBorderWidth; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { checkBorderWidth = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Shares the DrawStyle enum with BoxDrawStyle; reads return the enum's zero value.
+        /// Shares the DrawStyle enum with BoxDrawStyle.
         /// </summary>
         [DefaultValue(DrawStyle.Themed)]
         [Category("Check")]
@@ -293,13 +277,13 @@ namespace App.Controls
         public DrawStyle CheckDrawStyle
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(DrawStyle); }
+            get { return iconPainter; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { iconPainter = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Designer default is 1 pixel; reads return 0 and assignments of any sign are discarded.
+        /// Designer default is 1 pixel; assignments of any sign are kept.
         /// </summary>
         [Description("Pixel gap between start of node and start of check.")]
         [DefaultValue(1)]
@@ -307,13 +291,13 @@ namespace App.Controls
         public int CheckLeftGap
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(int); }
+            get { return checkLeftGap; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { checkLeftGap = value; PropertyChanged(null, true); }
         }
 
         /// <summary>
-        /// Designer default is 3 pixels; the getter returns 0 regardless of what was set.
+        /// Designer default is 3 pixels.
         /// </summary>
         [Category("Check")]
         [DefaultValue(3)]
@@ -321,14 +305,13 @@ namespace App.Controls
         public int CheckImageGap
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(int); }
+            get { return checkImageGap; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { checkImageGap = value; PropertyChanged(null, true); }
         }
 
         /// <summary>
-        /// This and CheckHotFillColor both default to the system Window colour in the designer;
-        /// both getters return Color.Empty.
+        /// This and CheckHotFillColor both default to the system Window colour in the designer.
         /// </summary>
         [Category("Check")]
         [DefaultValue(typeof(Color), "Window")]
@@ -336,9 +319,9 @@ namespace App.Controls
         public Color CheckFillColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return checkFillColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { checkFillColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         [DefaultValue(typeof(Color), "Window")]
@@ -347,13 +330,13 @@ namespace App.Controls
         public Color CheckHotFillColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return checkHotFillColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { checkHotFillColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         /// <summary>
-        /// Designer default is 13; reads return 0 and the setter performs no validation.
+        /// Designer default is 13; the setter performs no validation.
         /// </summary>
         [Category("Check")]
         [DefaultValue(13)]
@@ -361,14 +344,14 @@ namespace App.Controls
         public int CheckSize
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(int); }
+            get { return checkSize; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { checkSize = value; PropertyChanged(null, true); }
         }
 
         /// <summary>
         /// This, MixedCheckHotColor, TickColor and TickHotColor all default to the system
-        /// ControlText colour in the designer and all read back as Color.Empty.
+        /// ControlText colour in the designer.
         /// </summary>
         [Description("Defines the mixed color inside the check box.")]
         [DefaultValue(typeof(Color), "ControlText")]
@@ -376,9 +359,9 @@ namespace App.Controls
         public Color MixedCheckFillColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return mixedCheckFillColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { mixedCheckFillColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         [DefaultValue(typeof(Color), "ControlText")]
@@ -387,13 +370,13 @@ namespace App.Controls
         public Color MixedCheckHotColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return mixedCheckHotColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { mixedCheckHotColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         /// <summary>
-        /// Designer default is CheckAppearance.None; the getter returns the enum's zero value.
+        /// Designer default is CheckAppearance.None.
         /// </summary>
         [Description("Define the style of checkboxes.")]
         [Category("Check")]
@@ -401,9 +384,9 @@ namespace App.Controls
         public CheckAppearance CheckStyle
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(CheckAppearance); }
+            get { return nodeList; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { nodeList = value; PropertyChanged(CheckBoxesChanged2, true); }
         }
 
         [Category("Check")]
@@ -412,9 +395,9 @@ namespace App.Controls
         public Color TickColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return tickColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { tickColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         [Category("Check")]
@@ -423,15 +406,15 @@ namespace App.Controls
         public Color TickHotColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return tickHotColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { tickHotColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         /// <summary>
         /// Designer default is ClickAction.None, while DoubleClickAction defaults to Toggle,
         /// GroupClickAction to Toggle and GroupDoubleClickAction to Expand, all sharing this enum;
-        /// reads return its zero value.
+        /// the view applies it after selecting the clicked node.
         /// </summary>
         [Category("Nodes")]
         [Description("Expand action to take when node is clicked.")]
@@ -439,18 +422,18 @@ namespace App.Controls
         public ClickAction NodeClickAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(ClickAction); }
+            get { return downHitInfo; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { downHitInfo = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
         /// Browsable(false) hides it from the property grid and Hidden keeps it out of generated
-        /// designer code; reads return null, so callers enumerating nodes receive null.
+        /// designer code; it is the same list as RootNode.
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public NodeCollection Nodes { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+        public NodeCollection Nodes { [MethodImpl(MethodImplOptions.NoInlining)] get { return RootNode; } [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 
         /// <summary>
         /// Returns null on every call, so callers get no Theming.ArrowRenderer to work with.
@@ -462,7 +445,7 @@ namespace App.Controls
         }
 
         /// <summary>
-        /// Designer default is 19 pixels; reads return 0 regardless of assignment.
+        /// Designer default is 19 pixels.
         /// </summary>
         [Category("Lines and Boxes")]
         [Description("Defines the width of the lines column.")]
@@ -470,14 +453,14 @@ namespace App.Controls
         public int LinesColumnWidth
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(int); }
+            get { return linesColumnWidth; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { linesColumnWidth = value; PropertyChanged(IndentChanged, true); }
         }
 
         /// <summary>
         /// A null DefaultValue means an unassigned menu is not written into designer code; the
-        /// getter returns null and the setter keeps nothing.
+        /// getter returns the menu shown on right clicking a node.
         /// </summary>
         [Description("ContextMenuStrip to show on right clicking a Node.")]
         [DefaultValue((string)null)]
@@ -485,14 +468,14 @@ namespace App.Controls
         public ContextMenuStrip NodeContextMenu
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(ContextMenuStrip); }
+            get { return nodeMenu; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { nodeMenu = value; PropertyChanged(PopupMenuChanged, false); }
         }
 
         /// <summary>
         /// Same null default as NodeContextMenu, so only an assigned menu would be serialized;
-        /// reads return null.
+        /// it shows on right clicking outside of any node.
         /// </summary>
         [Description("ContextMenuStrip to show on right clicking outside of any Node.")]
         [Category("Nodes")]
@@ -500,9 +483,9 @@ namespace App.Controls
         public ContextMenuStrip BackgroundContextMenu
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(ContextMenuStrip); }
+            get { return emptyMenu; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { emptyMenu = value; PropertyChanged(PopupMenuChanged, false); }
         }
 
         /// <summary>
@@ -532,9 +515,9 @@ namespace App.Controls
         public ClickAction DoubleClickAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(ClickAction); }
+            get { return lastHitTest; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { lastHitTest = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -547,16 +530,17 @@ namespace App.Controls
         }
 
         /// <summary>
-        /// Returns Rectangle.Empty, a zero-sized rectangle at the origin, for every call.
+        /// The client area left for the rows: inside the border, its padding and the scroll bars.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal Rectangle GetContentBounds()
         {
-            return default(Rectangle);
+            EnsureLayout();
+            return clientBounds;
         }
 
         /// <summary>
-        /// Reads true, matching DefaultValue(true); assigned values are discarded.
+        /// Reads true by default, matching DefaultValue(true).
         /// </summary>
         [Description("Should mouse wheel be used to scroll vertically.")]
         [Category("Scrolling")]
@@ -564,13 +548,13 @@ namespace App.Controls
         public bool MouseWheelScroll
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return mouseWheelScroll; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { mouseWheelScroll = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Reads true, equal to its designer default, so the designer never records it as changed.
+        /// Reads true by default, equal to its designer default.
         /// </summary>
         [DefaultValue(true)]
         [Description("Should nodes expand when dragging hovers over them.")]
@@ -578,14 +562,14 @@ namespace App.Controls
         public bool ExpandOnDragHover
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return expandOnDragHover; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { expandOnDragHover = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Reads true on every call, independent of the false designer default and of any
-        /// assignment.
+        /// When true a click anywhere right of the node's start selects it, and the selection is
+        /// drawn to the right edge.
         /// </summary>
         [Category("Nodes")]
         [DefaultValue(false)]
@@ -593,9 +577,9 @@ namespace App.Controls
         public bool FullWidthSelection
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return fullWidthSelection; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { fullWidthSelection = value; PropertyChanged(FullRowSelectChanged, false); }
         }
 
         /// <summary>
@@ -612,16 +596,17 @@ namespace App.Controls
         }
 
         /// <summary>
-        /// Returns Size.Empty, a zero width and height, on every call.
+        /// The size of one cell: the lines column width and the height of a row.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal Size GetCellSize()
         {
-            return default(Size);
+            EnsureLayout();
+            return new Size(linesColumnWidth, rows.Count > 0 ? rows[0].ItemHeight : Font.Height);
         }
 
         /// <summary>
-        /// Reads return true and assignments are discarded.
+        /// Draws an up or down arrow at the right of a group header that has children.
         /// </summary>
         [Description("Should arrows be shown on the group node.")]
         [Category("Group")]
@@ -629,13 +614,13 @@ namespace App.Controls
         public bool GroupShowArrows
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return groupShowArrows; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { groupShowArrows = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// The getter returns true on every call; the setter keeps nothing.
+        /// An expanded group takes the space left below the last row.
         /// </summary>
         [Category("Group")]
         [Description("Allocate any spare space between last node and end of control to expanded group.")]
@@ -643,13 +628,13 @@ namespace App.Controls
         public bool GroupFillSpareSpace
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return groupFillSpareSpace; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { groupFillSpareSpace = value; PropertyChanged(null, true); }
         }
 
         /// <summary>
-        /// Reads true regardless of assignment, like CollapseSiblingsOnExpand for ordinary nodes.
+        /// Like CollapseSiblingsOnExpand, for group nodes.
         /// </summary>
         [Description("Should other nodes at same level collapse when group node is expanded.")]
         [DefaultValue(false)]
@@ -657,13 +642,13 @@ namespace App.Controls
         public bool GroupCollapseSiblings
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return groupCollapseSiblings; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { groupCollapseSiblings = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Reads true on every call; assignments are discarded.
+        /// Like EditOnSlowClick, for group nodes.
         /// </summary>
         [Description("Do group nodes enter editing after a delayed second click.")]
         [DefaultValue(false)]
@@ -671,14 +656,13 @@ namespace App.Controls
         public bool GroupEditOnSlowClick
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return groupEditOnSlowClick; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { groupEditOnSlowClick = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Designer default resolves to the system ControlDark colour; the getter returns
-        /// Color.Empty.
+        /// Designer default resolves to the system ControlDark colour.
         /// </summary>
         [DefaultValue(typeof(Color), "ControlDark")]
         [Description("Defines the group background color.")]
@@ -686,13 +670,13 @@ namespace App.Controls
         public Color GroupBackColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return groupBackColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { groupBackColor = value; PropertyChanged(ColorChanged, false); }
         }
 
         /// <summary>
-        /// Designer default is GroupBorderMode.AllEdges; reads return the enum's zero value.
+        /// Designer default is GroupBorderMode.AllEdges.
         /// </summary>
         [Description("Defines how group borders are drawn.")]
         [Category("Group")]
@@ -700,13 +684,13 @@ namespace App.Controls
         public GroupBorderMode GroupBorder
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(GroupBorderMode); }
+            get { return searchInfo; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { searchInfo = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Designer default is ClickAction.Toggle; the getter returns the enum's zero value.
+        /// Designer default is ClickAction.Toggle.
         /// </summary>
         [DefaultValue(ClickAction.Toggle)]
         [Category("Group")]
@@ -714,13 +698,13 @@ namespace App.Controls
         public ClickAction GroupClickAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(ClickAction); }
+            get { return mouseHitInfo; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { mouseHitInfo = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Designer default is EditorHost.ControlProperties; reads return the enum's zero value.
+        /// Designer default is EditorHost.ControlProperties.
         /// </summary>
         [Category("Group")]
         [DefaultValue(EditorHost.ControlProperties)]
@@ -728,13 +712,13 @@ namespace App.Controls
         public EditorHost GroupColoring
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(EditorHost); }
+            get { return editorContainer; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { editorContainer = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Designer default is ClickAction.Expand; the getter returns the enum's zero value.
+        /// Designer default is ClickAction.Expand.
         /// </summary>
         [Category("Group")]
         [DefaultValue(ClickAction.Expand)]
@@ -742,14 +726,14 @@ namespace App.Controls
         public ClickAction GroupDoubleClickAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(ClickAction); }
+            get { return dragHitInfo; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { dragHitInfo = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Listed under Nodes in the property grid rather than Group; reads true, matching its
-        /// default.
+        /// Listed under Nodes in the property grid rather than Group; reads true by default,
+        /// matching its default.
         /// </summary>
         [Category("Nodes")]
         [Description("Should group nodes expand when dragging hovers over them.")]
@@ -757,13 +741,13 @@ namespace App.Controls
         public bool GroupExpandOnDragHover
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return groupExpandOnDragHover; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { groupExpandOnDragHover = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
-        /// Designer default is 5 pixels; reads return 0 and assignments are not stored.
+        /// Designer default is 5 pixels.
         /// </summary>
         [Category("Group")]
         [DefaultValue(5)]
@@ -771,13 +755,13 @@ namespace App.Controls
         public int GroupHeightPadding
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(int); }
+            get { return groupHeightPadding; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { groupHeightPadding = value; PropertyChanged(null, true); }
         }
 
         /// <summary>
-        /// Designer default is 3 pixels; reads return 0.
+        /// Designer default is 3 pixels.
         /// </summary>
         [Category("Group")]
         [Description("Extra padding on left of group.")]
@@ -785,22 +769,21 @@ namespace App.Controls
         public int GroupLeftPadding
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(int); }
+            get { return groupLeftPadding; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { groupLeftPadding = value; PropertyChanged(null, true); }
         }
 
         /// <summary>
-        /// Has no DefaultValue, so the designer has no constant to compare against; the getter
-        /// returns null, so code drawing group text receives no font from here.
+        /// Has no DefaultValue, so the designer has no constant to compare against; unset, it is
+        /// the control's font in bold.
         /// </summary>
         [Description("Defines the font for drawing group text.")]
         [Category("Group")]
-        public Font GroupFont { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+        public Font GroupFont { [MethodImpl(MethodImplOptions.NoInlining)] get { return groupFont ?? (groupFont = new Font(Font, FontStyle.Bold)); } [MethodImpl(MethodImplOptions.NoInlining)] set { groupFont = value; PropertyChanged(TypefaceChanged, true); } }
 
         /// <summary>
-        /// Designer default resolves to the system ControlText colour; reads return Color.Empty
-        /// regardless of assignment.
+        /// Designer default resolves to the system ControlText colour.
         /// </summary>
         [Category("Group")]
         [Description("Defines the group foreground color.")]
@@ -808,9 +791,9 @@ namespace App.Controls
         public Color GroupForeColor
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(Color); }
+            get { return groupForeColor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { groupForeColor = value; PropertyChanged(ColorChanged, false); }
         }
     }
 }

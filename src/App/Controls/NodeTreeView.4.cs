@@ -19,6 +19,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using App.Theming;
 using ImageKit.Catalog;
+using ChildNodeList = App.Controls.NodeCollection;
 
 
 namespace App.Controls
@@ -68,7 +69,7 @@ namespace App.Controls
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ImageSource SelectedNode { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public TreeNodeItem SelectedNode { [MethodImpl(MethodImplOptions.NoInlining)] get { return selectedNode; } [MethodImpl(MethodImplOptions.NoInlining)] set { if (value != null) SelectNode(value, TreeViewAction.Unknown, Keys.None); else while (selectedSet.Count > 0) DeselectNode(selectedSet[0]); } }
 
 		/// <summary>
 		/// The escaped literal is a single backslash character.
@@ -88,7 +89,7 @@ namespace App.Controls
 		public Color SelectedBackColor { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
 		[Browsable(false)]
-		public int VisibleRowCount { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+		public int VisibleRowCount { [MethodImpl(MethodImplOptions.NoInlining)] get { EnsureLayout(); return visibleCount; } }
 
 		[DefaultValue(typeof(FontStyle), "Regular")]
 		[Category("Nodes")]
@@ -110,13 +111,10 @@ namespace App.Controls
 		public int DefaultSelectedImageIndex { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
 		[Browsable(false)]
-		public TreeNodeItem Nodes { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
-
-		[Browsable(false)]
 		public ViewStateCache ControllerCache { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
 		[Description("Node background color for selected VODM191311 without focus.")]
-		[DefaultValue(typeof(Color), "Color")]
+		[DefaultValue(typeof(Color), "Control")]
 		[Category("Nodes")]
 		public Color UnfocusedSelectedBackColor { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
@@ -127,7 +125,7 @@ namespace App.Controls
 		[Category("Nodes")]
 		[Description("Specify how selection operates.")]
 		[DefaultValue(typeof(AccessibilityHelper), "Multiple")]
-		public AccessibilityHelper SelectionMode { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public AccessibilityHelper SelectionMode { [MethodImpl(MethodImplOptions.NoInlining)] get { return accessibility; } [MethodImpl(MethodImplOptions.NoInlining)] set { accessibility = value; PropertyChanged(SelectionModeChanged, false); } }
 
 		[DefaultValue(false)]
 		[Category("Nodes")]
@@ -148,7 +146,7 @@ namespace App.Controls
 		[Description("Should tooltips be shown when VODM463220 cannot be fully seen.")]
 		[DefaultValue(true)]
 		[Category("Nodes")]
-		public bool ShowToolTips { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public bool ShowToolTips { [MethodImpl(MethodImplOptions.NoInlining)] get { return showToolTips; } [MethodImpl(MethodImplOptions.NoInlining)] set { showToolTips = value; PropertyChanged(TooltipChanged, false); } }
 
 		[Category("Nodes")]
 		[DefaultValue(false)]
@@ -178,7 +176,7 @@ namespace App.Controls
 		[Category("Scrolling")]
 		[DefaultValue(typeof(ScrollUnit), "Node")]
 		[Description("Defines the vertical scrolling granularity.")]
-		public ScrollUnit ScrollGranularity { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public ScrollUnit ScrollGranularity { [MethodImpl(MethodImplOptions.NoInlining)] get { return tooltipSupport; } [MethodImpl(MethodImplOptions.NoInlining)] set { tooltipSupport = value; PropertyChanged(null, true); } }
 
 		/// <summary>
 		/// The default of 0 means rows sit directly against each other with no extra vertical gap.
@@ -186,24 +184,24 @@ namespace App.Controls
 		[DefaultValue(0)]
 		[Description("Defines the vertical pixel gap between VODM191311.")]
 		[Category("Nodes")]
-		public int NodeSpacing { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public int NodeSpacing { [MethodImpl(MethodImplOptions.NoInlining)] get { return indentLevel; } [MethodImpl(MethodImplOptions.NoInlining)] set { indentLevel = value; PropertyChanged(ItemSpacingChanged, true); } }
 
 		[Description("Decide when the vertical scrollbar is shown.")]
 		[DefaultValue(typeof(ScrollBarVisibility), "WhenNeeded")]
 		[Category("Scrolling")]
-		public ScrollBarVisibility ScrollBarVisibility { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public ScrollBarVisibility ScrollBarVisibility { [MethodImpl(MethodImplOptions.NoInlining)] get { return scrollSupport; } [MethodImpl(MethodImplOptions.NoInlining)] set { scrollSupport = value; PropertyChanged(ScrollBarsChanged, true); } }
 
 		[Category("Nodes")]
 		[DefaultValue(typeof(ScrollAnimator), "Default")]
 		[Description("Which view controllers should be used.")]
-		public ScrollAnimator ViewControllers { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public ScrollAnimator ViewControllers { [MethodImpl(MethodImplOptions.NoInlining)] get { return animator; } [MethodImpl(MethodImplOptions.NoInlining)] set { animator = value; PropertyChanged(null, true); } }
 
-		public event StyleSet NodeSelected { [MethodImpl(MethodImplOptions.NoInlining)] add { } [MethodImpl(MethodImplOptions.NoInlining)] remove { } }
+		public event StyleSet NodeSelected { [MethodImpl(MethodImplOptions.NoInlining)] add { activeStyle += value; } [MethodImpl(MethodImplOptions.NoInlining)] remove { activeStyle -= value; } }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual string OnNodeSelected(EventArgs e)
 		{
-			return null;
+			return activeStyle != null ? activeStyle(this, e) : null;
 		}
 	}
 }

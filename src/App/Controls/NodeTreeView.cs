@@ -13,6 +13,8 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using App.Theming;
+using ChildNodeList = App.Controls.NodeCollection;
+using LabelEditEventHandler = App.Controls.LabelControlEventHandler;
 
 namespace App.Controls
 {

@@ -63,8 +63,8 @@ namespace App.Controls
         private bool initializing;
 
         /// <summary>
-        /// Has no initializer, so it starts at the zero value of SelectionFlags. It is written
-        /// through the SelectionMode setter, which SelectPagesByFlags and EndInit also use.
+        /// Has no initializer; InitializeControl starts it at All, its DefaultValue. It is written
+        /// through the SelectionMode setter, which SelectPagesByFlags also uses.
         /// </summary>
         private SelectionFlags selectionMode;
 
@@ -102,13 +102,13 @@ namespace App.Controls
         /// <summary>
         /// Holds the value reported by the Shape property.
         /// </summary>
-        private App.Theming.ContentCollection shape;
+        private App.Theming.TabShape shape;
 
         /// <summary>
         /// Selects how '&amp;' mnemonics in drawn text are treated. It is changed through
         /// HotkeyPrefix, which repaints on change.
         /// </summary>
-        private HotkeyPrefix hotkeyPrefix;
+        private HotkeyPrefix hotkeyPrefix = HotkeyPrefix.Show;
 
         /// <summary>
         /// One of three separate render styles, along with groupRenderStyle and pageRenderStyle.
@@ -130,7 +130,7 @@ namespace App.Controls
         private ImageList tabImages;
 
         /// <summary>
-        /// Has no initializer, so it is false, and CanSplit returns it unchanged.
+        /// Set by CanSplit: true when the selected group has a second page to split off.
         /// </summary>
         private bool canSplit;
 
@@ -202,7 +202,7 @@ namespace App.Controls
         /// </summary>
         private Color tabBackColor = Color.Black;
 
-        private bool allowDetach;
+        private bool allowDetach = true;
 
         /// <summary>
         /// Starts as black, and TabForeColor likewise stores colours without repainting.
@@ -291,6 +291,26 @@ namespace App.Controls
         /// Changing it through Orientation both repaints and raises ActiveLeafChanged.
         /// </summary>
         private App.Theming.DockAlignment orientation;
+
+        private TabGroupStack rootStack;
+
+        private bool resizing;
+
+        private bool locked;
+
+        private ContextMenuStrip pageMenu;
+
+        private byte[] snapshot;
+
+        private byte[] savedState;
+
+        private TabbedPage dragPage;
+
+        private int dragIndex;
+
+        private Point dragStart;
+
+        private readonly List<TabbedPage> detachedPages = new List<TabbedPage>();
 
         /// <summary>
         /// Raised by OnActiveLeafChanged, with this control as the sender. The Orientation setter
@@ -420,11 +440,19 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(TabGroupLeaf);
+                return selectedLeaf;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                if (selectedLeaf != value)
+                {
+                    selectedLeaf = value;
+                    activeStack = value == null ? null : value.ParentStack;
+                    ApplyStyle();
+                    OnActiveLeafChanged(EventArgs.Empty);
+                    CheckActivePage();
+                }
             }
         }
 
@@ -434,7 +462,7 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(TabbedPage);
+                return selectedLeaf == null ? null : selectedLeaf.TabStrip.SelectedTab as TabbedPage;
             }
         }
 
@@ -451,6 +479,7 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                allowReorder = value;
             }
         }
 
@@ -466,6 +495,11 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                if (showTabIcons != value)
+                {
+                    showTabIcons = value;
+                    ApplyStyle();
+                }
             }
         }
 
@@ -481,6 +515,11 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                if (showDropShadow != value)
+                {
+                    showDropShadow = value;
+                    ApplyStyle();
+                }
             }
         }
 
@@ -537,7 +576,7 @@ namespace App.Controls
                 return selectionMode;
             }
             // Equal values return early, so repeated assignments from SelectPagesByFlags or
-            // EndInit cause no repaint.
+            // ResetSelection cause no repaint.
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -563,6 +602,11 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                if (minGroupWidth != value)
+                {
+                    minGroupWidth = value;
+                    ReflowTabs();
+                }
             }
         }
 
@@ -578,6 +622,11 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                if (minGroupHeight != value)
+                {
+                    minGroupHeight = value;
+                    ReflowTabs();
+                }
             }
         }
 
@@ -618,6 +667,7 @@ namespace App.Controls
                 {
                     displayMode = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
@@ -643,9 +693,9 @@ namespace App.Controls
             }
         }
 
-        [DefaultValue(typeof(App.Theming.ContentCollection), "Squares")]
+        [DefaultValue(typeof(App.Theming.TabShape), "Squares")]
         [Category("TabbedGroups")]
-        public App.Theming.ContentCollection Shape
+        public App.Theming.TabShape Shape
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -655,6 +705,11 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                if (shape != value)
+                {
+                    shape = value;
+                    ApplyStyle();
+                }
             }
         }
 
@@ -680,6 +735,7 @@ namespace App.Controls
                 {
                     hotkeyPrefix = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
@@ -702,6 +758,7 @@ namespace App.Controls
                 {
                     renderStyle = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
@@ -722,6 +779,7 @@ namespace App.Controls
                 {
                     groupRenderStyle = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
@@ -742,6 +800,7 @@ namespace App.Controls
                 {
                     pageRenderStyle = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
@@ -758,6 +817,11 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                if (showCloseButtons != value)
+                {
+                    showCloseButtons = value;
+                    ApplyStyle();
+                }
             }
         }
 
@@ -780,17 +844,19 @@ namespace App.Controls
                 {
                     tabImages = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
 
         /// <summary>
-        /// An internal method rather than a property. It returns canSplit, which nothing in this
-        /// class assigns after construction.
+        /// An internal method rather than a property. A split needs an unlocked layout and a
+        /// selected group with at least two pages.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool CanSplit()
         {
+            canSplit = !locked && selectedLeaf != null && selectedLeaf.TabStrip.TabCount > 1;
             return canSplit;
         }
 
@@ -831,6 +897,7 @@ namespace App.Controls
                 {
                     groupColors = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
@@ -851,6 +918,7 @@ namespace App.Controls
                 {
                     activeGroupColors = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
@@ -871,6 +939,7 @@ namespace App.Controls
                 {
                     softGroupColors = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
@@ -1003,6 +1072,7 @@ namespace App.Controls
                     // invalidated and child controls are not asked to repaint. The two other tab
                     // colour setters do the same.
                     Invalidate();
+                    ApplyStyle();
                 }
             }
         }
@@ -1023,6 +1093,7 @@ namespace App.Controls
                 {
                     activeTabColors = value;
                     Invalidate();
+                    ApplyStyle();
                 }
             }
         }
@@ -1043,6 +1114,7 @@ namespace App.Controls
                 {
                     softTabColors = value;
                     Invalidate();
+                    ApplyStyle();
                 }
             }
         }
@@ -1094,6 +1166,7 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                allowDetach = value;
             }
         }
 
@@ -1127,6 +1200,15 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                if (prominentLeaf != value)
+                {
+                    prominentLeaf = value;
+                    if (showProminent && value != null)
+                    {
+                        SetShare(value, true);
+                    }
+                    OnProminentLeafChanged(EventArgs.Empty);
+                }
             }
         }
 
@@ -1290,6 +1372,8 @@ namespace App.Controls
                 {
                     orientation = value;
                     Invalidate(true);
+                    rootStack.Horizontal = value == App.Theming.DockAlignment.Horizontal;
+                    rootStack.Reflow();
                     // Raised after the field is updated, so a handler that reads Orientation
                     // already sees the new value. Invalidate only queues the repaint, so painting
                     // happens later on the message loop.
@@ -1309,6 +1393,7 @@ namespace App.Controls
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                activeStack = value;
             }
         }
 
@@ -1377,6 +1462,7 @@ namespace App.Controls
                 {
                     themeStyle = value;
                     Invalidate(true);
+                    ApplyStyle();
                 }
             }
         }
@@ -1384,87 +1470,165 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabbedGroupsControl()
         {
+            InitializeControl();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabbedGroupsControl(App.Skins.VisualStyle style)
         {
+            this.style = style;
+            themeStyle = style;
+            InitializeControl();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeControl()
         {
+            initializing = true;
+            selectionMode = SelectionFlags.All;
+            groupRenderStyle = TabRenderStyle.EnhancedDark;
+            pageRenderStyle = TabRenderStyle.Enhanced;
+            activeTabColors = TabColorScheme.DarkEnhanced;
+            softTabColors = TabColorScheme.SoftEnhanced;
+            animationTimer = new Timer();
+            animationTimer.Interval = 20;
+            animationTimer.Tick += HandleTimerTick;
+            Load += HandleLoad;
+            Enter += HandleLeave;
+            Leave += HandleLeave;
+            InitializeLayout();
+            initializing = false;
+            ApplyStyle();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnStackNotify(TabNotification.NotifyCode code)
         {
+            if (code == TabNotification.NotifyCode.LayoutChanged && !initializing)
+            {
+                SetDirty(true);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeLayout()
         {
+            rootStack = NewStack(orientation == App.Theming.DockAlignment.Horizontal);
+            rootStack.Dock = DockStyle.Fill;
+            Controls.Add(rootStack);
+            SelectedLeaf = AddLeaf(rootStack, 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool HasContent(TabGroupStack stack, bool recurse)
         {
+            foreach (Control item in stack.Items)
+            {
+                if (item is TabGroupLeaf ? ((TabGroupLeaf)item).Pages.Count > 0 : recurse && HasContent((TabGroupStack)item, true))
+                {
+                    return true;
+                }
+            }
             return false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private TabGroupLeaf FindLeaf(TabGroupStack stack, bool recurse)
         {
+            foreach (Control item in stack.Items)
+            {
+                TabGroupLeaf tgl = item is TabGroupLeaf ? (TabGroupLeaf)item : recurse ? FindLeaf((TabGroupStack)item, true) : null;
+                if (tgl != null)
+                {
+                    return tgl;
+                }
+            }
             return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private TabGroupLeaf FindNotifiedLeaf(TabGroupStack stack, TabNotification notification, bool recurse)
         {
-            return null;
+            // The selected group when it lies in the stack, otherwise the stack's first group.
+            for (Control c = selectedLeaf; c != null; c = c.Parent as TabGroupStack)
+            {
+                if (c == stack)
+                {
+                    return selectedLeaf;
+                }
+            }
+            return FindLeaf(stack, recurse);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void SetGroupWidth(int width)
         {
+            if (selectedLeaf != null && selectedLeaf.ParentStack != null)
+            {
+                selectedLeaf.ParentStack.SetSize(selectedLeaf, width);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ActivateNextGroup()
         {
+            if (selectedLeaf != null)
+            {
+                SelectedLeaf = GetNextLeaf(selectedLeaf) ?? GetFirstLeaf();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ReflowTabs()
         {
+            foreach (Control c in AllNodes())
+            {
+                if (c is TabGroupStack)
+                {
+                    ((TabGroupStack)c).Reflow();
+                }
+            }
+            if (showProminent && prominentLeaf != null)
+            {
+                SetShare(prominentLeaf, true);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessNewCommand()
         {
+            if (useHorizontal)
+            {
+                SplitHorizontal();
+            }
+            else
+            {
+                SplitVertical();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessRebalanceCommand()
         {
+            RebalanceGroups();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CanProcessNew()
         {
-            return true;
+            return CanSplit();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CanProcessRebalance()
         {
-            return true;
+            return allowRebalance && GetAllLeaves().Count > 1;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool ProcessDialogKey(Keys keyData)
         {
-            return false;
+            return ProcessShortcut(keyData) || base.ProcessDialogKey(keyData);
         }
 
         /// <summary>
@@ -1474,6 +1638,10 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && animationTimer != null)
+            {
+                animationTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -1558,60 +1726,189 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ApplyStyle()
         {
+            BroadcastNotify(new TabNotification(TabNotification.NotifyCode.StyleChanged));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ReloadState()
         {
+            if (ShouldRestoreState())
+            {
+                RestoreState();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ProcessShortcut(Keys keys)
         {
-            return false;
+            if (keys == Keys.None)
+            {
+                return false;
+            }
+            if (keys == closeKey)
+            {
+                TryRemovePage(ActivePage);
+            }
+            else if (keys == moveNextKey)
+            {
+                MoveToNextGroup();
+            }
+            else if (keys == movePreviousKey)
+            {
+                MoveToPreviousGroup();
+            }
+            else if (keys == newKey && CanProcessNew())
+            {
+                ProcessNewCommand();
+            }
+            else if (keys == rebalanceKey && CanProcessRebalance())
+            {
+                ProcessRebalanceCommand();
+            }
+            else if (keys == nextKey)
+            {
+                FocusNextPage();
+            }
+            else if (keys == previousKey)
+            {
+                FocusPreviousPage();
+            }
+            else
+            {
+                return false;
+            }
+            return true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void NotifyTabs(TabNotification notification, bool recurse)
         {
+            if (recurse)
+            {
+                BroadcastNotify(notification);
+            }
+            else if (rootStack != null && FindNotifiedLeaf(rootStack, notification, true) != null)
+            {
+                FindNotifiedLeaf(rootStack, notification, true).Notify(notification);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ApplyVisualStyle(App.Skins.VisualStyle visualStyle)
         {
+            ThemeStyle = visualStyle;
+            ApplyStyle();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void NotifyStack(TabGroupStack stack, TabNotification notification)
         {
+            foreach (Control item in stack.Items)
+            {
+                if (item is TabGroupLeaf)
+                {
+                    ((TabGroupLeaf)item).Notify(notification);
+                }
+                else
+                {
+                    NotifyStack((TabGroupStack)item, notification);
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void BroadcastNotify(TabNotification notification)
         {
+            if (rootStack != null && !initializing)
+            {
+                NotifyStack(rootStack, notification);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void CollapseStack(TabGroupStack stack)
         {
+            TabGroupStack parent = stack.ParentStack;
+            if (stack.Items.Count == 1 && stack.Items[0] is TabGroupStack)
+            {
+                // A stack holding one stack takes over its items and direction.
+                TabGroupStack child = (TabGroupStack)stack.Items[0];
+                stack.Horizontal = child.Horizontal;
+                stack.Items.Clear();
+                stack.Items.AddRange(child.Items);
+                child.Items.Clear();
+                stack.Reflow();
+                child.Dispose();
+            }
+            else if (stack.Items.Count < 2 && parent != null)
+            {
+                // An empty stack goes away, and a stack of one item is replaced by that item.
+                int index = parent.Items.IndexOf(stack);
+                parent.Items.RemoveAt(index);
+                parent.Items.InsertRange(index, stack.Items);
+                stack.Items.Clear();
+                parent.Reflow();
+                stack.Dispose();
+                CollapseStack(parent);
+                return;
+            }
+            stack.Reflow();
+            stack.Rebalance();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupLeaf FindLeafByType(Type type)
         {
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                foreach (TabbedPage tp in tgl.Pages)
+                {
+                    if (type.IsInstanceOfType(tp.Control))
+                    {
+                        return tgl;
+                    }
+                }
+            }
             return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupLeaf FindLeafByControl(Control cntl)
         {
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                if (tgl == cntl || tgl.Contains(cntl) || FindLeafByPage(FindPageByControl(cntl)) == tgl)
+                {
+                    return tgl;
+                }
+            }
             return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool TryRemovePage(TabbedPage tpRemove)
         {
-            return false;
+            if (!CanRemovePage(tpRemove))
+            {
+                return false;
+            }
+            PageCloseEventArgs e = new PageCloseEventArgs(tpRemove);
+            OnPageCloseRequested(e);
+            if (e.Cancel)
+            {
+                return false;
+            }
+            TabGroupLeaf tgl = FindLeafByPage(tpRemove);
+            tgl.HiddenPages.Remove(tpRemove);
+            tgl.TabStrip.TabPages.Remove(tpRemove);
+            OnPageClosed(e);
+            if (tgl.Pages.Count == 0)
+            {
+                DropLeaf(tgl);
+            }
+            CheckActivePage();
+            SetDirty(true);
+            return true;
         }
 
         /// <summary>
@@ -1622,6 +1919,10 @@ namespace App.Controls
         public List<TabbedPage> GetAllPages()
         {
             List<TabbedPage> tpCol = new List<TabbedPage>();
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                tpCol.AddRange(tgl.Pages);
+            }
             return tpCol;
         }
 
@@ -1632,6 +1933,13 @@ namespace App.Controls
         public List<TabGroupLeaf> GetAllLeaves()
         {
             List<TabGroupLeaf> tglCol = new List<TabGroupLeaf>();
+            foreach (Control c in AllNodes())
+            {
+                if (c is TabGroupLeaf)
+                {
+                    tglCol.Add((TabGroupLeaf)c);
+                }
+            }
             return tglCol;
         }
 
@@ -1642,23 +1950,52 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabbedPage FindPageByControl(Control cntl)
         {
+            foreach (TabbedPage tp in GetAllPages())
+            {
+                if (tp == cntl || tp.Control == cntl)
+                {
+                    return tp;
+                }
+            }
             return default(TabbedPage);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupLeaf FindLeafByPage(TabbedPage pageThis)
         {
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                if (pageThis != null && tgl.Pages.Contains(pageThis))
+                {
+                    return tgl;
+                }
+            }
             return default(TabGroupLeaf);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowPage(TabbedPage pageThis)
         {
+            TabGroupLeaf tgl = FindLeafByPage(pageThis);
+            if (tgl != null)
+            {
+                if (tgl.HiddenPages.Remove(pageThis))
+                {
+                    tgl.TabStrip.TabPages.Add(pageThis);
+                }
+                tgl.TabStrip.SelectedTab = pageThis;
+                SelectedLeaf = tgl;
+                CheckActivePage();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddControl(Control cntl = null)
         {
+            TabbedPage page = new TabbedPage(cntl ?? new Panel());
+            GetDefaultLeaf().TabStrip.TabPages.Add(page);
+            ShowPage(page);
+            SetDirty(true);
         }
 
         /// <summary>
@@ -1702,47 +2039,61 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ContainsControl(Control cntl)
         {
-            return true;
+            return FindPageByControl(cntl) != null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CanRemovePage(TabbedPage tpRemove)
         {
-            return false;
+            return FindLeafByPage(tpRemove) != null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool TryRemoveControl(Control cntlRemove)
         {
-            return false;
+            TabbedPage tp = FindPageByControl(cntlRemove);
+            return tp != null && TryRemovePage(tp);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupStack FindStackByPage(TabbedPage pageSearch)
         {
-            return default(TabGroupStack);
+            TabGroupLeaf tgl = FindLeafByPage(pageSearch);
+            return tgl == null ? default(TabGroupStack) : tgl.ParentStack;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveLeaf(TabGroupLeaf tgl)
         {
+            foreach (TabbedPage tp in tgl.Pages)
+            {
+                TryRemovePage(tp);
+            }
+            if (tgl.Pages.Count == 0)
+            {
+                DropLeaf(tgl);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ClearLeaves()
         {
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                RemoveLeaf(tgl);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupLeaf GetDefaultLeaf()
         {
-            return default(TabGroupLeaf);
+            return selectedLeaf ?? GetFirstLeaf();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupLeaf GetLeafForPage(TabbedPage page)
         {
-            return default(TabGroupLeaf);
+            return FindLeafByPage(page) ?? GetDefaultLeaf();
         }
 
         /// <summary>
@@ -1858,7 +2209,9 @@ namespace App.Controls
         public void ReadLayoutXml(XmlTextReader xmlIn)
         {
             // Iterates the separate list returned by GetAllPages, so removing pages inside the
-            // loop does not change the sequence being enumerated.
+            // loop does not change the sequence being enumerated. The removed pages are reused by
+            // the pages of the layout that carry their name (or title).
+            List<TabbedPage> oldPages = GetAllPages();
             foreach (TabbedPage tpRemove in GetAllPages())
             {
                 TryRemovePage(tpRemove);
@@ -1868,261 +2221,586 @@ namespace App.Controls
             {
                 return;
             }
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load(xmlIn);
+            XmlElement root = doc.DocumentElement;
+            if (root["CustomGlobalData"] != null)
+            {
+                OnGlobalLoading(SubReader(root["CustomGlobalData"]));
+            }
+            // Pages a handler refused to close stay, and go to the first group afterwards.
+            List<TabbedPage> kept = GetAllPages();
+            List<TabGroupLeaf> oldLeaves = GetAllLeaves();
+            rootStack.Items.Clear();
+            selectedLeaf = null;
+            prominentLeaf = null;
+            if (root["Stack"] != null)
+            {
+                ReadStack(rootStack, root["Stack"], oldPages);
+            }
+            if (rootStack.Items.Count == 0)
+            {
+                SelectedLeaf = AddLeaf(rootStack, 0);
+            }
+            foreach (TabbedPage tp in kept)
+            {
+                GetDefaultLeaf().TabStrip.TabPages.Add(tp);
+            }
+            foreach (TabGroupLeaf tgl in oldLeaves)
+            {
+                OnTabControlRemoved(tgl.TabStrip);
+                tgl.Dispose();
+            }
+            TabGroupLeaf selected = selectedLeaf ?? GetFirstLeaf(), prominent = prominentLeaf;
+            selectedLeaf = prominentLeaf = null;
+            SelectedLeaf = selected;
+            ProminentLeaf = prominent;
+            ApplyStyle();
+            CheckActivePage();
+            SetDirty(false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SaveState()
         {
+            savedState = SaveLayoutToBytes();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RestoreState()
         {
+            if (savedState != null)
+            {
+                LoadLayoutFromBytes(savedState);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CollapseAll()
         {
+            foreach (Control c in AllNodes())
+            {
+                TabGroupStack stack = c as TabGroupStack;
+                for (int i = 0; stack != null && i < stack.Items.Count - 1; i++)
+                {
+                    stack.SetSize(stack.Items[i], MinShare(stack));
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ExpandAll()
         {
+            RebalanceGroups();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SplitHorizontal()
         {
+            Split(false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SplitVertical()
         {
+            Split(true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void MergeAllLeaves()
         {
+            TabGroupLeaf first = GetFirstLeaf();
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                if (locked || tgl == first)
+                {
+                    continue;
+                }
+                foreach (TabbedPage tp in tgl.Pages)
+                {
+                    tgl.TabStrip.TabPages.Remove(tp);
+                    first.TabStrip.TabPages.Add(tp);
+                }
+                tgl.HiddenPages.Clear();
+                DropLeaf(tgl);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CloseActiveLeaf()
         {
+            if (selectedLeaf != null)
+            {
+                RemoveLeaf(selectedLeaf);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void MoveToNextGroup()
         {
+            MovePage(selectedLeaf == null ? null : GetNextLeaf(selectedLeaf));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void MoveToPreviousGroup()
         {
+            MovePage(selectedLeaf == null ? null : GetPreviousLeaf(selectedLeaf));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void FocusNextPage()
         {
+            StepPage(1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void FocusPreviousPage()
         {
+            StepPage(-1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowPageMenu()
         {
+            HidePageMenu();
+            TabbedPage page = ActivePage;
+            pageMenu = new ContextMenuStrip();
+            pageMenu.Items.Add(closeText, null, delegate { TryRemovePage(page); }).Enabled = page != null;
+            ((ToolStripMenuItem)pageMenu.Items.Add(prominentText, null, delegate { ToggleProminent(); })).Checked = prominentLeaf != null && prominentLeaf == selectedLeaf;
+            pageMenu.Items.Add(new ToolStripSeparator());
+            pageMenu.Items.Add(newHorizontalText, null, delegate { SplitHorizontal(); }).Enabled = CanSplit();
+            pageMenu.Items.Add(newVerticalText, null, delegate { SplitVertical(); }).Enabled = CanSplit();
+            pageMenu.Items.Add(moveNextText, null, delegate { MoveToNextGroup(); }).Enabled = selectedLeaf != null && GetNextLeaf(selectedLeaf) != null;
+            pageMenu.Items.Add(movePreviousText, null, delegate { MoveToPreviousGroup(); }).Enabled = selectedLeaf != null && GetPreviousLeaf(selectedLeaf) != null;
+            pageMenu.Items.Add(rebalanceText, null, delegate { ProcessRebalanceCommand(); }).Enabled = CanProcessRebalance();
+            PageContextMenuEventArgs e = new PageContextMenuEventArgs(page, pageMenu);
+            OnPageContextMenu(e);
+            if (!e.Cancel && selectedLeaf != null && selectedLeaf.IsHandleCreated)
+            {
+                pageMenu.Show(selectedLeaf.TabStrip, selectedLeaf.TabStrip.PointToClient(Cursor.Position));
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void HidePageMenu()
         {
+            if (pageMenu != null)
+            {
+                pageMenu.Close();
+                pageMenu = null;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowAllPages()
         {
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                tgl.TabStrip.TabPages.AddRange(tgl.HiddenPages.ToArray());
+                tgl.HiddenPages.Clear();
+            }
+            CheckActivePage();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void HideAllPages()
         {
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                tgl.HiddenPages.InsertRange(0, tgl.Pages.GetRange(0, tgl.TabStrip.TabCount));
+                tgl.TabStrip.TabPages.Clear();
+            }
+            CheckActivePage();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ResetDrag()
         {
+            dragPage = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CancelDrag()
         {
+            // Puts a page dragged within its strip back where the drag began.
+            TabStrip ts = dragPage == null ? null : dragPage.Parent as TabStrip;
+            if (ts != null && ts.TabPages.IndexOf(dragPage) != dragIndex)
+            {
+                ts.TabPages.Remove(dragPage);
+                ts.TabPages.Insert(Math.Min(dragIndex, ts.TabCount), dragPage);
+                ts.SelectedTab = dragPage;
+            }
+            ResetDrag();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void BeginResize()
         {
+            if (!locked && allowResize && OnResizeStart(activeStack))
+            {
+                resizing = true;
+                lastResize = DateTime.Now;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void EndResize()
         {
+            if (resizing)
+            {
+                resizing = false;
+                OnResizeFinish(activeStack);
+                SetDirty(true);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ToggleProminent()
         {
+            ProminentLeaf = prominentLeaf == selectedLeaf ? null : selectedLeaf;
+            if (showProminent && prominentLeaf == null)
+            {
+                RebalanceGroups();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SortPages()
         {
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                TabPage selected = tgl.TabStrip.SelectedTab;
+                List<TabbedPage> pages = tgl.Pages.GetRange(0, tgl.TabStrip.TabCount);
+                pages.Sort(delegate (TabbedPage a, TabbedPage b) { return string.Compare(a.Text, b.Text, StringComparison.CurrentCulture); });
+                tgl.TabStrip.TabPages.Clear();
+                tgl.TabStrip.TabPages.AddRange(pages.ToArray());
+                tgl.TabStrip.SelectedTab = selected;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReverseLeaves()
         {
+            foreach (Control c in AllNodes())
+            {
+                if (c is TabGroupStack)
+                {
+                    ((TabGroupStack)c).Items.Reverse();
+                    ((TabGroupStack)c).Reflow();
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void LockLayout()
         {
+            locked = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void UnlockLayout()
         {
+            locked = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RebalanceGroups()
         {
+            foreach (Control c in AllNodes())
+            {
+                if (c is TabGroupStack)
+                {
+                    ((TabGroupStack)c).Rebalance();
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ResizeAllGroups()
         {
+            // Scales every group by how much the control has grown or shrunk since the last call.
+            Size size = ClientSize;
+            foreach (Control c in AllNodes())
+            {
+                TabGroupStack stack = c as TabGroupStack;
+                int from = stack == null ? 0 : stack.Horizontal ? resizeWidth : resizeHeight;
+                for (int i = 0; from > 0 && i < stack.Items.Count - 1; i++)
+                {
+                    stack.SetSize(stack.Items[i], stack.GetSize(stack.Items[i]) * (stack.Horizontal ? size.Width : size.Height) / from);
+                }
+            }
+            resizeWidth = size.Width;
+            resizeHeight = size.Height;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RefreshTheme()
         {
+            ApplyVisualStyle(themeStyle);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RefreshCaptions()
         {
+            foreach (TabbedPage tp in GetAllPages())
+            {
+                if (tp.Control != null)
+                {
+                    tp.Text = tp.Control.Text;
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ResetSelection()
         {
+            SelectionMode = SelectionFlags.All;
+            SelectedLeaf = GetFirstLeaf();
+            if (selectedLeaf.TabStrip.TabCount > 0)
+            {
+                selectedLeaf.TabStrip.SelectedIndex = 0;
+            }
+            CheckActivePage();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SelectFirstPage()
         {
+            List<TabbedPage> pages = SelectablePages();
+            if (pages.Count > 0)
+            {
+                ShowPage(pages[0]);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SelectLastPage()
         {
+            List<TabbedPage> pages = SelectablePages();
+            if (pages.Count > 0)
+            {
+                ShowPage(pages[pages.Count - 1]);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DetachPage()
         {
+            // Takes the active page out of its group without closing it; DockPage brings it back.
+            TabbedPage page = ActivePage;
+            TabGroupLeaf tgl = selectedLeaf;
+            if (allowDetach && page != null)
+            {
+                tgl.TabStrip.TabPages.Remove(page);
+                detachedPages.Add(page);
+                if (tgl.Pages.Count == 0)
+                {
+                    DropLeaf(tgl);
+                }
+                CheckActivePage();
+                SetDirty(true);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DockPage()
         {
+            if (detachedPages.Count == 0)
+            {
+                return;
+            }
+            TabbedPage page = detachedPages[detachedPages.Count - 1];
+            detachedPages.Remove(page);
+            Form floating = page.Control == null ? null : page.Control.Parent as Form;
+            if (floating != null)
+            {
+                page.Controls.Add(page.Control);
+                floating.Close();
+            }
+            GetDefaultLeaf().TabStrip.TabPages.Add(page);
+            ShowPage(page);
+            SetDirty(true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void FloatPage()
         {
+            // Detaches the active page and shows its control in a window of its own; closing the
+            // window docks the page again.
+            TabbedPage page = ActivePage;
+            if (!allowFloating || page == null || page.Control == null)
+            {
+                return;
+            }
+            DetachPage();
+            if (detachedPages.Contains(page))
+            {
+                Form floating = new Form();
+                floating.Text = page.Text;
+                floating.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+                floating.ShowInTaskbar = false;
+                floating.Controls.Add(page.Control);
+                floating.FormClosing += delegate
+                {
+                    if (detachedPages.Remove(page))
+                    {
+                        detachedPages.Add(page);
+                        DockPage();
+                    }
+                };
+                floating.Show(FindForm());
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void MinimizeGroup()
         {
+            if (selectedLeaf != null)
+            {
+                SetShare(selectedLeaf, false);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void MaximizeGroup()
         {
+            if (selectedLeaf != null)
+            {
+                SetShare(selectedLeaf, true);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RestoreGroup()
         {
+            for (TabGroupStack stack = selectedLeaf == null ? null : selectedLeaf.ParentStack; stack != null; stack = stack.ParentStack)
+            {
+                stack.Rebalance();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void FlushLayout()
         {
+            while (suspendCount > 0)
+            {
+                ResumeLayout();
+            }
+            ReflowTabs();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ValidateLayout()
         {
+            TrimEmptyLeaves();
+            if (selectedLeaf == null || selectedLeaf.ParentStack == null)
+            {
+                SelectedLeaf = GetFirstLeaf();
+            }
+            if (prominentLeaf != null && prominentLeaf.ParentStack == null)
+            {
+                ProminentLeaf = null;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void NormalizeLayout()
         {
+            // Stacks of one item, and stacks running the same way as their parent, are merged into it.
+            foreach (Control c in AllNodes())
+            {
+                TabGroupStack stack = c as TabGroupStack;
+                TabGroupStack parent = stack == null ? null : stack.ParentStack;
+                if (parent != null && (stack.Items.Count < 2 || parent.Horizontal == stack.Horizontal))
+                {
+                    int index = parent.Items.IndexOf(stack);
+                    parent.Items.RemoveAt(index);
+                    parent.Items.InsertRange(index, stack.Items);
+                    stack.Items.Clear();
+                    parent.Reflow();
+                    stack.Dispose();
+                }
+            }
+            CollapseStack(rootStack);
+            RebalanceGroups();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SnapshotLayout()
         {
+            snapshot = SaveLayoutToBytes();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RevertLayout()
         {
+            if (snapshot != null)
+            {
+                LoadLayoutFromBytes(snapshot);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CommitLayout()
         {
+            snapshot = null;
+            SetDirty(false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AnimateTransition()
         {
+            lastUpdate = DateTime.Now;
+            animationTimer.Start();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StopAnimation()
         {
+            animationTimer.Stop();
+            RebalanceGroups();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void PauseLayout()
         {
+            suspendCount++;
+            SuspendLayout();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public new void ResumeLayout()
         {
+            if (suspendCount > 0)
+            {
+                suspendCount--;
+            }
+            base.ResumeLayout();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void TrimEmptyLeaves()
         {
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                if (tgl.Pages.Count == 0)
+                {
+                    DropLeaf(tgl);
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ClosePageDialog()
         {
+            HidePageMenu();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void BeginInit()
         {
+            initializing = true;
         }
 
         /// <summary>
@@ -2147,13 +2825,13 @@ namespace App.Controls
 
         /// <summary>
         /// Completes ISupportInitialize, which designer code calls after setting properties. It
-        /// sends the enum's zero value through SelectPagesByFlags, so SelectionMode ends at that
-        /// value and the control repaints only if it differed.
+        /// ends the initialization and applies the settings made meanwhile to every tab strip.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void EndInit()
         {
-            SelectPagesByFlags(default(SelectionFlags));
+            initializing = false;
+            ApplyStyle();
         }
 
         /// <summary>
@@ -2168,7 +2846,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupLeaf GetFirstLeaf()
         {
-            return default(TabGroupLeaf);
+            return rootStack == null ? default(TabGroupLeaf) : FindLeaf(rootStack, true);
         }
 
         /// <summary>
@@ -2181,7 +2859,9 @@ namespace App.Controls
             {
                 throw new ArgumentNullException("current");
             }
-            return default(TabGroupLeaf);
+            List<TabGroupLeaf> leaves = GetAllLeaves();
+            int index = leaves.IndexOf(current) + 1;
+            return index > 0 && index < leaves.Count ? leaves[index] : default(TabGroupLeaf);
         }
 
         /// <summary>
@@ -2194,7 +2874,9 @@ namespace App.Controls
             {
                 throw new ArgumentNullException("current");
             }
-            return default(TabGroupLeaf);
+            List<TabGroupLeaf> leaves = GetAllLeaves();
+            int index = leaves.IndexOf(current) - 1;
+            return index >= 0 ? leaves[index] : default(TabGroupLeaf);
         }
 
         /// <summary>
@@ -2209,23 +2891,28 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RefreshAll(bool recurse)
         {
+            NotifyTabs(new TabNotification(TabNotification.NotifyCode.StyleChanged), recurse);
+            Invalidate(recurse);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] SaveLayoutToBytes()
         {
-            return null;
+            MemoryStream stream = new MemoryStream();
+            SaveLayoutToStream(stream, Encoding.Unicode);
+            return stream.ToArray();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string SaveLayoutToString()
         {
-            return null;
+            return Convert.ToBase64String(SaveLayoutToBytes());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SaveLayoutToFile(string filename)
         {
+            SaveLayoutToFile(filename, Encoding.Unicode);
         }
 
         /// <summary>
@@ -2266,21 +2953,55 @@ namespace App.Controls
             // Indented output puts each element on its own line. LoadLayoutFromStream ignores that
             // whitespace when reading the file back.
             xmlOut.Formatting = Formatting.Indented;
+            xmlOut.WriteStartDocument();
+            xmlOut.WriteStartElement("TabbedGroups");
+            xmlOut.WriteAttributeString("FormatVersion", "1");
+            xmlOut.WriteStartElement("CustomGlobalData");
+            OnGlobalSaving(xmlOut);
+            xmlOut.WriteEndElement();
+            WriteItem(xmlOut, rootStack);
+            xmlOut.WriteEndElement();
+            xmlOut.WriteEndDocument();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleLoad(object sender, EventArgs e)
         {
+            ResizeAllGroups();
+            ApplyStyle();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleLeave(object sender, EventArgs e)
         {
+            // Focus entered or left the control: the groups change between active and soft colours.
+            ApplyStyle();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleTimerTick(object sender, EventArgs e)
         {
+            // Each tick moves every group half way towards an even share of its stack.
+            bool done = true;
+            foreach (Control c in AllNodes())
+            {
+                TabGroupStack stack = c as TabGroupStack;
+                for (int i = 0; stack != null && i < stack.Items.Count - 1; i++)
+                {
+                    int share = (stack.Extent - 3 * (stack.Items.Count - 1)) / stack.Items.Count;
+                    int size = stack.GetSize(stack.Items[i]);
+                    if (share > 0 && Math.Abs(share - size) > 1)
+                    {
+                        stack.SetSize(stack.Items[i], size + (share - size) / 2);
+                        done = false;
+                    }
+                }
+            }
+            lastUpdate = DateTime.Now;
+            if (done)
+            {
+                StopAnimation();
+            }
         }
 
         /// <summary>
@@ -2543,6 +3264,10 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnTabSelectionChanged(TabStrip tabStrip, TabbedPage oldPage, TabbedPage newPage)
         {
+            if (tabStrip.Parent == selectedLeaf)
+            {
+                CheckActivePage();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -2574,6 +3299,408 @@ namespace App.Controls
                 return TabControlType();
             }
             return null;
+        }
+
+        internal bool Resizing
+        {
+            get { return resizing; }
+        }
+
+        /// <summary>
+        /// Every stack and leaf of the layout, parents before their items, in order.
+        /// </summary>
+        private List<Control> AllNodes()
+        {
+            List<Control> nodes = new List<Control>();
+            List<Control> todo = new List<Control>();
+            if (rootStack != null)
+            {
+                todo.Add(rootStack);
+            }
+            while (todo.Count > 0)
+            {
+                Control c = todo[0];
+                todo.RemoveAt(0);
+                nodes.Add(c);
+                if (c is TabGroupStack)
+                {
+                    todo.InsertRange(0, ((TabGroupStack)c).Items);
+                }
+            }
+            return nodes;
+        }
+
+        private TabGroupStack NewStack(bool horizontal)
+        {
+            TabGroupStack stack = new TabGroupStack(this, horizontal);
+            stack.StackNotify += OnStackNotify;
+            return stack;
+        }
+
+        /// <summary>
+        /// Creates a group with its tab strip at index of the stack and hooks the strip's events.
+        /// </summary>
+        private TabGroupLeaf AddLeaf(TabGroupStack stack, int index)
+        {
+            TabGroupLeaf tgl = new TabGroupLeaf(this);
+            TabStrip ts = tgl.TabStrip;
+            ts.SelectionChanged += delegate (TabStrip s, TabPage o, TabPage n) { OnTabSelectionChanged(s, o as TabbedPage, n as TabbedPage); };
+            ts.CloseClicked += delegate (TabPage tp) { TryRemovePage(tp as TabbedPage); };
+            ts.Enter += delegate { SelectedLeaf = tgl; };
+            ts.MouseDown += OnStripMouseDown;
+            ts.MouseMove += OnStripMouseMove;
+            ts.MouseUp += OnStripMouseUp;
+            ts.DragEnter += OnStripDragEnter;
+            ts.DragOver += OnStripDragOver;
+            ts.DragDrop += OnStripDragDrop;
+            stack.Items.Insert(index, tgl);
+            stack.Reflow();
+            tgl.Notify(new TabNotification(TabNotification.NotifyCode.StyleChanged));
+            OnTabControlCreated(ts);
+            return tgl;
+        }
+
+        /// <summary>
+        /// Removes a group from the layout, unless it is the last one, and collapses its stack.
+        /// </summary>
+        private void DropLeaf(TabGroupLeaf tgl)
+        {
+            TabGroupStack stack = tgl.ParentStack;
+            if (stack == null || GetAllLeaves().Count < 2)
+            {
+                return;
+            }
+            stack.Items.Remove(tgl);
+            stack.Controls.Remove(tgl);
+            OnTabControlRemoved(tgl.TabStrip);
+            tgl.Dispose();
+            CollapseStack(stack);
+            if (prominentLeaf == tgl)
+            {
+                ProminentLeaf = null;
+            }
+            if (selectedLeaf == tgl)
+            {
+                SelectedLeaf = GetFirstLeaf();
+            }
+        }
+
+        private void CheckActivePage()
+        {
+            TabbedPage tp = ActivePage;
+            if (tp != activePage)
+            {
+                activePage = tp;
+                OnPageChanged(tp);
+            }
+        }
+
+        private void SetDirty(bool value)
+        {
+            if (dirty != value)
+            {
+                dirty = value;
+                OnDirtyChanged(EventArgs.Empty);
+            }
+        }
+
+        private int MinShare(TabGroupStack stack)
+        {
+            return Math.Max(stack.Horizontal ? minGroupWidth : minGroupHeight, 24);
+        }
+
+        /// <summary>
+        /// Grow: the item takes all of every stack above it but the others' minimum. Shrink: the
+        /// item goes to the minimum of its own stack and the others share the rest.
+        /// </summary>
+        private void SetShare(Control item, bool grow)
+        {
+            for (Control c = item; c.Parent is TabGroupStack; c = c.Parent)
+            {
+                TabGroupStack stack = (TabGroupStack)c.Parent;
+                int others = stack.Items.Count - 1, min = MinShare(stack);
+                for (int i = 0; i < others; i++)
+                {
+                    Control o = stack.Items[i];
+                    stack.SetSize(o, o == c ? (grow ? stack.Extent - others * (min + 3) : min) : (grow ? min : (stack.Extent - min - 3 * others) / Math.Max(others, 1)));
+                }
+                if (!grow)
+                {
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Moves the active page into a new group next to (sideBySide) or below its own.
+        /// </summary>
+        private void Split(bool sideBySide)
+        {
+            if (!CanSplit())
+            {
+                return;
+            }
+            TabbedPage page = ActivePage;
+            TabGroupLeaf tgl = selectedLeaf;
+            TabGroupStack stack = tgl.ParentStack;
+            int index = stack.Items.IndexOf(tgl);
+            if (stack.Horizontal != sideBySide && stack.Items.Count > 1)
+            {
+                TabGroupStack sub = NewStack(sideBySide);
+                sub.Size = tgl.Size;
+                stack.Items[index] = sub;
+                sub.Items.Add(tgl);
+                stack.Reflow();
+                stack = sub;
+                index = 0;
+            }
+            stack.Horizontal = sideBySide;
+            tgl.TabStrip.TabPages.Remove(page);
+            TabGroupLeaf newLeaf = AddLeaf(stack, index + 1);
+            newLeaf.TabStrip.TabPages.Add(page);
+            stack.Rebalance();
+            ShowPage(page);
+            SetDirty(true);
+        }
+
+        /// <summary>
+        /// Moves the active page to another group; a group left empty goes away.
+        /// </summary>
+        private void MovePage(TabGroupLeaf target)
+        {
+            TabbedPage page = ActivePage;
+            TabGroupLeaf source = selectedLeaf;
+            if (locked || target == null || page == null)
+            {
+                return;
+            }
+            source.TabStrip.TabPages.Remove(page);
+            target.TabStrip.TabPages.Add(page);
+            ShowPage(page);
+            if (source.Pages.Count == 0)
+            {
+                DropLeaf(source);
+            }
+            SetDirty(true);
+        }
+
+        /// <summary>
+        /// The pages the navigation visits, chosen by SelectionMode.
+        /// </summary>
+        private List<TabbedPage> SelectablePages()
+        {
+            List<TabbedPage> pages = new List<TabbedPage>();
+            foreach (TabGroupLeaf tgl in GetAllLeaves())
+            {
+                foreach (TabbedPage tp in tgl.Pages)
+                {
+                    if ((selectionMode & (tgl.HiddenPages.Contains(tp) ? SelectionFlags.Hidden : SelectionFlags.Visible)) != 0)
+                    {
+                        pages.Add(tp);
+                    }
+                }
+            }
+            return pages;
+        }
+
+        private void StepPage(int step)
+        {
+            List<TabbedPage> pages = SelectablePages();
+            if (pages.Count > 0)
+            {
+                int index = pages.IndexOf(ActivePage);
+                ShowPage(pages[index < 0 ? (step > 0 ? 0 : pages.Count - 1) : (index + step + pages.Count) % pages.Count]);
+            }
+        }
+
+        private void WriteItem(XmlTextWriter xmlOut, Control item)
+        {
+            TabGroupStack stack = item as TabGroupStack;
+            TabGroupLeaf tgl = item as TabGroupLeaf;
+            xmlOut.WriteStartElement(stack != null ? "Stack" : "Leaf");
+            if (item.Parent is TabGroupStack)
+            {
+                xmlOut.WriteAttributeString("Size", ((TabGroupStack)item.Parent).GetSize(item).ToString());
+            }
+            if (stack != null)
+            {
+                xmlOut.WriteAttributeString("Horizontal", stack.Horizontal.ToString());
+                foreach (Control c in stack.Items)
+                {
+                    WriteItem(xmlOut, c);
+                }
+            }
+            else
+            {
+                xmlOut.WriteAttributeString("Selected", (tgl == selectedLeaf).ToString());
+                xmlOut.WriteAttributeString("Prominent", (tgl == prominentLeaf).ToString());
+                xmlOut.WriteAttributeString("SelectedIndex", tgl.TabStrip.SelectedIndex.ToString());
+                foreach (TabbedPage tp in tgl.Pages)
+                {
+                    xmlOut.WriteStartElement("Page");
+                    xmlOut.WriteAttributeString("Name", tp.Name);
+                    xmlOut.WriteAttributeString("Title", tp.Text);
+                    xmlOut.WriteAttributeString("ImageIndex", tp.ImageIndex.ToString());
+                    xmlOut.WriteAttributeString("Hidden", tgl.HiddenPages.Contains(tp).ToString());
+                    xmlOut.WriteStartElement("CustomPageData");
+                    OnPageSaving(new PageSavingEventArgs(tp, xmlOut));
+                    xmlOut.WriteEndElement();
+                    xmlOut.WriteEndElement();
+                }
+            }
+            xmlOut.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Rebuilds a stack from its element, reusing the pages whose name (or title) matches.
+        /// </summary>
+        private void ReadStack(TabGroupStack stack, XmlElement xmlStack, List<TabbedPage> pages)
+        {
+            stack.Horizontal = xmlStack.GetAttribute("Horizontal") == bool.TrueString;
+            XmlNodeList items = xmlStack.SelectNodes("Stack|Leaf");
+            foreach (XmlElement xmlItem in items)
+            {
+                if (xmlItem.Name == "Stack")
+                {
+                    TabGroupStack sub = NewStack(false);
+                    stack.Items.Add(sub);
+                    stack.Reflow();
+                    ReadStack(sub, xmlItem, pages);
+                    continue;
+                }
+                TabGroupLeaf tgl = AddLeaf(stack, stack.Items.Count);
+                foreach (XmlElement xmlPage in xmlItem.SelectNodes("Page"))
+                {
+                    string name = xmlPage.GetAttribute("Name"), title = xmlPage.GetAttribute("Title");
+                    TabbedPage tp = pages.Find(delegate (TabbedPage p) { return p.Name == name && (name.Length > 0 || p.Text == title); }) ?? new TabbedPage(null);
+                    pages.Remove(tp);
+                    tp.Name = name;
+                    tp.Text = title;
+                    tp.ImageIndex = int.Parse(xmlPage.GetAttribute("ImageIndex"));
+                    if (xmlPage.GetAttribute("Hidden") == bool.TrueString)
+                    {
+                        tgl.HiddenPages.Add(tp);
+                    }
+                    else
+                    {
+                        tgl.TabStrip.TabPages.Add(tp);
+                    }
+                    XmlElement data = xmlPage["CustomPageData"];
+                    OnPageLoading(new PageLoadingEventArgs(tp, data == null ? null : SubReader(data)));
+                }
+                tgl.TabStrip.SelectedIndex = Math.Min(int.Parse(xmlItem.GetAttribute("SelectedIndex")), tgl.TabStrip.TabCount - 1);
+                if (xmlItem.GetAttribute("Selected") == bool.TrueString)
+                {
+                    selectedLeaf = tgl;
+                }
+                if (xmlItem.GetAttribute("Prominent") == bool.TrueString)
+                {
+                    prominentLeaf = tgl;
+                }
+            }
+            stack.Reflow();
+            for (int i = 0; i < items.Count && i < stack.Items.Count; i++)
+            {
+                stack.SetSize(stack.Items[i], int.Parse(((XmlElement)items[i]).GetAttribute("Size")));
+            }
+        }
+
+        private static XmlTextReader SubReader(XmlElement xml)
+        {
+            XmlTextReader reader = new XmlTextReader(new StringReader(xml.OuterXml));
+            reader.WhitespaceHandling = WhitespaceHandling.None;
+            reader.XmlResolver = null;
+            reader.MoveToContent();
+            return reader;
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (rootStack != null && ShouldLayoutOnResize())
+            {
+                ResizeAllGroups();
+            }
+        }
+
+        private void OnStripMouseDown(object sender, MouseEventArgs e)
+        {
+            TabStrip ts = (TabStrip)sender;
+            SelectedLeaf = (TabGroupLeaf)ts.Parent;
+            lastClick = DateTime.Now;
+            for (int i = 0; i < ts.TabCount; i++)
+            {
+                if (ts.GetTabRect(i).Contains(e.Location))
+                {
+                    ts.SelectedIndex = i;
+                    dragPage = ts.TabPages[i] as TabbedPage;
+                    dragIndex = i;
+                    dragStart = e.Location;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Once the pointer has moved further than DragThreshold, a dragged tab takes the place of
+        /// the tab under the pointer, when AllowReorder permits.
+        /// </summary>
+        private void OnStripMouseMove(object sender, MouseEventArgs e)
+        {
+            TabStrip ts = (TabStrip)sender;
+            int threshold = dragThreshold < 0 ? SystemInformation.DragSize.Width : dragThreshold;
+            if (dragPage == null || !allowReorder || e.Button != MouseButtons.Left || Math.Abs(e.X - dragStart.X) + Math.Abs(e.Y - dragStart.Y) <= threshold)
+            {
+                return;
+            }
+            for (int i = 0; i < ts.TabCount; i++)
+            {
+                if (ts.TabPages[i] != dragPage && ts.GetTabRect(i).Contains(e.Location))
+                {
+                    ts.TabPages.Remove(dragPage);
+                    ts.TabPages.Insert(i, dragPage);
+                    ts.SelectedTab = dragPage;
+                    SetDirty(true);
+                    return;
+                }
+            }
+        }
+
+        private void OnStripMouseUp(object sender, MouseEventArgs e)
+        {
+            ResetDrag();
+            if (e.Button == MouseButtons.Right)
+            {
+                ShowPageMenu();
+            }
+        }
+
+        private void OnStripDragEnter(object sender, DragEventArgs e)
+        {
+            TabStrip ts = (TabStrip)sender;
+            e.Effect = AllowExternalDragEnter((TabGroupLeaf)ts.Parent, ts, e) ? DragDropEffects.Copy : DragDropEffects.None;
+        }
+
+        private void OnStripDragOver(object sender, DragEventArgs e)
+        {
+            TabStrip ts = (TabStrip)sender;
+            if (ExternalDragOver != null)
+            {
+                e.Effect = AllowExternalDragOver((TabGroupLeaf)ts.Parent, ts, e) ? DragDropEffects.Copy : DragDropEffects.None;
+            }
+        }
+
+        private void OnStripDragDrop(object sender, DragEventArgs e)
+        {
+            TabStrip ts = (TabStrip)sender;
+            TabGroupLeaf tgl = (TabGroupLeaf)ts.Parent;
+            if (e.Data != null && e.Data.GetDataPresent(typeof(DropData)))
+            {
+                DropData dp = (DropData)e.Data.GetData(typeof(DropData));
+                OnExternalDrop(tgl, ts, dp);
+                OnExternalDropType(tgl, ts, dp.Tag);
+            }
+            OnExternalDropRaw(tgl, ts, e);
+            ResetDrag();
         }
 
         /// <summary>

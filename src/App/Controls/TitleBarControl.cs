@@ -75,6 +75,14 @@ namespace App.Controls
         private StringAlignment horizontalAlignment;
         private System.Drawing.Text.TextRenderingHint textRendering;
         private ButtonCollection buttons;
+        private bool arrowShown = true;
+        private static readonly Color[][] styleColors = {
+            new Color[] { Color.FromArgb(227, 239, 255), Color.FromArgb(175, 210, 255), Color.FromArgb(21, 66, 139) },
+            new Color[] { Color.FromArgb(110, 110, 110), Color.FromArgb(45, 45, 45), Color.White },
+            new Color[] { Color.FromArgb(248, 248, 250), Color.FromArgb(200, 204, 212), Color.FromArgb(76, 83, 92) },
+            new Color[] { Color.FromArgb(95, 140, 210), Color.FromArgb(20, 55, 120), Color.White },
+            new Color[] { Color.FromArgb(255, 200, 120), Color.FromArgb(230, 120, 20), Color.White },
+            new Color[] { Color.FromArgb(170, 130, 210), Color.FromArgb(90, 40, 140), Color.White } };
 
         /// <summary>
         /// Category("TitleBar") groups this and the events below under one heading on the
@@ -193,25 +201,99 @@ namespace App.Controls
 
         public TitleBarControl()
         {
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            isActive = useClearTypeOffice = useClearTypeMediaPlayer = true;
+            arrowPlacement = Placement.Far;
+            arrowGap = imageTextGap = topPadding = bottomPadding = leftPadding = rightPadding = 3;
+            base.BackColor = SystemColors.ActiveCaption;
+            base.ForeColor = SystemColors.ActiveCaptionText;
+            activeGradientColor = SystemColors.GradientActiveCaption;
+            inactiveGradientColor = SystemColors.GradientInactiveCaption;
+            inactiveBackColor = SystemColors.InactiveCaption;
+            inactiveForeColor = SystemColors.InactiveCaptionText;
+            verticalAlignment = StringAlignment.Center;
+            preSeparator = postSeparator = " - ";
+            preText = postText = "";
+            arrowRenderer = new ArrowRenderer();
+            imageAttributes = new ImageAttributes();
+            // Inactive images are drawn in grey.
+            imageAttributes.SetColorMatrix(new ColorMatrix(new float[][] { new float[] { .3f, .3f, .3f, 0, 0 }, new float[] { .59f, .59f, .59f, 0, 0 },
+                new float[] { .11f, .11f, .11f, 0, 0 }, new float[] { 0, 0, 0, 1, 0 }, new float[] { 0, 0, 0, 0, 1 } }));
+            buttons = new ButtonCollection();
+            AttachButtons();
         }
 
         public void RedrawTitleBar()
         {
+            Invalidate();
         }
 
         private Rectangle GetArrowRectangle()
         {
-            return default(Rectangle);
+            Rectangle bounds = new Rectangle(leftPadding, topPadding, Width - leftPadding - rightPadding, Height - topPadding - bottomPadding);
+            return CutArrow(ref bounds);
+        }
+
+        /// <summary>
+        /// Takes the arrow's cell, ArrowGap away from the ArrowPlacement end, off the bounds.
+        /// </summary>
+        private Rectangle CutArrow(ref Rectangle bounds)
+        {
+            if (arrowButtons == ArrowButtonKind.None || !arrowShown)
+                return Rectangle.Empty;
+            bool bFar = arrowPlacement == Placement.Far;
+            TakeCell(ref bounds, arrowGap, bFar, 0);
+            return PlaceInCell(TakeCell(ref bounds, 14, bFar, arrowGap), new Size(14, 14));
+        }
+
+        /// <summary>
+        /// Takes a cell nLength long in the text direction from the near or far end of the bounds
+        /// and leaves nGap between it and the rest.
+        /// </summary>
+        private Rectangle TakeCell(ref Rectangle bounds, int nLength, bool bFar, int nGap)
+        {
+            Rectangle cell;
+            if (textDirection == App.Theming.DockAlignment.Vertical)
+            {
+                cell = new Rectangle(bounds.X, bFar ? bounds.Bottom - nLength : bounds.Y, bounds.Width, nLength);
+                bounds.Height -= nLength + nGap;
+                bounds.Y += bFar ? 0 : nLength + nGap;
+            }
+            else
+            {
+                cell = new Rectangle(bFar ? bounds.Right - nLength : bounds.X, bounds.Y, nLength, bounds.Height);
+                bounds.Width -= nLength + nGap;
+                bounds.X += bFar ? 0 : nLength + nGap;
+            }
+            return cell;
+        }
+
+        /// <summary>
+        /// Places an item of the given size in a cell, across the text direction by VerticalAlignment.
+        /// </summary>
+        private Rectangle PlaceInCell(Rectangle cell, Size size)
+        {
+            bool bVertical = textDirection == App.Theming.DockAlignment.Vertical;
+            int nSpace = bVertical ? cell.Width - size.Width : cell.Height - size.Height;
+            int nOffset = verticalAlignment == StringAlignment.Near ? 0 : verticalAlignment == StringAlignment.Far ? nSpace : nSpace / 2;
+            return bVertical ? new Rectangle(cell.X + nOffset, cell.Y, size.Width, size.Height) : new Rectangle(cell.X, cell.Y + nOffset, size.Width, size.Height);
         }
 
         private string BuildTitleText()
         {
-            return null;
+            string strText = Text;
+            if (!string.IsNullOrEmpty(preText))
+                strText = preText + preSeparator + strText;
+            if (!string.IsNullOrEmpty(postText))
+                strText = strText + postSeparator + postText;
+            return strText;
         }
 
         private Color GetTextColor()
         {
-            return default(Color);
+            if (!isActive)
+                return inactiveForeColor;
+            return backgroundStyle == BackgroundPolicy.Style && style != App.Skins.VisualStyle.Plain ? styleColors[(int)style][2] : ForeColor;
         }
 
         private bool HasCustomBackColor()
@@ -226,6 +308,15 @@ namespace App.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                imageAttributes.Dispose();
+                buttons.Clearing -= OnButtonsClearing;
+                buttons.Cleared -= OnButtonsCleared;
+                buttons.Inserted -= OnButtonInserted;
+                buttons.Removed -= OnButtonRemoved;
+            }
+            base.Dispose(disposing);
         }
 
         /// <summary>
@@ -234,14 +325,64 @@ namespace App.Controls
         /// </summary>
         private void DrawArrow(PaintEventArgs e, ref Rectangle bounds)
         {
+            Rectangle rect = CutArrow(ref bounds);
+            if (!rect.IsEmpty)
+                arrowRenderer.Draw(e.Graphics, rect, arrowImages.Images[(int)arrowButtons - 1], arrowHot, pressed && arrowStyle == ButtonStyle.JustArrow);
         }
 
         private void DrawBackground(PaintEventArgs e)
         {
+            Color first = isActive ? GetActiveBackColor() : GetInactiveBackColor();
+            Color second = isActive ? activeGradientColor : inactiveGradientColor;
+            if (backgroundStyle == BackgroundPolicy.Style && isActive && style != App.Skins.VisualStyle.Plain)
+            {
+                first = styleColors[(int)style][0];
+                second = styleColors[(int)style][1];
+            }
+            else if (backgroundStyle == BackgroundPolicy.Gradient && gradientColors != GradientSettings.BackToGradient)
+            {
+                Color back = first;
+                first = gradientColors == GradientSettings.StartToBack && !gradientStartColor.IsEmpty ? gradientStartColor : second;
+                second = back;
+            }
+            else if (backgroundStyle == BackgroundPolicy.Solid || style == App.Skins.VisualStyle.Plain)
+                second = first;
+            // Acting as a button, the bar looks pressed with the colours swapped and hot when lighter.
+            if (arrowStyle == ButtonStyle.Button && pressed)
+            {
+                Color back = first;
+                first = second;
+                second = back;
+            }
+            else if (arrowStyle == ButtonStyle.Button && mouseOver)
+            {
+                first = ControlPaint.Light(first);
+                second = ControlPaint.Light(second);
+            }
+            if (Width <= 0 || Height <= 0)
+                return;
+            float angle = textDirection == App.Theming.DockAlignment.Vertical ? 0f : 90f;
+            using (System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(ClientRectangle, first, second, angle))
+                e.Graphics.FillRectangle(brush, ClientRectangle);
         }
 
         private void DrawImage(PaintEventArgs e, ref Rectangle bounds)
         {
+            currentImage = titleImage;
+            if (currentImage == null && imageSource != null && imageIndex >= 0 && imageIndex < imageSource.Images.Count)
+                currentImage = imageSource.Images[imageIndex];
+            Size size = titleIcon != null ? titleIcon.Size : currentImage != null ? currentImage.Size : Size.Empty;
+            if (size.IsEmpty)
+                return;
+            bool bFar = imagePlacement == Placement.Far;
+            TakeCell(ref bounds, imageGap, bFar, 0);
+            Rectangle rect = PlaceInCell(TakeCell(ref bounds, textDirection == App.Theming.DockAlignment.Vertical ? size.Height : size.Width, bFar, imageTextGap), size);
+            if (titleIcon != null)
+                e.Graphics.DrawIcon(titleIcon, rect);
+            else if (isActive)
+                e.Graphics.DrawImage(currentImage, rect);
+            else
+                e.Graphics.DrawImage(currentImage, rect, 0, 0, size.Width, size.Height, GraphicsUnit.Pixel, imageAttributes);
         }
 
         /// <summary>
@@ -250,12 +391,12 @@ namespace App.Controls
         /// </summary>
         internal Color GetActiveBackColor()
         {
-            return default(Color);
+            return BackColor;
         }
 
         internal Color GetInactiveBackColor()
         {
-            return default(Color);
+            return inactiveBackColor;
         }
 
         /// <summary>
@@ -264,154 +405,278 @@ namespace App.Controls
         /// </summary>
         protected virtual void OnActiveChanged()
         {
+            ActiveChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnArrowClick()
         {
+            ArrowClick?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnArrowHover()
         {
+            ArrowHover?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnArrowLeave()
         {
+            ArrowLeave?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnButtonClick()
         {
+            ButtonReleased?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnImageChanged()
         {
+            ImageChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnIconChanged()
         {
+            IconChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnStyleChanged()
         {
+            StyleChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnGradientChanged()
         {
+            GradientChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnBackgroundChanged()
         {
+            BackgroundChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnTitleTextChanged()
         {
+            TextChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnPreTextChanged()
         {
+            PreTextChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnPostTextChanged()
         {
+            PostTextChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnSeparatorChanged()
         {
+            SeparatorChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnAlignmentChanged()
         {
+            AlignmentChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnPaddingChanged()
         {
+            PaddingChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnOrientationChanged()
         {
+            OrientationChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnPlacementChanged()
         {
+            PlacementChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnRenderingChanged()
         {
+            RenderingChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnClearTypeChanged()
         {
+            ClearTypeChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnInactiveColorChanged()
         {
+            InactiveColorChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
+            mouseDown = e.Button == MouseButtons.Left;
+            if (mouseDown && (arrowStyle == ButtonStyle.Button || arrowHot))
+            {
+                pressed = true;
+                if (arrowStyle == ButtonStyle.Button)
+                    OnButtonPressed();
+                Invalidate();
+            }
         }
 
         protected override void OnMouseEnter(EventArgs e)
         {
+            base.OnMouseEnter(e);
+            mouseOver = true;
+            if (arrowStyle == ButtonStyle.Button)
+            {
+                ButtonEnter?.Invoke(this, EventArgs.Empty);
+                OnMouseOverColorChanged();
+            }
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
+            mouseOver = false;
+            if (arrowHot)
+            {
+                arrowHot = false;
+                OnArrowLeave();
+            }
+            OnMouseOverColorChanged();
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
+            bool bHot = arrowStyle == ButtonStyle.JustArrow && GetArrowRectangle().Contains(e.Location);
+            if (bHot != arrowHot)
+            {
+                arrowHot = bHot;
+                if (bHot)
+                    OnArrowHover();
+                else
+                    OnArrowLeave();
+            }
         }
 
         protected virtual void OnMouseOverColorChanged()
         {
+            Invalidate();
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            base.OnMouseUp(e);
+            mouseDown = false;
+            if (!pressed)
+                return;
+            pressed = false;
+            if (arrowStyle == ButtonStyle.Button)
+                OnButtonClick();
+            else if (GetArrowRectangle().Contains(e.Location))
+                OnArrowClick();
+            Invalidate();
         }
 
         protected virtual void OnActiveColorChanged()
         {
+            ActiveColorChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnColorChanged()
         {
+            ColorChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnImageIndexChanged()
         {
+            ImageIndexChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnImageSourceChanged()
         {
+            ImageSourceChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            base.OnPaint(e);
+            DrawBackground(e);
+            Rectangle bounds = new Rectangle(leftPadding, topPadding, Width - leftPadding - rightPadding, Height - topPadding - bottomPadding);
+            DrawArrow(e, ref bounds);
+            DrawButtons(e, ref bounds);
+            DrawImage(e, ref bounds);
+            bool bClearType = style.ToString().StartsWith("Office") ? useClearTypeOffice : style.ToString().StartsWith("MediaPlayer") && useClearTypeMediaPlayer;
+            e.Graphics.TextRenderingHint = textRendering == System.Drawing.Text.TextRenderingHint.SystemDefault && bClearType ? System.Drawing.Text.TextRenderingHint.ClearTypeGridFit : textRendering;
+            using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
+            using (Brush brush = new SolidBrush(GetTextColor()))
+            {
+                format.Alignment = horizontalAlignment;
+                format.LineAlignment = verticalAlignment;
+                format.Trimming = StringTrimming.EllipsisCharacter;
+                if (textDirection == App.Theming.DockAlignment.Vertical)
+                    format.FormatFlags |= StringFormatFlags.DirectionVertical;
+                e.Graphics.DrawString(BuildTitleText(), Font, brush, bounds, format);
+            }
         }
 
         protected virtual void OnArrowStyleChanged()
         {
+            ArrowStyleChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnArrowVisibleChanged()
         {
+            ArrowVisibleChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnArrowPlacementChanged()
         {
+            ArrowPlacementChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected virtual void OnArrowGapChanged()
         {
+            ArrowGapChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
         }
 
         protected virtual void OnImageGapChanged()
         {
+            ImageGapChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         /// <summary>
@@ -420,42 +685,71 @@ namespace App.Controls
         /// </summary>
         protected override void OnTextChanged(EventArgs e)
         {
+            base.OnTextChanged(e);
+            OnTitleTextChanged();
         }
 
         protected virtual void OnButtonsChanged()
         {
+            ButtonsChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         private void AttachButtons()
         {
+            buttons.Clearing += OnButtonsClearing;
+            buttons.Cleared += OnButtonsCleared;
+            buttons.Inserted += OnButtonInserted;
+            buttons.Removed += OnButtonRemoved;
         }
 
         private void OnButtonsClearing(object sender, EventArgs e)
         {
+            foreach (ButtonItem item in buttons)
+                item.Bounds = Rectangle.Empty;
         }
 
         private void OnButtonInserted(int index, object value)
         {
+            OnButtonsChanged();
         }
 
         private void OnButtonsCleared(object sender, EventArgs e)
         {
+            OnButtonsChanged();
         }
 
         private void OnButtonRemoved(int index, object value)
         {
+            ((ButtonItem)value).Bounds = Rectangle.Empty;
+            OnButtonsChanged();
         }
 
         protected virtual void OnButtonPressed()
         {
+            ButtonPressed?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         public void PerformButtonClick()
         {
+            OnButtonPressed();
+            OnButtonClick();
         }
 
         private void DrawButtons(PaintEventArgs e, ref Rectangle bounds)
         {
+            // Each button is a square cell at the far end, the first one outermost.
+            foreach (ButtonItem item in buttons)
+            {
+                int nLength = textDirection == App.Theming.DockAlignment.Vertical ? bounds.Width : bounds.Height;
+                item.Bounds = TakeCell(ref bounds, nLength, true, 1);
+                if (item.Image != null)
+                    e.Graphics.DrawImage(item.Image, PlaceInCell(item.Bounds, item.Image.Size));
+                else
+                    TextRenderer.DrawText(e.Graphics, item.Text, Font, item.Bounds, GetTextColor(), TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                ControlPaint.DrawBorder(e.Graphics, item.Bounds, GetTextColor(), ButtonBorderStyle.Dotted);
+            }
         }
 
         private void RestoreArrowStyle()
@@ -489,6 +783,7 @@ namespace App.Controls
         /// </summary>
         public override void ResetBackColor()
         {
+            BackColor = SystemColors.ActiveCaption;
         }
 
         private void RestoreTextDirection()
@@ -513,22 +808,29 @@ namespace App.Controls
         /// </summary>
         public override void ResetForeColor()
         {
+            ForeColor = SystemColors.ActiveCaptionText;
         }
 
         public void ClickArrow()
         {
+            OnArrowClick();
         }
 
         public void ShowArrow()
         {
+            arrowShown = true;
+            OnArrowVisibleChanged();
         }
 
         public void HideArrow()
         {
+            arrowShown = false;
+            OnArrowVisibleChanged();
         }
 
         public void ToggleActive()
         {
+            IsActive = !isActive;
         }
 
         private void RestoreTitleIcon()
@@ -645,10 +947,11 @@ namespace App.Controls
         {
             get
             {
-                return default(ButtonStyle);
+                return arrowStyle;
             }
             set
             {
+                if (arrowStyle != value) { arrowStyle = value; OnArrowStyleChanged(); }
             }
         }
 
@@ -657,10 +960,11 @@ namespace App.Controls
         {
             get
             {
-                return true;
+                return isActive;
             }
             set
             {
+                if (isActive != value) { isActive = value; OnActiveChanged(); }
             }
         }
 
@@ -669,10 +973,11 @@ namespace App.Controls
         {
             get
             {
-                return true;
+                return useClearTypeOffice;
             }
             set
             {
+                if (useClearTypeOffice != value) { useClearTypeOffice = value; OnClearTypeChanged(); }
             }
         }
 
@@ -681,10 +986,11 @@ namespace App.Controls
         {
             get
             {
-                return true;
+                return useClearTypeMediaPlayer;
             }
             set
             {
+                if (useClearTypeMediaPlayer != value) { useClearTypeMediaPlayer = value; OnClearTypeChanged(); }
             }
         }
 
@@ -693,10 +999,11 @@ namespace App.Controls
         {
             get
             {
-                return default(Placement);
+                return arrowPlacement;
             }
             set
             {
+                if (arrowPlacement != value) { arrowPlacement = value; OnArrowPlacementChanged(); }
             }
         }
 
@@ -705,10 +1012,11 @@ namespace App.Controls
         {
             get
             {
-                return default(ArrowButtonKind);
+                return arrowButtons;
             }
             set
             {
+                if (arrowButtons != value) { arrowButtons = value; OnArrowVisibleChanged(); }
             }
         }
 
@@ -722,10 +1030,11 @@ namespace App.Controls
         {
             get
             {
-                return default(Color);
+                return base.BackColor;
             }
             set
             {
+                if (base.BackColor != value) { base.BackColor = value; OnColorChanged(); }
             }
         }
 
@@ -734,10 +1043,11 @@ namespace App.Controls
         {
             get
             {
-                return default(App.Theming.DockAlignment);
+                return textDirection;
             }
             set
             {
+                if (textDirection != value) { textDirection = value; OnOrientationChanged(); }
             }
         }
 
@@ -750,10 +1060,11 @@ namespace App.Controls
         {
             get
             {
-                return default(DockStyle);
+                return base.Dock;
             }
             set
             {
+                base.Dock = value;
             }
         }
 
@@ -762,10 +1073,11 @@ namespace App.Controls
         {
             get
             {
-                return 0;
+                return arrowGap;
             }
             set
             {
+                if (arrowGap != value) { arrowGap = value; OnArrowGapChanged(); }
             }
         }
 
@@ -774,10 +1086,11 @@ namespace App.Controls
         {
             get
             {
-                return 0;
+                return imageGap;
             }
             set
             {
+                if (imageGap != value) { imageGap = value; OnImageGapChanged(); }
             }
         }
 
@@ -790,10 +1103,11 @@ namespace App.Controls
         {
             get
             {
-                return default(Color);
+                return base.ForeColor;
             }
             set
             {
+                if (base.ForeColor != value) { base.ForeColor = value; OnColorChanged(); }
             }
         }
 
@@ -807,10 +1121,11 @@ namespace App.Controls
         {
             get
             {
-                return default(Color);
+                return activeGradientColor;
             }
             set
             {
+                if (activeGradientColor != value) { activeGradientColor = value; OnActiveColorChanged(); }
             }
         }
 
@@ -819,10 +1134,11 @@ namespace App.Controls
         {
             get
             {
-                return default(GradientSettings);
+                return gradientColors;
             }
             set
             {
+                if (gradientColors != value) { gradientColors = value; OnGradientChanged(); }
             }
         }
 
@@ -831,10 +1147,11 @@ namespace App.Controls
         {
             get
             {
-                return default(BackgroundPolicy);
+                return backgroundStyle;
             }
             set
             {
+                if (backgroundStyle != value) { backgroundStyle = value; OnBackgroundChanged(); }
             }
         }
 
@@ -843,10 +1160,11 @@ namespace App.Controls
         {
             get
             {
-                return default(Color);
+                return inactiveGradientColor;
             }
             set
             {
+                if (inactiveGradientColor != value) { inactiveGradientColor = value; OnInactiveColorChanged(); }
             }
         }
 
@@ -859,10 +1177,11 @@ namespace App.Controls
         {
             get
             {
-                return null;
+                return titleIcon;
             }
             set
             {
+                if (titleIcon != value) { titleIcon = value; OnIconChanged(); }
             }
         }
 
@@ -871,10 +1190,11 @@ namespace App.Controls
         {
             get
             {
-                return null;
+                return titleImage;
             }
             set
             {
+                if (titleImage != value) { titleImage = value; OnImageChanged(); }
             }
         }
 
@@ -883,10 +1203,11 @@ namespace App.Controls
         {
             get
             {
-                return default(Placement);
+                return imagePlacement;
             }
             set
             {
+                if (imagePlacement != value) { imagePlacement = value; OnPlacementChanged(); }
             }
         }
 
@@ -899,10 +1220,11 @@ namespace App.Controls
         {
             get
             {
-                return 0;
+                return imageIndex;
             }
             set
             {
+                if (imageIndex != value) { imageIndex = value; OnImageIndexChanged(); }
             }
         }
 
@@ -911,10 +1233,11 @@ namespace App.Controls
         {
             get
             {
-                return null;
+                return imageSource;
             }
             set
             {
+                if (imageSource != value) { imageSource = value; OnImageSourceChanged(); }
             }
         }
 
@@ -923,10 +1246,11 @@ namespace App.Controls
         {
             get
             {
-                return 0;
+                return imageTextGap;
             }
             set
             {
+                if (imageTextGap != value) { imageTextGap = value; OnImageGapChanged(); }
             }
         }
 
@@ -935,10 +1259,11 @@ namespace App.Controls
         {
             get
             {
-                return default(Color);
+                return inactiveBackColor;
             }
             set
             {
+                if (inactiveBackColor != value) { inactiveBackColor = value; OnInactiveColorChanged(); }
             }
         }
 
@@ -947,10 +1272,11 @@ namespace App.Controls
         {
             get
             {
-                return default(Color);
+                return inactiveForeColor;
             }
             set
             {
+                if (inactiveForeColor != value) { inactiveForeColor = value; OnInactiveColorChanged(); }
             }
         }
 
@@ -959,10 +1285,11 @@ namespace App.Controls
         {
             get
             {
-                return default(StringAlignment);
+                return verticalAlignment;
             }
             set
             {
+                if (verticalAlignment != value) { verticalAlignment = value; OnAlignmentChanged(); }
             }
         }
 
@@ -976,10 +1303,11 @@ namespace App.Controls
         {
             get
             {
-                return default(Color);
+                return gradientStartColor;
             }
             set
             {
+                if (gradientStartColor != value) { gradientStartColor = value; OnGradientChanged(); }
             }
         }
 
@@ -992,10 +1320,11 @@ namespace App.Controls
         {
             get
             {
-                return 0;
+                return bottomPadding;
             }
             set
             {
+                if (bottomPadding != value) { bottomPadding = value; OnPaddingChanged(); }
             }
         }
 
@@ -1004,10 +1333,11 @@ namespace App.Controls
         {
             get
             {
-                return 0;
+                return leftPadding;
             }
             set
             {
+                if (leftPadding != value) { leftPadding = value; OnPaddingChanged(); }
             }
         }
 
@@ -1016,10 +1346,11 @@ namespace App.Controls
         {
             get
             {
-                return 0;
+                return rightPadding;
             }
             set
             {
+                if (rightPadding != value) { rightPadding = value; OnPaddingChanged(); }
             }
         }
 
@@ -1028,10 +1359,11 @@ namespace App.Controls
         {
             get
             {
-                return 0;
+                return topPadding;
             }
             set
             {
+                if (topPadding != value) { topPadding = value; OnPaddingChanged(); }
             }
         }
 
@@ -1045,10 +1377,11 @@ namespace App.Controls
         {
             get
             {
-                return null;
+                return postSeparator;
             }
             set
             {
+                if (postSeparator != value) { postSeparator = value; OnSeparatorChanged(); }
             }
         }
 
@@ -1057,10 +1390,11 @@ namespace App.Controls
         {
             get
             {
-                return null;
+                return postText;
             }
             set
             {
+                if (postText != value) { postText = value; OnPostTextChanged(); }
             }
         }
 
@@ -1069,10 +1403,11 @@ namespace App.Controls
         {
             get
             {
-                return null;
+                return preSeparator;
             }
             set
             {
+                if (preSeparator != value) { preSeparator = value; OnSeparatorChanged(); }
             }
         }
 
@@ -1081,10 +1416,11 @@ namespace App.Controls
         {
             get
             {
-                return null;
+                return preText;
             }
             set
             {
+                if (preText != value) { preText = value; OnPreTextChanged(); }
             }
         }
 
@@ -1097,10 +1433,11 @@ namespace App.Controls
         {
             get
             {
-                return default(App.Skins.VisualStyle);
+                return style;
             }
             set
             {
+                if (style != value) { style = value; OnStyleChanged(); }
             }
         }
 
@@ -1109,26 +1446,29 @@ namespace App.Controls
         {
             get
             {
-                return default(StringAlignment);
+                return horizontalAlignment;
             }
             set
             {
+                if (horizontalAlignment != value) { horizontalAlignment = value; OnAlignmentChanged(); }
             }
         }
 
         /// <summary>
         /// SystemDefault leaves the text rendering hint to the system's own font-smoothing settings
-        /// rather than forcing antialiasing or ClearType.
+        /// rather than forcing antialiasing or ClearType, except that the Office 2007 and Media Player
+        /// styles draw ClearType while their UseClearType property is on.
         /// </summary>
         [DefaultValue(typeof(System.Drawing.Text.TextRenderingHint), "SystemDefault"), Description("Specifies the rendering hint to use when drawing text."), Category("Appearance")]
         public System.Drawing.Text.TextRenderingHint TextRendering
         {
             get
             {
-                return default(System.Drawing.Text.TextRenderingHint);
+                return textRendering;
             }
             set
             {
+                if (textRendering != value) { textRendering = value; OnRenderingChanged(); }
             }
         }
 
@@ -1142,7 +1482,7 @@ namespace App.Controls
         {
             get
             {
-                return null;
+                return buttons;
             }
         }
     }

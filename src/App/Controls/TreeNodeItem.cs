@@ -1,11 +1,8 @@
 /*
  * Declares TreeNodeItem, a Windows Forms Component that also implements ICloneable and describes
  * one tree node: text, alternate text, tooltip, icons, images, check state, colours, fonts, user
- * data, layout figures, child lists, and a set of before/after events. Every property getter and
- * value-returning method here returns a fixed result (null, 0, true or the type's default). Every
- * setter, event accessor and void method has an empty body, so no call reads or changes the
- * private fields, and no subscribed handler is stored or raised. The attributes on the members
- * only shape how the designer and property grid group, show and serialize them.
+ * data, layout figures, child lists, and a set of before/after events. A setter stores its value,
+ * raises the node's Changed event and asks the hosting NodeTreeView to lay out or repaint.
  */
 using System;
 using System.Diagnostics;
@@ -20,6 +17,8 @@ using System.Security.Permissions;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Linq;
+using ChildNodeList = App.Controls.NodeCollection;
+using TreeControl = App.Controls.NodeTreeView;
 
 namespace App.Controls
 {
@@ -35,6 +34,7 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TreeNodeItem()
 		{
+			Initialize();
 		}
 
 		/// <summary>
@@ -44,6 +44,8 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TreeNodeItem(string text)
 		{
+			Initialize();
+			this.text = text;
 		}
 
 		/// <summary>
@@ -55,15 +57,22 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TreeNodeItem(string text, int nImageIndex, int nSelectedImageIndex)
 		{
+			Initialize();
+			this.text = text;
+			imageIndex = nImageIndex;
+			selectedImageIndex = nSelectedImageIndex;
 		}
 
 		/// <summary>
-		/// Has an empty body, so calling it before or after any constructor leaves every field at
-		/// its language default; no member here depends on it having run.
+		/// Sets the start values: an empty child list, no image indices and no indicator.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Initialize()
 		{
+			nodes = new ChildNodeList(this, null);
+			imageIndex = selectedImageIndex = -1;
+			indicator = IconSource.None;
+			isVisible = isSelectable = isDraggable = true;
 		}
 
 		/// <summary>
@@ -74,18 +83,24 @@ namespace App.Controls
 		[Category("Appearance"), DefaultValue(typeof(NodeCheckState), "Unchecked"), Description("Check state of the node.")]
 		public NodeCheckState CheckStatus
 		{
-			// Returns default(NodeCheckState), the enum's zero value, for every node, whatever its
-			// children hold or CheckBoxAppearance says.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(NodeCheckState);
+				return checkState;
 			}
-			// The assigned value is dropped: no child receives it, CheckedChanged is not raised,
-			// and the next read still gives the getter's fixed result.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				if (value == checkState)
+					return;
+				SetCheck(value);
+				if (value != NodeCheckState.Indeterminate)
+					SetChildCheckState(this, value == NodeCheckState.Checked);
+				for (TreeNodeItem p = owner; p != null; p = p.owner)
+					if (p.EffectiveCheckStyle == NodeCheckBoxStyle.TriStateCheckBox)
+						p.SetCheck(p.nodes.All(n => n.checkState == NodeCheckState.Checked) ? NodeCheckState.Checked : p.nodes.All(n => n.checkState == NodeCheckState.Unchecked) ? NodeCheckState.Unchecked : NodeCheckState.Indeterminate);
+				if (treeControl != null)
+					treeControl.RaiseCheckedNodesChanged();
 			}
 		}
 
@@ -102,9 +117,10 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null even for a node that has no parent, so code walking to the top of
-				// the tree gets null and must test for it.
-				return null;
+				TreeNodeItem node = this;
+				while (node.owner != null)
+					node = node.owner;
+				return node;
 			}
 		}
 
@@ -116,42 +132,36 @@ namespace App.Controls
 		[SpecialName]
 		internal TreeNodeItem GetOwner()
 		{
-			// Returns null, so callers that climb through owners stop at the first step.
-			return null;
+			return owner;
 		}
 
-		/// <summary>
-		/// The argument is ignored, so a following GetOwner still returns null.
-		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal void SetOwner(TreeNodeItem value)
 		{
+			owner = value;
 		}
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ChildNodeList Children
 		{
-			// Returns null rather than an empty list, so a foreach over Children throws
-			// NullReferenceException unless the caller tests for null first; Nodes behaves the
-			// same way.
+			// The same list as Nodes.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return null;
+				return nodes;
 			}
 		}
 
 		[Browsable(false)]
 		public TreeNodeItem FirstVisibleNode
 		{
-			// Returns null; with LastVisibleNode also null and CountVisible returning 0, any walk
-			// over the visible range of this node yields no nodes.
+			// The first child that is not hidden, or null.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return null;
+				return nodes.FirstOrDefault(n => n.isVisible);
 			}
 		}
 
@@ -161,7 +171,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return null;
+				return nodes.LastOrDefault(n => n.isVisible);
 			}
 		}
 
@@ -175,30 +185,31 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return isSelectable;
 			}
-			// Assigning false has no effect: the next read is still true.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				isSelectable = value;
 			}
 		}
 
+		/// <summary>
+		/// False until the node is first expanded, so a BeforeExpand handler can add the children
+		/// of a node lazily.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal bool GetIsBuilt()
 		{
-			// Returns true for every node, including one created a moment ago.
-			return true;
+			return isBuilt;
 		}
 
-		/// <summary>
-		/// The flag passed in is ignored; GetIsBuilt keeps returning true.
-		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal void SetIsBuilt(bool value)
 		{
+			isBuilt = value;
 		}
 
 		private ChildNodeList children;
@@ -212,14 +223,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, equal to DefaultValue(null), so the designer treats the property
-				// as unset.
-				return null;
+				return selectedIcon;
 			}
-			// The icon passed in is not kept, and ImageChanged is not raised.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				selectedIcon = value;
+				RaiseChange(NodeChangeKind.Image, true);
 			}
 		}
 
@@ -232,12 +242,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null whatever image was assigned.
-				return null;
+				return selectedImage;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				selectedImage = value;
+				RaiseChange(NodeChangeKind.Image, true);
 			}
 		}
 
@@ -250,12 +261,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return 0;
+				return selectedImageIndex;
 			}
-			// The index is dropped, and SelectedImageIndex keeps returning 0.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				selectedImageIndex = value;
+				RaiseChange(NodeChangeKind.Image, true);
 			}
 		}
 
@@ -265,37 +277,35 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// default(Size) has Width 0 and Height 0, so any row laid out from this value is
-				// empty.
-				return default(Size);
+				if (treeControl != null)
+					treeControl.EnsureLayout();
+				return new Size(ItemWidth, ItemHeight);
 			}
 		}
 
 		[Category("Data"), DefaultValue(null), Description("User defined data associated with node."), Browsable(false)]
 		public object UserData
 		{
-			// Returns null whatever was assigned, so an object stored here cannot be read back
-			// through this property.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return null;
+				return userData;
 			}
-			// TagChanged is not raised when this is set.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				userData = value;
+				RaiseChange(NodeChangeKind.Tag, false);
 			}
 		}
 
 		[Browsable(false)]
 		public string Caption // the text for the node
 		{
-			// Read-only and returns null, independently of Text, which also returns null.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return null;
+				return text;
 			}
 		}
 
@@ -326,6 +336,13 @@ namespace App.Controls
 		private bool isAlternateText; //check if this is an extern text node
 		private string toolTipText; //tooltip node
 		private ImageSource appearance;
+		private bool isVisible, isSelectable, isDraggable, isBuilt, savedExpanded;
+		private NodeCheckState savedCheck;
+		private ChildNodeList collection; // the list this node sits in
+		private int updateCount, imageWidth;
+		private string comment;
+		private Rectangle textBounds; // in content coordinates, like contentBounds
+		private CancelEventArgs beforeArgs; // handed to the Before handlers, which may cancel
 		/// <summary>
 		/// Public field, so callers assign it directly; unlike a property setter, writing it raises
 		/// no event and triggers no redraw.
@@ -351,9 +368,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so a node never reports a hosting view even after AttachTo or
-				// Bind.
-				return null;
+				return treeControl;
 			}
 		}
 
@@ -361,15 +376,16 @@ namespace App.Controls
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ImageSource Appearance
 		{
-			// Returns null whatever ImageSource was assigned.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return null;
+				return appearance;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				appearance = value;
+				RaiseChange(NodeChangeKind.Image, true);
 			}
 		}
 
@@ -379,21 +395,21 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns true, equal to DefaultValue(true), so the designer writes nothing for
-				// it.
-				return true;
+				return isVisible;
 			}
-			// The value is dropped and OnVisibleChanged is not called, so Hide and Show have no
-			// visible effect through this property either.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				if (isVisible == value)
+					return;
+				isVisible = value;
+				OnVisibleChanged();
+				RaiseChange(NodeChangeKind.Visible, true);
 			}
 		}
 
 		/// <summary>
-		/// The add and remove bodies are empty, so subscribing stores nothing; a handler attached
-		/// here is never called, and removing one that was never added does not throw.
+		/// A handler may cast its EventArgs to CancelEventArgs and cancel the expansion.
 		/// </summary>
 		[Category("Appearance")]
 		public event EventHandler BeforeExpand
@@ -401,10 +417,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				beforeExpandHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				beforeExpandHandler -= value;
 			}
 		}
 		/// <summary>
@@ -420,10 +438,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				afterExpandHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				afterExpandHandler -= value;
 			}
 		}
 
@@ -435,14 +455,14 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// default(Rectangle) is the empty rectangle at 0,0 with width 0, so Contains on it
-				// is false for every point, and hit tests against it never match.
-				return default(Rectangle);
+				if (treeControl != null)
+					treeControl.EnsureLayout();
+				return contentBounds;
 			}
-			// The rectangle passed in is not stored, so the next read is empty again.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				contentBounds = value;
 			}
 		}
 
@@ -452,10 +472,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				beforeCollapseHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				beforeCollapseHandler -= value;
 			}
 		}
 
@@ -466,13 +488,14 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns 0 for every node; ComputeIndent also returns 0, so nested nodes are not
-				// offset from the root.
-				return 0;
+				if (treeControl != null)
+					treeControl.EnsureLayout();
+				return indent;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				indent = value;
 			}
 		}
 
@@ -482,10 +505,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				beforeSelectHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				beforeSelectHandler -= value;
 			}
 		}
 
@@ -498,10 +523,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				afterSelectHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				afterSelectHandler -= value;
 			}
 		}
 
@@ -516,11 +543,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return isDraggable;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				isDraggable = value;
 			}
 		}
 
@@ -530,28 +558,33 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				beforeLabelEditHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				beforeLabelEditHandler -= value;
 			}
 		}
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private EventHandler beforeLabelEditHandler;
 		/// <summary>
-		/// Returns 0, so an image column sized from it has no width.
+		/// The width of the image column: the value set, else the width of the image drawn.
 		/// </summary>
 		public int ImageWidth
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return 0;
+				Size size = GetImageSize();
+				return imageWidth > 0 ? imageWidth : size.Width;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				imageWidth = value;
+				RaiseChange(NodeChangeKind.Layout, true);
 			}
 		}
 
@@ -561,10 +594,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				afterLabelEditHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				afterLabelEditHandler -= value;
 			}
 		}
 
@@ -577,10 +612,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				itemDragHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				itemDragHandler -= value;
 			}
 		}
 
@@ -593,10 +630,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				nodeDoubleClickHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				nodeDoubleClickHandler -= value;
 			}
 		}
 
@@ -609,10 +648,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				dataBoundHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				dataBoundHandler -= value;
 			}
 		}
 
@@ -625,10 +666,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				nodeClickHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				nodeClickHandler -= value;
 			}
 		}
 
@@ -641,10 +684,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				nodeMouseHoverHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				nodeMouseHoverHandler -= value;
 			}
 		}
 
@@ -657,10 +702,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				paintNodeHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				paintNodeHandler -= value;
 			}
 		}
 
@@ -673,10 +720,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				imageChangedHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				imageChangedHandler -= value;
 			}
 		}
 
@@ -684,8 +733,7 @@ namespace App.Controls
 		private EventHandler imageChangedHandler;
 
 		/// <summary>
-		/// Browsable(false) hides this event from the property grid's events tab; handlers are
-		/// discarded.
+		/// Browsable(false) hides this event from the property grid's events tab.
 		/// </summary>
 		[Browsable(false)]
 		public event EventHandler LayoutChanged
@@ -693,10 +741,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				layoutChangedHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				layoutChangedHandler -= value;
 			}
 		}
 
@@ -709,10 +759,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				checkedChangedHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				checkedChangedHandler -= value;
 			}
 		}
 
@@ -725,10 +777,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				fontChangedHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				fontChangedHandler -= value;
 			}
 		}
 
@@ -744,10 +798,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				tagChangedHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				tagChangedHandler -= value;
 			}
 		}
 
@@ -760,10 +816,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				foreColorChangedHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				foreColorChangedHandler -= value;
 			}
 		}
 
@@ -776,10 +834,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				backColorChangedHandler += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				backColorChangedHandler -= value;
 			}
 		}
 
@@ -797,18 +857,51 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public object Clone()
 		{
-			// Returns null rather than a copy, so (TreeNodeItem)node.Clone() yields null and the
-			// first member access on the result throws NullReferenceException.
-			return null;
+			TreeNodeItem copy = new TreeNodeItem();
+			copy.CopyFrom(this);
+			foreach (TreeNodeItem child in nodes)
+				copy.nodes.Add((TreeNodeItem)child.Clone());
+			return copy;
 		}
 
 		/// <summary>
-		/// bNoUser defaults to true; the body is empty, so IsExpanded keeps returning true and no
-		/// collapse event fires for either argument.
+		/// bNoUser is false when the user collapses the node, which AllowExpandCollapse can forbid.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Collapse(bool bNoUser = true)
 		{
+			if (!isExpanded || (!bNoUser && treeControl != null && !treeControl.AllowExpandCollapse) || RaiseBefore(OnBeforeCollapse))
+				return;
+			isExpanded = false;
+			RaiseChange(NodeChangeKind.Expand, true);
+			OnAfterCollapse();
+		}
+
+		/// <summary>
+		/// Expands the node; with CollapseSiblingsOnExpand (GroupCollapseSiblings for a group)
+		/// the other nodes of its level collapse.
+		/// </summary>
+		public void Expand(bool bNoUser = true)
+		{
+			if (isExpanded || (!bNoUser && treeControl != null && !treeControl.AllowExpandCollapse) || RaiseBefore(OnBeforeExpand))
+				return;
+			isBuilt = true;
+			isExpanded = true;
+			if (treeControl != null && collection != null && (treeControl.IsGroup(this) ? treeControl.GroupCollapseSiblings : treeControl.CollapseSiblingsOnExpand))
+				foreach (TreeNodeItem sibling in collection.Where(n => n != this).ToList())
+					sibling.Collapse(bNoUser);
+			RaiseChange(NodeChangeKind.Expand, true);
+			OnAfterExpand();
+			if (treeControl != null)
+				treeControl.RaiseExpandChanged(this, true);
+		}
+
+		/// <summary>Raises a Before event with cancellable arguments; true when a handler cancelled.</summary>
+		private bool RaiseBefore(Action raiser)
+		{
+			beforeArgs = new CancelEventArgs();
+			try { raiser(); return beforeArgs.Cancel; }
+			finally { beforeArgs = null; }
 		}
 
 		/// <summary>
@@ -822,188 +915,224 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InvalidateNode()
 		{
+			if (NeedsRedraw())
+				treeControl.Invalidate(ClientBounds.IsEmpty ? treeControl.ClientRectangle : new Rectangle(0, ClientBounds.Y, treeControl.Width, ClientBounds.Height));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RedrawNode()
 		{
+			InvalidateNode();
 		}
 
 		/// <summary>
-		/// Empty body, so LastAction stays at its default and no select events fire.
+		/// Selects the node in its view (with the view's before and after select events).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Select()
 		{
+			if (treeControl != null)
+				treeControl.SelectNode(this, TreeViewAction.Unknown, Keys.None);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Deselect()
 		{
+			if (treeControl != null)
+				treeControl.DeselectNode(this);
 		}
 
 		/// <summary>
-		/// Answers true for every NodeChangeKind, so any caller that gates a change on it always
-		/// lets the change proceed.
+		/// False between BeginUpdate and EndUpdate (of this node or a parent), so the changes of a
+		/// batch raise nothing.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool IsChangeEnabled(TreeNodeItem.NodeChangeKind kind)
 		{
-			return true;
+			return !IsUpdating;
 		}
 
-		/// <summary>
-		/// Returns null, so drawing code that uses the hover font must supply a fallback font
-		/// itself.
-		/// </summary>
+		internal bool IsUpdating { get { return updateCount > 0 || (owner != null && owner.IsUpdating); } }
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal System.Drawing.Font GetHoverFont()
 		{
-			return null;
+			Font baseFont = NodeFont ?? treeControl.Font;
+			if (hoverFont == null || hoverFont.Style != (baseFont.Style | treeControl.HotFontStyle) || hoverFont.Size != baseFont.Size)
+				hoverFont = new Font(baseFont, baseFont.Style | treeControl.HotFontStyle);
+			return hoverFont;
 		}
 
 		/// <summary>
-		/// Returns 0 even for a visible node that has children.
+		/// The number of rows shown below this node: its visible children, and theirs when expanded.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int CountVisible()
 		{
-			return 0;
+			return isExpanded ? nodes.Where(n => n.isVisible).Sum(n => 1 + n.CountVisible()) : 0;
 		}
 
-		/// <summary>
-		/// Returns null, like GetHoverFont, so callers need their own fallback font.
-		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal System.Drawing.Font GetBoldFont()
 		{
-			return null;
+			Font baseFont = NodeFont ?? treeControl.Font;
+			return new Font(baseFont, baseFont.Style | FontStyle.Bold);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal int ComputeIndent()
 		{
-			// Returns 0 whatever the node's depth; Level also returns 0.
-			return 0;
+			int level = Level;
+			if (treeControl.IsGroupView)
+				return level == 0 ? 0 : treeControl.GroupLeftPadding + (level - 1) * treeControl.LinesColumnWidth;
+			return (treeControl.BoxVisibility == LineVisibilityMode.OnlyBelowRoot ? level - 1 : level) * treeControl.LinesColumnWidth;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal System.Drawing.Color GetDefaultColor()
 		{
-			// default(Color) is Color.Empty, whose IsEmpty is true, so callers can tell it apart
-			// from an explicit colour such as Color.Black.
-			return default(System.Drawing.Color);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal int ComputeHeight()
-		{
-			// Returns 0, so a row sized from this value has no height.
-			return 0;
+			return foreColor.IsEmpty ? treeControl.ForeColor : foreColor;
 		}
 
 		/// <summary>
-		/// Empty body: IsExpanded reads true before and after, and no expand or collapse event
-		/// fires.
+		/// The row height: the font, image and check box, whichever is highest, plus NodeSpacing
+		/// (plus GroupHeightPadding for a group header).
 		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal int ComputeHeight()
+		{
+			Font f = treeControl.IsGroup(this) ? treeControl.GroupFont : NodeFont ?? treeControl.Font;
+			int height = Math.Max(Math.Max(f.Height, GetImageSize().Height), EffectiveCheckStyle != NodeCheckBoxStyle.None ? treeControl.CheckSize : 0);
+			return Math.Max(height, 1) + verticalPadding * 2 + treeControl.NodeSpacing + (treeControl.IsGroup(this) ? treeControl.GroupHeightPadding : 0);
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Toggle()
 		{
+			if (isExpanded)
+				Collapse();
+			else
+				Expand();
 		}
 
 		# region Events, Delegates and associated Entry points
 
 		/// <summary>
-		/// Protected virtual so derived nodes can override; the base body does nothing, so calling
-		/// base.OnBeforeExpand() from an override raises no event.
+		/// Protected virtual so derived nodes can override.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnBeforeExpand()
 		{
+			if (beforeExpandHandler != null)
+				beforeExpandHandler(this, beforeArgs ?? EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnAfterExpand()
 		{
+			if (afterExpandHandler != null)
+				afterExpandHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnBeforeCollapse()
 		{
+			if (beforeCollapseHandler != null)
+				beforeCollapseHandler(this, beforeArgs ?? EventArgs.Empty);
 		}
 
 		/// <summary>
-		/// Has no matching public event here; the base body does nothing.
+		/// Has no matching public event here; it raises the view's NodeCollapsed.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnAfterCollapse()
 		{
+			if (treeControl != null)
+				treeControl.RaiseExpandChanged(this, false);
 		}
 
-		/// <summary>
-		/// Empty base body; overriding is the only way to react before selection.
-		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnBeforeSelect()
 		{
+			if (beforeSelectHandler != null)
+				beforeSelectHandler(this, beforeArgs ?? EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnAfterSelect()
 		{
+			if (afterSelectHandler != null)
+				afterSelectHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnBeforeLabelEdit()
 		{
+			if (beforeLabelEditHandler != null)
+				beforeLabelEditHandler(this, beforeArgs ?? EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnAfterLabelEdit()
 		{
+			if (afterLabelEditHandler != null)
+				afterLabelEditHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnItemDrag()
 		{
+			if (itemDragHandler != null)
+				itemDragHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnNodeClick()
 		{
+			if (nodeClickHandler != null)
+				nodeClickHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnNodeDoubleClick()
 		{
+			if (nodeDoubleClickHandler != null)
+				nodeDoubleClickHandler(this, EventArgs.Empty);
 		}
 
-		/// <summary>
-		/// Empty base body, so PaintNode subscribers are not reached from here.
-		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnPaintNode()
 		{
+			if (paintNodeHandler != null)
+				paintNodeHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnImageChanged()
 		{
+			if (imageChangedHandler != null)
+				imageChangedHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnFontChanged()
 		{
+			if (fontChangedHandler != null)
+				fontChangedHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnTagChanged()
 		{
+			if (tagChangedHandler != null)
+				tagChangedHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnForeColorChanged()
 		{
+			if (foreColorChangedHandler != null)
+				foreColorChangedHandler(this, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -1017,99 +1146,199 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnBackColorChanged()
 		{
+			if (backColorChangedHandler != null)
+				backColorChangedHandler(this, EventArgs.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnLayoutChanged()
 		{
+			if (layoutChangedHandler != null)
+				layoutChangedHandler(this, EventArgs.Empty);
 		}
 
-		/// <summary>
-		/// Empty base body; the IsVisible setter does not call it.
-		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnVisibleChanged()
 		{
 		}
 
 		/// <summary>
-		/// Empty body: the given node and its children keep whatever check state their getters
-		/// report, for either value.
+		/// Gives the children of node, and theirs, the checked or unchecked state.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SetChildCheckState(TreeNodeItem node, bool value)
 		{
+			foreach (TreeNodeItem child in node.nodes)
+			{
+				child.SetCheck(value ? NodeCheckState.Checked : NodeCheckState.Unchecked);
+				SetChildCheckState(child, value);
+			}
 		}
+
+		/// <summary>Stores a check state and raises CheckedChanged and the view's NodeChecked or NodeUnchecked.</summary>
+		private void SetCheck(NodeCheckState value)
+		{
+			if (checkState == value)
+				return;
+			checkState = value;
+			RaiseChange(NodeChangeKind.Check, false);
+			if (treeControl != null)
+				treeControl.RaiseChecked(this);
+		}
+
+		/// <summary>The node's check box style, with Inherit resolved through the view's CheckStyle.</summary>
+		internal NodeCheckBoxStyle EffectiveCheckStyle
+		{
+			get
+			{
+				if (checkBoxStyle != NodeCheckBoxStyle.Inherit || treeControl == null)
+					return checkBoxStyle == NodeCheckBoxStyle.Inherit ? NodeCheckBoxStyle.None : checkBoxStyle;
+				return treeControl.CheckStyle == CheckAppearance.None ? NodeCheckBoxStyle.None : treeControl.CheckStyle == CheckAppearance.CheckBox ? NodeCheckBoxStyle.CheckBox : NodeCheckBoxStyle.TriStateCheckBox;
+			}
+		}
+
+		/// <summary>The size of the image the node draws (selected or not), or Size.Empty.</summary>
+		internal Size GetImageSize()
+		{
+			Image img = GetImage(false);
+			return img != null ? img.Size : NodeIcon != null ? NodeIcon.Size : Size.Empty;
+		}
+
+		/// <summary>The image to draw: the selected image (or index) when selected, else the node's own.</summary>
+		internal Image GetImage(bool selected)
+		{
+			ImageList list = appearance != null ? appearance.Images : null;
+			int selectedIndex = selectedImageIndex >= 0 || treeControl == null ? selectedImageIndex : treeControl.DefaultSelectedImageIndex;
+			int index = selected && selectedIndex >= 0 ? selectedIndex : imageIndex;
+			if (selected && selectedImage != null)
+				return selectedImage;
+			if (image != null)
+				return image;
+			return list != null && index >= 0 && index < list.Images.Count ? list.Images[index] : null;
+		}
+
+		internal ChildNodeList Collection { get { return collection; } }
+
+		internal Rectangle TextRect { get { return textBounds; } set { textBounds = value; } }
+
+		internal void RaiseMouseHover()
+		{
+			if (nodeMouseHoverHandler != null)
+				nodeMouseHoverHandler(this, EventArgs.Empty);
+		}
+
+		internal void RaiseClick(bool doubleClick)
+		{
+			if (doubleClick)
+				OnNodeDoubleClick();
+			else
+				OnNodeClick();
+		}
+
+		internal void RaiseItemDrag() { OnItemDrag(); }
+
+		internal void RaisePaint() { OnPaintNode(); }
+
+		internal bool RaiseBeforeSelect() { return RaiseBefore(OnBeforeSelect); }
+
+		internal void RaiseAfterSelect() { OnAfterSelect(); }
+
+		internal bool RaiseBeforeLabelEdit() { return RaiseBefore(OnBeforeLabelEdit); }
+
+		internal void RaiseAfterLabelEdit() { OnAfterLabelEdit(); }
 		#endregion
 
 		#region Helper Routines
 
 		/// <summary>
-		/// Empty body, so child order and SortOrder are unchanged.
+		/// Orders the children by SortOrder, then by Text.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Sort()
 		{
+			nodes.Sort((a, b) => a.sortOrder != b.sortOrder ? a.sortOrder.CompareTo(b.sortOrder) : string.Compare(a.text, b.text, StringComparison.CurrentCultureIgnoreCase));
+			if (treeControl != null)
+				treeControl.RaiseSortChanged();
 		}
 
 		/// <summary>
-		/// Empty body; every node still reports IsExpanded as true.
+		/// Collapses this node and every node below it.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void CollapseAll()
 		{
+			foreach (TreeNodeItem child in nodes)
+				child.CollapseAll();
+			Collapse();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ExpandAll()
 		{
+			Expand();
+			foreach (TreeNodeItem child in nodes)
+				child.ExpandAll();
 		}
 
 		/// <summary>
-		/// Empty body, so CheckStatus still returns its default on this node and its children.
+		/// Checks this node and, through CheckStatus, its children.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void CheckAll()
 		{
+			CheckStatus = NodeCheckState.Checked;
+			SetChildCheckState(this, true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void UncheckAll()
 		{
+			CheckStatus = NodeCheckState.Unchecked;
+			SetChildCheckState(this, false);
 		}
 
 		/// <summary>
-		/// Empty body: no label editor opens and BeforeLabelEdit is not raised.
+		/// Opens the view's label editor over the node, after BeforeLabelEdit.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void BeginEdit()
 		{
+			if (treeControl != null)
+				treeControl.BeginEdit(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void EndEdit()
 		{
+			if (treeControl != null)
+				treeControl.EndEdit(false);
 		}
 
 		/// <summary>
-		/// Empty body, so the node keeps its place among its siblings.
+		/// Moves the node one place up among its siblings.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void MoveUp()
 		{
+			if (collection != null)
+				collection.Move(this, collection.IndexOf(this) - 1);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void MoveDown()
 		{
+			if (collection != null)
+				collection.Move(this, collection.IndexOf(this) + 1);
 		}
 
 		/// <summary>
-		/// Empty body: the node stays wherever it was attached.
+		/// Takes the node out of the list it sits in.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Remove()
 		{
+			if (collection != null)
+				collection.Remove(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1118,45 +1347,66 @@ namespace App.Controls
 		}
 
 		/// <summary>
-		/// Empty body, so nothing is cleared.
+		/// Removes every child node.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ClearNodes()
 		{
+			nodes.Clear();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Show()
 		{
+			IsVisible = true;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Hide()
 		{
+			IsVisible = false;
 		}
 
+		/// <summary>
+		/// Scrolls the view so that this node is the top row.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ScrollToNode()
 		{
+			ExpandParents();
+			if (treeControl != null)
+				treeControl.ScrollToNode(this, true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void EnsureVisible()
 		{
+			ExpandParents();
+			if (treeControl != null)
+				treeControl.ScrollToNode(this, false);
+		}
+
+		private void ExpandParents()
+		{
+			for (TreeNodeItem p = owner; p != null; p = p.owner)
+				p.Expand();
 		}
 
 		/// <summary>
-		/// Holds no counter, so unmatched or nested BeginUpdate and EndUpdate calls leave nothing
-		/// out of balance.
+		/// Counts nested calls; the node raises no change until the last EndUpdate, which lays the
+		/// view out once.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void BeginUpdate()
 		{
+			updateCount++;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void EndUpdate()
 		{
+			if (updateCount > 0 && --updateCount == 0)
+				RaiseChange(NodeChangeKind.Layout, true);
 		}
 		#endregion
 
@@ -1165,9 +1415,7 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool NeedsRedraw()
 		{
-			// Every Needs check answers true, so any caller that gates work on them always
-			// performs that work.
-			return true;
+			return treeControl != null && !IsUpdating;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1190,67 +1438,116 @@ namespace App.Controls
 		#endregion
 
 		/// <summary>
-		/// Keeps no snapshot, so RestoreState after later changes has nothing to restore.
+		/// Keeps the expanded and check state of this node and the nodes below it, for RestoreState.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SaveState()
 		{
+			savedExpanded = isExpanded;
+			savedCheck = checkState;
+			foreach (TreeNodeItem child in nodes)
+				child.SaveState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RestoreState()
 		{
+			foreach (TreeNodeItem child in nodes)
+				child.RestoreState();
+			SetCheck(savedCheck);
+			IsExpanded = savedExpanded;
 		}
 
 		/// <summary>
-		/// The source is not read, so even a null argument returns without an exception and this
-		/// node is unchanged.
+		/// Copies the text, appearance and data of source (not its children or links).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void CopyFrom(TreeNodeItem source)
 		{
+			text = source.text; alternateText = source.alternateText; alternateTextWidth = source.alternateTextWidth; isAlternateText = source.isAlternateText;
+			toolTipText = source.toolTipText; comment = source.comment; foreColor = source.foreColor; backColor = source.backColor; font = source.font;
+			icon = source.icon; image = source.image; imageIndex = source.imageIndex; selectedIcon = source.selectedIcon; selectedImage = source.selectedImage;
+			selectedImageIndex = source.selectedImageIndex; backgroundImage = source.backgroundImage; appearance = source.appearance; indicator = source.indicator;
+			checkBoxStyle = source.checkBoxStyle; checkState = source.checkState; userData = source.userData; uniqueKey = source.uniqueKey; sortOrder = source.sortOrder;
+			isExpanded = source.isExpanded; isVisible = source.isVisible; isSelectable = source.isSelectable; isDraggable = source.isDraggable; textHeightOffset = source.textHeightOffset;
+			RaiseChange(NodeChangeKind.Layout, true);
 		}
 
+		/// <summary>Makes the node the view's focused node and gives the view the focus.</summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetFocus()
 		{
+			if (treeControl == null)
+				return;
+			treeControl.FocusNode = this;
+			treeControl.Focus();
 		}
 
+		/// <summary>Selects the node and scrolls it into view.</summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Activate()
 		{
+			Select();
+			EnsureVisible();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Deactivate()
 		{
+			Deselect();
 		}
 
 		#region Utility routines to find node levels,parents,children etc.
 
 		/// <summary>
-		/// Raises nothing; the redraw flag has no effect for any kind.
+		/// Raises the Changed event of the kind, then lays the view out again (redraw true: the
+		/// node's size may have changed) or repaints the node.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RaiseChange(TreeNodeItem.NodeChangeKind kind, bool redraw)
 		{
+			if (!IsChangeEnabled(kind))
+				return;
+			changeKind = kind;
+			switch (kind)
+			{
+				case NodeChangeKind.Text: OnTextChanged(); break;
+				case NodeChangeKind.Image: OnImageChanged(); break;
+				case NodeChangeKind.Font: OnFontChanged(); break;
+				case NodeChangeKind.ForeColor: OnForeColorChanged(); break;
+				case NodeChangeKind.BackColor: OnBackColorChanged(); break;
+				case NodeChangeKind.Tag: OnTagChanged(); break;
+				case NodeChangeKind.Check: if (checkedChangedHandler != null) checkedChangedHandler(this, EventArgs.Empty); break;
+				default: OnLayoutChanged(); break;
+			}
+			if (redraw && treeControl != null)
+				treeControl.NodesChanged(kind == NodeChangeKind.Layout);
+			else
+				InvalidateNode();
 		}
 
 		/// <summary>
-		/// Stores none of its arguments, so ParentNode, Nodes and Host still return null after the
-		/// call.
+		/// Sets the parent, the list and the view of the node (all null when it is taken out).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void AttachTo(TreeNodeItem parent, ChildNodeList collection, NodeTreeView view)
 		{
+			owner = parent;
+			this.collection = collection;
+			Bind(view);
 		}
 
 		/// <summary>
-		/// The view passed in is not kept; Host still returns null.
+		/// Sets the view of this node and of every node below it.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void Bind(NodeTreeView view)
 		{
+			if (treeControl != null && treeControl != view)
+				treeControl.ForgetNode(this);
+			treeControl = view;
+			foreach (TreeNodeItem child in nodes)
+				child.Bind(view);
 		}
 
 		# endregion
@@ -1264,14 +1561,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null whatever was assigned, so string operations on it need a null
-				// check.
-				return null;
+				return text;
 			}
-			// The text is dropped and OnTextChanged is not called.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				text = value;
+				RaiseChange(NodeChangeKind.Text, true);
 			}
 		}
 
@@ -1281,12 +1577,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so the alternate label is always absent.
-				return null;
+				return alternateText;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				alternateText = value;
 			}
 		}
 
@@ -1299,12 +1595,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns 0, so no width is reserved for alternate text.
-				return 0;
+				return alternateTextWidth;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				alternateTextWidth = value;
 			}
 		}
 
@@ -1317,12 +1613,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns true for every node, and the setter does not change it.
-				return true;
+				return isAlternateText;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				isAlternateText = value;
 			}
 		}
 
@@ -1332,12 +1628,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so no tooltip text is available to show.
-				return null;
+				return toolTipText;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				toolTipText = value;
 			}
 		}
 
@@ -1349,11 +1645,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return null;
+				return comment;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				comment = value;
 			}
 		}
 
@@ -1364,12 +1661,14 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns 0 for every node, so all nodes tie when ordered by this value.
-				return 0;
+				return sortOrder;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				sortOrder = value;
+				if (treeControl != null)
+					treeControl.RaiseSortOrderChanged();
 			}
 		}
 
@@ -1378,17 +1677,15 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns 0 for every node, so two nodes compare equal in visible order.
-				return 0;
+				return treeControl != null ? treeControl.RowIndex(this) : -1;
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetTextAtLevel(int nLevel)
 		{
-			// nLevel is not checked: any value, negative included, returns null without an
-			// exception.
-			return null;
+			TreeNodeItem node = FindNode(nLevel);
+			return node != null ? node.text : null;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1404,8 +1701,12 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TreeNodeItem FindNode(int nLevel)
 		{
-			// Returns null for every level, so callers must test the result before use.
-			return null;
+			// This node or its parent at that level; null for a level below this node or under 0.
+			TreeNodeItem node = this;
+			int level = Level;
+			for (; level > nLevel && node != null; level--)
+				node = node.owner;
+			return nLevel < 0 || nLevel > level ? null : node;
 		}
 
 		/// <summary>
@@ -1418,11 +1719,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return 0;
+				return textHeightOffset;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				textHeightOffset = value;
+				InvalidateNode();
 			}
 		}
 
@@ -1435,8 +1738,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, just as GetFullPath does for any separator.
-				return null;
+				return GetFullPath(treeControl != null ? treeControl.PathSeparator : "\\");
 			}
 		}
 
@@ -1446,9 +1748,11 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetFullPath(string strSeparator, int nStartIndex = 0)
 		{
-			// strSeparator is not read and may be null; nStartIndex defaults to 0; the result is
-			// always null.
-			return null;
+			// The texts from level nStartIndex down to this node.
+			List<string> parts = new List<string>();
+			for (TreeNodeItem node = this; node != null; node = node.owner)
+				parts.Insert(0, node.text);
+			return string.Join(strSeparator, parts.Skip(nStartIndex));
 		}
 		#endregion
 
@@ -1457,9 +1761,8 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// default(IntPtr) is IntPtr.Zero, so callers passing this handle to Win32 calls
-				// must check for zero first.
-				return default(IntPtr);
+				// IntPtr.Zero while the node has no view or the view no window.
+				return treeControl != null && treeControl.IsHandleCreated ? treeControl.Handle : IntPtr.Zero;
 			}
 		}
 
@@ -1468,21 +1771,24 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so no background image is drawn from this property.
-				return null;
+				return backgroundImage;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				backgroundImage = value;
+				RaiseChange(NodeChangeKind.Image, false);
 			}
 		}
 
 		/// <summary>
-		/// Empty body: no redraw is requested.
+		/// Lays the view out again and repaints.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Refresh()
 		{
+			if (NeedsRedraw())
+				treeControl.NodesChanged(false);
 		}
 
 		[DefaultValue(false), Category("Behavior")]
@@ -1492,13 +1798,15 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns true whether or not the node has children, and the setter ignores
-				// values, so Collapse, Toggle and CollapseAll all leave it reading true.
-				return true;
+				return isExpanded;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				if (value)
+					Expand();
+				else
+					Collapse();
 			}
 		}
 
@@ -1511,9 +1819,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null for every node, so by this test every node looks like a top-level
-				// node.
-				return null;
+				return owner;
 			}
 		}
 
@@ -1523,8 +1829,8 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so callers cannot reach the first shown node from here.
-				return null;
+				// The first row the view shows at its scroll position.
+				return treeControl != null ? treeControl.TopRowNode : null;
 			}
 		}
 
@@ -1537,13 +1843,15 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns Color.Empty, the default Color, so a renderer that checks IsEmpty can
-				// fall back to the tree's own colour.
-				return default(System.Drawing.Color);
+				// Color.Empty until set, so a renderer that checks IsEmpty can fall back to the
+				// tree's own colour.
+				return foreColor;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				foreColor = value;
+				RaiseChange(NodeChangeKind.ForeColor, false);
 			}
 		}
 
@@ -1556,12 +1864,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns Color.Empty as well, whatever colour was assigned.
-				return default(Color);
+				return backColor;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				backColor = value;
+				RaiseChange(NodeChangeKind.BackColor, false);
 			}
 		}
 
@@ -1574,13 +1883,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// default(TreeViewAction) is TreeViewAction.Unknown, the enum's zero member, so
-				// handlers cannot tell a mouse action from a keyboard action.
-				return default(TreeViewAction);
+				return lastAction;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				lastAction = value;
 			}
 		}
 
@@ -1607,8 +1915,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so a node never reports a connected TreeControl.
-				return null;
+				return treeControl;
 			}
 		}
 
@@ -1622,9 +1929,10 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Empty rectangle, so Contains is false for every point and no click lands on the
-				// node through this bound.
-				return default(Rectangle);
+				// In client coordinates; empty while the node is not laid out.
+				if (treeControl != null)
+					treeControl.EnsureLayout();
+				return treeControl != null && !contentBounds.IsEmpty ? treeControl.ToClient(contentBounds) : Rectangle.Empty;
 			}
 		}
 
@@ -1638,12 +1946,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns default(IconSource), the enum's zero value.
-				return default(IconSource);
+				return indicator;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				indicator = value;
+				RaiseChange(NodeChangeKind.Image, true);
 			}
 		}
 
@@ -1653,8 +1962,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns true even for a node with no children.
-				return true;
+				return nodes.Count > 0;
 			}
 		}
 
@@ -1664,7 +1972,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return owner == null;
 			}
 		}
 
@@ -1674,7 +1982,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return nodes.Count == 0;
 			}
 		}
 
@@ -1684,8 +1992,8 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns true regardless of IsVisible or the state of parent nodes.
-				return true;
+				// Not hidden, and every parent visible and expanded.
+				return isVisible && (owner == null || (owner.isExpanded && owner.IsVisibleNode));
 			}
 		}
 
@@ -1695,8 +2003,9 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Empty rectangle, so label hit tests never match.
-				return default(Rectangle);
+				if (treeControl != null)
+					treeControl.EnsureLayout();
+				return treeControl != null && !textBounds.IsEmpty ? treeControl.ToClient(textBounds) : Rectangle.Empty;
 			}
 		}
 
@@ -1706,12 +2015,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns default(NodeCheckBoxStyle), the enum's zero value, for every node.
-				return default(NodeCheckBoxStyle);
+				return checkBoxStyle;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				checkBoxStyle = value;
+				RaiseChange(NodeChangeKind.Layout, true);
 			}
 		}
 
@@ -1725,9 +2035,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, like Children, so callers must null-check before adding or
-				// enumerating.
-				return null;
+				return nodes;
 			}
 		}
 
@@ -1737,12 +2045,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, equal to DefaultValue(null), so the designer writes nothing.
-				return null;
+				return icon;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				icon = value;
+				RaiseChange(NodeChangeKind.Image, true);
 			}
 		}
 
@@ -1755,12 +2064,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null whatever image was assigned.
-				return null;
+				return image;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				image = value;
+				RaiseChange(NodeChangeKind.Image, true);
 			}
 		}
 
@@ -1773,12 +2083,13 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return 0;
+				return imageIndex;
 			}
-			// The index is dropped; the getter keeps returning 0.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				imageIndex = value;
+				RaiseChange(NodeChangeKind.Image, true);
 			}
 		}
 
@@ -1791,8 +2102,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns 0 for every node, children included, so depth cannot be read from here.
-				return 0;
+				return owner == null ? 0 : owner.Level + 1;
 			}
 		}
 
@@ -1805,12 +2115,14 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so text drawing needs a font from elsewhere.
-				return null;
+				// Null until set: the node then draws with the view's font.
+				return font;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				font = value;
+				RaiseChange(NodeChangeKind.Font, true);
 			}
 		}
 
@@ -1820,12 +2132,12 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so looking up nodes by this key finds nothing.
-				return null;
+				return uniqueKey;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				uniqueKey = value;
 			}
 		}
 
@@ -1835,9 +2147,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so a loop such as for (n = FirstNode; n != null; n = n.NextNode)
-				// ends without running once.
-				return null;
+				return nodes.Count > 0 ? nodes[0] : null;
 			}
 		}
 
@@ -1847,8 +2157,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null even when the node has children.
-				return null;
+				return nodes.Count > 0 ? nodes[nodes.Count - 1] : null;
 			}
 		}
 
@@ -1858,8 +2167,8 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so sibling walks stop at this node.
-				return null;
+				int index = collection != null ? collection.IndexOf(this) + 1 : 0;
+				return index > 0 && index < collection.Count ? collection[index] : null;
 			}
 		}
 
@@ -1872,8 +2181,8 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Returns null, so a backward sibling walk stops at once.
-				return null;
+				int index = collection != null ? collection.IndexOf(this) - 1 : -1;
+				return index >= 0 ? collection[index] : null;
 			}
 		}
 	}

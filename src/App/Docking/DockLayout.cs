@@ -10,6 +10,7 @@
  */
 #pragma warning disable 1591
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Drawing;
@@ -18,6 +19,9 @@ using System.Xml;
 using App.Controls;
 using App.Skins;
 using App.Theming;
+using Pane = App.Docking.DockNode;
+using DockWindow = App.Docking.FloatWindow;
+using DockContainer = App.Docking.Content;
 namespace App.Docking
 {
 	public partial class DockLayout : IDisposable
@@ -35,10 +39,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				paneChangedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				paneChangedEvent -= value;
 			}
 		}
 		public event DockLayout.ZoneChangedHandler ZoneChanged
@@ -46,10 +52,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				zoneChangedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				zoneChangedEvent -= value;
 			}
 		}
 		public event DockLayout.ContentChangedHandler ContentChanged
@@ -57,10 +65,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				contentChangedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				contentChangedEvent -= value;
 			}
 		}
 		public event DockLayout.LayoutChangedHandler LayoutChanged
@@ -68,10 +78,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				layoutChangedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				layoutChangedEvent -= value;
 			}
 		}
 		/// <summary>
@@ -84,11 +96,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Color);
+				return activeTextColor;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				activeTextColor = value;
+				UpdateCaptions();
 			}
 		}
 		public Color InactiveTextColor
@@ -96,11 +110,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Color);
+				return inactiveTextColor;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				inactiveTextColor = value;
+				UpdateCaptions();
 			}
 		}
 		/// <summary>
@@ -111,11 +127,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return allowDocking;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				allowDocking = value;
 			}
 		}
 		/// <summary>
@@ -125,7 +142,7 @@ namespace App.Docking
 		[SpecialName]
 		internal bool IsAutoHideLocked()
 		{
-			return true;
+			return autoHideLocked;
 		}
 		/// <summary>
 		/// Like AllowDocking, this reads true whatever was last assigned.
@@ -135,11 +152,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return showCaption;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				showCaption = value;
+				UpdateCaptions();
 			}
 		}
 		/// <summary>
@@ -149,25 +168,27 @@ namespace App.Docking
 		[SpecialName]
 		internal bool IsRightToLeftLayout()
 		{
-			return true;
+			return rightToLeftLayout;
 		}
 		public bool ShowTabs
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return showTabs;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				showTabs = value;
+				Refresh();
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal bool IsFloatingSupported()
 		{
-			return true;
+			return allowFloating;
 		}
 		/// <summary>
 		/// Assigning false here has no effect on later reads, which still give true.
@@ -177,11 +198,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return autoHideAllowed;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				autoHideAllowed = value;
+				UpdateCaptions();
 			}
 		}
 		/// <summary>
@@ -191,25 +214,26 @@ namespace App.Docking
 		[SpecialName]
 		internal bool IsSplitterEnabled()
 		{
-			return true;
+			return allowResize;
 		}
 		public bool AllowFloating
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return allowFloating;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				allowFloating = value;
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal bool IsPaneLocked()
 		{
-			return true;
+			return paneLocked;
 		}
 		/// <summary>
 		/// Reads true regardless of assignment; the public AllowNestedDocking field further down is
@@ -220,18 +244,19 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return allowNestedZones;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				allowNestedZones = value;
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal bool IsAutoHideActive()
 		{
-			return true;
+			return autoHideActive;
 		}
 		/// <summary>
 		/// The getter yields true and the setter discards its value, so the close button flag
@@ -242,29 +267,33 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return showCloseButton;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				showCloseButton = value;
+				UpdateCaptions();
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal bool IsStyleApplied()
 		{
-			return true;
+			return styleApplied;
 		}
 		public bool ShowPinButton
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return showPinButton;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				showPinButton = value;
+				UpdateCaptions();
 			}
 		}
 		/// <summary>
@@ -275,11 +304,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Color);
+				return tabBackColor;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				tabBackColor = value;
+				Refresh();
 			}
 		}
 		/// <summary>
@@ -291,11 +322,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Font);
+				return headerFont;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				headerFont = value;
+				UpdateCaptions();
 			}
 		}
 		/// <summary>
@@ -307,7 +340,7 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ScrollableControl);
+				return container;
 			}
 		}
 		/// <summary>
@@ -318,11 +351,15 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Appearance2);
+				return appearance;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				appearance.Changed -= OnAppearanceChanged;
+				appearance = value;
+				appearance.Changed += OnAppearanceChanged;
+				UpdateCaptions();
 			}
 		}
 		/// <summary>
@@ -335,10 +372,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				contentAddedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				contentAddedEvent -= value;
 			}
 		}
 		public event DockLayout.ContentHandler ContentRemoved
@@ -346,10 +385,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				contentRemovedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				contentRemovedEvent -= value;
 			}
 		}
 		public event DockLayout.ContentHandler ContentActivated
@@ -357,10 +398,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				contentActivatedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				contentActivatedEvent -= value;
 			}
 		}
 		/// <summary>
@@ -372,10 +415,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				contentHidingEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				contentHidingEvent -= value;
 			}
 		}
 		public event DockLayout.ContentHandler ContentClosed
@@ -383,10 +428,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				contentClosedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				contentClosedEvent -= value;
 			}
 		}
 		/// <summary>
@@ -398,10 +445,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				contextMenuOpeningEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				contextMenuOpeningEvent -= value;
 			}
 		}
 		public event DockLayout.DoubleClickDockHandler DockDoubleClicked
@@ -409,10 +458,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				dockDoubleClickedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				dockDoubleClickedEvent -= value;
 			}
 		}
 		/// <summary>
@@ -424,10 +475,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				closingEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				closingEvent -= value;
 			}
 		}
 		public event DockLayout.FloatingFormHandler FloatingFormChanged
@@ -435,10 +488,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				floatingFormChangedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				floatingFormChangedEvent -= value;
 			}
 		}
 		/// <summary>
@@ -449,10 +504,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				restoredEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				restoredEvent -= value;
 			}
 		}
 		/// <summary>
@@ -464,10 +521,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				loadConfigEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				loadConfigEvent -= value;
 			}
 		}
 		public event DockLayout.SaveCustomConfigHandler SaveConfig
@@ -475,10 +534,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				saveConfigEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				saveConfigEvent -= value;
 			}
 		}
 		public event DockLayout.TabControlCreatedHandler TabControlCreated
@@ -486,10 +547,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				tabControlCreatedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				tabControlCreatedEvent -= value;
 			}
 		}
 		/// <summary>
@@ -501,10 +564,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				windowOpenedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				windowOpenedEvent -= value;
 			}
 		}
 		public event DockLayout.WindowHandler WindowClosed
@@ -512,10 +577,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				windowClosedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				windowClosedEvent -= value;
 			}
 		}
 		public event DockLayout.WindowDetailHandler WindowDetailOpened
@@ -523,10 +590,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				windowDetailOpenedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				windowDetailOpenedEvent -= value;
 			}
 		}
 		public event DockLayout.WindowDetailHandler WindowDetailClosed
@@ -534,10 +603,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
+				windowDetailClosedEvent += value;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
+				windowDetailClosedEvent -= value;
 			}
 		}
 		/// <summary>
@@ -549,11 +620,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ContentFactory);
+				return contentFactory;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				contentFactory = value;
 			}
 		}
 		/// <summary>
@@ -565,11 +637,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(App.Theming.ContentCollection);
+				return contents;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				contents = value;
 			}
 		}
 		public bool AllowDocumentDrag
@@ -577,11 +650,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return allowDocumentDrag;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				allowDocumentDrag = value;
 			}
 		}
 		/// <summary>
@@ -592,11 +666,14 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Icon);
+				return dockIcon;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				dockIcon = value;
+				foreach (FloatWindow w in windows)
+					w.Icon = value;
 			}
 		}
 		public Color TabBorderColor
@@ -604,11 +681,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Color);
+				return tabBorderColor;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				tabBorderColor = value;
+				UpdateCaptions();
 			}
 		}
 		/// <summary>
@@ -619,11 +698,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Control);
+				return activeControl;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				activeControl = value;
 			}
 		}
 		/// <summary>
@@ -634,11 +714,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Size);
+				return defaultSize;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				defaultSize = value;
 			}
 		}
 		public bool AllowResize
@@ -646,11 +727,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return allowResize;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				allowResize = value;
+				UpdateLayout();
 			}
 		}
 		public Control FocusedControl
@@ -658,11 +741,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Control);
+				return focusedControl;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				focusedControl = value;
 			}
 		}
 		public bool ShowTabIcons
@@ -670,11 +754,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return showTabIcons;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				showTabIcons = value;
+				Refresh();
 			}
 		}
 		public Color GradientColor
@@ -682,11 +768,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Color);
+				return gradientColor;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				gradientColor = value;
+				UpdateCaptions();
 			}
 		}
 		/// <summary>
@@ -698,11 +786,13 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(int);
+				return splitterSize;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				splitterSize = value;
+				UpdateLayout();
 			}
 		}
 		public bool AutoHideVisible
@@ -710,11 +800,20 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return autoHideVisible;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				if (!value)
+					HideAutoHide();
+				else if (autoHidePane == null)
+					foreach (Content c in contents)
+						if (c.State == Content.ContentState.AutoHide)
+						{
+							ShowAutoHide(c);
+							break;
+						}
 			}
 		}
 		/// <summary>
@@ -725,23 +824,26 @@ namespace App.Docking
 		[SpecialName]
 		internal int GetTabStripHeight()
 		{
-			return default(int);
+			return tabStripHeight;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal void SetTabStripHeight(int value)
 		{
+			tabStripHeight = value;
 		}
 		public Font TabFont
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Font);
+				return tabFont;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				tabFont = value;
+				Refresh();
 			}
 		}
 		/// <summary>
@@ -752,11 +854,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return isLoaded;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				isLoaded = value;
 			}
 		}
 		public bool ShowAutoHideStrip
@@ -764,11 +867,14 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return showAutoHideStrip;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				showAutoHideStrip = value;
+				foreach (AutoHideStrip strip in strips.Values)
+					OnAutoHideStripChanged(strip);
 			}
 		}
 		/// <summary>
@@ -779,11 +885,12 @@ namespace App.Docking
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(App.Skins.VisualStyle);
+				return visualStyle;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				ApplyStyle(value);
 			}
 		}
 		/// <summary>
@@ -793,6 +900,9 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockContainer FindContent(string strUniqueName)
 		{
+			foreach (Content c in contents)
+				if (c.UniqueName == strUniqueName)
+					return c;
 			return null;
 		}
 		/// <summary>
@@ -802,10 +912,20 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetContentWidth(string strUniqueName, int nWidth)
 		{
+			Content c = FindContent(strUniqueName);
+			if (c == null)
+				return;
+			c.DisplaySize.Width = nWidth;
+			UpdateLayout();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetContentHeight(string strUniqueName, int nHeight)
 		{
+			Content c = FindContent(strUniqueName);
+			if (c == null)
+				return;
+			c.DisplaySize.Height = nHeight;
+			UpdateLayout();
 		}
 		/// <summary>
 		/// Takes the host control and visual style. The body is empty, so neither argument reaches
@@ -813,6 +933,7 @@ namespace App.Docking
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockLayout(ScrollableControl container, App.Skins.VisualStyle vs)
+			: this(container, vs, null)
 		{
 		}
 		/// <summary>
@@ -822,10 +943,14 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnContainerResize(object sender, EventArgs e)
 		{
+			HideAutoHide();
+			UpdateLayout();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnContainerLoad(object sender, EventArgs e)
 		{
+			rightToLeftLayout = container.RightToLeft == RightToLeft.Yes;
+			UpdateLayout();
 		}
 		/// <summary>
 		/// Adds a ContentFactory argument to the two-argument form. It calls neither that
@@ -834,10 +959,38 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockLayout(ScrollableControl container, App.Skins.VisualStyle vs, ContentFactory factory)
 		{
+			this.container = container;
+			visualStyle = vs;
+			contentFactory = factory;
+			InitializeComponents();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponents()
 		{
+			contents = new App.Theming.ContentCollection(this);
+			allowDocking = showCaption = showTabs = autoHideAllowed = allowFloating = showCloseButton = showPinButton = true;
+			allowDocumentDrag = allowResize = showTabIcons = showAutoHideStrip = true;
+			splitterSize = 4;
+			defaultSize = new Size(200, 150);
+			appearance = new Appearance2();
+			appearance.Changed += OnAppearanceChanged;
+			layoutTimer = new Timer();
+			layoutTimer.Interval = 200;
+			layoutTimer.Tick += OnTimerTick;
+			foreach (CDnmDockingState edge in new CDnmDockingState[] { CDnmDockingState.Left, CDnmDockingState.Right, CDnmDockingState.Top, CDnmDockingState.Bottom })
+			{
+				AutoHideStrip strip = new AutoHideStrip(edge);
+				strip.Resize += delegate { OnAutoHideStripResized(strip); };
+				strips[edge] = strip;
+				container.Controls.Add(strip);
+			}
+			container.Resize += OnContainerResize;
+			container.Disposed += OnContainerDisposed;
+			Form form = container as Form;
+			if (form != null)
+				form.Load += OnContainerLoad;
+			Microsoft.Win32.SystemEvents.UserPreferenceChanged += OnUserPreferenceChanged;
+			ApplyStyle(visualStyle);
 		}
 		/// <summary>
 		/// Returns null for any content and window, including null arguments.
@@ -845,7 +998,30 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockWindow AttachContent(Content c, DockWindow wc)
 		{
-			return null;
+			DetachContent(c);
+			if (wc != null)
+			{
+				AddToPane(wc.Pane, c);
+				return wc;
+			}
+			wc = new DockWindow(this, CreatePane(c));
+			wc.Text = c.Title;
+			wc.Icon = dockIcon;
+			wc.Bounds = new Rectangle(Control.MousePosition, c.DisplaySize);
+			wc.Owner = container.FindForm();
+			wc.Activated += OnFloatWindowActivated;
+			wc.Deactivate += OnFloatWindowDeactivate;
+			windows.Add(wc);
+			UpdateContentState(c, Content.ContentState.Floating);
+			UpdateCaption(wc.Pane);
+			wc.Show();
+			if (windowOpenedEvent != null)
+				windowOpenedEvent(wc);
+			if (windowDetailOpenedEvent != null)
+				windowDetailOpenedEvent(wc, c);
+			if (floatingFormChangedEvent != null)
+				floatingFormChangedEvent(wc, EventArgs.Empty);
+			return wc;
 		}
 		/// <summary>
 		/// Returns null for any index, including negative or out-of-range ones, without throwing.
@@ -853,7 +1029,16 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockNode InsertContentAt(Content c, DockingPanelBase z, int index)
 		{
-			return null;
+			DetachContent(c);
+			DockNode p = CreatePane(c);
+			p.Zone = z;
+			z.Panes.Insert(Math.Max(0, Math.Min(index, z.Panes.Count)), p);
+			c.DockState = z.State;
+			BuildPane(p);
+			UpdateContentState(c, Content.ContentState.Docked);
+			ClearPaneCache();
+			UpdateLayout();
+			return p;
 		}
 		/// <summary>
 		/// Returns null. SetContentState further down takes the same arguments but returns nothing.
@@ -861,11 +1046,33 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockWindow ChangeContentState(Content c, CDnmDockingState newState)
 		{
+			if (!CanDockContent(null, newState, c))
+				return null;
+			DetachContent(c);
+			if (newState == CDnmDockingState.Floating)
+				return AttachContent(c, null);
+			c.DockState = newState;
+			Pane p = FindPaneByState(newState);
+			if (AllowNestedDocking && p != null)
+				AddToPane(p, c);
+			else
+			{
+				DockingPanelBase z = zones.Find(delegate (DockingPanelBase x) { return x.State == newState; }) ?? CreateZone(newState);
+				InsertContentAt(c, z, z.Panes.Count);
+			}
+			UpdateLayout();
 			return null;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReorderZones()
 		{
+			foreach (DockingPanelBase z in zones)
+				if (z.State == CDnmDockingState.Fill)
+					z.BringToFront();
+			foreach (AutoHideStrip strip in strips.Values)
+				strip.SendToBack();
+			if (autoHidePane != null)
+				autoHidePane.BringToFront();
 		}
 		/// <summary>
 		/// Returns true for every host, state and content, so callers that gate a dock on it always
@@ -874,7 +1081,9 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool CanDockContent(Host cc, CDnmDockingState state, Content current)
 		{
-			return true;
+			if (current == null || (state == CDnmDockingState.Floating && !IsFloatingSupported()))
+				return false;
+			return cc == null || (allowDocking && AllowEndUserDocking && (current.DockState != CDnmDockingState.Fill || allowDocumentDrag));
 		}
 		/// <summary>
 		/// FindPaneOf and FindPaneByState both return null for any input.
@@ -882,20 +1091,55 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal Pane FindPaneOf(Content content)
 		{
-			return null;
+			return content.Pane;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal Pane FindPaneByState(CDnmDockingState state)
 		{
-			return null;
+			Pane[] cache = { leftPane, rightPane, topPane, bottomPane };
+			if (state < CDnmDockingState.Fill && cache[(int)state] != null)
+				return cache[(int)state];
+			DockingPanelBase z = zones.Find(delegate (DockingPanelBase x) { return x.State == state; });
+			Pane p = z != null && z.Panes.Count > 0 ? z.Panes[0] : null;
+			if (state == CDnmDockingState.Left)
+				leftPane = p;
+			else if (state == CDnmDockingState.Right)
+				rightPane = p;
+			else if (state == CDnmDockingState.Top)
+				topPane = p;
+			else if (state == CDnmDockingState.Bottom)
+				bottomPane = p;
+			return p;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ActivateContent(Content c)
 		{
+			if (!c.Visible)
+				ChangeContentState(c, c.DockState);
+			if (c.State == Content.ContentState.AutoHide && autoHidePane != c.Pane)
+				ShowAutoHide(c);
+			Pane p = FindPaneOf(c);
+			if (p == null)
+				return;
+			p.Selected = c;
+			if (p.Strip != null)
+				p.Strip.SelectedIndex = p.Contents.IndexOf(c);
+			else if (c.Control.Parent != p)
+				BuildPane(p);
+			activeControl = c.Control;
+			OnPaneActivated(p);
+			UpdateCaption(p);
+			if (p.Window != null)
+				p.Window.Activate();
+			c.Control.Focus();
+			OnContentActivated(c);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void ApplyTheme()
 		{
+			foreach (AutoHideStrip strip in strips.Values)
+				strip.BackColor = renderer.TabBack;
+			UpdateCaptions();
 		}
 		/// <summary>
 		/// Virtual, so a subclass can override pane creation. The five-argument overload below is a
@@ -904,12 +1148,23 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual DockNode CreatePane(Content c)
 		{
-			return null;
+			return CreatePane(c, OnPaneClose, OnPaneRestore, OnPaneInvertAutoHide, ShowPaneMenu);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual DockNode CreatePane(Content c, EventHandler contentClose, EventHandler restore, EventHandler invertAutoHide, ContextMenuCallback showContextMenu)
 		{
-			return null;
+			DockNode p = new DockNode(this);
+			if (contentClose != null)
+				p.Caption.CloseButton.Click += delegate { contentClose(p, EventArgs.Empty); };
+			if (invertAutoHide != null)
+				p.Caption.PinButton.Click += delegate { invertAutoHide(p, EventArgs.Empty); };
+			p.Restore = restore;
+			p.ShowContextMenu = showContextMenu;
+			p.Contents.Add(c);
+			c.Pane = p;
+			p.Selected = c;
+			BuildPane(p);
+			return p;
 		}
 		/// <summary>
 		/// Public overload taking only a state. The protected overload with a destination is a
@@ -918,12 +1173,32 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual DockingPanelBase CreateZone(CDnmDockingState zoneState)
 		{
-			return null;
+			return CreateZone(zoneState, container);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual DockingPanelBase CreateZone(CDnmDockingState zoneState, ScrollableControl destination)
 		{
-			return null;
+			if (zoneState == CDnmDockingState.Floating)
+				return null;
+			DockingPanelBase zone = allowNestedZones ? null : zones.Find(delegate (DockingPanelBase x) { return x.State == zoneState; });
+			if (zone != null)
+				return zone;
+			DockStyle dockStyle;
+			App.Theming.DockAlignment alignment;
+			SplitStateToDock(zoneState, out dockStyle, out alignment);
+			zone = new DockingPanelBase(zoneState);
+			zone.Dock = dockStyle;
+			if (dockStyle != DockStyle.Fill)
+			{
+				zone.Splitter = new Splitter();
+				zone.Splitter.Dock = dockStyle;
+				zone.Splitter.SplitterMoved += delegate { OnSplitterMoved(alignment == App.Theming.DockAlignment.Vertical ? zone.Width : zone.Height, zone); };
+				destination.Controls.Add(zone.Splitter);
+			}
+			destination.Controls.Add(zone);
+			zones.Add(zone);
+			ReorderZones();
+			return zone;
 		}
 		/// <summary>
 		/// Public entry of the dispose pair. The body does not call Dispose(bool) and does not set
@@ -932,6 +1207,8 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose()
 		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
 		}
 		/// <summary>
 		/// Protected and virtual, so a subclass can extend cleanup by overriding it.
@@ -939,6 +1216,19 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void Dispose(bool disposing)
 		{
+			if (disposed || !disposing)
+				return;
+			disposed = true;
+			container.Resize -= OnContainerResize;
+			container.Disposed -= OnContainerDisposed;
+			Form form = container as Form;
+			if (form != null)
+				form.Load -= OnContainerLoad;
+			Microsoft.Win32.SystemEvents.UserPreferenceChanged -= OnUserPreferenceChanged;
+			layoutTimer.Dispose();
+			foreach (FloatWindow w in windows.ToArray())
+				w.Dispose();
+			windows.Clear();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private DockingPanelBase GetInnerZone()
@@ -957,10 +1247,17 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Hide()
 		{
+			Hide(false);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Hide(bool closeOnHide)
 		{
+			Content c = activePane != null ? activePane.Selected : null;
+			if (c == null)
+				return;
+			if (closeOnHide)
+				c.CloseOnHide = true;
+			HideContent(c);
 		}
 		/// <summary>
 		/// Show(Content) does not forward to the four-argument overload, so overriding one leaves
@@ -969,10 +1266,20 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Show(Content c)
 		{
+			Show(c, true, true, false);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Show(Content c, bool record, bool reorder, bool closeOnHide)
 		{
+			if (!CanShowContent(c))
+				return;
+			c.CloseOnHide = closeOnHide;
+			if (!c.Visible)
+				ChangeContentState(c, c.DockState);
+			if (reorder)
+				ReorderZones();
+			if (record)
+				ActivateContent(c);
 		}
 		/// <summary>
 		/// Returns Rectangle.Empty, with origin and size all 0, for any control including null.
@@ -980,11 +1287,20 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Rectangle GetScreenBounds(Control source)
 		{
-			return default(Rectangle);
+			Control c = source ?? container;
+			return c.RectangleToScreen(c.ClientRectangle);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void RemoveWindow(DockWindow window)
 		{
+			if (!windows.Remove(window))
+				return;
+			if (windowClosedEvent != null)
+				windowClosedEvent(window);
+			if (floatingFormChangedEvent != null)
+				floatingFormChangedEvent(window, EventArgs.Empty);
+			if (window.Pane.Contents.Count == 0)
+				window.Close();
 		}
 		/// <summary>
 		/// LoadFrameLayout, LoadLayoutFromBytes, LoadLayout, LoadLayoutFromStream and
@@ -994,22 +1310,33 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadFrameLayout(string strFrameString)
 		{
+			LoadLayoutFromBytes(Convert.FromBase64String(strFrameString));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadLayoutFromBytes(byte[] buffer)
 		{
+			using (System.IO.MemoryStream ms = new System.IO.MemoryStream(buffer))
+				LoadLayoutFromStream(ms);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadLayout(string filename)
 		{
+			using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+				LoadLayoutFromStream(fs);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadLayoutFromStream(System.IO.Stream stream)
 		{
+			XmlTextReader xmlIn = new XmlTextReader(stream);
+			xmlIn.WhitespaceHandling = WhitespaceHandling.None;
+			xmlIn.XmlResolver = null;
+			LoadLayoutFromXml(xmlIn);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadLayoutFromXml(XmlTextReader xmlIn)
 		{
+			ReadLayoutXml(xmlIn);
+			isLoaded = true;
 		}
 		/// <summary>
 		/// CreatePaneStrip and CreateTabStrip return null for any style.
@@ -1017,32 +1344,47 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private App.Controls.PaneStrip CreatePaneStrip(App.Skins.VisualStyle style)
 		{
-			return default(App.Controls.PaneStrip);
+			App.Controls.PaneStrip strip = new App.Controls.PaneStrip(style);
+			if (tabControlCreatedEvent != null)
+				tabControlCreatedEvent(strip);
+			return strip;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private App.Controls.TabStrip CreateTabStrip(App.Skins.VisualStyle style)
 		{
-			return default(App.Controls.TabStrip);
+			App.Controls.TabStrip strip = new App.Controls.TabStrip(style);
+			if (tabControlCreatedEvent != null)
+				tabControlCreatedEvent(strip);
+			return strip;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnTabStripClick(object sender, EventArgs e)
 		{
+			OnPaneActivated((DockNode)((Control)sender).Parent);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnContentActivated(Content content)
 		{
+			if (contentActivatedEvent != null)
+				contentActivatedEvent(content, EventArgs.Empty);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnContentHidden(Content content)
 		{
+			if (content.CloseOnHide)
+				OnContentClosed(content);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnAppearanceChanged(object sender, EventArgs e)
 		{
+			OnThemeEvent(App.Theming.EventSource.Appearance, sender);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnContentClosed(Content content)
 		{
+			contents.Remove(content);
+			if (contentClosedEvent != null)
+				contentClosedEvent(content, EventArgs.Empty);
 		}
 		/// <summary>
 		/// Returns true for any content, including null.
@@ -1050,27 +1392,54 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal bool CanCloseContent(Content content)
 		{
-			return true;
+			return content != null && contents.Contains(content);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnSplitterMoved(int position, object source)
 		{
+			DockingPanelBase z = source as DockingPanelBase;
+			if (z == null)
+				return;
+			bool vertical = z.Dock == DockStyle.Left || z.Dock == DockStyle.Right;
+			int old = 0;
+			foreach (DockNode p in z.Panes)
+				foreach (Content c in p.Contents)
+				{
+					old = vertical ? c.DisplaySize.Width : c.DisplaySize.Height;
+					if (vertical)
+						c.DisplaySize.Width = position;
+					else
+						c.DisplaySize.Height = position;
+				}
+			OnLayoutChanged(new App.Skins.PairEventArgs(old, position));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UpdateContentState(Content content, Content.ContentState state)
 		{
+			Content.ContentState old = content.State;
+			content.State = state;
+			if (old != state)
+				OnContentChanged(new App.Skins.PairEventArgs(old, state));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnTabSelected(int index, object source)
 		{
+			DockNode pane = (DockNode)source;
+			if (index >= 0 && index < pane.Contents.Count)
+				ActivateContent(pane.Contents[index]);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void ClearCaches()
 		{
+			ClearPaneCache();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnContentRemoved(Content content)
 		{
+			if (activeControl == content.Control)
+				activeControl = null;
+			if (contentRemovedEvent != null)
+				contentRemovedEvent(content, EventArgs.Empty);
 		}
 		/// <summary>
 		/// Returns true without using host or menu.
@@ -1078,11 +1447,16 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool RaiseContextMenu(Host host, ContextMenuStrip menu)
 		{
-			return true;
+			System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+			if (contextMenuOpeningEvent != null)
+				contextMenuOpeningEvent(host, menu, e);
+			return !e.Cancel;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void UpdateCaptions()
 		{
+			foreach (DockNode pane in AllPanes())
+				UpdateCaption(pane);
 		}
 		/// <summary>
 		/// Leaves e.Cancel as the caller set it, so a closing float window is not held open by this
@@ -1091,18 +1465,29 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnFloatWindowClosing(FloatWindow window, System.ComponentModel.CancelEventArgs e)
 		{
+			if (window.Pane.Contents.Count > 0 && closingEvent != null)
+				closingEvent(window, e);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnFloatWindowClosed(FloatWindow window)
 		{
+			RemoveWindow(window);
+			foreach (Content c in window.Pane.Contents.ToArray())
+			{
+				DetachContent(c);
+				UpdateContentState(c, Content.ContentState.Hidden);
+				OnContentHidden(c);
+			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFloatWindowActivated(object sender, EventArgs e)
 		{
+			OnPaneActivated(((FloatWindow)sender).Pane);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFloatWindowDeactivate(object sender, EventArgs e)
 		{
+			OnPaneDeactivated(((FloatWindow)sender).Pane);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnLayoutRefresh(object sender, EventArgs e)
@@ -1111,18 +1496,26 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void OnPaneChanged(App.Skins.PairEventArgs e)
 		{
+			if (paneChangedEvent != null)
+				paneChangedEvent(this, e);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnZoneChanged(App.Skins.PairEventArgs e)
 		{
+			if (zoneChangedEvent != null)
+				zoneChangedEvent(this, e);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void OnContentChanged(App.Skins.PairEventArgs e)
 		{
+			if (contentChangedEvent != null)
+				contentChangedEvent(this, e);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void OnLayoutChanged(App.Skins.PairEventArgs e)
 		{
+			if (layoutChangedEvent != null)
+				layoutChangedEvent(this, e);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnResizeEnd(EventArgs e)
@@ -1131,6 +1524,39 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void ReadLayoutXml(XmlTextReader reader)
 		{
+			Reset();
+			DockNode pane = null;
+			string group = null;
+			while (reader.Read())
+			{
+				if (reader.NodeType == XmlNodeType.Element && reader.Name == "CustomConfig" && loadConfigEvent != null)
+					loadConfigEvent(reader);
+				Content c = reader.NodeType == XmlNodeType.Element && reader.Name == "Content" ? FindContent(reader.GetAttribute("Name")) : null;
+				if (c == null)
+					continue;
+				c.DisplaySize = new Size(int.Parse(reader.GetAttribute("Width")), int.Parse(reader.GetAttribute("Height")));
+				c.DockState = (CDnmDockingState)Enum.Parse(typeof(CDnmDockingState), reader.GetAttribute("Dock"));
+				Content.ContentState state = (Content.ContentState)Enum.Parse(typeof(Content.ContentState), reader.GetAttribute("State"));
+				if (pane != null && group != "-1" && reader.GetAttribute("Group") == group)
+					AddToPane(pane, c);
+				else if (state == Content.ContentState.Docked)
+				{
+					DockingPanelBase z = zones.Find(delegate (DockingPanelBase x) { return x.State == c.DockState; }) ?? CreateZone(c.DockState);
+					InsertContentAt(c, z, z.Panes.Count);
+				}
+				else if (state == Content.ContentState.Floating)
+					AttachContent(c, null).Location = new Point(int.Parse(reader.GetAttribute("X")), int.Parse(reader.GetAttribute("Y")));
+				else if (state == Content.ContentState.AutoHide)
+					SetAutoHide(c);
+				pane = state == Content.ContentState.Hidden ? null : c.Pane;
+				group = reader.GetAttribute("Group");
+				if (reader.GetAttribute("Selected") == "True")
+				{
+					pane.Selected = c;
+					BuildPane(pane);
+				}
+			}
+			UpdateLayout();
 		}
 		/// <summary>
 		/// Its signature fits SystemEvents.UserPreferenceChanged. A handler attached to that static
@@ -1139,22 +1565,72 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnUserPreferenceChanged(object sender, Microsoft.Win32.UserPreferenceChangedEventArgs e)
 		{
+			OnThemeEvent(App.Theming.EventSource.System, e.Category);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnContainerDisposed(object sender, EventArgs e)
 		{
+			Dispose();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void WriteLayoutXml(XmlTextWriter writer)
 		{
+			List<DockNode> panes = new List<DockNode>();
+			foreach (DockingPanelBase z in zones)
+				panes.AddRange(z.Panes);
+			foreach (FloatWindow w in windows)
+				panes.Add(w.Pane);
+			List<Content> order = new List<Content>();
+			foreach (DockNode p in panes)
+				order.AddRange(p.Contents);
+			foreach (Content c in contents)
+				if (!order.Contains(c))
+					order.Add(c);
+			writer.WriteStartElement("DockLayout");
+			foreach (Content c in order)
+			{
+				writer.WriteStartElement("Content");
+				writer.WriteAttributeString("Name", c.UniqueName);
+				writer.WriteAttributeString("State", c.State.ToString());
+				writer.WriteAttributeString("Dock", c.DockState.ToString());
+				writer.WriteAttributeString("Width", c.DisplaySize.Width.ToString());
+				writer.WriteAttributeString("Height", c.DisplaySize.Height.ToString());
+				writer.WriteAttributeString("Group", panes.IndexOf(c.Pane).ToString());
+				writer.WriteAttributeString("Selected", (c.Pane != null && c.Pane.Selected == c).ToString());
+				if (c.Pane != null && c.Pane.Window != null)
+				{
+					writer.WriteAttributeString("X", c.Pane.Window.Left.ToString());
+					writer.WriteAttributeString("Y", c.Pane.Window.Top.ToString());
+				}
+				writer.WriteEndElement();
+			}
+			writer.WriteStartElement("CustomConfig");
+			if (saveConfigEvent != null)
+				saveConfigEvent(writer);
+			writer.WriteEndElement();
+			writer.WriteEndElement();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnTimerTick(object sender, EventArgs e)
 		{
+			if (autoHidePane == null || IsAutoHideLocked() || autoHidePane.ContainsFocus)
+				return;
+			Point p = Control.MousePosition;
+			if (!GetScreenBounds(autoHidePane).Contains(p) && !GetScreenBounds(strips[autoHidePane.Selected.DockState]).Contains(p))
+				HideAutoHide();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void BeginDrag(Host host, Point start)
 		{
+			Content c = host.Pane.Selected;
+			if (isDragging || c == null || !CanDockContent(host, c.DockState, c))
+				return;
+			isDragging = paneLocked = true;
+			dragSourceControl = host;
+			dragOffset = start;
+			host.Capture = true;
+			host.Cursor = Cursors.SizeAll;
+			host.MouseUp += OnDragMouseUp;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnSplitterDragged(App.Controls.IconSet icons)
@@ -1163,22 +1639,32 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFocusChanged(object sender, EventArgs e)
 		{
+			focusedControl = (Control)sender;
+			UpdateActivePane();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnPaneActivated(DockNode node)
 		{
+			if (!IsPaneLocked() && node != activePane)
+				OnActivePaneChanged(node);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnPaneDeactivated(DockNode node)
 		{
+			if (node == activePane)
+				OnActivePaneChanged(null);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnAutoHideStripChanged(AutoHideStrip strip)
 		{
+			strip.Visible = showAutoHideStrip && strip.Controls.Count > 0;
+			ReorderZones();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnAutoHideStripResized(AutoHideStrip strip)
 		{
+			if (autoHidePane != null && autoHidePane.Selected.DockState == strip.Edge)
+				ShowAutoHide(autoHidePane.Selected);
 		}
 		/// <summary>
 		/// Returns 0.
@@ -1186,43 +1672,87 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int GetDockCount()
 		{
-			return default(int);
+			int count = 0;
+			foreach (Content c in contents)
+				if (c.State == Content.ContentState.Docked)
+					count++;
+			return count;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnThemeEvent(App.Theming.EventSource source, object data)
 		{
+			if (source == App.Theming.EventSource.System)
+				ResetColors();
+			UpdateCaptions();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ApplyStyle(App.Skins.VisualStyle style)
 		{
+			visualStyle = style;
+			renderer = new App.Controls.Renderer(style);
+			ResetColors();
+			styleApplied = true;
+			ApplyTheme();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RegisterControl(Control control)
 		{
+			control.Enter += OnFocusChanged;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ResetColors()
 		{
+			activeTextColor = renderer.ActiveText;
+			inactiveTextColor = renderer.InactiveText;
+			gradientColor = renderer.Gradient;
+			tabBackColor = renderer.TabBack;
+			tabBorderColor = renderer.Border;
+			appearance.ActiveCaptionColor = renderer.ActiveCaption;
+			appearance.InactiveCaptionColor = renderer.InactiveCaption;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Refresh()
 		{
+			ClearCaches();
+			foreach (DockNode pane in AllPanes())
+				BuildPane(pane);
+			UpdateLayout();
+			container.Invalidate(true);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnActivePaneChanged(Pane pane)
 		{
+			DockNode old = activePane;
+			activePane = pane;
+			if (old != null)
+				UpdateCaption(old);
+			if (pane != null)
+				UpdateCaption(pane);
+			OnPaneChanged(new App.Skins.PairEventArgs(old, pane));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UpdateActivePane()
 		{
+			foreach (Content c in contents)
+				if (c.Control == focusedControl && c.Pane != null)
+					OnPaneActivated(c.Pane);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ActivateZone(DockingPanelBase zone)
 		{
+			if (zone.Panes.Count > 0)
+				ActivateContent(zone.Panes[0].Selected);
+			DockingPanelBase old = activeZone;
+			activeZone = zone;
+			if (old != zone)
+				OnZoneChanged(new App.Skins.PairEventArgs(old, zone));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void HideZone(DockingPanelBase zone)
 		{
+			foreach (DockNode p in zone.Panes.ToArray())
+				foreach (Content c in p.Contents.ToArray())
+					HideContent(c);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReplaceControl(Control oldControl, Control newControl)
@@ -1231,10 +1761,63 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void UpdateLayout()
 		{
+			if (layoutSuspended || disposed)
+				return;
+			layoutSuspended = true;
+			foreach (DockingPanelBase z in zones.FindAll(delegate (DockingPanelBase x) { return x.Panes.Count > 0; }))
+			{
+				bool vertical = z.State == CDnmDockingState.Left || z.State == CDnmDockingState.Right;
+				if (z.Splitter != null)
+				{
+					z.Splitter.Enabled = IsSplitterEnabled();
+					if (vertical)
+						z.Splitter.Width = splitterSize;
+					else
+						z.Splitter.Height = splitterSize;
+				}
+				Content first = z.Panes[0].Selected;
+				if (vertical)
+					z.Width = first.DisplaySize.Width;
+				else if (z.State != CDnmDockingState.Fill)
+					z.Height = first.DisplaySize.Height;
+			}
+			ReorderZones();
+			container.PerformLayout();
+			foreach (DockingPanelBase z in zones.FindAll(delegate (DockingPanelBase x) { return x.Panes.Count > 0; }))
+			{
+				DockStyle dockStyle;
+				App.Theming.DockAlignment alignment;
+				SplitStateToDock(z.State, out dockStyle, out alignment);
+				int length = alignment == App.Theming.DockAlignment.Vertical ? z.Height : z.Width;
+				ArrangeZone(Math.Max(0, (length - splitterSize * (z.Panes.Count - 1)) / z.Panes.Count), new Anchor(z, 0), new Anchor(z, z.Panes.Count), alignment);
+			}
+			layoutSuspended = false;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ArrangeZone(int size, Anchor start, Anchor end, App.Theming.DockAlignment alignment)
 		{
+			DockingPanelBase z = start.Zone;
+			bool vertical = alignment == App.Theming.DockAlignment.Vertical;
+			z.SuspendLayout();
+			z.Controls.Clear();
+			for (int i = end.Index - 1; i >= start.Index; i--)
+			{
+				DockNode p = z.Panes[i];
+				p.Dock = i == end.Index - 1 ? DockStyle.Fill : vertical ? DockStyle.Top : DockStyle.Left;
+				if (vertical)
+					p.Height = size;
+				else
+					p.Width = size;
+				z.Controls.Add(p);
+				if (i == start.Index)
+					continue;
+				Splitter s = new Splitter();
+				s.Dock = vertical ? DockStyle.Top : DockStyle.Left;
+				s.Size = new Size(splitterSize, splitterSize);
+				s.Enabled = IsSplitterEnabled();
+				z.Controls.Add(s);
+			}
+			z.ResumeLayout();
 		}
 		/// <summary>
 		/// Returns null. Passing the result straight to LoadLayoutFromBytes does not throw, because
@@ -1243,7 +1826,9 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte[] SaveLayoutToBytes()
 		{
-			return null;
+			System.IO.MemoryStream ms = new System.IO.MemoryStream();
+			SaveLayoutToStream(ms, System.Text.Encoding.UTF8);
+			return ms.ToArray();
 		}
 		/// <summary>
 		/// Returns null rather than an empty string, so a caller concatenating or measuring the
@@ -1252,11 +1837,12 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string SaveLayoutToString()
 		{
-			return null;
+			return Convert.ToBase64String(SaveLayoutToBytes());
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SaveLayout(string filename)
 		{
+			SaveLayout(filename, System.Text.Encoding.UTF8);
 		}
 		/// <summary>
 		/// Takes an explicit Encoding, while the one-argument SaveLayout does not forward to it.
@@ -1265,14 +1851,23 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SaveLayout(string filename, System.Text.Encoding encoding)
 		{
+			using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Create))
+				SaveLayoutToStream(fs, encoding);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SaveLayoutToStream(System.IO.Stream stream, System.Text.Encoding encoding)
 		{
+			XmlTextWriter xmlOut = new XmlTextWriter(stream, encoding);
+			xmlOut.Formatting = Formatting.Indented;
+			xmlOut.WriteStartDocument();
+			SaveLayoutToXml(xmlOut);
+			xmlOut.WriteEndDocument();
+			xmlOut.Flush();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SaveLayoutToXml(XmlTextWriter xmlOut)
 		{
+			WriteLayoutXml(xmlOut);
 		}
 		/// <summary>
 		/// Has the same arguments as ChangeContentState but returns nothing, and it does not call
@@ -1281,10 +1876,18 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetContentState(Content c, CDnmDockingState newState)
 		{
+			ChangeContentState(c, newState);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Reset()
 		{
+			HideAutoHide();
+			foreach (Content c in contents)
+			{
+				DetachContent(c);
+				UpdateContentState(c, Content.ContentState.Hidden);
+			}
+			UpdateLayout();
 		}
 		/// <summary>
 		/// CanHideContent and CanShowContent are virtual and return true for any content, so a
@@ -1293,12 +1896,12 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool CanHideContent(Content c)
 		{
-			return true;
+			return c != null && c.Visible;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool CanShowContent(Content c)
 		{
-			return true;
+			return c != null && contents.Contains(c);
 		}
 		/// <summary>
 		/// AllowEndUserDocking, AllowNestedDocking and ShowDocumentIcon are plain public fields.
@@ -1310,6 +1913,7 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void ClearPaneCache()
 		{
+			leftPane = rightPane = topPane = bottomPane = null;
 		}
 		/// <summary>
 		/// C# requires both out parameters to be assigned before returning, so both receive their
@@ -1318,8 +1922,10 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void SplitStateToDock(CDnmDockingState state, out DockStyle dockStyle, out App.Theming.DockAlignment alignment)
 		{
-			dockStyle = default(DockStyle);
-			alignment = default(App.Theming.DockAlignment);
+			if (rightToLeftLayout && (state == CDnmDockingState.Left || state == CDnmDockingState.Right))
+				state = state == CDnmDockingState.Left ? CDnmDockingState.Right : CDnmDockingState.Left;
+			dockStyle = state == CDnmDockingState.Floating ? DockStyle.None : (DockStyle)Enum.Parse(typeof(DockStyle), state.ToString());
+			alignment = state == CDnmDockingState.Left || state == CDnmDockingState.Right ? App.Theming.DockAlignment.Vertical : App.Theming.DockAlignment.Horizontal;
 		}
 		private DateTime lastClickTime;
 		private DateTime lastResizeTime;

@@ -19,9 +19,11 @@ namespace App.Records
         #region Checks
         public void Validate()
         {
+            ValidateValues();
         }
         public void Reset()
         {
+            ResetValues();
         }
         #endregion
     }
@@ -32,12 +34,12 @@ namespace App.Records
         #region Data
 
         /// <summary>
-        /// Indexes 0 to 3 match ExportStatus None through Failed by name, so
+        /// Indexes 0 to 4 match ExportStatus None through Completed by name, so
         /// (int)ExportStatus.Running, which is 2, picks "Running".
         /// </summary>
-        public static string[] ColumnNames = new string[] { "None", "Pending", "Running", "Failed" };
+        public static string[] ColumnNames = new string[] { "None", "Pending", "Running", "Failed", "Completed" };
 
-        public static string[] ColumnLabels = new string[] { "None", "Csv", "Xml", "Json" };
+        public static string[] ColumnLabels = new string[] { "None", "Csv", "Xml", "Json", "Excel" };
 
         public enum ExportFormat { None, Csv, Xml, Json, Excel };
 

@@ -13,9 +13,11 @@ namespace App.Records
         #region Checks
         public void Validate()
         {
+            ValidateValues();
         }
         public void Reset()
         {
+            ResetValues();
         }
         #endregion
     }

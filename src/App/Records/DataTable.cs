@@ -6,7 +6,13 @@
  * the caller's variable carries whatever they assign. Virtual members let a derived table supply
  * its own connection string, field names, result building, serialization and record loading or
  * saving.
+ * The table is an SQLite table: its rows are read into memory as text, so First, Next and
+ * Previous move both ways, and the current row is this record's Values. TableBase and ReportBase2,
+ * the bases the records extend, are this class; their Refresh, Reset and Validate act on the
+ * properties they declare, matched to the columns by name.
  */
+global using TableBase = App.Records.DataTable;
+global using ReportBase2 = App.Records.DataTable;
 namespace App.Records {
 	using System;
 	using System.Collections.Generic;
@@ -41,6 +47,16 @@ namespace App.Records {
         public App.Sessions.ReportRow Query;
 
         /// <summary>
+        /// The rows and column names of the last result, the current row, the file CreateConnection
+        /// was given, and the values the next statement binds as @p0, @p1, ...
+        /// </summary>
+        private List<string[]> rows = new List<string[]>();
+        private string[] columns = new string[0];
+        private int current = -1;
+        private string dbFile;
+        private List<object> parameters = new List<object>();
+
+        /// <summary>
         /// Typed as the base DbConnection, so any ADO.NET provider's connection can be assigned.
         /// The four-argument Select overload instead takes a SQLiteConnection directly.
         /// </summary>
@@ -54,17 +70,24 @@ namespace App.Records {
 
         protected App.Sessions.QueryState Select(string strGash, App.Sessions.ReportRow sqlstring, params int[] values)
         {
-            return null;
+            Query = sqlstring ?? new ReportRow();
+            Query.Name = TableName;
+            Query.Category = string.IsNullOrEmpty(Filter) ? strGash : string.IsNullOrEmpty(strGash) ? Filter : "(" + Filter + ") AND (" + strGash + ")";
+            Query.Reference = SortExpression;
+            BuildCommand(ref Query, Fields == null ? 0 : Fields.Length, values);
+            return BuildResult(true, Query.Summary, Query.Flags);
         }
 
         protected App.Sessions.QueryState Select(System.Data.SQLite.SQLiteConnection dbcMain, string strGash, App.Sessions.ReportRow sqlstring, params int[] values)
         {
-            return null;
+            Connection = dbcMain;
+            return Select(strGash, sqlstring, values);
         }
 
         protected App.Sessions.QueryState Where(string strWhereClauseNoWhere, App.Sessions.ReportRow sqlstring)
         {
-            return null;
+            Filter = strWhereClauseNoWhere;
+            return Select(null, sqlstring);
         }
 
         /// <summary>
@@ -73,7 +96,12 @@ namespace App.Records {
         /// </summary>
         protected App.Sessions.QueryState Where(bool[] pFieldSelectedIndex, int[] values = null)
         {
-            return null;
+            // Each flagged field must equal the next of values, or, without values, hold one.
+            List<string> conditions = new List<string>();
+            for (int i = 0, k = 0; i < pFieldSelectedIndex.Length; i++)
+                if (pFieldSelectedIndex[i])
+                    conditions.Add(Fields[i].Name + (values == null ? " IS NOT NULL" : " = " + Param(values[k++])));
+            return Select(string.Join(" AND ", conditions), new ReportRow());
         }
 
         /// <summary>
@@ -82,10 +110,12 @@ namespace App.Records {
         /// </summary>
         protected void UpdateField(int nFieldIndex, ref App.Sessions.ReportRow stuSqlString)
         {
+            stuSqlString.Flags[nFieldIndex] = true;
         }
 
         protected void BuildCommand(ref App.Sessions.ReportRow stuSqlString)
         {
+            stuSqlString.Refresh();
         }
 
         protected void BuildJoin(ref App.Sessions.ReportRow stuSqlString)
@@ -94,6 +124,7 @@ namespace App.Records {
 
         protected void ReportError(string strFrom, string strErrMsg)
         {
+            Core.Utilities.ErrorReporter.ReportEvent("DataTable." + strFrom, strErrMsg, Core.Utilities.ErrorReporter.Severity.Warning);
         }
 
         #endregion
@@ -102,7 +133,26 @@ namespace App.Records {
 
         public System.Data.DataSet ToDataSet(System.Collections.Generic.List<App.Sessions.DbRecord> lstRecrds, System.Collections.Generic.Dictionary<int, string> dicFields, string strPwdMark)
         {
-            return null;
+            // One column per entry of dicFields (field index, caption), one row per record; a field
+            // whose name or caption speaks of a password (password, pwd) shows strPwdMark instead.
+            System.Data.DataTable table = new System.Data.DataTable(TableName);
+            foreach (KeyValuePair<int, string> field in dicFields)
+                table.Columns.Add(field.Value);
+            foreach (DbRecord rs in lstRecrds)
+            {
+                System.Data.DataRow row = table.NewRow();
+                foreach (KeyValuePair<int, string> field in dicFields)
+                {
+                    string strName = (Fields != null && field.Key < Fields.Length ? Fields[field.Key].Name : "") + " " + field.Value;
+                    bool bPassword = strName.IndexOf("password", StringComparison.OrdinalIgnoreCase) >= 0 || strName.IndexOf("pwd", StringComparison.OrdinalIgnoreCase) >= 0;
+                    string strValue = rs.Values != null && field.Key < rs.Values.Length ? rs.Values[field.Key] : null;
+                    row[field.Value] = strValue == null ? DBNull.Value : (object)(bPassword ? strPwdMark : strValue);
+                }
+                table.Rows.Add(row);
+            }
+            DataSet ds = new DataSet();
+            ds.Tables.Add(table);
+            return ds;
         }
 
         /// <summary>
@@ -111,110 +161,140 @@ namespace App.Records {
         /// </summary>
         public App.Sessions.QueryState Where(string strWhereClauseNoWhere, params int[] values)
         {
-            return null;
+            Filter = strWhereClauseNoWhere;
+            return Select(null, values);
         }
 
         public App.Sessions.QueryState Select(string strGash, params int[] values)
         {
-            return null;
+            // strGash is a condition (without WHERE) added to Filter; values pick the fields.
+            return Select(strGash, new ReportRow(), values);
         }
 
         public App.Sessions.QueryState Search(string strType)
         {
-            return null;
+            // Rows where any field contains the text.
+            if (Fields == null || Fields.Length == 0)
+                return new QueryState(false, 0, "No fields to search");
+            string strParam = Param("%" + strType + "%");
+            return Select(string.Join(" OR ", Array.ConvertAll(Fields, f => f.Name + " LIKE " + strParam)));
         }
 
         public string GetKeyName()
         {
-            return null;
+            // The first field is the key, as GetSchema declares it.
+            return Fields == null || Fields.Length == 0 ? null : Fields[0].Name;
         }
 
         public int GetRecordCount()
         {
-            return 0;
+            // -1 when the count cannot be read.
+            return int.Parse(ExecuteScalar("SELECT COUNT(*) FROM " + TableName + (string.IsNullOrEmpty(Filter) ? "" : " WHERE " + Filter)) ?? "-1");
         }
 
         public string GetSchema()
         {
-            return null;
+            return "CREATE TABLE IF NOT EXISTS " + TableName + " (" + string.Join(", ", Array.ConvertAll(Fields, f => (f.Name + " " + f.Type).Trim() + (f.Name == GetKeyName() ? " PRIMARY KEY" : ""))) + ")";
         }
 
         public App.Sessions.QueryState SelectAll()
         {
-            return null;
+            return Select(null, new ReportRow());
         }
 
         public App.Sessions.QueryState SelectFirst(string strGash)
         {
-            return null;
+            return Select(strGash, new ReportRow { Index = 1 });
         }
 
         public App.Sessions.QueryState SelectLast()
         {
-            return null;
+            QueryState state = SelectAll();
+            return state.Success ? Move(rows.Count - 1) : state;
         }
 
         public bool IsOpen()
         {
-            return true;
+            return Connection != null && Connection.State == ConnectionState.Open;
         }
 
         public bool IsValid()
         {
-            return true;
+            return !string.IsNullOrEmpty(TableName) && Fields != null && Fields.Length > 0 && Connection != null;
         }
 
         public App.Sessions.QueryState FindByName(string strName)
         {
-            return null;
+            return Select("Name = " + Param(strName));
         }
 
         public App.Sessions.QueryState FilterBetween(string strKey, string strText)
         {
-            return null;
+            // strText is "low,high", or one value to match.
+            string[] parts = strText.Split(',');
+            return Select(strKey + (parts.Length > 1 ? " BETWEEN " + Param(parts[0]) + " AND " + Param(parts[1]) : " = " + Param(parts[0])));
         }
 
         public App.Sessions.QueryState OrderBy(string strKey)
         {
-            return null;
+            SortExpression = strKey;
+            return SelectAll();
         }
 
         public App.Sessions.QueryState GroupBy(string strText)
         {
-            return null;
+            return Select(null, new ReportRow { Note = strText });
         }
 
         public void Clear()
         {
+            Filter = SortExpression = null;
+            Query = null;
+            ClearRows();
+            columns = new string[0];
+            parameters.Clear();
         }
 
         public void SetTable(string strTableName)
         {
+            TableName = strTableName;
+            Clear();
         }
 
         public App.Sessions.QueryState ExecuteSql(string strSqlCmd)
         {
-            return null;
+            return BuildResult(true, strSqlCmd, null);
         }
 
         public string ExecuteScalar(string strSqlCmd)
         {
-            return null;
+            object obj = null;
+            return Fetch(strSqlCmd, ref obj) ? ToText(obj) : null;
         }
 
         public int ExecuteNonQuery(string strSqlCmd)
         {
-            return 0;
+            using (System.Data.Common.DbCommand cmd = Command(strSqlCmd))
+                return cmd.ExecuteNonQuery();
         }
 
         public App.Sessions.QueryState RunCommand(string strSQLCmd)
         {
-            return null;
+            try
+            {
+                return new QueryState(true, ExecuteNonQuery(strSQLCmd), null);
+            }
+            catch (System.Data.Common.DbException e)
+            {
+                ReportError("RunCommand", e.Message);
+                return new QueryState(false, 0, e.Message);
+            }
         }
 
         public App.Sessions.QueryState Fetch(string strSqlCmd)
         {
-            return null;
+            // Adds the rows to those already held.
+            return BuildResult(false, strSqlCmd, null);
         }
 
         /// <summary>
@@ -224,77 +304,154 @@ namespace App.Records {
         /// </summary>
         public bool Fetch(string strSqlCmd, ref object obj)
         {
-            return true;
+            try
+            {
+                using (System.Data.Common.DbCommand cmd = Command(strSqlCmd))
+                    obj = cmd.ExecuteScalar();
+                return obj != null && !(obj is DBNull);
+            }
+            catch (System.Data.Common.DbException e)
+            {
+                ReportError("Fetch", e.Message);
+                return false;
+            }
         }
 
         public App.Sessions.QueryState Fetch(string strSqlCmd, ref System.Data.Common.DbDataReader reader)
         {
-            return null;
+            // The reader stays open for the caller; Close closes it. Its row count is not known (-1).
+            try
+            {
+                reader = Reader = Command(strSqlCmd).ExecuteReader();
+                return new QueryState(true, -1, null);
+            }
+            catch (System.Data.Common.DbException e)
+            {
+                ReportError("Fetch", e.Message);
+                return new QueryState(false, 0, e.Message);
+            }
         }
 
         public void Close()
         {
+            if (Reader != null)
+                Reader.Close();
+            Reader = null;
+            if (Connection != null)
+                Connection.Close();
         }
 
         public App.Sessions.QueryState OpenTable(string strTabName)
         {
-            return null;
+            // Creates the table from Fields when it does not exist yet.
+            SetTable(strTabName);
+            Open();
+            if (Fields != null && Fields.Length > 0)
+                ExecuteNonQuery(GetSchema());
+            return SelectAll();
         }
 
         public App.Sessions.QueryState First()
         {
-            return null;
+            return Move(0);
         }
 
         public App.Sessions.QueryState Next()
         {
-            return null;
+            return Move(current + 1);
         }
 
         public App.Sessions.QueryState Previous()
         {
-            return null;
+            return Move(current - 1);
         }
 
         public void Open()
         {
+            if (Connection == null)
+                Connection = new System.Data.SQLite.SQLiteConnection(GetConnectionString());
+            if (Connection.State != ConnectionState.Open)
+                Connection.Open();
         }
 
         public System.Data.Common.DbConnection CreateConnection(string dbFullName, bool bEF6)
         {
-            return null;
+            // With bEF6 the connection comes from the provider factory, as Entity Framework 6 takes it.
+            dbFile = dbFullName;
+            Connection = bEF6 ? System.Data.SQLite.SQLiteFactory.Instance.CreateConnection() : new System.Data.SQLite.SQLiteConnection();
+            Connection.ConnectionString = GetConnectionString();
+            return Connection;
         }
 
         public virtual string GetConnectionString()
         {
-            return null;
+            return dbFile == null ? null : new System.Data.SQLite.SQLiteConnectionStringBuilder { DataSource = dbFile }.ConnectionString;
         }
 
         public string DataSource
         {
             get
             {
-                return null;
+                return Connection == null ? null : Connection.DataSource;
             }
         }
 
         public virtual string GetFieldName(int nFieldIndex)
         {
-            return null;
+            return Fields[nFieldIndex].Name;
         }
 
         public string GetFieldValue(int nFieldIndex)
         {
-            return null;
+            int nColumn = Fields == null ? nFieldIndex : Array.FindIndex(columns, c => string.Equals(c, Fields[nFieldIndex].Name, StringComparison.OrdinalIgnoreCase));
+            return Values == null || nColumn < 0 || nColumn >= Values.Length ? null : Values[nColumn];
         }
 
         public void BuildCommand(ref App.Sessions.ReportRow stuSqlString, int nFiledSum, params int[] values)
         {
+            stuSqlString.Flags = new bool[nFiledSum];
+            List<string> names = new List<string>();
+            for (int i = 0; i < nFiledSum; i++)
+                if (values.Length == 0 || Array.IndexOf(values, i) >= 0)
+                {
+                    UpdateField(i, ref stuSqlString);
+                    names.Add(Fields[i].Name);
+                }
+            stuSqlString.Title = names.Count == 0 ? "*" : string.Join(", ", names);
+            BuildCommand(ref stuSqlString);
         }
 
         protected virtual App.Sessions.QueryState BuildResult(bool bInitialize, string strSqlCmd, bool[] pFieldSelectedIndex)
         {
-            return null;
+            if (bInitialize)
+                ClearRows();
+            try
+            {
+                using (System.Data.Common.DbCommand cmd = Command(strSqlCmd))
+                using (Reader = cmd.ExecuteReader())
+                {
+                    columns = new string[Reader.FieldCount];
+                    for (int i = 0; i < columns.Length; i++)
+                        columns[i] = Reader.GetName(i);
+                    while (Reader.Read())
+                    {
+                        string[] row = new string[columns.Length];
+                        for (int i = 0; i < row.Length; i++)
+                            row[i] = ToText(Reader.GetValue(i));
+                        rows.Add(row);
+                    }
+                }
+                Reader = null;
+                if (current < 0 && rows.Count > 0)
+                    Move(0);
+                return new QueryState(true, rows.Count, null);
+            }
+            catch (Exception e) when (e is System.Data.Common.DbException || e is FormatException)
+            {
+                Reader = null;
+                ReportError("BuildResult", e.Message);
+                return new QueryState(false, 0, e.Message);
+            }
         }
 
         /// <summary>
@@ -303,39 +460,175 @@ namespace App.Records {
         /// </summary>
         public string Serialize(App.Sessions.DbRecord rs, bool bRetrieve)
         {
-            return null;
+            // One line of tab-separated values (escaped as DbRecord.Escape does); with bRetrieve and a
+            // table, one line per row it holds.
+            DataTable table = rs as DataTable;
+            if (bRetrieve && table != null)
+                return string.Join("\n", table.rows.ConvertAll(r => string.Join("\t", Array.ConvertAll(r, DbRecord.Escape))));
+            return rs.Values == null ? null : string.Join("\t", Array.ConvertAll(rs.Values, DbRecord.Escape));
         }
 
         public virtual string Serialize(bool bRetrieve)
         {
-            return null;
+            return Serialize(this, bRetrieve);
         }
 
         public virtual string SerializeHeader(bool bRetrieve)
         {
-            return null;
+            // The column names of the result held, or, without bRetrieve, of Fields.
+            return string.Join("\t", bRetrieve ? columns : Array.ConvertAll(Fields, f => f.Name));
         }
 
         public virtual string SerializeFooter(bool bRetrieve)
         {
-            return null;
+            // The number of rows held, or, without bRetrieve, in the table.
+            return (bRetrieve ? rows.Count : GetRecordCount()).ToString();
         }
 
         public virtual App.Sessions.QueryState LoadRecord(int nMainId)
         {
-            return null;
+            QueryState state = Select(GetKeyName() + " = " + Param(nMainId));
+            return state.Success && state.Count == 0 ? new QueryState(false, 0, "No record " + nMainId) : state;
         }
 
-        public virtual void SaveRecord(int nIndex, string strRecord) { }
+        /// <summary>
+        /// Stores a line Serialize wrote as the record of main id nIndex (its key field), with
+        /// the values in the order of Fields.
+        /// </summary>
+        public virtual void SaveRecord(int nIndex, string strRecord)
+        {
+            List<object> values = new List<object>(Array.ConvertAll(strRecord.Split('\t'), DbRecord.Unescape));
+            values[0] = nIndex;
+            string[] names = new string[Math.Min(values.Count, Fields.Length)];
+            for (int i = 0; i < names.Length; i++)
+                names[i] = Fields[i].Name;
+            ExecuteNonQuery("INSERT OR REPLACE INTO " + TableName + " (" + string.Join(", ", names) + ") VALUES (" + string.Join(", ", Array.ConvertAll(names, n => Param(values[Array.IndexOf(names, n)]))) + ")");
+        }
 
         public string[] GetRecordValues(int nIndex)
         {
-            return null;
+            return nIndex >= 0 && nIndex < rows.Count ? (string[])rows[nIndex].Clone() : null;
         }
 
         public string GetValue2(int nIndex)
         {
-            return null;
+            // By the column's place in the result, where GetFieldValue goes by Fields.
+            return Values == null || nIndex < 0 || nIndex >= Values.Length ? null : Values[nIndex];
+        }
+
+        #endregion
+
+        #region rows
+
+        private QueryState Move(int nRow)
+        {
+            if (nRow < 0 || nRow >= rows.Count)
+                return new QueryState(false, rows.Count, "No row " + nRow);
+            current = nRow;
+            Values = rows[nRow];
+            return new QueryState(true, rows.Count, null);
+        }
+
+        /// <summary>
+        /// Clears the held result only, keeping Filter and SortExpression.
+        /// </summary>
+        private void ClearRows()
+        {
+            rows.Clear();
+            current = -1;
+            Values = null;
+        }
+
+        private string Param(object value)
+        {
+            parameters.Add(value);
+            return "@p" + (parameters.Count - 1);
+        }
+
+        /// <summary>
+        /// A command on the open connection, binding (and using up) the values Param took.
+        /// </summary>
+        private System.Data.Common.DbCommand Command(string strSqlCmd)
+        {
+            Open();
+            System.Data.Common.DbCommand cmd = Connection.CreateCommand();
+            cmd.CommandText = strSqlCmd;
+            for (int i = 0; i < parameters.Count; i++)
+            {
+                System.Data.Common.DbParameter param = cmd.CreateParameter();
+                param.ParameterName = "@p" + i;
+                param.Value = parameters[i] ?? DBNull.Value;
+                cmd.Parameters.Add(param);
+            }
+            parameters.Clear();
+            return cmd;
+        }
+
+        private static string ToText(object value)
+        {
+            if (value == null || value is DBNull)
+                return null;
+            if (value is byte[])
+                return Convert.ToBase64String((byte[])value);
+            if (value is DateTime)
+                return ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.FFFFFFFK", System.Globalization.CultureInfo.InvariantCulture);
+            return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The properties a derived record declares, which hold its values.
+        /// </summary>
+        private System.Reflection.PropertyInfo[] RecordProperties()
+        {
+            return Array.FindAll(GetType().GetProperties(), p => p.CanWrite && p.DeclaringType.IsSubclassOf(typeof(DataTable)));
+        }
+
+        /// <summary>
+        /// Refresh: copies the current row into the properties named like its columns.
+        /// </summary>
+        protected void RefreshValues()
+        {
+            foreach (System.Reflection.PropertyInfo p in RecordProperties())
+            {
+                int nColumn = Array.FindIndex(columns, c => string.Equals(c, p.Name, StringComparison.OrdinalIgnoreCase));
+                if (nColumn < 0 || Values == null)
+                    continue;
+                string strValue = Values[nColumn];
+                Type type = p.PropertyType;
+                p.SetValue(this, strValue == null ? (type.IsValueType ? Activator.CreateInstance(type) : null)
+                    : type == typeof(byte[]) ? Convert.FromBase64String(strValue)
+                    : type == typeof(DateTime) ? DateTime.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind)
+                    : Convert.ChangeType(strValue, type, System.Globalization.CultureInfo.InvariantCulture));
+            }
+        }
+
+        /// <summary>
+        /// Reset: sets the record's properties back to their defaults and drops the current row.
+        /// </summary>
+        protected void ResetValues()
+        {
+            foreach (System.Reflection.PropertyInfo p in RecordProperties())
+                p.SetValue(this, p.PropertyType.IsValueType ? Activator.CreateInstance(p.PropertyType) : null);
+            Values = null;
+            current = -1;
+        }
+
+        /// <summary>
+        /// Validate: every field of the table that the record has a property for must hold a
+        /// value (not null, not DateTime.MinValue); the first that does not is reported and thrown.
+        /// </summary>
+        protected void ValidateValues()
+        {
+            foreach (System.Reflection.PropertyInfo p in RecordProperties())
+            {
+                object value = p.GetValue(this);
+                if (Fields != null && Array.Exists(Fields, f => string.Equals(f.Name, p.Name, StringComparison.OrdinalIgnoreCase))
+                    && (value == null || value.Equals(DateTime.MinValue)))
+                {
+                    ReportError("Validate", p.Name + " has no value");
+                    throw new InvalidOperationException(p.Name + " has no value");
+                }
+            }
         }
 
         #endregion
@@ -357,6 +650,8 @@ namespace App.Records {
             /// </summary>
             public void Create(string strName, string description)
             {
+                Name = strName;
+                Description = description;
             }
         }
 

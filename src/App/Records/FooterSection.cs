@@ -15,9 +15,11 @@ namespace App.Records
         #region Checks
         public void Validate()
         {
+            ValidateValues();
         }
         public void Reset()
         {
+            ResetValues();
         }
         #endregion
     }

@@ -6,10 +6,12 @@ namespace App.Records {
     {
         public void Refresh()
         {
+            RefreshValues();
         }
 
         public void Reset()
         {
+            ResetValues();
         }
     }
 }

@@ -1,7 +1,6 @@
 /*
- * Provides static helpers that test, set and clear single bits of an int. TestBit looks its bit up
- * in the BitMasks table with a 1-based index, while SetBitValue and SetBit shift 1 left by a
- * 0-based bit number.
+ * Provides static helpers that test, set and clear single bits of an int. All three number the
+ * bits from 0 (the lowest, BitMasks[0]) to 31.
  */
 using System.Net.Sockets;
 using System.Windows.Forms;
@@ -52,26 +51,21 @@ namespace App.Sessions
             0x80000000
         };
         /// <summary>
-        /// 首位,从左向右是:32~1
+        /// 位号从 0（最低位）到 31
         /// </summary>
         /// <param name="bit">位</param>
         public static bool TestBit(int value, int bit)
         {
-            // Indexes BitMasks with bit - 1, so bit must be 1 to 32 or an IndexOutOfRangeException
+            // Indexes BitMasks with bit, so bit must be 0 to 31 or an IndexOutOfRangeException
             // is thrown; the &= changes only the local copy.
-            return (value &= (int)BitMasks[bit - 1]) == (int)BitMasks[bit - 1];
+            return (value &= (int)BitMasks[bit]) == (int)BitMasks[bit];
         }
         /// <param name="bit">位</param>
         public static bool SetBit(int value, int bit, bool bSet)
         {
-            // ANDs the input with its own updated form, then compares the result to the lone bit
-            // when bSet is true: SetBit(2, 1, true) gives 2 & 2 = 2 == 2, true, while SetBit(6, 1,
-            // true) gives 6, false.
-            value &= SetBitValue(value, bit, bSet);
-            if ((bool)bSet)
-                return value == ((int)1 << bit);
-            else
-                return value != ((int)1 << bit);
+            // Whether setting or clearing the bit changes the value: SetBit(2, 1, true) is false
+            // (bit 1 is set already), SetBit(2, 1, false) and SetBit(0, 1, true) are true.
+            return SetBitValue(value, bit, bSet) != value;
         }
         /// <param name="bit">位</param>
         public static int SetBitValue(int value, int bit, bool bSet)

@@ -1,6 +1,6 @@
 /*
- * Groups LogRecord items in a public Records list and defines ReportRow, a plain set of public
- * fields; Append, Load, ToLogString and Refresh keep or produce nothing.
+ * Groups LogRecord items in a public Records list, written and read one line a record, and defines
+ * ReportRow, the parts of the SQL statement App.Records.DataTable builds.
  */
 using System;
 using System.Collections.Generic;
@@ -16,22 +16,29 @@ namespace App.Sessions
         /// </summary>
         public List<LogRecord> Records;
         /// <summary>
-        /// Leaves Records as it is, so the list stays null unless assigned directly.
+        /// Creates Records on first use.
         /// </summary>
         public void Append(int nID,DateTime dt,string strLog)
         {
+            (Records ?? (Records = new List<LogRecord>())).Add(new LogRecord(nID, dt, strLog));
 
         }
         /// <summary>
-        /// Returns null whatever Records holds.
+        /// One line per record, in LogRecord.ToLogString's format.
         /// </summary>
         public string ToLogString()
         {
-            return null;
+            return Records == null ? "" : string.Join("\n", Records.ConvertAll(r => r.ToLogString()));
         }
         /// <param name="strRecordLogLine">记录项</param>
         public void Load(string strRecordLogLine)
         {
+            foreach (string strLine in strRecordLogLine.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                LogRecord record = new LogRecord();
+                record.Parse(strLine);
+                (Records ?? (Records = new List<LogRecord>())).Add(record);
+            }
 
         }
     }
@@ -70,8 +77,18 @@ namespace App.Sessions
         /// 业务区块，未用
         /// </summary>
         public string Summary;
+        /// <summary>
+        /// Writes into Summary the SELECT the parts make: Title the column list, Name the table,
+        /// Owner a join, Category the condition, Note the grouping, Reference the sort and Index
+        /// the row limit (none when 0).
+        /// </summary>
         public void Refresh()
         {
+            Summary = "SELECT " + (string.IsNullOrEmpty(Title) ? "*" : Title) + " FROM " + Name + Owner
+                + (string.IsNullOrEmpty(Category) ? "" : " WHERE " + Category)
+                + (string.IsNullOrEmpty(Note) ? "" : " GROUP BY " + Note)
+                + (string.IsNullOrEmpty(Reference) ? "" : " ORDER BY " + Reference)
+                + (Index > 0 ? " LIMIT " + Index : "");
 
         }
     }

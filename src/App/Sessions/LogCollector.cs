@@ -1,7 +1,6 @@
 /*
- * Models pending log entries: CVdcLogItem exposes entry fields whose getters return fixed values
- * and drop assignments, and LogCollector wraps a private list of such items behind Count, Add,
- * Flush and GetItems, none of which reads or changes that list.
+ * Models pending log entries: CVdcLogItem holds the fields its message gives, and LogCollector
+ * keeps a private list of such items behind Count, Add, Flush and GetItems.
  */
 using System;
 using System.Collections.Generic;
@@ -12,8 +11,8 @@ using System.Windows.Forms;
 namespace App.Sessions
 {
     /// <summary>
-    /// Reads give 0, DateTime.MinValue or null, and the constructor ignores strMsg, so the private
-    /// fields below keep their defaults.
+    /// The standard log format is EntryId, Severity, ErrorCode, Timestamp (round-trip form),
+    /// Message and Origin, tab-separated; any other text is taken whole as the Message, made now.
     /// </summary>
     public class CVdcLogItem
     {
@@ -22,24 +21,24 @@ namespace App.Sessions
         /// </summary>
         public int EntryId
         {
-            get { return 0; }
-            set { }
+            get { return entryId; }
+            set { entryId = value; }
         }
         /// <summary>
         /// 行
         /// </summary>
         public int Severity
         {
-            get { return 0; }
-            set { }
+            get { return severity; }
+            set { severity = value; }
         }
         /// <summary>
         /// 列
         /// </summary>
         public int ErrorCode
         {
-            get { return 0; }
-            set { }
+            get { return errorCode; }
+            set { errorCode = value; }
         }
         int entryId;
         int severity;
@@ -49,8 +48,8 @@ namespace App.Sessions
         /// </summary>
         public DateTime Timestamp
         {
-            get { return default(DateTime); }
-            set { }
+            get { return timestamp; }
+            set { timestamp = value; }
         }
         DateTime timestamp;
         /// <summary>
@@ -58,16 +57,16 @@ namespace App.Sessions
         /// </summary>
         public string Message
         {
-            get { return null; }
-            set { }
+            get { return message; }
+            set { message = value; }
         }
         /// <summary>
         /// stack message
         /// </summary>
         public string Origin
         {
-            get { return null; }
-            set { }
+            get { return origin; }
+            set { origin = value; }
         }
         string message;
         string origin;
@@ -77,6 +76,17 @@ namespace App.Sessions
         /// <param name="strMsg">符合标准日志格式的信息</param>
         public CVdcLogItem(string strMsg)
         {
+            string[] parts = (strMsg ?? "").Split(new[] { '\t' }, 6);
+            if (parts.Length < 6 || !int.TryParse(parts[0], out entryId) || !int.TryParse(parts[1], out severity) || !int.TryParse(parts[2], out errorCode)
+                || !DateTime.TryParse(parts[3], null, System.Globalization.DateTimeStyles.RoundtripKind, out timestamp))
+            {
+                entryId = severity = errorCode = 0;
+                timestamp = DateTime.Now;
+                message = strMsg;
+                return;
+            }
+            message = parts[4];
+            origin = parts[5];
 
         }
     }
@@ -86,30 +96,36 @@ namespace App.Sessions
     public class LogCollector
     {
         /// <summary>
-        /// Nothing in this class creates this list, so it stays null.
+        /// The items added since the last Flush.
         /// </summary>
-        private List<CVdcLogItem> items;
+        private List<CVdcLogItem> items = new List<CVdcLogItem>();
         /// <summary>
         /// 当前消息
         /// </summary>
         public int Count
         {
-            // Reports 0 however many Add calls were made.
-            get { return 0; }
+            // The items added since the last Flush.
+            get { return items.Count; }
         }
+        /// <summary>
+        /// Drops the items: they have been handed on.
+        /// </summary>
         public void Flush()
         {
+            items.Clear();
 
         }
         /// <summary>
-        /// Accepts any string, null included, without building an item.
+        /// Accepts any string, null included, and builds an item from it.
         /// </summary>
         public void Add(string strMsg)
         {
+            items.Add(new CVdcLogItem(strMsg));
 
         }
         public void Add(CVdcLogItem item)
         {
+            items.Add(item);
 
         }
         /// <summary>
@@ -117,8 +133,8 @@ namespace App.Sessions
         /// </summary>
         public List<CVdcLogItem> GetItems()
         {
-            // Returns null, not an empty list, so callers that iterate it need a null check.
-            return null;
+            // A copy, so the caller's changes leave the collector as it is.
+            return new List<CVdcLogItem>(items);
         }
     }
 }

@@ -1,6 +1,6 @@
 /*
  * Holds one operation record: Id, CreatedAt and Text are plain fields, Level and Timestamp are
- * auto-properties, and Detail, the constructors and the string methods keep or produce nothing.
+ * auto-properties. ToLogString writes it as one line that Parse reads back.
  */
 using System;
 using System.Net.Sockets;
@@ -34,13 +34,14 @@ namespace App.Sessions
         /// </summary>
         public string Text;
         /// <summary>
-        /// Reads null and drops any assigned value.
+        /// Kept as set.
         /// </summary>
         public string Detail
         {
-            get { return null; }
-            set { }
+            get { return detail; }
+            set { detail = value; }
         }
+        private string detail;
         /// <summary>
         /// Leaves Id and Level at 0, both dates at DateTime.MinValue and Text null.
         /// </summary>
@@ -54,6 +55,9 @@ namespace App.Sessions
         /// <param name="strLog">原操作人</param>
         public LogRecord(int nID, DateTime dt, string strLog)
         {
+            Id = nID;
+            CreatedAt = dt;
+            Text = strLog;
 
         }
         private void Prepare()
@@ -61,14 +65,24 @@ namespace App.Sessions
 
         }
         /// <summary>
-        /// Returns null for any record.
+        /// Id, Level, CreatedAt, Timestamp, Detail and Text, tab-separated, the times in round-trip
+        /// form and the texts escaped so that the line holds no tab or line break of theirs.
         /// </summary>
         public string ToLogString()
         {
-            return null;
+            return Id + "\t" + Level + "\t" + CreatedAt.ToString("o") + "\t" + Timestamp.ToString("o") + "\t" + DbRecord.Escape(Detail) + "\t" + DbRecord.Escape(Text);
         }
         public void Parse(string strLine)
         {
+            string[] parts = strLine.Split('\t');
+            if (parts.Length != 6)
+                throw new FormatException("A log line has 6 tab-separated parts: " + strLine);
+            Id = int.Parse(parts[0]);
+            Level = int.Parse(parts[1]);
+            CreatedAt = DateTime.Parse(parts[2], null, System.Globalization.DateTimeStyles.RoundtripKind);
+            Timestamp = DateTime.Parse(parts[3], null, System.Globalization.DateTimeStyles.RoundtripKind);
+            Detail = DbRecord.Unescape(parts[4]);
+            Text = DbRecord.Unescape(parts[5]);
 
         }
     }

@@ -2,9 +2,9 @@
  * Holds static catalogue data: a fixed list of product entries, each pairing a ProductKind with
  * three label values, and a string-to-string map between codes. It also turns three fixed integer
  * id arrays into lists of menu texts. Each id is resolved through one switch and translated into
- * the language currently held in global.Language. The single-value getters read class fields
- * directly, or pass them through ConvertValueToInt for the integer ones, and keep no state of
- * their own. Every member is static, so callers share the lists and the map, which are built once
+ * the language currently held in global.Language. The lookups search the Products list by code,
+ * name or kind number, through ConvertValueToInt for the integer ones, and keep no state. Every
+ * member is static, so callers share the lists and the map, which are built once
  * when the type is first used.
  */
 using System;
@@ -15,33 +15,33 @@ namespace App.Sessions
     public partial class ProductCatalog
     {
         /// <summary>
-        /// Produces its number by passing the class field lblgainvVODM37083 through
-        /// ConvertValueToInt, the same path ParseId takes.
+        /// Produces the kind number of the product with that code through ConvertValueToInt,
+        /// the same path ParseId takes.
         /// </summary>
         public static int ParseCode(String code)
         {
-            return ConvertValueToInt(lblgainvVODM37083);
+            return ConvertValueToInt(Products.Find(p => p.Code == code));
         }
         /// <summary>
-        /// Hands back the ProductEntry held in lblgainvVODM37083 as it stands, without searching
-        /// the Products list further down.
+        /// Hands back the first ProductEntry of the Products list further down with that name,
+        /// or null.
         /// </summary>
         public static ProductEntry FindProduct(String name)
         {
-            return lblgainvVODM37083;
+            return Products.Find(p => p.Name == name);
         }
         /// <summary>
-        /// Shares its conversion path with ParseCode, so both return equal values for as long as
-        /// the field does not change.
+        /// Shares its conversion path with ParseCode, so both return the same kind number for
+        /// the code and the name of one product.
         /// </summary>
         public static int ParseId(String name)
         {
-            return ConvertValueToInt(lblgainvVODM37083);
+            return ConvertValueToInt(FindProduct(name));
         }
         /// <summary>
         /// This getter and the other eight ordinal label getters down to GetNonaryLabel all read
-        /// the class field lblgainvVODM37083100. So do the id-based getters below, except
-        /// GetUrlById. Changing that one field therefore changes all of their results at once.
+        /// the class field lblgainvVODM37083100, and so does GetIconById below. Changing that one
+        /// field therefore changes all of their results at once.
         /// </summary>
         public static String GetPrimaryLabel()
         {
@@ -81,19 +81,19 @@ namespace App.Sessions
         }
         public static String GetProcessName(int nProcessType)
         {
-            return lblgainvVODM37083100;
+            return String.Join("", BuildNameList(new int[] { nProcessType }));
         }
         public static String GetNameById(int nid)
         {
-            return lblgainvVODM37083100;
+            return FindById(nid)?.Name;
         }
         public static String GetDescriptionById(int nid)
         {
-            return lblgainvVODM37083100;
+            return FindById(nid)?.Description;
         }
         public static String GetCodeById(int nid)
         {
-            return lblgainvVODM37083100;
+            return FindById(nid)?.Code;
         }
         /// <summary>
         /// Unlike its neighbours, it creates a new RullMinIntrnAl object on every call and returns
@@ -280,13 +280,13 @@ namespace App.Sessions
         #endregion
         #region "Danh muc"
         /// <summary>
-        /// Filled through Dictionary.Add. A repeated key would throw while the type initializes,
+        /// Filled through Dictionary.Add on first use. A repeated key would throw then,
         /// and a null key would throw ArgumentNullException. Lookups use the default case-sensitive
         /// string comparison. Several entries map a value to itself. The pair lblgainvVODM37083687
         /// to lblgainvVODM37083569 is the same pair of fields that the Kind51 product uses as its
         /// first and second labels.
         /// </summary>
-        public static Dictionary<String, String> ResourceMap = new Dictionary<String, String>
+        public static Dictionary<String, String> ResourceMap => resourceMap ?? (resourceMap = new Dictionary<String, String>
         {
             {lblgainvVODM37083579, lblgainvVODM37083580},
 {lblgainvVODM37083281, lblgainvVODM37083582},
@@ -317,7 +317,7 @@ namespace App.Sessions
 {lblgainvVODM37083613, lblgainvVODM37083614},
 {lblgainvVODM37083615, lblgainvVODM37083616},
             {lblgainvVODM37083617, lblgainvVODM37083618},
-          };
+          });
         #endregion
     }
 }

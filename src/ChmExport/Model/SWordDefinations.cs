@@ -22,6 +22,10 @@ namespace ChmExport.Model
 		private string keyword;
 		private string comment;
 		private TocNodeCollection children;
+		public TocNode()
+		{
+			this.Children = new TocNodeCollection();
+		}
 		public bool IsVisible
 		{
 			get
@@ -60,26 +64,23 @@ namespace ChmExport.Model
 				this.parent = value;
 			}
 		}
-		/// <summary>
-		/// Always returns 0, whatever Children holds.
-		/// </summary>
 		[Browsable(false)]
 		public int ChildCount
 		{
 			get
 			{
-				return 0;
+				return this.children != null ? this.children.Count : 0;
 			}
 		}
 		/// <summary>
-		/// Always returns 0, whatever the node's position in the tree.
+		/// The number of Parent links up to the root, which has depth 0.
 		/// </summary>
 		[Browsable(false)]
 		public int Depth
 		{
 			get
 			{
-				return 0;
+				return this.parent != null ? this.parent.Depth + 1 : 0;
 			}
 		}
 		public string Url
@@ -125,6 +126,10 @@ namespace ChmExport.Model
 			set
 			{
 				this.children = value;
+				// A collection handed in (by the XML serializer too) adopts its nodes.
+				if (value == null) return;
+				value.ownerNode = this;
+				foreach (TocNode node in value) node.Parent = this;
 			}
 		}
 		/// <summary>
@@ -186,8 +191,8 @@ namespace ChmExport.Model
 			base.List.Insert(index, node);
 		}
 		/// <summary>
-		/// Only reassigns each node's Parent; the nodes stay in the given collection and are not
-		/// added to this one.
+		/// Adds every node of the given collection to this one, which makes ownerNode their Parent;
+		/// they also stay in the given collection.
 		/// </summary>
 		internal void AppendAll(TocNodeCollection nodes)
 		{
@@ -197,7 +202,7 @@ namespace ChmExport.Model
 			while (i < count)
 			{
 				TocNode node = collection[i];
-				node.Parent = this.ownerNode;
+				this.Add(node);
 				i++;
 			}
 		}

@@ -38,6 +38,7 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SetTaskButton(TaskKind eTaskId, TaskKind eSubTaskId, object btn)
         {
+            SetTaskButton((int)eTaskId, (int)eSubTaskId, btn);
         }
 
         /// <summary>
@@ -47,7 +48,13 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SetTaskButton(int nTaskId, int nSubTaskId, object btn)
         {
-
+            // The button answers to the number of its task and to that of its subtask.
+            foreach (int nButton in new int[] { nTaskId, nSubTaskId })
+            {
+                if (ButtonGroups[nButton] == null)
+                    ButtonGroups[nButton] = new ButtonGroup();
+                ButtonGroups[nButton].AttachButton(btn);
+            }
         }
         /// <summary>
         /// This call and the ones after it identify a button only by an int number, with no group
@@ -56,46 +63,53 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void ShowButton(int nButton)
         {
+            ForEachButton(nButton, btn => SetVisible(btn, true));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void HideButton(int nButton)
         {
+            ForEachButton(nButton, btn => SetVisible(btn, false));
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void EnableButton(int nButton)
         {
+            ForEachButton(nButton, btn => SetEnabled(btn, true));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void DisableButton(int nButton)
         {
+            ForEachButton(nButton, btn => SetEnabled(btn, false));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void HighlightButton(int nButton)
         {
+            SetButtonStatus(nButton, ButtonStatus.Hover);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void ResetButton(int nButton)
         {
-
+            ForEachButton(nButton, btn => { if (btn is CircleButton) ((CircleButton)btn).Reset(); else if (btn is TimedToolButton) ((TimedToolButton)btn).Reset(); });
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void LockButton(int nButton)
         {
-
+            // A status button locks by its Disabled status, any other control by Enabled.
+            ForEachButton(nButton, btn => { if (!SetStatus(btn, ButtonStatus.Disabled)) SetEnabled(btn, false); });
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void UnlockButton(int nButton)
         {
-
+            ForEachButton(nButton, btn => { if (!SetStatus(btn, ButtonStatus.Normal)) SetEnabled(btn, true); });
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void FlashButton(int nButton)
         {
+            ForEachButton(nButton, btn => { if (btn is CircleButton) ((CircleButton)btn).Flash(); });
         }
 
         /// <summary>
@@ -105,6 +119,7 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SetButtonStatus(int nButton, ButtonStatus eStatus)
         {
+            ForEachButton(nButton, btn => SetStatus(btn, eStatus));
         }
 
         /// <summary>
@@ -112,6 +127,44 @@ namespace ControlLibrary.Controls
         /// reads as Idle. The values run 0 to 10 with no gaps. Casting an int outside that range
         /// still compiles and produces an unnamed value.
         /// </summary>
+        private static void ForEachButton(int nButton, Action<object> action)
+        {
+            if (ButtonGroups[nButton] != null)
+                ButtonGroups[nButton].Buttons.ForEach(action);
+        }
+
+        private static void SetVisible(object btn, bool bVisible)
+        {
+            if (btn is Control)
+                ((Control)btn).Visible = bVisible;
+            else if (btn is ToolStripItem)
+                ((ToolStripItem)btn).Visible = bVisible;
+        }
+
+        private static void SetEnabled(object btn, bool bEnabled)
+        {
+            if (btn is CircleButton)
+                ((CircleButton)btn).Enabled = bEnabled;
+            else if (btn is TimedToolButton)
+                ((TimedToolButton)btn).Enabled = bEnabled;
+            else if (btn is Control)
+                ((Control)btn).Enabled = bEnabled;
+            else if (btn is ToolStripItem)
+                ((ToolStripItem)btn).Enabled = bEnabled;
+        }
+
+        /// <summary>
+        /// Sets the status of a CircleButton or TimedToolButton; false for any other button.
+        /// </summary>
+        private static bool SetStatus(object btn, ButtonStatus eStatus)
+        {
+            if (btn is CircleButton)
+                ((CircleButton)btn).SetStatus(eStatus);
+            else if (btn is TimedToolButton)
+                ((TimedToolButton)btn).SetStatus(eStatus);
+            return btn is CircleButton || btn is TimedToolButton;
+        }
+
         public enum ButtonStatus
         {
             Idle = 0,
@@ -144,7 +197,8 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void AttachButton(object btn)
         {
-
+            if (!Buttons.Contains(btn))
+                Buttons.Add(btn);
         }
     }
 
@@ -155,6 +209,19 @@ namespace ControlLibrary.Controls
         /// handling, so this field changes only when the add or remove bodies assign it.
         /// </summary>
         private TimeoutEventHandler timedOutHandler;
+        private System.Windows.Forms.Timer timeoutTimer;
+        private System.DateTime startTime;
+        private int timeout = 60000;
+
+        /// <summary>
+        /// Milliseconds from construction, or from the last assignment, until TimedOut is raised.
+        /// </summary>
+        [System.ComponentModel.DefaultValue(60000)]
+        public int Timeout
+        {
+            get { return timeout; }
+            set { timeout = value; startTime = System.DateTime.Now; timeoutTimer.Start(); }
+        }
 
         /// <summary>
         /// Because of the custom add and remove accessors, += and -= on TimedOut run these bodies.
@@ -165,10 +232,12 @@ namespace ControlLibrary.Controls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             add
             {
+                timedOutHandler += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             remove
             {
+                timedOutHandler -= value;
             }
         }
 
@@ -179,7 +248,7 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnTimeOverd(System.EventArgs e)
         {
-
+            timedOutHandler?.Invoke(this, e);
         }
 
 
@@ -191,7 +260,10 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnTimeoutTick(object sender, System.EventArgs e)
         {
-
+            if ((System.DateTime.Now - startTime).TotalMilliseconds < timeout)
+                return;
+            timeoutTimer.Stop();
+            OnTimeOverd(System.EventArgs.Empty);
         }
 
         /// <summary>
@@ -201,6 +273,9 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         /// <summary>
@@ -215,12 +290,19 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public TimeoutControl()
         {
+            this.InitializeComponent();
             this.OnTimeoutTick(null, null);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.timeoutTimer = new System.Windows.Forms.Timer(this.components);
+            this.timeoutTimer.Interval = 100;
+            this.timeoutTimer.Tick += new System.EventHandler(this.OnTimeoutTick);
+            this.startTime = System.DateTime.Now;
+            this.timeoutTimer.Start();
         }
     }
 
@@ -267,29 +349,29 @@ namespace ControlLibrary.Controls
         /// </summary>
         private ClickEventHandler clickedHandler;
         private CircleTestEventHandler circleTestHandler;
+        private string buttonText;
         /// <summary>
-        /// There is no setter, so SetStatus is the public way to pass in a new status. This getter
-        /// returns Idle whatever the status field holds.
+        /// There is no setter, so SetStatus is the public way to pass in a new status.
         /// </summary>
         public ButtonManager.ButtonStatus Status
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return ButtonManager.ButtonStatus.Idle;
+                return status;
             }
         }
 
         /// <summary>
-        /// CanClick, CanDoubleClick, CanCheck, ShowBorder and ScaleImage each return true on every
-        /// call.
+        /// CanDoubleClick, CanCheck, ShowBorder and ScaleImage each return true on every call;
+        /// CanClick is false while the button is disabled, locked or loading.
         /// </summary>
         public bool CanClick
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return base.Enabled && status != ButtonManager.ButtonStatus.Disabled && status != ButtonManager.ButtonStatus.Loading;
             }
         }
 
@@ -302,19 +384,19 @@ namespace ControlLibrary.Controls
 
         /// <summary>
         /// Hides Control's non-virtual CanSelect, and CanFocus below does the same. Code that holds
-        /// the button as a Control or Button gets the base values, not these constant true results.
+        /// the button as a Control or Button gets the base values, which these hand on.
         /// </summary>
         public bool CanSelect
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return base.CanSelect; }
         }
 
 
         public bool CanFocus
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return base.CanFocus; }
         }
 
         public bool CanCheck
@@ -336,7 +418,7 @@ namespace ControlLibrary.Controls
         public bool ShowFocusCues
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return base.ShowFocusCues; }
         }
         public bool ScaleImage
         {
@@ -353,42 +435,52 @@ namespace ControlLibrary.Controls
         [System.ComponentModel.Category("默认")]
         public System.String ButtonText
         {
-            // Returns null on every call, so callers and the designer read null no matter what
-            // value was assigned.
+            // The text shown while the status is Idle or status texts are off.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return buttonText;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                buttonText = value;
+                UpdateAppearance();
             }
         }
 
         /// <summary>
         /// new hides Control.Enabled and does not override it. Setting Enabled through a Control or
         /// Button reference changes the real control state. Going through a CircleButton reference
-        /// runs only this setter, and reading it that way always gives true.
+        /// runs this setter, which hands the value on to the base and updates the look.
         /// </summary>
         public new bool Enabled
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return base.Enabled;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                base.Enabled = value;
+                UpdateAppearance();
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateAppearance()
         {
-
+            string strText = useStatusText && status != ButtonManager.ButtonStatus.Idle ? statusText : buttonText;
+            if (animationTimer.Enabled)
+                strText += " " + frameTexts[frameIndex];
+            this.Text = strText;
+            if (isFlashing && flashCount % 2 == 0)
+                this.BackColor = System.Drawing.SystemColors.Highlight;
+            else
+                this.ResetBackColor();
         }
 
         /// <summary>
@@ -416,10 +508,12 @@ namespace ControlLibrary.Controls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             add
             {
+                clickedHandler += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             remove
             {
+                clickedHandler -= value;
             }
         }
 
@@ -430,6 +524,7 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnClicked(System.EventArgs e)
         {
+            clickedHandler?.Invoke(this, e);
         }
 
         /// <summary>
@@ -440,16 +535,19 @@ namespace ControlLibrary.Controls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             add
             {
+                circleTestHandler += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             remove
             {
+                circleTestHandler -= value;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnCircleTest(System.EventArgs e)
         {
+            circleTestHandler?.Invoke(this, e);
         }
 
         /// <summary>
@@ -458,19 +556,44 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SetStatus(ButtonManager.ButtonStatus ems)
         {
-
+            status = ems;
+            statusTime = System.DateTime.Now;
+            statusText = statusTexts[(int)ems];
+            // The text frames turn while the button is loading.
+            if (ems == ButtonManager.ButtonStatus.Loading && !animationTimer.Enabled)
+            {
+                startTime = System.DateTime.Now;
+                frameIndex = 0;
+                animationTimer.Start();
+            }
+            else if (ems != ButtonManager.ButtonStatus.Loading)
+                animationTimer.Stop();
+            UpdateAppearance();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Reset()
         {
-
+            isFlashing = false;
+            flashTimer.Stop();
+            SetStatus(ButtonManager.ButtonStatus.Idle);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeControls(object sender, System.EventArgs e)
         {
-
+            components = new System.ComponentModel.Container();
+            animationTimer = new System.Windows.Forms.Timer(components);
+            animationTimer.Interval = 200;
+            animationTimer.Tick += new System.EventHandler(OnAnimationTimerTick);
+            flashTimer = new System.Windows.Forms.Timer(components);
+            flashTimer.Interval = 300;
+            flashTimer.Tick += new System.EventHandler(OnFlashTimerTick);
+            testMenuItem = new System.Windows.Forms.ToolStripMenuItem("Test");
+            testMenuItem.Click += new System.EventHandler(OnTestMenuItemClick);
+            contextMenu = new System.Windows.Forms.ContextMenuStrip(components);
+            contextMenu.Items.Add(testMenuItem);
+            ContextMenuStrip = contextMenu;
         }
 
         /// <summary>
@@ -480,37 +603,68 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnButtonClick(object sender, System.EventArgs e)
         {
+            if (!CanClick)
+                return;
+            lastClickTime = System.DateTime.Now;
+            OnClicked(System.EventArgs.Empty);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnTestMenuItemClick(object sender, System.EventArgs e)
         {
+            OnCircleTest(System.EventArgs.Empty);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeState(object sender, System.EventArgs e)
         {
+            frameTexts = new string[] { "|", "/", "-", "\\" };
+            frameCount = frameTexts.Length;
+            statusTexts = System.Enum.GetNames(typeof(ButtonManager.ButtonStatus));
+            useStatusText = true;
+            Reset();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnAnimationTimerTick(object sender, System.EventArgs e)
         {
+            frameIndex = (frameIndex + 1) % frameCount;
+            UpdateAppearance();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnFlashTimerTick(object sender, System.EventArgs e)
         {
+            // Six ticks: three flashes.
+            if (++flashCount >= 6)
+            {
+                isFlashing = false;
+                flashTimer.Stop();
+            }
+            UpdateAppearance();
+        }
+
+        /// <summary>
+        /// Starts three flashes of the button.
+        /// </summary>
+        internal void Flash()
+        {
+            isFlashing = true;
+            flashCount = 0;
+            flashTimer.Start();
+            UpdateAppearance();
         }
     }
 
     /// <summary>
     /// The image list is a public field, so an owner can read or replace imageListLoading directly.
-    /// Unlike TimeoutControl, this constructor calls InitializeComponent.
     /// </summary>
     public class LoadingControl : System.Windows.Forms.UserControl
     {
         private System.ComponentModel.IContainer components = null;
         public System.Windows.Forms.ImageList imageListLoading;
+        private System.Windows.Forms.Label labelFrame;
+        private System.Windows.Forms.Timer frameTimer;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public LoadingControl()
@@ -525,11 +679,30 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.imageListLoading = new System.Windows.Forms.ImageList(this.components);
+            this.imageListLoading.ImageSize = new System.Drawing.Size(32, 32);
+            this.imageListLoading.Images.Add(ImageKit.Catalog.ImageLoader.GetImage(ImageKit.Catalog.ImageLoader.ImageIndex.eImageIndexLoading64));
+            this.imageListLoading.Images.Add(ImageKit.Catalog.ImageLoader.GetImage(ImageKit.Catalog.ImageLoader.ImageIndex.eImageIndexBusy));
+            this.imageListLoading.Images.Add(ImageKit.Catalog.ImageLoader.GetImage(ImageKit.Catalog.ImageLoader.ImageIndex.eImageIndexWaiting150));
+            this.labelFrame = new System.Windows.Forms.Label();
+            this.labelFrame.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelFrame.ImageList = this.imageListLoading;
+            this.labelFrame.ImageIndex = 0;
+            this.Controls.Add(this.labelFrame);
+            // Each tick shows the next frame of imageListLoading.
+            this.frameTimer = new System.Windows.Forms.Timer(this.components);
+            this.frameTimer.Interval = 150;
+            this.frameTimer.Tick += (sender, e) => this.labelFrame.ImageIndex = (this.labelFrame.ImageIndex + 1) % System.Math.Max(1, this.imageListLoading.Images.Count);
+            this.frameTimer.Start();
         }
     }
 
@@ -547,20 +720,20 @@ namespace ControlLibrary.Controls
         }
 
         /// <summary>
-        /// Starts at eLoadNone because that is the enum's zero value.
+        /// The constructor sets it to eLoadTool, its DefaultValue.
         /// </summary>
         private LoadMode mode;
         private int frameIndex;
         private int frameCount;
         /// <summary>
-        /// tickCount and maxTicks both start at 0. loadTimer is a Windows Forms timer, so any
+        /// tickCount starts at 0, maxTicks at the constructor's 300. loadTimer is a Windows Forms timer, so any
         /// handler attached to it runs on the UI thread.
         /// </summary>
         private int tickCount;
         private int maxTicks;
         private System.Windows.Forms.Timer loadTimer;
         /// <summary>
-        /// Nullable flag with three states: null, true or false. It starts null.
+        /// Nullable flag with three states: null, true or false. The constructor sets it to true.
         /// </summary>
         private System.Nullable<System.Boolean> loadSucceeded;
         private System.Windows.Forms.ImageList imageList;
@@ -575,15 +748,16 @@ namespace ControlLibrary.Controls
         [System.ComponentModel.Category("行为")]
         public LoadMode Mode
         {
-            // Returns default(LoadMode), which is eLoadNone, on every call.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(LoadMode);
+                return mode;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                mode = value;
+                UpdateMode();
             }
         }
         [System.ComponentModel.DefaultValue(true)]
@@ -618,10 +792,26 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public LoadToolButton()
         {
+            components = new System.ComponentModel.Container();
+            // Images 0 and 1 show success and failure, the rest are the loading frames.
+            imageList = new System.Windows.Forms.ImageList(components);
+            imageList.Images.Add(ImageKit.Catalog.ImageLoader.GetImage(ImageKit.Catalog.ImageLoader.ImageIndex.eImageIndexSuccess));
+            imageList.Images.Add(ImageKit.Catalog.ImageLoader.GetImage(ImageKit.Catalog.ImageLoader.ImageIndex.eImageIndexFail));
+            imageList.Images.Add(ImageKit.Catalog.ImageLoader.GetImage(ImageKit.Catalog.ImageLoader.ImageIndex.eImageIndexLoading64));
+            imageList.Images.Add(ImageKit.Catalog.ImageLoader.GetImage(ImageKit.Catalog.ImageLoader.ImageIndex.eImageIndexBusy));
+            imageList.Images.Add(ImageKit.Catalog.ImageLoader.GetImage(ImageKit.Catalog.ImageLoader.ImageIndex.eImageIndexWaiting150));
+            loadTimer = new System.Windows.Forms.Timer(components);
+            loadTimer.Interval = 100;
+            loadTimer.Tick += new System.EventHandler(OnLoadTimerTick);
+            // A load that has not ended after 30 seconds fails.
+            maxTicks = 300;
+            mode = LoadMode.eLoadTool;
+            loadSucceeded = true;
+            UpdateLoadState();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public LoadToolButton(System.ComponentModel.IContainer container)
+        public LoadToolButton(System.ComponentModel.IContainer container) : this()
         {
             // A null container throws NullReferenceException here. Once added, the button is
             // disposed when the container is disposed.
@@ -631,17 +821,27 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateMode()
         {
+            UpdateLoadState();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnLoadTimerTick(object sender, System.EventArgs e)
         {
-
+            if (++tickCount >= maxTicks)
+            {
+                LoadSucceeded = false;
+                return;
+            }
+            frameIndex = (frameIndex + 1) % frameCount;
+            Image = imageList.Images[2 + frameIndex];
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
         /// <summary>
         /// The LoadSucceeded setter calls this only after loadSucceeded has actually changed.
@@ -649,6 +849,19 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateLoadState()
         {
+            // Mode eLoadNone shows no load state at all.
+            loadTimer.Stop();
+            if (mode == LoadMode.eLoadNone)
+                Image = null;
+            else if (loadSucceeded.HasValue)
+                Image = imageList.Images[loadSucceeded.Value ? 0 : 1];
+            else
+            {
+                frameCount = imageList.Images.Count - 2;
+                frameIndex = tickCount = 0;
+                Image = imageList.Images[2];
+                loadTimer.Start();
+            }
         }
     }
     public partial class TimedToolButton : System.Windows.Forms.ToolStripButton
@@ -681,29 +894,30 @@ namespace ControlLibrary.Controls
         /// </summary>
         private ClickEventHandler clickedHandler;
         private ToolItemEventHandler itemChangedHandler;
+        private string buttonText;
 
         /// <summary>
-        /// There is no setter, and the getter returns Idle whatever the status field holds.
+        /// There is no setter; SetStatus changes the status.
         /// </summary>
         public ButtonManager.ButtonStatus Status
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return ButtonManager.ButtonStatus.Idle;
+                return status;
             }
         }
 
         /// <summary>
-        /// CanClick, CanDoubleClick, CanCheck, ShowBorder, ShowFocusCues and UseMnemonic each
-        /// return true on every call.
+        /// CanDoubleClick, CanCheck, ShowBorder, ShowFocusCues and UseMnemonic each return true on
+        /// every call; CanClick is false while the button is disabled, locked or loading.
         /// </summary>
         public bool CanClick
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return base.Enabled && status != ButtonManager.ButtonStatus.Disabled && status != ButtonManager.ButtonStatus.Loading;
             }
         }
 
@@ -724,7 +938,7 @@ namespace ControlLibrary.Controls
         public bool CanSelect
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return base.CanSelect; }
         }
 
         public bool CanFocus
@@ -767,53 +981,59 @@ namespace ControlLibrary.Controls
         [System.ComponentModel.Description("默认Button文本")]
         public System.String ButtonText
         {
-            // Returns null on every call, whatever was assigned.
+            // The text shown while the status is Idle or status texts are off.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return buttonText;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                buttonText = value;
+                UpdateAppearance();
             }
         }
 
         /// <summary>
         /// new hides ToolStripItem.Enabled. Access through a ToolStripItem reference, which is how
-        /// a ToolStrip holds its items, bypasses this property, and reading it through a
-        /// TimedToolButton reference always gives true.
+        /// a ToolStrip holds its items, bypasses this property, which hands the value on to the base.
         /// </summary>
         public new bool Enabled
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return base.Enabled;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                base.Enabled = value;
             }
         }
 
         /// <summary>
-        /// InitializeControls runs, then Click is hooked to OnButtonClick, then HandleClick is
-        /// called directly with a null sender and null args. So HandleClick runs once during
-        /// construction without any real click, and it has to accept nulls.
+        /// InitializeControls runs, then Click is hooked to OnButtonClick, then Reset sets the
+        /// initial state.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public TimedToolButton() : base()
         {
             InitializeControls(null, null);
             Click += new EventHandler(OnButtonClick);
-            HandleClick(null, null);
+            Reset();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void StartAnimation()
         {
+            isAnimating = true;
+            startTime = System.DateTime.Now;
+            frameIndex = 0;
+            animationTimer.Start();
+            UpdateAppearance();
         }
 
         /// <summary>
@@ -822,37 +1042,62 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SetStatus(ButtonManager.ButtonStatus ems)
         {
-
+            status = ems;
+            statusTime = System.DateTime.Now;
+            statusText = statusTexts[(int)ems];
+            // Loading animates; any other status ends the animation and records its end.
+            if (ems == ButtonManager.ButtonStatus.Loading && !isAnimating)
+                StartAnimation();
+            else if (ems != ButtonManager.ButtonStatus.Loading && isAnimating)
+            {
+                isAnimating = false;
+                endTime = System.DateTime.Now;
+                animationTimer.Stop();
+            }
+            UpdateAppearance();
+            App.Skins.ValueEventArgs args = new App.Skins.ValueEventArgs(ems);
+            OnItemChanged(ref args);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Reset()
         {
-
+            SetStatus(ButtonManager.ButtonStatus.Idle);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeControls(object sender, System.EventArgs e)
         {
-
+            animationTimer = new System.Windows.Forms.Timer();
+            animationTimer.Interval = 200;
+            animationTimer.Tick += new System.EventHandler(OnAnimationTimerTick);
+            frameTexts = new string[] { "|", "/", "-", "\\" };
+            statusTexts = System.Enum.GetNames(typeof(ButtonManager.ButtonStatus));
+            useStatusText = true;
         }
 
         /// <summary>
-        /// Hooked to Click in the constructor, so it runs on every Click. HandleClick is a separate
-        /// method, called only from the constructor.
+        /// Hooked to Click in the constructor, so it runs on every Click; HandleClick does the work.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnButtonClick(object sender, System.EventArgs e)
         {
+            if (CanClick)
+                HandleClick(sender, e);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleClick(object sender, System.EventArgs e)
-        { }
+        {
+            lastClickTime = System.DateTime.Now;
+            OnClicked(new App.Skins.ValueEventArgs(status));
+        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnAnimationTimerTick(object sender, EventArgs e)
         {
+            frameIndex = (frameIndex + 1) % frameTexts.Length;
+            UpdateAppearance();
         }
 
         public event ClickEventHandler Clicked
@@ -860,10 +1105,12 @@ namespace ControlLibrary.Controls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             add
             {
+                clickedHandler += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             remove
             {
+                clickedHandler -= value;
             }
         }
 
@@ -874,6 +1121,7 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnClicked(App.Skins.ValueEventArgs e)
         {
+            clickedHandler?.Invoke(this, e);
         }
 
         /// <summary>
@@ -885,10 +1133,12 @@ namespace ControlLibrary.Controls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             add
             {
+                itemChangedHandler += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             remove
             {
+                itemChangedHandler -= value;
             }
         }
 
@@ -899,6 +1149,13 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnItemChanged(ref App.Skins.ValueEventArgs e)
         {
+            itemChangedHandler?.Invoke(this, ref e);
+        }
+
+        private void UpdateAppearance()
+        {
+            string strText = useStatusText && status != ButtonManager.ButtonStatus.Idle ? statusText : buttonText;
+            Text = isAnimating ? strText + " " + frameTexts[frameIndex] : strText;
         }
     }
 }

@@ -2,11 +2,12 @@
  * Holds a numbered catalog of application images as a nested enum, plus static entry points that
  * take a file name, a list of names or a catalog index. Every member is static, so all callers
  * share the two public fields PendingCount and CachedImagePaths, which type initialization sets to
- * zero and an empty array before any member is first used. As written, the load and lookup methods
- * return null and the preload, release and clear methods have empty bodies. So no call changes the
- * shared fields, no call order is required, and callers must accept a null Image, Icon or Cursor
- * as an ordinary result.
+ * zero and an empty array before any member is first used. A catalog entry is read from the
+ * embedded resource named after it; an entry without art gets a blank placeholder. The preload
+ * methods keep the file cache that CachedImagePaths lists; PendingCount counts its paths not loaded yet.
  */
+using System.Collections.Generic;
+using System.IO;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -1142,70 +1143,102 @@ namespace ImageKit.Catalog {
 		}
 		/// <summary>
 		/// Shared by every caller because it is static, and writable from outside because it is
-		/// public and not readonly. It starts at 0, and no method shown here reads or changes it.
+		/// public and not readonly. It starts at 0: the number of preloaded paths whose file is not loaded yet.
 		/// </summary>
 		public static int PendingCount = 0;
 		/// <summary>
 		/// Starts as a zero-length array rather than null, so Length and foreach work on it without
-		/// a null check until some outside code assigns a different value. No method shown here
-		/// reads or fills it.
+		/// a null check until some outside code assigns a different value. It lists the preloaded paths.
 		/// </summary>
 		public static string[] CachedImagePaths = new string[0];
+		private static readonly Dictionary<string, Image> cache = new Dictionary<string, Image>();
 		/// <summary>
 		/// NoInlining, used on each method below, stops the JIT from folding the call into its
 		/// caller, so every call keeps its own stack frame and shows in stack traces and profilers.
-		/// This method's body is empty, so it accepts any array, null included, and leaves
-		/// PendingCount and CachedImagePaths unchanged.
+		/// Loads each file into the cache; a file that cannot be read yet stays pending.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void PreloadImages(string[] strImages) { }
+		public static void PreloadImages(string[] strImages) {
+			foreach (string strImage in strImages ?? new string[0]) {
+				if (!cache.ContainsKey(strImage))
+					cache[strImage] = ReadImage(strImage);
+			}
+			UpdateCacheFields();
+		}
+		private static Image ReadImage(string fileName) {
+			if (!File.Exists(fileName))
+				return null;
+			using (Image image = Image.FromFile(fileName))
+				return new Bitmap(image);
+		}
+		private static void UpdateCacheFields() {
+			CachedImagePaths = new List<string>(cache.Keys).ToArray();
+			PendingCount = 0;
+			foreach (Image image in cache.Values)
+				if (image == null) PendingCount++;
+		}
 		/// <summary>
-		/// The body is empty, so for any argument, null or an empty array included, the call
-		/// returns at once with no effect on the shared fields or on anything PreloadImages did.
+		/// Drops the given paths from the cache and disposes their images.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void ReleaseImages(string[] strImages) { }
+		public static void ReleaseImages(string[] strImages) {
+			foreach (string strImage in strImages ?? new string[0]) {
+				Image image;
+				if (cache.TryGetValue(strImage, out image) && cache.Remove(strImage) && image != null)
+					image.Dispose();
+			}
+			UpdateCacheFields();
+		}
 		/// <summary>
-		/// Returns null for every fileName, including null, an empty string or a path that exists.
-		/// Callers that draw the result or read its Size must check for null first, or they will
-		/// get a NullReferenceException.
+		/// Returns the cached image of a preloaded path (loading it if still pending), else reads the
+		/// file; null when the file does not exist.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static System.Drawing.Image LoadImage(string fileName) { return null; }
+		public static System.Drawing.Image LoadImage(string fileName) {
+			Image image;
+			if (fileName == null || !cache.TryGetValue(fileName, out image))
+				return fileName == null ? null : ReadImage(fileName);
+			if (image == null) {
+				cache[fileName] = image = ReadImage(fileName);
+				UpdateCacheFields();
+			}
+			return image;
+		}
 		/// <summary>
-		/// Same contract as LoadImage but typed as System.Drawing.Icon. The body returns null for
-		/// every input, so a caller assigning it to something like Form.Icon receives null.
+		/// Same contract as LoadImage but typed as System.Drawing.Icon, read from an .ico file.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static System.Drawing.Icon LoadIcon(string fileName) { return null; }
+		public static System.Drawing.Icon LoadIcon(string fileName) { return File.Exists(fileName) ? new Icon(fileName) : null; }
 		/// <summary>
-		/// Returns a Windows Forms Cursor, which is why System.Windows.Forms is imported, but the
-		/// body returns null for every fileName. A caller that assigns the result to a control's
-		/// Cursor property passes that null straight on.
+		/// Returns a Windows Forms Cursor, which is why System.Windows.Forms is imported, read from a
+		/// cursor file; null when the file does not exist.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static System.Windows.Forms.Cursor LoadCursor(string fileName) { return null; }
+		public static System.Windows.Forms.Cursor LoadCursor(string fileName) { return File.Exists(fileName) ? new Cursor(fileName) : null; }
 		/// <summary>
-		/// The body ignores eii and returns null. Because C# lets any int be cast to an enum,
-		/// values such as eImageIndexEnumMax or (ImageIndex)5000 reach this method without a range
-		/// check and give null too.
+		/// Reads the embedded resource ImageKit.Catalog.NAME.png, NAME being the entry without its
+		/// eImageIndex prefix; an entry without art (or any other value) gets GetFallbackImage.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static System.Drawing.Image GetImage(ImageIndex eii) { return null; }
+		public static System.Drawing.Image GetImage(ImageIndex eii) {
+			string strName = "ImageKit.Catalog." + eii.ToString().Replace("eImageIndex", "") + ".png";
+			using (Stream stream = typeof(ImageLoader).Assembly.GetManifestResourceStream(strName)) {
+				if (stream == null)
+					return GetFallbackImage(eii);
+				using (Image image = Image.FromStream(stream))
+					return new Bitmap(image);
+			}
+		}
 		/// <summary>
-		/// The body is empty: CachedImagePaths keeps its current array and PendingCount its current
-		/// value after the call, so the call can be made any number of times, in any order relative
-		/// to the other methods.
+		/// Releases every cached path, so CachedImagePaths is empty and PendingCount 0 afterwards.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void ClearCache() { }
+		public static void ClearCache() { ReleaseImages(CachedImagePaths); }
 		/// <summary>
-		/// Takes the same index as GetImage and, like it, returns null for every value, so a caller
-		/// that falls back from GetImage to this method still ends with null and needs its own
-		/// handling for that case.
+		/// Takes the same index as GetImage and returns a blank, transparent 16 by 16 placeholder.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static System.Drawing.Image GetFallbackImage(ImageIndex eii) { return null; }
+		public static System.Drawing.Image GetFallbackImage(ImageIndex eii) { return new Bitmap(16, 16); }
 		/// <summary>
 		/// An explicit static constructor means the C# compiler does not mark the type
 		/// beforefieldinit. Initialization therefore runs exactly once per application domain,

@@ -2,7 +2,7 @@
  * Shows an object in a PropertyGrid through a DescriptorWrapper whose property list is filtered by
  * attributes and by names. Setting any of the four filter properties re-reads the wrapped object's
  * descriptors and runs ApplyFilter. A property survives only if it lacks the full set of hidden
- * attributes, has every browsable attribute, and is not named in HiddenProperties. It must also be
+ * attributes, has a browsable attribute of each type given, and is not named in HiddenProperties. It must also be
  * named in BrowsableProperties when that list is non-empty. A selected object is handed to the
  * grid as the wrapper, so the grid sees only the list the wrapper reports.
  */
@@ -31,6 +31,7 @@ namespace PinyinConversion.Controls
         private string[] browsableProperties;
         private string[] hiddenProperties;
         private TypeDescriptors.DescriptorWrapper wrapper;
+        private object[] selectedObjects;
 
         public FilteredPropertyGrid()
         {
@@ -102,6 +103,7 @@ namespace PinyinConversion.Controls
                 if (value is IEnumerable)
                 {
                     object[] objs = ((IEnumerable)value).Cast<object>().ToArray();
+                    selectedObjects = objs;
                     propertyDescriptors.Clear();
                     wrapper = new TypeDescriptors.DescriptorWrapper(objs.Length > 0 ? objs[0] : null);
                     base.SelectedObject = wrapper;
@@ -142,12 +144,14 @@ namespace PinyinConversion.Controls
                             }
                         }
                     }
+                    RefreshPropertyList();
                     return;
                 }
 
                 // Single object: the grid gets the raw object first, then the wrapper once its
                 // descriptors are collected.
                 propertyDescriptors.Clear();
+                selectedObjects = null;
 
                 base.SelectedObject = value;
 
@@ -162,7 +166,7 @@ namespace PinyinConversion.Controls
                 wrapper = new TypeDescriptors.DescriptorWrapper(value);
                 wrapper.SetPropertyList(propertyDescriptors);
 
-                base.SelectedObject = wrapper;
+                ApplyFilter();
             }
         }
 
@@ -170,8 +174,7 @@ namespace PinyinConversion.Controls
         /// <summary>
         /// Rebuilds descriptors from the wrapped object, or from the raw selection when there is no
         /// wrapper. It then swaps in a fresh wrapper and filters it. For a collection this narrows
-        /// the list to the first element. Filters run only from here, so a newly selected single
-        /// object shows its full list until a filter property is set again.
+        /// the list to the first element's properties; ApplyFilter shows them for every element.
         /// </summary>
         private void RefreshPropertyList()
         {
@@ -201,8 +204,9 @@ namespace PinyinConversion.Controls
                 if (HiddenAttributes != null && pd.Attributes.Contains(HiddenAttributes.Cast<System.Attribute>().ToArray()))
                     continue;
                 // With Browsable(true) and Category("Data") both required, a property in
-                // Category("Layout") is dropped.
-                if (BrowsableAttributes != null && !pd.Attributes.Contains(BrowsableAttributes.Cast<System.Attribute>().ToArray()))
+                // Category("Layout") is dropped. Attributes of one type are alternatives, so
+                // Category("Data") with Category("Layout") lets either through.
+                if (BrowsableAttributes != null && !BrowsableAttributes.Cast<System.Attribute>().GroupBy(a => a.GetType()).All(g => g.Any(a => pd.Attributes.Contains(a))))
                     continue;
 
                 if (HiddenProperties != null && Array.IndexOf(HiddenProperties, pd.Name) >= 0)
@@ -214,9 +218,18 @@ namespace PinyinConversion.Controls
                 pdl.Add(pd);
             }
 
-            // Reassigning the wrapper makes the grid re-read the survivors.
+            // Reassigning the wrapper makes the grid re-read the survivors. Several objects get
+            // one wrapper each with the survivors' names; the grid shows what they share.
             wrapper.SetPropertyList(pdl);
-            base.SelectedObject = wrapper;
+            if (selectedObjects == null || selectedObjects.Length < 2)
+                base.SelectedObject = wrapper;
+            else
+                base.SelectedObjects = selectedObjects.Select(o =>
+                {
+                    TypeDescriptors.DescriptorWrapper w = new TypeDescriptors.DescriptorWrapper(o);
+                    w.SetPropertyList(TypeDescriptor.GetProperties(o).Cast<PropertyDescriptor>().Where(pd => pdl.Exists(p => p.Name == pd.Name)).ToList());
+                    return (object)w;
+                }).ToArray();
         }
 
         /// <summary>
@@ -275,8 +288,8 @@ namespace PinyinConversion.Controls
 
         /// <summary>
         /// BrowsableAttributes must already be set. If any CategoryAttribute in it names one of
-        /// categorynames, it is replaced by every attribute whose type matches a match, through the
-        /// setter, so the grid refreshes. Otherwise it is left unchanged.
+        /// categorynames, it is replaced by those matching categories, through the setter, so the
+        /// grid refreshes. Otherwise it is left unchanged.
         /// </summary>
         public AttributeCollection ParseAttributes(string[] categorynames)
         {
@@ -305,7 +318,7 @@ namespace PinyinConversion.Controls
                 {
                     foreach (System.Attribute _b in ilist)
                     {
-                        if (_a.GetType() == _b.GetType())
+                        if (_a.Equals(_b))
                         {
                             aa.Add(_a);
                         }

@@ -27,12 +27,11 @@ namespace PinyinConversion.FileTypes
 		private string progId; 
 
 		/// <summary>
-		/// Every subkey of HKEY_CLASSES_ROOT, including ProgIDs and class keys, not only
-		/// extensions.
+		/// The subkeys of HKEY_CLASSES_ROOT that name an extension (start with a dot).
 		/// </summary>
 		public static string[] GetRegisteredExtensions() 
 		{ 
-			return Registry.ClassesRoot.GetSubKeyNames();
+			return Array.FindAll(Registry.ClassesRoot.GetSubKeyNames(), name => name.StartsWith("."));
 
 		}
 
@@ -46,14 +45,14 @@ namespace PinyinConversion.FileTypes
 		} 
 
 		/// <summary>
-		/// True for every constructed instance; the registry key itself is not checked.
+		/// True while the extension's registry key exists.
 		/// </summary>
 		public bool Exists 
 		{ 
 			get 
 			{ 
 				if (registry != null) 
-					return true; 
+					return registry.Exists; 
 				else 
 					return false; 
 			} 
@@ -225,7 +224,7 @@ namespace PinyinConversion.FileTypes
 			file.PersistentHandler = this.PersistentHandler; 
 		} 
 		/// <summary>
-		/// Resets values through the same setters rather than deleting a key here.
+		/// Resets values through the same setters; the registry removes the key once it is empty.
 		/// </summary>
 		protected void Delete(FileAssociation file) 
 		{ 
@@ -233,6 +232,7 @@ namespace PinyinConversion.FileTypes
 			file.OpenWithList = null; 
 			file.PerceivedType = PerceivedTypes.Undefined; 
 			file.PersistentHandler = System.Guid.Empty; 
+			file.ContentType = null;
 
 		} 
 	}

@@ -1,6 +1,6 @@
 /*
  * Locks a bitmap as 32-bit RGB and feeds every pixel into an octree of the chosen depth. It then
- * returns the averaged leaf colors as the palette.
+ * reduces the octree to 1 << depth leaves and returns their averaged colors as the palette.
  */
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -28,6 +28,7 @@ namespace PinyinConversion.Imaging
 				PixelFormat.Format32bppRgb); 
 			this.ProcessPixels(bitmapData, 3); 
 			bmp.UnlockBits(bitmapData); 
+			octree.Reduce();
 
 			return octree.GetPalette(); 	
 		} 

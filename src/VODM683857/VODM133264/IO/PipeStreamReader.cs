@@ -13,11 +13,12 @@ namespace VODM683857.VODM133264.IO
         {
             get
             {
-                return null;
+                return baseStream;
             }
 
             private set
             {
+                baseStream = value;
             }
         }
 
@@ -25,29 +26,56 @@ namespace VODM683857.VODM133264.IO
         {
             get
             {
-                return true;
+                return isConnected;
             }
 
             private set
             {
+                isConnected = value;
             }
         }
 
-        public PipeStreamReader(PipeStream stream) { }
+        public PipeStreamReader(PipeStream stream)
+        {
+            BaseStream = stream;
+            IsConnected = stream.IsConnected;
+            binFormatter = new BinaryFormatter();
+        }
 
+        /// <summary>
+        /// Reads the 4-byte length in network byte order; 0 when the other end has closed.
+        /// </summary>
         private int NextSize()
         {
-            return 0;
+            byte[] lenBuf = new byte[4];
+            int nRead = 0, n;
+            while (nRead < 4 && (n = BaseStream.Read(lenBuf, nRead, 4 - nRead)) > 0) nRead += n;
+            if (nRead < 4)
+            {
+                IsConnected = false;
+                return 0;
+            }
+            return System.Net.IPAddress.NetworkToHostOrder(System.BitConverter.ToInt32(lenBuf, 0));
         }
 
         private T NextObject(int size)
         {
-            return null;
+            byte[] data = new byte[size];
+            int nRead = 0, n;
+            while (nRead < size && (n = BaseStream.Read(data, nRead, size - nRead)) > 0) nRead += n;
+            using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(data, 0, nRead))
+            {
+                return (T)binFormatter.Deserialize(memoryStream);
+            }
         }
 
+        /// <summary>
+        /// Null once the other end has closed.
+        /// </summary>
         public T ReadObject()
         {
-            return null;
+            int size = NextSize();
+            return size == 0 ? null : NextObject(size);
         }
     }
 }

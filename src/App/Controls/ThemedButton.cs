@@ -1,0 +1,12 @@
+/*
+ * The button base of the themed controls; subclasses such as Painting.BackgroundPainter override
+ * its painting.
+ */
+using System.Windows.Forms;
+
+namespace App.Controls
+{
+	public class ThemedButton : Button
+	{
+	}
+}
