@@ -98,6 +98,7 @@ namespace Tests
 		{
 			Form form;
 			DockLayout dl = Make(out form);
+			form.Show();
 			List<TabStrip> strips = new List<TabStrip>();
 			dl.TabControlCreated += strips.Add;
 			Content a = Add(dl, "A", CDnmDockingState.Left);
@@ -111,6 +112,13 @@ namespace Tests
 			Assert.Same(PaneOf(a), PaneOf(c));
 			Assert.IsType<PaneStrip>(Assert.Single(strips));
 			Assert.Equal(2, strips[0].TabPages.Count);
+			List<string> activated = new List<string>();
+			dl.ContentActivated += (x, e) => activated.Add(x.Title);
+			strips[0].SelectedIndex = 0;
+			dl.ActivateContent(c);
+			Assert.Equal(1, strips[0].SelectedIndex);
+			Assert.Equal(new[] { "A", "C" }, activated);
+			form.Dispose();
 		}
 
 		[Fact]
@@ -189,6 +197,11 @@ namespace Tests
 			Assert.False(a.Visible);
 			Assert.Equal(1, dl.GetDockCount());
 			Assert.Equal(form.RectangleToScreen(form.ClientRectangle), dl.GetScreenBounds(null));
+			List<PairEventArgs> layouts = new List<PairEventArgs>();
+			dl.LayoutChanged += (s, e) => layouts.Add(e);
+			form.Controls.OfType<Splitter>().First(s => s.Dock == DockStyle.Bottom).SplitPosition = 120;
+			Assert.Equal(120, b.DisplaySize.Height);
+			Assert.Equal(120, layouts.Single().NewValue);
 			dl.SplitterSize = 9;
 			Assert.Equal(9, form.Controls.OfType<Splitter>().First(s => s.Dock == DockStyle.Bottom).Height);
 			form.Dispose();

@@ -548,6 +548,9 @@ namespace Tests
 			Assert.Same(b.Nodes[0], t.SelectedNode);
 			b.Nodes[0].Deactivate();
 			Assert.Null(t.SelectedNode);
+			t.Nodes[2].SetFocus();
+			t.Key(Keys.Up);
+			Assert.Equal("B1", t.SelectedNode.Text);
 		}
 
 		// issue 5, job 8

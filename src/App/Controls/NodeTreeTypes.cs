@@ -49,8 +49,6 @@ namespace App.Controls
 
 		public TreeNodeItem Add(TreeNodeItem node) { Insert(list.Count, node); return node; }
 
-		public void AddRange(TreeNodeItem[] nodes) { foreach (TreeNodeItem node in nodes) Add(node); }
-
 		public void Insert(int index, TreeNodeItem node)
 		{
 			if (node == null)
@@ -76,8 +74,6 @@ namespace App.Controls
 			if (v != null)
 				v.RaiseNodeRemoved(node);
 		}
-
-		public void RemoveAt(int index) { Remove(list[index]); }
 
 		public void Clear()
 		{

@@ -35,7 +35,7 @@ namespace App.Docking
 		internal TabStrip Strip;
 		internal DockingPanelBase Zone;
 		internal FloatWindow Window;
-		internal EventHandler ContentClose, Restore, InvertAutoHide;
+		internal EventHandler Restore;
 		internal ContextMenuCallback ShowContextMenu;
 
 		public DockNode(DockLayout layout)

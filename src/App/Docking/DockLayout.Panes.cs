@@ -38,21 +38,6 @@ namespace App.Docking
 		private DockNode autoHidePane;
 		private Point dragOffset;
 
-		internal DockNode ActivePane
-		{
-			get { return activePane; }
-		}
-
-		internal IEnumerable<DockingPanelBase> Zones
-		{
-			get { return zones; }
-		}
-
-		internal AutoHideStrip GetAutoHideStrip(CDnmDockingState edge)
-		{
-			return strips[edge];
-		}
-
 		internal void OnContentAdded(Content c)
 		{
 			RegisterControl(c.Control);
@@ -224,8 +209,12 @@ namespace App.Docking
 				dockDoubleClickedEvent(c, e);
 			if (c.State != Content.ContentState.Floating)
 				ChangeContentState(c, CDnmDockingState.Floating);
-			else if (ChangeContentState(c, c.DockState) == null && c.State == Content.ContentState.Docked && restoredEvent != null)
-				restoredEvent(c, EventArgs.Empty);
+			else
+			{
+				ChangeContentState(c, c.DockState);
+				if (c.State == Content.ContentState.Docked && restoredEvent != null)
+					restoredEvent(c, EventArgs.Empty);
+			}
 		}
 
 		private void OnPaneInvertAutoHide(object sender, EventArgs e)

@@ -1,12 +1,9 @@
 /*
- * Declares the surface of a docking layout manager built around a host ScrollableControl: change
- * and lifecycle events for panes, zones, content and windows, appearance and permission
- * properties, operations that attach, move, show and hide content, and entry points that save or
- * load the arrangement as XML through files, streams, strings and bytes. As written, each member
- * returns a fixed result without consulting any field. Boolean members yield true, reference-typed
- * members yield null, value-typed members yield their default, and setters and event add/remove
- * accessors keep nothing. No member carries state from one call to the next, so the order of calls
- * does not change any result.
+ * A docking layout manager built around a host ScrollableControl: it docks contents at the host's
+ * edges or in its centre, in zones of captioned panes, floats them in their own windows, hides them
+ * in auto-hide strips, lets the user drag a caption to dock it elsewhere, raises change and
+ * lifecycle events, and saves or loads the arrangement as XML through files, streams, strings and
+ * bytes. Its delegates and pane helpers are in DockLayout.Panes.cs.
  */
 #pragma warning disable 1591
 using System;
@@ -27,9 +24,7 @@ namespace App.Docking
 	public partial class DockLayout : IDisposable
 	{
 		/// <summary>
-		/// The add and remove accessors are written out, so the language generates no backing
-		/// delegate for this event. A caller's += or -= runs only these bodies, which hold no
-		/// reference to the handler.
+		/// The add and remove accessors are written out and keep the handler in paneChangedEvent.
 		/// </summary>
 		public event DockLayout.PaneChangedHandler PaneChanged
 		{
@@ -87,9 +82,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// The getter yields default(Color), which equals Color.Empty, so a caller testing IsEmpty
-		/// gets true. A colour passed to the setter is not kept, so reading after writing still
-		/// gives Color.Empty.
+		/// The colour of the active pane's caption text; setting it repaints the captions.
 		/// </summary>
 		public Color ActiveTextColor
 		{
@@ -120,7 +113,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Reads true after any assignment, including false, because the setter body is empty.
+		/// Lets the user dock contents by dragging a caption (with AllowEndUserDocking).
 		/// </summary>
 		public bool AllowDocking
 		{
@@ -136,7 +129,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Returns true unconditionally; it takes no argument and reads no field.
+		/// True while a caption menu is open, so the auto-hide timer keeps the slid-out pane.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
@@ -145,7 +138,7 @@ namespace App.Docking
 			return autoHideLocked;
 		}
 		/// <summary>
-		/// Like AllowDocking, this reads true whatever was last assigned.
+		/// Shows or hides the caption of every pane.
 		/// </summary>
 		public bool ShowCaption
 		{
@@ -162,7 +155,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Returns true without reading rightToLeftLayout or any other state.
+		/// True when the host lays out right to left; left and right docking then swap.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
@@ -191,7 +184,7 @@ namespace App.Docking
 			return allowFloating;
 		}
 		/// <summary>
-		/// Assigning false here has no effect on later reads, which still give true.
+		/// Whether the pin button may send a docked content to its auto-hide strip.
 		/// </summary>
 		public bool AutoHideAllowed
 		{
@@ -208,7 +201,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Returns true unconditionally; it takes no input.
+		/// Splitters of the zones can be dragged while AllowResize is true.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
@@ -236,8 +229,8 @@ namespace App.Docking
 			return paneLocked;
 		}
 		/// <summary>
-		/// Reads true regardless of assignment; the public AllowNestedDocking field further down is
-		/// a separate member and is not read here.
+		/// When true, CreateZone makes another zone at an edge that has one; the public AllowNestedDocking
+		/// field further down instead makes a docked content join the first pane at its edge as a tab.
 		/// </summary>
 		public bool AllowNestedZones
 		{
@@ -259,8 +252,7 @@ namespace App.Docking
 			return autoHideActive;
 		}
 		/// <summary>
-		/// The getter yields true and the setter discards its value, so the close button flag
-		/// cannot be turned off through this property.
+		/// Shows or hides the close button of every pane caption.
 		/// </summary>
 		public bool ShowCloseButton
 		{
@@ -297,7 +289,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Yields Color.Empty; the value given to the setter is discarded.
+		/// The back colour of the tab pages of panes with several contents.
 		/// </summary>
 		public Color TabBackColor
 		{
@@ -314,8 +306,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Yields null, and Graphics.DrawString throws ArgumentNullException for a null font, so a
-		/// caller must check before drawing with this value.
+		/// The caption font; null keeps each caption's default font.
 		/// </summary>
 		public Font HeaderFont
 		{
@@ -332,8 +323,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Read-only, with no setter. It yields null even after construction, because neither
-		/// constructor body keeps its container argument.
+		/// Read-only: the host the constructor was given.
 		/// </summary>
 		public ScrollableControl HostContainer
 		{
@@ -344,7 +334,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Yields null, so dereferencing the result without a check throws NullReferenceException.
+		/// The caption colours; a new object takes over the Changed subscription.
 		/// </summary>
 		public Appearance2 AppearanceSettings
 		{
@@ -364,8 +354,7 @@ namespace App.Docking
 		}
 		/// <summary>
 		/// ContentAdded, ContentRemoved, ContentActivated and ContentClosed share the
-		/// ContentHandler delegate type. Their accessors keep nothing, like the change events
-		/// above.
+		/// ContentHandler delegate type.
 		/// </summary>
 		public event DockLayout.ContentHandler ContentAdded
 		{
@@ -407,8 +396,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Uses its own ContentHidingHandler type rather than ContentHandler. Its accessors are
-		/// empty like the others.
+		/// Raised before a content hides; a handler that sets Cancel keeps it shown.
 		/// </summary>
 		public event DockLayout.ContentHidingHandler ContentHiding
 		{
@@ -437,8 +425,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Its accessors keep no handler, so subscribing here does not make RaiseContextMenu call
-		/// anything. That method returns true on its own.
+		/// RaiseContextMenu calls these handlers before a caption menu opens; Cancel keeps it closed.
 		/// </summary>
 		public event DockLayout.ContextMenuHandler ContextMenuOpening
 		{
@@ -468,7 +455,7 @@ namespace App.Docking
 		}
 		/// <summary>
 		/// Uses the standard CancelEventHandler, whose CancelEventArgs carries a Cancel flag that a
-		/// subscriber sets to true. The accessors here store no subscriber.
+		/// subscriber sets to true. OnFloatWindowClosing raises it before a float window closes.
 		/// </summary>
 		public event System.ComponentModel.CancelEventHandler Closing
 		{
@@ -497,7 +484,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// A plain EventHandler, taking sender and EventArgs. Its add and remove keep nothing.
+		/// Raised with the content when a double-click docks a floating content back.
 		/// </summary>
 		public event EventHandler Restored
 		{
@@ -513,8 +500,8 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// LoadConfig and SaveConfig pair with the XML load and save entry points by name only. No
-		/// shown method refers to them, and their accessors are empty.
+		/// SaveConfig lets a handler write its own elements into a saved layout; LoadConfig hands it
+		/// the reader at them when the layout loads.
 		/// </summary>
 		public event DockLayout.LoadCustomConfigHandler LoadConfig
 		{
@@ -557,7 +544,7 @@ namespace App.Docking
 		}
 		/// <summary>
 		/// WindowOpened and WindowClosed use WindowHandler, while the detail variants below use
-		/// WindowDetailHandler. None of the four stores a subscriber.
+		/// WindowDetailHandler for each content entering or leaving a float window.
 		/// </summary>
 		public event DockLayout.WindowHandler WindowOpened
 		{
@@ -612,8 +599,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Yields null even when the three-argument constructor received a factory, because that
-		/// constructor keeps nothing.
+		/// Makes the contents that Contents.Add creates; null makes plain Content objects.
 		/// </summary>
 		public ContentFactory ContentFactory
 		{
@@ -629,8 +615,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Settable, but the getter yields null whatever was assigned, so iterating the result
-		/// without a null check throws.
+		/// The contents of the layout, docked or not.
 		/// </summary>
 		public App.Theming.ContentCollection Contents
 		{
@@ -659,7 +644,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Yields null; the Icon given to the setter is not kept.
+		/// The icon of the float windows.
 		/// </summary>
 		public Icon DockIcon
 		{
@@ -691,7 +676,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// ActiveControl and FocusedControl both yield null, and their setters keep nothing.
+		/// The control of the last activated content and the last focused content control.
 		/// </summary>
 		public Control ActiveControl
 		{
@@ -707,7 +692,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Yields Size.Empty, which is width 0 and height 0.
+		/// The size of a new content: its width docked left or right, its height top or bottom.
 		/// </summary>
 		public Size DefaultSize
 		{
@@ -778,8 +763,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Yields 0 whatever value is assigned, including negative ones, because the setter does
-		/// not check or store its value.
+		/// The thickness of the zone splitters.
 		/// </summary>
 		public int SplitterSize
 		{
@@ -817,8 +801,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Returns 0. The matching SetTabStripHeight below discards its argument, so a set followed
-		/// by a get still gives 0.
+		/// The height of the tab headers of panes; 0 keeps the strip's default.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
@@ -847,7 +830,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Reads true before any load method has been called and after false is assigned.
+		/// Becomes true once a layout has been loaded.
 		/// </summary>
 		public bool IsLoaded
 		{
@@ -878,7 +861,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Yields the default VisualStyle value; the setter discards its value.
+		/// The visual style; setting it applies its colours.
 		/// </summary>
 		public App.Skins.VisualStyle Theme
 		{
@@ -894,8 +877,7 @@ namespace App.Docking
 			}
 		}
 		/// <summary>
-		/// Returns null for every name, including null or an empty string, so a null result does
-		/// not prove the name is absent.
+		/// Returns the content with that unique name, or null.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockContainer FindContent(string strUniqueName)
@@ -906,8 +888,8 @@ namespace App.Docking
 			return null;
 		}
 		/// <summary>
-		/// SetContentWidth and SetContentHeight accept any name and size, including negative sizes
-		/// and unknown names, without throwing, and change nothing.
+		/// SetContentWidth and SetContentHeight set the docked size of the named content; an unknown
+		/// name changes nothing.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetContentWidth(string strUniqueName, int nWidth)
@@ -928,8 +910,7 @@ namespace App.Docking
 			UpdateLayout();
 		}
 		/// <summary>
-		/// Takes the host control and visual style. The body is empty, so neither argument reaches
-		/// HostContainer or Theme.
+		/// Takes the host control and visual style and attaches without a ContentFactory.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockLayout(ScrollableControl container, App.Skins.VisualStyle vs)
@@ -937,8 +918,7 @@ namespace App.Docking
 		{
 		}
 		/// <summary>
-		/// Its signature matches EventHandler, so it can be attached to Control.Resize. Its body
-		/// does nothing.
+		/// Hides a slid-out auto-hide pane and lays the zones out for the new size.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnContainerResize(object sender, EventArgs e)
@@ -953,8 +933,7 @@ namespace App.Docking
 			UpdateLayout();
 		}
 		/// <summary>
-		/// Adds a ContentFactory argument to the two-argument form. It calls neither that
-		/// constructor nor InitializeComponents.
+		/// Keeps the host, style and factory and creates the contents, strips and timer.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockLayout(ScrollableControl container, App.Skins.VisualStyle vs, ContentFactory factory)
@@ -993,7 +972,7 @@ namespace App.Docking
 			ApplyStyle(visualStyle);
 		}
 		/// <summary>
-		/// Returns null for any content and window, including null arguments.
+		/// Moves a content into float window wc, or into a new float window when wc is null.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockWindow AttachContent(Content c, DockWindow wc)
@@ -1024,7 +1003,7 @@ namespace App.Docking
 			return wc;
 		}
 		/// <summary>
-		/// Returns null for any index, including negative or out-of-range ones, without throwing.
+		/// Puts a content in a new pane of zone z; the index is clamped to the zone's panes.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockNode InsertContentAt(Content c, DockingPanelBase z, int index)
@@ -1041,7 +1020,7 @@ namespace App.Docking
 			return p;
 		}
 		/// <summary>
-		/// Returns null. SetContentState further down takes the same arguments but returns nothing.
+		/// Returns the float window when newState is Floating, else null. SetContentState forwards here.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DockWindow ChangeContentState(Content c, CDnmDockingState newState)
@@ -1075,8 +1054,8 @@ namespace App.Docking
 				autoHidePane.BringToFront();
 		}
 		/// <summary>
-		/// Returns true for every host, state and content, so callers that gate a dock on it always
-		/// proceed.
+		/// An end-user drag (cc not null) needs AllowDocking and AllowEndUserDocking, and for a filling
+		/// content AllowDocumentDrag; floating needs AllowFloating.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool CanDockContent(Host cc, CDnmDockingState state, Content current)
@@ -1086,7 +1065,7 @@ namespace App.Docking
 			return cc == null || (allowDocking && AllowEndUserDocking && (current.DockState != CDnmDockingState.Fill || allowDocumentDrag));
 		}
 		/// <summary>
-		/// FindPaneOf and FindPaneByState both return null for any input.
+		/// FindPaneOf returns the pane holding a content; FindPaneByState the first pane at an edge.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal Pane FindPaneOf(Content content)
@@ -1142,8 +1121,8 @@ namespace App.Docking
 			UpdateCaptions();
 		}
 		/// <summary>
-		/// Virtual, so a subclass can override pane creation. The five-argument overload below is a
-		/// separate virtual member, so overriding one does not change the other.
+		/// Virtual, so a subclass can override pane creation; the one-argument overload passes the
+		/// layout's own close, restore, auto-hide and menu handlers to the five-argument one.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual DockNode CreatePane(Content c)
@@ -1167,8 +1146,7 @@ namespace App.Docking
 			return p;
 		}
 		/// <summary>
-		/// Public overload taking only a state. The protected overload with a destination is a
-		/// separate virtual member, and neither calls the other here.
+		/// Public overload taking only a state; it makes the zone in the host.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual DockingPanelBase CreateZone(CDnmDockingState zoneState)
@@ -1201,8 +1179,7 @@ namespace App.Docking
 			return zone;
 		}
 		/// <summary>
-		/// Public entry of the dispose pair. The body does not call Dispose(bool) and does not set
-		/// the disposed field, so calling it twice is harmless.
+		/// Public entry of the dispose pair; it forwards to Dispose(true).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose()
@@ -1241,8 +1218,8 @@ namespace App.Docking
 			return null;
 		}
 		/// <summary>
-		/// Hide() and Hide(bool) are independent virtual methods; the parameterless one does not
-		/// forward to the other.
+		/// Hide() and Hide(bool) hide the selected content of the active pane; closeOnHide also
+		/// closes it.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Hide()
@@ -1260,8 +1237,8 @@ namespace App.Docking
 			HideContent(c);
 		}
 		/// <summary>
-		/// Show(Content) does not forward to the four-argument overload, so overriding one leaves
-		/// the other as written.
+		/// Show(Content) forwards to the four-argument overload, which docks a hidden content again
+		/// and with record activates it.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Show(Content c)
@@ -1282,7 +1259,7 @@ namespace App.Docking
 				ActivateContent(c);
 		}
 		/// <summary>
-		/// Returns Rectangle.Empty, with origin and size all 0, for any control including null.
+		/// Returns the screen rectangle of a control's client area; null means the host.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Rectangle GetScreenBounds(Control source)
@@ -1304,8 +1281,7 @@ namespace App.Docking
 		}
 		/// <summary>
 		/// LoadFrameLayout, LoadLayoutFromBytes, LoadLayout, LoadLayoutFromStream and
-		/// LoadLayoutFromXml accept their input without reading it. A null or missing file
-		/// therefore raises no exception here.
+		/// LoadLayoutFromXml read a layout the matching Save method wrote; a null or missing file throws.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadFrameLayout(string strFrameString)
@@ -1339,7 +1315,7 @@ namespace App.Docking
 			isLoaded = true;
 		}
 		/// <summary>
-		/// CreatePaneStrip and CreateTabStrip return null for any style.
+		/// CreatePaneStrip and CreateTabStrip raise TabControlCreated with the strip they make.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private App.Controls.PaneStrip CreatePaneStrip(App.Skins.VisualStyle style)
@@ -1387,7 +1363,7 @@ namespace App.Docking
 				contentClosedEvent(content, EventArgs.Empty);
 		}
 		/// <summary>
-		/// Returns true for any content, including null.
+		/// True for a content of this layout.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal bool CanCloseContent(Content content)
@@ -1425,7 +1401,7 @@ namespace App.Docking
 		internal void OnTabSelected(int index, object source)
 		{
 			DockNode pane = (DockNode)source;
-			if (index >= 0 && index < pane.Contents.Count)
+			if (index >= 0 && index < pane.Contents.Count && pane.Contents[index] != pane.Selected)
 				ActivateContent(pane.Contents[index]);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1442,7 +1418,7 @@ namespace App.Docking
 				contentRemovedEvent(content, EventArgs.Empty);
 		}
 		/// <summary>
-		/// Returns true without using host or menu.
+		/// Raises ContextMenuOpening; returns false when a handler cancels.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool RaiseContextMenu(Host host, ContextMenuStrip menu)
@@ -1459,8 +1435,7 @@ namespace App.Docking
 				UpdateCaption(pane);
 		}
 		/// <summary>
-		/// Leaves e.Cancel as the caller set it, so a closing float window is not held open by this
-		/// method.
+		/// Raises Closing, whose handlers may set e.Cancel to hold the window open.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnFloatWindowClosing(FloatWindow window, System.ComponentModel.CancelEventArgs e)
@@ -1667,7 +1642,7 @@ namespace App.Docking
 				ShowAutoHide(autoHidePane.Selected);
 		}
 		/// <summary>
-		/// Returns 0.
+		/// Returns the number of docked contents.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int GetDockCount()
@@ -1820,8 +1795,7 @@ namespace App.Docking
 			z.ResumeLayout();
 		}
 		/// <summary>
-		/// Returns null. Passing the result straight to LoadLayoutFromBytes does not throw, because
-		/// that method reads nothing.
+		/// The layout as the bytes of its XML; LoadLayoutFromBytes reads them back.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte[] SaveLayoutToBytes()
@@ -1831,8 +1805,7 @@ namespace App.Docking
 			return ms.ToArray();
 		}
 		/// <summary>
-		/// Returns null rather than an empty string, so a caller concatenating or measuring the
-		/// result must check for null.
+		/// The layout bytes as a Base64 string; LoadFrameLayout reads it back.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string SaveLayoutToString()
@@ -1845,8 +1818,7 @@ namespace App.Docking
 			SaveLayout(filename, System.Text.Encoding.UTF8);
 		}
 		/// <summary>
-		/// Takes an explicit Encoding, while the one-argument SaveLayout does not forward to it.
-		/// Neither writes a file.
+		/// Takes an explicit Encoding; the one-argument SaveLayout forwards with UTF-8.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SaveLayout(string filename, System.Text.Encoding encoding)
@@ -1870,8 +1842,7 @@ namespace App.Docking
 			WriteLayoutXml(xmlOut);
 		}
 		/// <summary>
-		/// Has the same arguments as ChangeContentState but returns nothing, and it does not call
-		/// that method.
+		/// Has the same arguments as ChangeContentState, forwards to it and returns nothing.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetContentState(Content c, CDnmDockingState newState)
@@ -1890,8 +1861,7 @@ namespace App.Docking
 			UpdateLayout();
 		}
 		/// <summary>
-		/// CanHideContent and CanShowContent are virtual and return true for any content, so a
-		/// subclass can override them to refuse.
+		/// CanHideContent and CanShowContent are virtual, so a subclass can override them to refuse.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool CanHideContent(Content c)
@@ -1916,8 +1886,8 @@ namespace App.Docking
 			leftPane = rightPane = topPane = bottomPane = null;
 		}
 		/// <summary>
-		/// C# requires both out parameters to be assigned before returning, so both receive their
-		/// type's default whatever state is passed.
+		/// Left and right swap under a right-to-left layout; a left or right zone stacks its panes
+		/// vertically, the others horizontally.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void SplitStateToDock(CDnmDockingState state, out DockStyle dockStyle, out App.Theming.DockAlignment alignment)
@@ -2028,8 +1998,8 @@ namespace App.Docking
 		private int tabStripHeight;
 		private Font tabFont;
 		/// <summary>
-		/// PaneChanged, ZoneChanged, ContentChanged and LayoutChanged each have a delegate field
-		/// here. Those events' accessors do not assign these fields.
+		/// PaneChanged, ZoneChanged, ContentChanged and LayoutChanged keep their handlers in these
+		/// delegate fields.
 		/// </summary>
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private DockLayout.PaneChangedHandler paneChangedEvent;
