@@ -68,6 +68,9 @@ namespace Tests
 				ButtonManager.FlashButton(201);
 				Assert.True(Pump(() => circle.BackColor == SystemColors.Highlight));
 				Assert.True(Pump(() => circle.BackColor != SystemColors.Highlight));
+				ButtonManager.FlashButton(203);
+				Assert.Equal(SystemColors.Highlight, tool.BackColor);
+				Assert.True(Pump(() => tool.BackColor != SystemColors.Highlight));
 				ButtonManager.ShowButton(150);
 			}
 		}
@@ -121,9 +124,10 @@ namespace Tests
 				control.imageListLoading.Images.Clear();
 				control.imageListLoading.Images.Add(Solid(Color.Red, 32));
 				control.imageListLoading.Images.Add(Solid(Color.Blue, 32));
-				Func<Color> centre = () => { Bitmap bmp = new Bitmap(40, 40); control.DrawToBitmap(bmp, new Rectangle(0, 0, 40, 40)); return bmp.GetPixel(20, 20); };
-				Assert.True(Pump(() => centre().R > 200));
-				Assert.True(Pump(() => centre().B > 200));
+				// The frame shows on the control's child label (Mono's DrawToBitmap leaves children out).
+				Func<int> centre = () => { Bitmap bmp = new Bitmap(40, 40); control.Controls[0].DrawToBitmap(bmp, new Rectangle(0, 0, 40, 40)); return bmp.GetPixel(20, 20).ToArgb(); };
+				Assert.True(Pump(() => centre() == Color.Red.ToArgb()));
+				Assert.True(Pump(() => centre() == Color.Blue.ToArgb()));
 			}
 		}
 

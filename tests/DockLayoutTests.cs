@@ -42,14 +42,9 @@ namespace Tests
 			return (DockNode)p;
 		}
 
-		private static object Call(object target, string method, params object[] args)
-		{
-			return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-		}
-
 		private static void Raise(Control c, string method, EventArgs e)
 		{
-			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+			c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
 		}
 
 		[Fact]
@@ -248,6 +243,8 @@ namespace Tests
 			dl.SetContentWidth("A", 123);
 			PaneOf(e).Caption.PinButton.PerformClick();
 			Point floatAt = PaneOf(d).Window.Location = new Point(40, 50);
+			PaneOf(d).Window.Size = new Size(260, 170);
+			Raise(PaneOf(d).Window, "OnResizeEnd", EventArgs.Empty);
 			string saved = null;
 			dl.SaveConfig += w => w.WriteElementString("Mine", "42");
 			dl.LoadConfig += r => saved = r.ReadInnerXml();
@@ -263,7 +260,7 @@ namespace Tests
 			Assert.Equal(123, PaneOf(a).Parent.Width);
 			Assert.Same(PaneOf(b), PaneOf(c));
 			Assert.Equal(Content.ContentState.Floating, d.State);
-			Assert.Equal(floatAt, PaneOf(d).Window.Location);
+			Assert.Equal(new Rectangle(floatAt, new Size(260, 170)), PaneOf(d).Window.Bounds);
 			Assert.Equal(Content.ContentState.AutoHide, e.State);
 			string file = Path.GetTempFileName();
 			dl.SaveLayout(file);
@@ -378,6 +375,18 @@ namespace Tests
 			form.Dispose();
 		}
 
+		private static IconSet Drag(Host cap, Point screenTo)
+		{
+			Point p = cap.PointToClient(screenTo);
+			Raise(cap, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+			Raise(cap, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0));
+			Raise(cap, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0));
+			IconSet icons = cap.FindForm().Controls.OfType<IconSet>().SingleOrDefault();
+			bool shown = icons != null && icons.Visible;
+			Raise(cap, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+			return shown ? icons : null;
+		}
+
 		[Fact]
 		public void DraggingACaptionDocksWhereItIsDropped()
 		{
@@ -386,23 +395,21 @@ namespace Tests
 			form.Show();
 			Content a = Add(dl, "A", CDnmDockingState.Left);
 			Rectangle r = dl.GetScreenBounds(form);
-			Call(dl, "BeginDrag", PaneOf(a).Caption, new Point(5, 5));
-			Call(dl, "EndDrag", new Point(r.Right - 3, r.Top + r.Height / 2));
+			Point right = new Point(r.Right - 3, r.Top + r.Height / 2);
+			Assert.Null(Drag(PaneOf(a).Caption, right));
 			Assert.Equal(CDnmDockingState.Left, a.DockState);
 			dl.AllowEndUserDocking = true;
-			Call(dl, "BeginDrag", PaneOf(a).Caption, new Point(5, 5));
-			Call(dl, "EndDrag", new Point(r.Right - 3, r.Top + r.Height / 2));
+			Rectangle shown = Drag(PaneOf(a).Caption, right).Bounds;
+			Assert.Equal(new Rectangle(form.ClientSize.Width - 200, 0, 200, form.ClientSize.Height), shown);
 			Assert.Equal(CDnmDockingState.Right, a.DockState);
-			Call(dl, "BeginDrag", PaneOf(a).Caption, new Point(5, 5));
-			Call(dl, "EndDrag", new Point(r.Left + r.Width / 2, r.Top + r.Height / 2));
+			Assert.Empty(form.Controls.OfType<IconSet>());
+			Drag(PaneOf(a).Caption, new Point(r.Left + r.Width / 2, r.Top + r.Height / 2));
 			Assert.Equal(CDnmDockingState.Fill, a.DockState);
 			dl.AllowDocumentDrag = false;
-			Call(dl, "BeginDrag", PaneOf(a).Caption, new Point(5, 5));
-			Call(dl, "EndDrag", new Point(r.Right + 50, r.Top));
+			Drag(PaneOf(a).Caption, new Point(r.Right + 50, r.Top));
 			Assert.Equal(Content.ContentState.Docked, a.State);
 			dl.AllowDocumentDrag = true;
-			Call(dl, "BeginDrag", PaneOf(a).Caption, new Point(5, 5));
-			Call(dl, "EndDrag", new Point(r.Right + 50, r.Top));
+			Assert.Null(Drag(PaneOf(a).Caption, new Point(r.Right + 50, r.Top)));
 			Assert.Equal(Content.ContentState.Floating, a.State);
 			Assert.Equal(new Point(r.Right + 45, r.Top - 5), PaneOf(a).Window.Location);
 			form.Dispose();

@@ -85,6 +85,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CloseInTheOptionsMenuEndsTheViewerAndReportsTheSession()
+		{
+			DocumentViewerControl ctl = Host(true);
+			App.Skins.ValueEventArgs closed = null;
+			ctl.Closed += (s, e) => closed = e;
+			ctl.OpenDocument(null, new App.Skins.DocumentProfile(), WordsTests.Temp("close.txt", "x"), "", 0);
+			Assert.True(Pump(() => (bool)Get(ctl, "showElapsed")));
+			Process viewer = ctl.ViewerProcess;
+			((ToolStripMenuItem)Get(ctl, "closeMenuItem")).PerformClick();
+			Assert.True(viewer.HasExited);
+			Assert.Equal(ctl.DisplayName, closed.nRet);
+		}
+
+		[Fact]
 		public void AFailedOpenIsShownAndStartsNoSession()
 		{
 			DocumentViewerControl ctl = Host(true);

@@ -160,11 +160,13 @@ namespace Tests
 			Assert.Equal("Renamed", list.Items[1]);
 			Assert.Equal(1, editor.SelectedIndex);
 			editor.SelectedTitle = "New";
+			editor.Controls.OfType<ComboBox>().Single().SelectedIndex = 0;
 			((Button)editor.Controls.Cast<Control>().First(c => c.Text == "Add")).PerformClick();
 			Assert.Equal(3, editor.Catalog.Items.Count);
 			Assert.Equal("New", editor.Catalog.Items[2].Caption);
+			Assert.Equal("New", list.Items[2]);
 			Assert.Equal(2, editor.SelectedIndex);
-			Assert.True(editor.Catalog.Items[2].Fill);
+			Assert.False(editor.Catalog.Items[2].Fill);
 		}
 
 		[Fact]

@@ -37,6 +37,11 @@ namespace Tests
 			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
+		[System.Runtime.InteropServices.DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
+		[System.Runtime.InteropServices.DllImport("libX11.so.6")] private static extern int XWarpPointer(IntPtr d, IntPtr src, IntPtr dest, int sx, int sy, uint sw, uint sh, int dx, int dy);
+		[System.Runtime.InteropServices.DllImport("libX11.so.6")] private static extern int XSendEvent(IntPtr d, IntPtr w, bool propagate, IntPtr mask, long[] ev);
+		[System.Runtime.InteropServices.DllImport("libX11.so.6")] private static extern int XFlush(IntPtr d);
+
 		private ListView List => Field<ListView>(m_browser, "itemStore");
 		private ToolStripItem Menu(string text) => List.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == text);
 		private string[] Names => List.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
@@ -94,18 +99,74 @@ namespace Tests
 		[Fact]
 		public void SizesFollowZoomThumbnailsAndRowHeight()
 		{
+			using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(8, 8))
+			{
+				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+					g.Clear(System.Drawing.Color.Red);
+				bmp.Save(Path.Combine(m_dir, "pic.png"));
+			}
+			File.WriteAllText(Path.Combine(m_dir, "bad.png"), "no image");
+			m_browser.NavigateTo(m_dir);
 			m_browser.ZoomLevel = 2;
 			Assert.Equal(32, List.LargeImageList.ImageSize.Width);
+			Assert.Empty(List.LargeImageList.Images);
 			m_browser.ThumbnailWidth = 100;
 			m_browser.ShowThumbnails = true;
 			Assert.Equal(100, List.LargeImageList.ImageSize.Width);
+			// Only the image file gets a thumbnail, drawn from the file at the thumbnail size.
+			ListViewItem pic = List.Items.Cast<ListViewItem>().Single(i => i.ImageKey != "");
+			Assert.Equal("pic.png", pic.Text);
+			Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((System.Drawing.Bitmap)List.LargeImageList.Images[pic.ImageKey]).GetPixel(50, 50).ToArgb());
+			File.Delete(Path.Combine(m_dir, "beta.txt"));
+			Menu("Refresh").PerformClick();
+			Assert.Equal(1, List.LargeImageList.Images.Count);
 			m_browser.ShowThumbnails = false;
+			Assert.Empty(List.LargeImageList.Images);
+			Assert.Equal("", List.Items[0].ImageKey);
 			m_browser.ZoomLevel = 0;
 			Assert.Equal(1, List.LargeImageList.ImageSize.Width);
 			m_browser.RowHeight = 40;
 			Assert.Equal(40, List.SmallImageList.ImageSize.Height);
 			m_browser.ItemPadding = 10;
 			Assert.Equal(11, List.TileSize.Height);
+		}
+
+		[Fact]
+		public void EnableDragDragsTheItemsFile()
+		{
+			m_browser.NavigateTo(m_dir);
+			m_browser.EnableDrag = true;
+			string dropped = null;
+			List.AllowDrop = true;
+			List.DragEnter += (s, e) => e.Effect = DragDropEffects.Copy;
+			List.DragOver += (s, e) => e.Effect = DragDropEffects.Copy;
+			List.DragDrop += (s, e) => dropped = ((string[])e.Data.GetData(DataFormats.FileDrop))[0];
+			// Another X connection moves the pointer over the list and lets the button go there.
+			IntPtr win = List.Handle;
+			new System.Threading.Thread(() =>
+			{
+				IntPtr d = XOpenDisplay(IntPtr.Zero);
+				foreach (int i in new[] { 100, 105, 110 })
+				{
+					System.Threading.Thread.Sleep(300);
+					XWarpPointer(d, IntPtr.Zero, win, 0, 0, 0, 0, i, i);
+					XFlush(d);
+				}
+				// An XButtonEvent: ButtonRelease, sent, display, window, ..., x and y, state Button1Mask and button 1.
+				long[] ev = new long[24];
+				ev[0] = 5; ev[2] = 1; ev[3] = d.ToInt64(); ev[4] = win.ToInt64(); ev[8] = 110L << 32 | 110; ev[10] = 1L << 32 | 256; ev[11] = 1;
+				System.Threading.Thread.Sleep(300);
+				XSendEvent(d, win, true, (IntPtr)8, ev);
+				XFlush(d);
+			}) { IsBackground = true }.Start();
+			typeof(ListView).GetMethod("OnItemDrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(List, new object[] { new ItemDragEventArgs(MouseButtons.Left, List.Items[1]) });
+			// The drop comes back through the X server after the drag ends.
+			for (int i = 0; i < 50 && dropped == null; i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Assert.Equal(((FileItem)List.Items[1].Tag).Path, dropped);
 		}
 
 		[Fact]

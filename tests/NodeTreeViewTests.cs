@@ -137,6 +137,12 @@ namespace Tests
 			Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(0, 50).ToArgb());
 			t.FullWidthSelection = false;
 			Assert.NotEqual(Color.Lime.ToArgb(), t.Render().GetPixel(t.Width - 30, row.Y + row.Height / 2).ToArgb());
+			t.CreateControl();
+			t.Render();
+			int repaints = 0;
+			t.Invalidated += delegate { repaints++; };
+			t.SelectedBackColor = Color.Green;
+			Assert.True(repaints > 0);
 		}
 
 		// issue 4, job 3
@@ -267,6 +273,21 @@ namespace Tests
 			t.Selectable = false;
 			t.SelectedNode = t.Nodes[0];
 			Assert.Same(t.Nodes[1], t.SelectedNode);
+		}
+
+		[Fact]
+		public void ControlClickTogglesNodesInTheSelection()
+		{
+			Tree t = Sample();
+			t.Nodes[0].Expand();
+			t.SelectedNode = t.Nodes[0];
+			t.SelectNode(t.Nodes[2], TreeViewAction.ByMouse, Keys.Control);
+			Assert.Equal(new[] { "A", "C" }, t.SelectedNodes.Select(n => n.Text));
+			t.SameLevelSelectionOnly = true;
+			t.SelectNode(t.Nodes[0].Nodes[0], TreeViewAction.ByMouse, Keys.Control);
+			t.SelectNode(t.Nodes[0], TreeViewAction.ByMouse, Keys.Control);
+			Assert.Equal(new[] { "C" }, t.SelectedNodes.Select(n => n.Text));
+			Assert.Same(t.Nodes[2], t.SelectedNode);
 		}
 
 		// issue 4, job 6
@@ -521,10 +542,12 @@ namespace Tests
 			t.NodeCountChanged += delegate { counts++; };
 			b.BeginUpdate();
 			b.NodeImageIndex = 3;
-			b.Nodes.Add("B3").Remove();
+			TreeNodeItem b3 = b.Nodes.Add("B3");
 			Assert.Equal(0, counts);
 			b.EndUpdate();
+			Assert.Equal(1, counts);
 			Assert.Equal(0, images);
+			b3.Remove();
 			b.Nodes.Add("B0").SortOrder = 1;
 			b.Nodes[0].SortOrder = 1;
 			b.Sort();

@@ -15,6 +15,8 @@ namespace Tests
 			public int Id { get; set; }
 			public string Name { get; set; }
 			public DateTime Born { get; set; }
+			public QueryState WhereFlags(bool[] flags, int[] values = null) { return Where(flags, values); }
+			public QueryState SelectOn(System.Data.SQLite.SQLiteConnection conn) { return Select(conn, null, null, 1); }
 		}
 
 		readonly string file = Path.Combine(Path.GetTempPath(), "h8-records-" + Guid.NewGuid().ToString("N") + ".db");
@@ -97,6 +99,21 @@ namespace Tests
 			Assert.Equal(2, table.Where("Id < 3").Count);
 			table.Clear();
 			Assert.False(table.First().Success);
+		}
+
+		[Fact]
+		public void DerivedTablesSelectByFlagsAndOnTheirConnection()
+		{
+			Assert.Equal(1, table.WhereFlags(new[] { true, false, false }, new[] { 2 }).Count);
+			Assert.Equal("Bob", table.GetFieldValue(1));
+			Assert.Equal(3, table.WhereFlags(new[] { false, true, false }).Count);
+			using (System.Data.SQLite.SQLiteConnection conn = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
+			{
+				Person other = new Person { TableName = "people", Fields = table.Fields };
+				Assert.Equal(3, other.SelectOn(conn).Count);
+				Assert.Same(conn, other.Connection);
+				Assert.Equal(new[] { "Ann" }, other.GetRecordValues(0));
+			}
 		}
 
 		string Name(QueryState state)

@@ -85,16 +85,17 @@ namespace Tests
 		[Fact]
 		public void BitHelpersShareOneNumbering()
 		{
-			for (int bit = 0; bit < 32; bit++)
+			for (int bit = 1; bit <= 32; bit++)
 			{
 				Assert.True(BitUtils.TestBit(BitUtils.SetBitValue(0, bit, true), bit));
 				Assert.False(BitUtils.TestBit(BitUtils.SetBitValue(-1, bit, false), bit));
 			}
-			Assert.Equal(7, BitUtils.SetBitValue(5, 1, true));
-			Assert.True(BitUtils.SetBit(0, 3, true));
-			Assert.False(BitUtils.SetBit(8, 3, true));
-			Assert.True(BitUtils.SetBit(8, 3, false));
-			Assert.False(BitUtils.SetBit(0, 3, false));
+			Assert.True(BitUtils.TestBit(1, 1));
+			Assert.Equal(7, BitUtils.SetBitValue(5, 2, true));
+			Assert.True(BitUtils.SetBit(0, 4, true));
+			Assert.False(BitUtils.SetBit(8, 4, true));
+			Assert.True(BitUtils.SetBit(8, 4, false));
+			Assert.False(BitUtils.SetBit(0, 4, false));
 		}
 
 		[Fact]
@@ -158,9 +159,10 @@ namespace Tests
 			SummaryLog.Pending.Clear();
 			Assert.True(Answer(DialogResult.Retry, () => ErrorReporter.ShowRetry("Sync", "Server down", 0)));
 			Assert.Equal("Server down", SummaryLog.Pending[0].Content);
-			Assert.False(ErrorReporter.ShowRetry("Sync", "Server down", 0));
+			Assert.False(Answer(DialogResult.Retry, () => ErrorReporter.ShowRetry("Sync", "Server down", 0)));
 			ErrorReporter.Reset();
-			Assert.False(Answer(DialogResult.Cancel, () => ErrorReporter.ShowRetry("Sync", "Server down", 0)));
+			Assert.True(Answer(DialogResult.Retry, () => ErrorReporter.ShowRetry("Sync", "Server down", 0)));
+			Assert.False(Answer(DialogResult.Cancel, () => ErrorReporter.ShowRetry("Sync", "Other", 0)));
 			Assert.True(Answer(DialogResult.Abort, () => ErrorReporter.ShowAbort("Sync", "Disk full", 0)));
 			Assert.True(Answer(DialogResult.OK, () => ErrorReporter.ShowException("Sync", "Bad", ErrorReporter.Severity.Critical)));
 		}

@@ -121,6 +121,9 @@ namespace Tests
 			Assert.False(tgc.ContainsControl(b));
 			Assert.False(tgc.CanRemovePage(new TabbedPage(holder)));
 			Assert.False(tgc.TryRemovePage(null));
+			tgc.HostType = typeof(ListBox);
+			tgc.AddControl();
+			Assert.IsType<ListBox>(tgc.ActivePage.Control);
 		}
 
 		[Fact]
@@ -211,6 +214,9 @@ namespace Tests
 			tgc.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Hide;
 			tgc.Shape = App.Theming.TabShape.Buttons;
 			tgc.ThemeStyle = App.Skins.VisualStyle.Plain;
+			tgc.TabBackColor = Color.Red;
+			tgc.BorderColor = Color.Blue;
+			tgc.TabForeColor = Color.Green;
 			foreach (TabGroupLeaf tgl in tgc.GetAllLeaves())
 			{
 				Assert.Same(images, tgl.TabStrip.ImageList);
@@ -219,6 +225,7 @@ namespace Tests
 				Assert.Equal(System.Drawing.Text.HotkeyPrefix.Hide, tgl.TabStrip.HotkeyPrefix);
 				Assert.Equal(TabAppearance.Buttons, tgl.TabStrip.Appearance);
 				Assert.Equal(App.Skins.VisualStyle.Plain, tgl.TabStrip.Style);
+				Assert.Equal(new[] { Color.Red, Color.Blue, Color.Green }, new[] { tgl.TabStrip.StripBack, tgl.TabStrip.BorderColor, tgl.TabStrip.TabFore });
 			}
 			tgc.ShowTabIcons = false;
 			Assert.Null(tgc.GetFirstLeaf().TabStrip.ImageList);
@@ -227,6 +234,8 @@ namespace Tests
 			Assert.NotEqual(before, tgc.GetFirstLeaf().TabStrip.SelectedBack);
 			tgc.DisplayMode = TabDisplayMode.HideAll;
 			Assert.False(tgc.SelectedLeaf.TabStrip.ShowHeaders);
+			tgc.ShowTabStrip = true;
+			Assert.True(tgc.SelectedLeaf.TabStrip.ShowHeaders);
 		}
 
 		[Fact]

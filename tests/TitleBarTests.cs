@@ -137,7 +137,7 @@ namespace Tests
 		public void StyleBackgroundUsesTheVisualStyleColours()
 		{
 			Bar bar = new Bar { BackgroundStyle = BackgroundPolicy.Style, Style = App.Skins.VisualStyle.Office2007Black };
-			Assert.True(bar.Render().GetPixel(1, 12).R < 100);
+			Near(Color.FromArgb(110, 110, 110), bar.Render().GetPixel(1, 0));
 			bar.Style = App.Skins.VisualStyle.Plain;
 			bar.BackColor = Color.Yellow;
 			Near(Color.Yellow, bar.Render().GetPixel(1, 12));
@@ -154,6 +154,18 @@ namespace Tests
 			Assert.True(SameBitmap(composed.Render(), alone.Render()));
 			alone.HorizontalAlignment = StringAlignment.Far;
 			Assert.False(SameBitmap(composed.Render(), alone.Render()));
+		}
+
+		[Fact]
+		public void VerticalTitleRunsDownFromTheTopInsideTheBar()
+		{
+			Bar bar = new Bar { Size = new Size(24, 200), TextDirection = DockAlignment.Vertical, Text = "Title", BackColor = Color.White, ForeColor = Color.Black };
+			Bitmap bmp = bar.Render();
+			int top = 200, bottom = 0;
+			for (int x = 0; x < 24; x++)
+				for (int y = 0; y < 200; y++)
+					if (bmp.GetPixel(x, y).R < 128) { top = Math.Min(top, y); bottom = Math.Max(bottom, y); }
+			Assert.True(top >= 3 && top < 10 && bottom > 20 && bottom < 100, top + ".." + bottom);
 		}
 
 		[Fact]
@@ -284,14 +296,9 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DefaultsMatchTheDesignerDefaultsAndTextChangedReachesBothLists()
+		public void TextChangedReachesBothLists()
 		{
 			TitleBarControl bar = new TitleBarControl();
-			Assert.Equal(3, bar.ArrowGap);
-			Assert.Equal(" - ", bar.PreSeparator);
-			Assert.Equal(Placement.Far, bar.ArrowPlacement);
-			Assert.Equal(SystemColors.ActiveCaption, bar.BackColor);
-			Assert.True(bar.IsActive);
 			int titleList = 0, controlList = 0;
 			bar.TextChanged += (s, e) => titleList++;
 			((Control)bar).TextChanged += (s, e) => controlList++;

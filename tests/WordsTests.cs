@@ -22,19 +22,30 @@ namespace Tests
 			return path;
 		}
 
-		/// <summary>Answers the next shown dialog of type T from inside its modal loop.</summary>
+		/// <summary>Answers the next modal dialog of type T from inside its modal loop.</summary>
 		private static void Answer<T>(Action<T> answer) where T : Form
 		{
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate
 			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
 				if (dialog == null)
 					return;
 				timer.Stop();
 				answer(dialog);
 			};
 			timer.Start();
+		}
+
+		internal static T Find<T>(Control parent, Func<T, bool> match) where T : Control
+		{
+			foreach (Control child in parent.Controls)
+			{
+				T found = child as T != null && match((T)child) ? (T)child : Find(child, match);
+				if (found != null)
+					return found;
+			}
+			return null;
 		}
 
 		[Fact]
@@ -82,6 +93,52 @@ namespace Tests
 			tc.Text = "changed";
 			fh.Save(null);
 			Assert.Equal("changed", File.ReadAllText(path));
+		}
+
+		[Fact]
+		public void SaveAsTakesTheNameAndTypeFromTheDialogAndCancelWritesNothing()
+		{
+			FileHandler fh = new FileHandler(new TextControl { Text = "saved as text" });
+			Answer<Form>(d => Find<Button>(d, b => b.Text == "Cancel").PerformClick());
+			Assert.False(fh.SaveAs(null));
+			Assert.Equal("", fh.FileName);
+			string path = Temp("sa");
+			Answer<Form>(d =>
+			{
+				Find<ComboBox>(d, c => c.Items.Count == 3).SelectedIndex = 1;
+				Find<ComboBox>(d, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+				Find<Button>(d, b => b.Text == "Save").PerformClick();
+			});
+			Assert.True(fh.SaveAs(null));
+			Assert.Equal(path + ".txt", fh.FileName);
+			Assert.Equal("saved as text", File.ReadAllText(fh.FileName));
+			Assert.Equal(fh.FileName, Settings.Default.MRUFiles[0]);
+		}
+
+		/// <summary>Without a printer the framework refuses the dialog and the page stays as it was;
+		/// with one, the dialog shows the page in millimetres and the choice is written back.</summary>
+		[Fact]
+		public void PageSetupShowsThePageAndWritesTheChoiceBack()
+		{
+			TextControl tc = new TextControl { PageMargins = new PageMargins(50, 60, 70, 80) };
+			PageSize page = tc.PageSize;
+			bool printer = System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count > 0;
+			string left = null;
+			Answer<Form>(d =>
+			{
+				if (printer)
+				{
+					left = Find<TextBox>(d, t => t.Name == "textbox_left").Text;
+					Find<TextBox>(d, t => t.Name == "textbox_left").Text = "25";
+					Find<RadioButton>(d, r => r.Name == "radio_landscape").Checked = true;
+				}
+				Find<Button>(d, b => b.Text == "OK").PerformClick();
+			});
+			PageSetup.pageSetup_Click(null, EventArgs.Empty, tc, new FileHandler(tc));
+			Assert.Equal(printer, tc.Landscape);
+			Assert.Equal(printer ? 98 : 50, tc.PageMargins.Left);
+			Assert.Equal(printer ? "13" : null, left);
+			Assert.True(printer || tc.PageSize == page);
 		}
 
 		[Fact]

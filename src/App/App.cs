@@ -342,7 +342,27 @@ namespace App
 			lvi.SubItems.Add(item.IsFolder ? "" : item.Size.ToString("N0"));
 			lvi.SubItems.Add(item.Modified.ToString("g"));
 			lvi.Tag = item;
+			lvi.ImageKey = LoadThumbnail(item);
 			itemStore.Items.Insert(index, lvi);
+		}
+
+		private string LoadThumbnail(FileItem item)
+		{
+			// With thumbnails on, an image file shows itself in the large images, keyed by its path.
+			string strExt = System.IO.Path.GetExtension(item.Path).ToLowerInvariant();
+			if (!showThumbnails || Array.IndexOf(new string[] { ".bmp", ".gif", ".jpg", ".jpeg", ".png" }, strExt) < 0)
+				return "";
+			try
+			{
+				using (Image img = Image.FromFile(item.Path))
+					imageList.Images.Add(item.Path, new Bitmap(img));
+			}
+			catch (OutOfMemoryException)
+			{
+				// GDI+ answers so for a file that holds no image: it gets no thumbnail.
+				return "";
+			}
+			return item.Path;
 		}
 
 		private void UpdateLayout(bool force)
@@ -353,6 +373,10 @@ namespace App
 			// The small images set the height of a row in the list and details views.
 			imageBuffer1.Images.ImageSize = new Size(1, Math.Max(1, Math.Min(256, rowHeight)));
 			itemStore.TileSize = new Size(nSize + itemPadding * 6, nSize + itemPadding);
+			// The thumbnails are loaded again at the new size, or dropped when they are turned off.
+			imageList.Images.Clear();
+			foreach (ListViewItem lvi in itemStore.Items)
+				lvi.ImageKey = LoadThumbnail((FileItem)lvi.Tag);
 			if (force)
 				itemStore.Invalidate();
 		}
@@ -365,6 +389,7 @@ namespace App
 		private void ClearItems()
 		{
 			itemStore.Items.Clear();
+			imageList.Images.Clear();
 		}
 
 		public int GetItemCount()
@@ -608,6 +633,7 @@ namespace App
 			emptyLabel.BackColor = SystemColors.Window;
 			emptyLabel.ForeColor = SystemColors.GrayText;
 			emptyLabel.TextAlign = ContentAlignment.MiddleCenter;
+			emptyLabel.ContextMenuStrip = contextMenu;
 			//
 			// contextMenu: open, the view modes, sort, refresh and auto refresh
 			//

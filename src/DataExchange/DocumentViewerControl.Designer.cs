@@ -59,6 +59,7 @@ namespace DataExchange
             this.bindMenuItem.Text = "Bind to this machine";
             this.bindMenuItem.Click += new EventHandler(this.OnBindMachineClick);
             this.closeMenuItem.Text = "Close";
+            this.closeMenuItem.Click += new EventHandler(this.OnViewerExited);
             this.elapsedLabel.Dock = DockStyle.Right;
             this.elapsedLabel.TextAlign = ContentAlignment.MiddleRight;
             this.elapsedLabel.Width = 80;

@@ -148,9 +148,10 @@ namespace ProductGallery
 
 		private void button3_Click(object sender, EventArgs e)
 		{
+			// AddItem leaves the list as it is for a "Fit" item; the new row shows either way.
 			int nIndex = AddItem(textBox3.Text, SelectedTitle, SelectedLink, textBox4.Text, comboBox1.SelectedIndex == 1);
-			if (nIndex < listBox1.Items.Count)
-				SelectedIndex = nIndex;
+			LoadItems();
+			SelectedIndex = nIndex;
 		}
 
 		protected override void Dispose(bool disposing)

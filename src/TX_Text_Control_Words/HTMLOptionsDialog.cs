@@ -88,7 +88,7 @@ namespace TX_Text_Control_Words
             groupBox.Size = new Size(268, 234);
             groupBox.TabIndex = 0;
             groupBox.TabStop = false;
-            this.CustomRangeRadioButton.Location = new Point(32, 32);
+            this.CustomRangeRadioButton.Location = new Point(32, 80);
             this.CustomRangeRadioButton.Name = "radioButton1";
             this.CustomRangeRadioButton.Size = new Size(205, 23);
             this.CustomRangeRadioButton.TabIndex = 0;
@@ -103,9 +103,9 @@ namespace TX_Text_Control_Words
             this.SelectionRadioButton.Text = "HTML Fragment with Formatting";
             this.SelectionRadioButton.UseVisualStyleBackColor = true;
             this.SelectionRadioButton.Visible = false;
-            this.CurrentPageRadioButton.Location = new Point(32, 80);
+            this.CurrentPageRadioButton.Location = new Point(32, 104);
             this.CurrentPageRadioButton.Name = "radioButton3";
-            this.CurrentPageRadioButton.Size = new Size(205, 24);
+            this.CurrentPageRadioButton.Size = new Size(226, 24);
             this.CurrentPageRadioButton.TabIndex = 2;
             this.CurrentPageRadioButton.TabStop = true;
             this.CurrentPageRadioButton.Text = "HTML File without Formatting";

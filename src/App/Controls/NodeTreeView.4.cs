@@ -86,7 +86,7 @@ namespace App.Controls
 		[DefaultValue(typeof(Color), "Highlight")]
 		[Description("Node background color for selected VODM191311.")]
 		[Category("Nodes")]
-		public Color SelectedBackColor { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public Color SelectedBackColor { [MethodImpl(MethodImplOptions.NoInlining)] get { return highlightColor; } [MethodImpl(MethodImplOptions.NoInlining)] set { highlightColor = value; PropertyChanged(ColorChanged, false); } }
 
 		[Browsable(false)]
 		public int VisibleRowCount { [MethodImpl(MethodImplOptions.NoInlining)] get { EnsureLayout(); return visibleCount; } }
@@ -94,12 +94,12 @@ namespace App.Controls
 		[DefaultValue(typeof(FontStyle), "Regular")]
 		[Category("Nodes")]
 		[Description("Node font style to apply for selected VODM191311.")]
-		public FontStyle SelectedNodeFontStyle { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public FontStyle SelectedNodeFontStyle { [MethodImpl(MethodImplOptions.NoInlining)] get { return selectionFontStyle; } [MethodImpl(MethodImplOptions.NoInlining)] set { selectionFontStyle = value; PropertyChanged(TypefaceChanged, false); } }
 
 		[DefaultValue(typeof(Color), "HighlightText")]
 		[Category("Nodes")]
 		[Description("Node foreground color for selected VODM191311.")]
-		public Color SelectedForeColor { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public Color SelectedForeColor { [MethodImpl(MethodImplOptions.NoInlining)] get { return selectedTextColor; } [MethodImpl(MethodImplOptions.NoInlining)] set { selectedTextColor = value; PropertyChanged(ColorChanged, false); } }
 
 		/// <summary>
 		/// Image list indices start at zero, so the designer default of -1 refers to no image in
@@ -108,7 +108,7 @@ namespace App.Controls
 		[DefaultValue(-1)]
 		[Description("The default selected image index for VODM191311.")]
 		[Category("Images")]
-		public int DefaultSelectedImageIndex { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public int DefaultSelectedImageIndex { [MethodImpl(MethodImplOptions.NoInlining)] get { return defaultSelectedImageIndex; } [MethodImpl(MethodImplOptions.NoInlining)] set { defaultSelectedImageIndex = value; PropertyChanged(null, false); } }
 
 		[Browsable(false)]
 		public ViewStateCache ControllerCache { [MethodImpl(MethodImplOptions.NoInlining)] get; }
@@ -116,7 +116,7 @@ namespace App.Controls
 		[Description("Node background color for selected VODM191311 without focus.")]
 		[DefaultValue(typeof(Color), "Control")]
 		[Category("Nodes")]
-		public Color UnfocusedSelectedBackColor { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public Color UnfocusedSelectedBackColor { [MethodImpl(MethodImplOptions.NoInlining)] get { return unfocusedSelectedBackColor; } [MethodImpl(MethodImplOptions.NoInlining)] set { unfocusedSelectedBackColor = value; PropertyChanged(ColorChanged, false); } }
 
 		/// <summary>
 		/// The designer resolves the string "Multiple" into a value of the named type through that
@@ -139,7 +139,7 @@ namespace App.Controls
 		[Category("Nodes")]
 		[Description("Control how text is rendered.")]
 		[DefaultValue(typeof(TextRenderingHint), "SystemDefault")]
-		public TextRenderingHint TextRendering { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public TextRenderingHint TextRendering { [MethodImpl(MethodImplOptions.NoInlining)] get { return textRenderingHint; } [MethodImpl(MethodImplOptions.NoInlining)] set { textRenderingHint = value; PropertyChanged(null, false); } }
 
 		public TreeNodeItem VisibleNodes { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
@@ -166,12 +166,12 @@ namespace App.Controls
 		[Category("Nodes")]
 		[DefaultValue(false)]
 		[Description("Should the HotFontStyle be used.")]
-		public bool UseHotFontStyle { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public bool UseHotFontStyle { [MethodImpl(MethodImplOptions.NoInlining)] get { return useHotFontStyle; } [MethodImpl(MethodImplOptions.NoInlining)] set { useHotFontStyle = value; PropertyChanged(null, false); } }
 
 		[Category("Nodes")]
 		[Description("Should the SelectedFontStyle be used.")]
 		[DefaultValue(false)]
-		public bool UseSelectedFontStyle { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+		public bool UseSelectedFontStyle { [MethodImpl(MethodImplOptions.NoInlining)] get { return useSelectedFontStyle; } [MethodImpl(MethodImplOptions.NoInlining)] set { useSelectedFontStyle = value; PropertyChanged(null, false); } }
 
 		[Category("Scrolling")]
 		[DefaultValue(typeof(ScrollUnit), "Node")]

@@ -17,10 +17,10 @@ namespace App.Controls
 	public partial class NodeTreeView
 	{
 		private readonly List<TreeNodeItem> rows = new List<TreeNodeItem>();
-		private Color boxBorderColor, boxOutlineColor, boxSignColor, checkBorderColor, checkFillColor, checkHotFillColor, mixedCheckFillColor, mixedCheckHotColor, tickColor, tickHotColor, groupBackColor, groupForeColor;
-		private int boxLength, checkBorderWidth, checkLeftGap, checkImageGap, checkSize, linesColumnWidth, groupHeightPadding, groupLeftPadding;
+		private Color unfocusedSelectedBackColor, boxBorderColor, boxOutlineColor, boxSignColor, checkBorderColor, checkFillColor, checkHotFillColor, mixedCheckFillColor, mixedCheckHotColor, tickColor, tickHotColor, groupBackColor, groupForeColor;
+		private int defaultSelectedImageIndex, boxLength, checkBorderWidth, checkLeftGap, checkImageGap, checkSize, linesColumnWidth, groupHeightPadding, groupLeftPadding;
 		private bool collapseSiblingsOnExpand, editOnSlowClick, showBoxWithoutChildren, allowExpandCollapse, mouseWheelScroll, expandOnDragHover, fullWidthSelection;
-		private bool groupShowArrows, groupFillSpareSpace, groupCollapseSiblings, groupEditOnSlowClick, groupExpandOnDragHover;
+		private bool useHotFontStyle, useSelectedFontStyle, groupShowArrows, groupFillSpareSpace, groupCollapseSiblings, groupEditOnSlowClick, groupExpandOnDragHover;
 		private Font groupFont;
 		private ToolTip toolTip;
 		private TreeNodeItem editNode, dragNode, dropNode, downNode;

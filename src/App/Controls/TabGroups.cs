@@ -76,8 +76,10 @@ namespace App.Controls
             tabStrip.Padding = new Point(owner.ShowCloseButtons ? 14 : 6, 3);
             tabStrip.ShowDropShadow = owner.ShowDropShadow;
             tabStrip.HotkeyPrefix = owner.HotkeyPrefix;
-            tabStrip.ShowHeaders = owner.DisplayMode == TabDisplayMode.ShowAll || (owner.DisplayMode == TabDisplayMode.ShowSelectedLeaf && selected);
+            tabStrip.ShowHeaders = owner.ShowTabStrip || owner.DisplayMode == TabDisplayMode.ShowAll || (owner.DisplayMode == TabDisplayMode.ShowSelectedLeaf && selected);
             tabStrip.TabFore = owner.TabForeColor;
+            tabStrip.StripBack = owner.TabBackColor;
+            tabStrip.BorderColor = owner.BorderColor;
             tabStrip.TabBack = SchemeColor((int)owner.TabColors, false);
             tabStrip.SelectedBack = SchemeColor((int)(selected ? owner.ActiveTabColors : owner.SoftTabColors), owner.PageRenderStyle == TabRenderStyle.EnhancedDark);
             BackColor = SchemeColor((int)(!selected ? owner.GroupColors : owner.ContainsFocus ? owner.ActiveGroupColors : owner.SoftGroupColors), false);

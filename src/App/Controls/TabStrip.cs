@@ -1,6 +1,7 @@
 /*
  * The strip of tabs a group of pages shows: a TabControl that knows its visual style and, when
- * owner-drawn, paints its tabs with the colours, icons, close buttons and hotkey prefix it is given.
+ * owner-drawn, paints its tabs with the colours, icons, close buttons and hotkey prefix it is given,
+ * the accent of its style on the selected tab and its back colour behind the tabs.
  * Used by TabbedGroupsControl (one per leaf) and by DockLayout.
  */
 using System.Drawing;
@@ -32,6 +33,11 @@ namespace App.Controls
         public Color SelectedBack = SystemColors.Window;
 
         public Color TabFore = SystemColors.ControlText;
+
+        /// <summary>Owner-drawn only: the band behind the tabs and the outline of each tab.</summary>
+        public Color StripBack = SystemColors.Control;
+
+        public Color BorderColor = SystemColors.ControlDark;
 
         /// <summary>Raised with the strip, the page selected before and the one selected now.</summary>
         public event System.Action<TabStrip, TabPage, TabPage> SelectionChanged;
@@ -101,6 +107,20 @@ namespace App.Controls
             }
         }
 
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == 0x000F && DrawMode == TabDrawMode.OwnerDrawFixed && TabCount > 0 && ShowHeaders)
+            {
+                Rectangle last = GetTabRect(TabCount - 1);
+                using (Graphics g = CreateGraphics())
+                using (Brush b = new SolidBrush(StripBack))
+                {
+                    g.FillRectangle(b, last.Right + 2, 0, Width - last.Right - 2, last.Bottom);
+                }
+            }
+        }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             TabPage page = TabPages[e.Index];
@@ -108,6 +128,18 @@ namespace App.Controls
             using (Brush b = new SolidBrush(e.Index == SelectedIndex ? SelectedBack : TabBack))
             {
                 e.Graphics.FillRectangle(b, r);
+            }
+            if (e.Index == SelectedIndex)
+            {
+                // The selected tab carries the accent of the visual style along its top.
+                using (Brush accent = new SolidBrush(new Renderer(style).ActiveCaption))
+                {
+                    e.Graphics.FillRectangle(accent, r.X, r.Y, r.Width, 2);
+                }
+            }
+            using (Pen p = new Pen(BorderColor))
+            {
+                e.Graphics.DrawRectangle(p, r.X, r.Y, r.Width - 1, r.Height - 1);
             }
             int x = r.X + 3;
             if (ImageList != null && page.ImageIndex >= 0 && page.ImageIndex < ImageList.Images.Count)

@@ -135,8 +135,8 @@ namespace App.Controls
         private bool canSplit;
 
         /// <summary>
-        /// Starts false. ShowTabStrip stores any assigned value directly, without comparing and
-        /// without repainting.
+        /// Starts false. ShowTabStrip stores any assigned value directly, without comparing, and
+        /// true shows the tab headers of every group whatever DisplayMode says.
         /// </summary>
         private bool showTabStrip = false;
 
@@ -197,15 +197,15 @@ namespace App.Controls
         private bool showProminent = false;
 
         /// <summary>
-        /// Starts as black. TabBackColor stores new colours without invalidating, so a new value
-        /// shows only when something else causes a repaint.
+        /// Starts as black. TabBackColor stores new colours and passes them to the tab strips, which
+        /// paint the band behind owner-drawn tabs with it.
         /// </summary>
         private Color tabBackColor = Color.Black;
 
         private bool allowDetach = true;
 
         /// <summary>
-        /// Starts as black, and TabForeColor likewise stores colours without repainting.
+        /// Starts as black, and TabForeColor likewise passes its colours to the tab strips.
         /// </summary>
         private Color tabForeColor = Color.Black;
 
@@ -236,7 +236,7 @@ namespace App.Controls
         private Keys newKey = Keys.F10;
 
         /// <summary>
-        /// Starts as black. BorderColor stores new colours without invalidating.
+        /// Starts as black. BorderColor outlines each owner-drawn tab.
         /// </summary>
         private Color borderColor = Color.Black;
 
@@ -861,7 +861,7 @@ namespace App.Controls
         }
 
         /// <summary>
-        /// Stores any value without comparing and without invalidating.
+        /// Stores any value without comparing and passes it to the tab strips.
         /// </summary>
         [DefaultValue(false)]
         [Category("TabbedGroups")]
@@ -876,6 +876,7 @@ namespace App.Controls
             set
             {
                 showTabStrip = value;
+                ApplyStyle();
             }
         }
 
@@ -1069,7 +1070,7 @@ namespace App.Controls
                 {
                     tabColors = value;
                     // Calls Invalidate() without true, so only this control's own surface is
-                    // invalidated and child controls are not asked to repaint. The two other tab
+                    // invalidated; ApplyStyle repaints the strips. The two other tab
                     // colour setters do the same.
                     Invalidate();
                     ApplyStyle();
@@ -1136,8 +1137,7 @@ namespace App.Controls
         }
 
         /// <summary>
-        /// A plain store. Because there is no Invalidate call, the new colour appears only on the
-        /// next repaint caused by something else.
+        /// Stores the colour and passes it to the tab strips, which repaint.
         /// </summary>
         [Category("TabbedGroups")]
         public Color TabBackColor
@@ -1151,6 +1151,7 @@ namespace App.Controls
             set
             {
                 tabBackColor = value;
+                ApplyStyle();
             }
         }
 
@@ -1182,6 +1183,7 @@ namespace App.Controls
             set
             {
                 tabForeColor = value;
+                ApplyStyle();
             }
         }
 
@@ -1309,6 +1311,7 @@ namespace App.Controls
             set
             {
                 borderColor = value;
+                ApplyStyle();
             }
         }
 
@@ -1992,7 +1995,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddControl(Control cntl = null)
         {
-            TabbedPage page = new TabbedPage(cntl ?? new Panel());
+            TabbedPage page = new TabbedPage(cntl ?? (hostType == null ? new Panel() : (Control)Activator.CreateInstance(hostType)));
             GetDefaultLeaf().TabStrip.TabPages.Add(page);
             ShowPage(page);
             SetDirty(true);

@@ -638,9 +638,18 @@ namespace App.Controls
                 format.Alignment = horizontalAlignment;
                 format.LineAlignment = verticalAlignment;
                 format.Trimming = StringTrimming.EllipsisCharacter;
+                // Vertical text is horizontal text turned a quarter clockwise, as DirectionVertical
+                // draws it; turning the graphics places it alike on every GDI+ (libgdiplus misplaces DirectionVertical).
+                RectangleF rect = bounds;
+                System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
                 if (textDirection == App.Theming.DockAlignment.Vertical)
-                    format.FormatFlags |= StringFormatFlags.DirectionVertical;
-                e.Graphics.DrawString(BuildTitleText(), Font, brush, bounds, format);
+                {
+                    e.Graphics.TranslateTransform(bounds.Right, bounds.Top);
+                    e.Graphics.RotateTransform(90f);
+                    rect = new RectangleF(0, 0, bounds.Height, bounds.Width);
+                }
+                e.Graphics.DrawString(BuildTitleText(), Font, brush, rect, format);
+                e.Graphics.Restore(state);
             }
         }
 

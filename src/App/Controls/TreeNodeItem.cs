@@ -905,7 +905,7 @@ namespace App.Controls
 		}
 
 		/// <summary>
-		/// Empty body: properties keep returning the same fixed values before and after the call.
+		/// Empty body: no property is reset by the call.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Reset()

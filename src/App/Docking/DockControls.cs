@@ -143,6 +143,12 @@ namespace App.Docking
 			layout.OnFloatWindowClosing(this, e);
 		}
 
+		protected override void OnResizeEnd(EventArgs e)
+		{
+			base.OnResizeEnd(e);
+			layout.OnResizeEnd(e);
+		}
+
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
 			base.OnFormClosed(e);
@@ -173,7 +179,15 @@ namespace App.Docking
 		public Button Add(Content c)
 		{
 			Button b = new Button();
-			b.Text = c.Title;
+			b.Text = Vertical ? "" : c.Title;
+			if (Vertical)
+				b.Paint += delegate (object sender, PaintEventArgs e)
+				{
+					e.Graphics.TranslateTransform(b.Width - 3, 4);
+					e.Graphics.RotateTransform(90);
+					using (Brush brush = new SolidBrush(b.ForeColor))
+						e.Graphics.DrawString(c.Title, b.Font, brush, 0, 0);
+				};
 			b.Tag = c;
 			b.Size = Vertical ? new Size(22, 80) : new Size(80, 22);
 			b.Margin = Padding.Empty;

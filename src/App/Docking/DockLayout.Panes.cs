@@ -37,6 +37,8 @@ namespace App.Docking
 		private DockingPanelBase activeZone;
 		private DockNode autoHidePane;
 		private Point dragOffset;
+		private Point dragPoint;
+		private IconSet dropIcons;
 
 		internal void OnContentAdded(Content c)
 		{
@@ -307,18 +309,26 @@ namespace App.Docking
 			layoutTimer.Stop();
 		}
 
+		private void OnDragMouseMove(object sender, MouseEventArgs e)
+		{
+			dragPoint = ((Control)sender).PointToScreen(e.Location);
+			OnSplitterDragged(dropIcons);
+		}
+
 		private void OnDragMouseUp(object sender, MouseEventArgs e)
 		{
-			EndDrag(Control.MousePosition);
+			EndDrag(((Control)sender).PointToScreen(e.Location));
 		}
 
 		/// <summary>Ends a caption drag: the content docks at the edge or centre dropped on, or floats outside the host.</summary>
-		internal void EndDrag(Point screenPoint)
+		private void EndDrag(Point screenPoint)
 		{
 			Host host = dragSourceControl as Host;
 			if (!isDragging || host == null)
 				return;
 			host.MouseUp -= OnDragMouseUp;
+			host.MouseMove -= OnDragMouseMove;
+			dropIcons.Dispose();
 			host.Capture = false;
 			host.Cursor = Cursors.Default;
 			isDragging = paneLocked = false;

@@ -1117,7 +1117,10 @@ namespace App.Docking
 		internal void ApplyTheme()
 		{
 			foreach (AutoHideStrip strip in strips.Values)
+			{
 				strip.BackColor = renderer.TabBack;
+				strip.ForeColor = renderer.InactiveText;
+			}
 			UpdateCaptions();
 		}
 		/// <summary>
@@ -1492,9 +1495,16 @@ namespace App.Docking
 			if (layoutChangedEvent != null)
 				layoutChangedEvent(this, e);
 		}
+		/// <summary>
+		/// A float window's OnResizeEnd calls this when the user ends resizing it: the window's size
+		/// becomes its contents' size, which a saved layout keeps.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnResizeEnd(EventArgs e)
 		{
+			foreach (FloatWindow w in windows)
+				foreach (Content c in w.Pane.Contents)
+					c.DisplaySize = w.Size;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void ReadLayoutXml(XmlTextReader reader)
@@ -1606,10 +1616,35 @@ namespace App.Docking
 			host.Capture = true;
 			host.Cursor = Cursors.SizeAll;
 			host.MouseUp += OnDragMouseUp;
+			host.MouseMove += OnDragMouseMove;
+			dropIcons = new App.Controls.IconSet();
+			dropIcons.Visible = false;
+			dropIcons.BackColor = renderer.ActiveCaption;
+			container.Controls.Add(dropIcons);
 		}
+		/// <summary>
+		/// Called as a caption drag moves: icons covers where the content would dock if dropped at
+		/// dragPoint, and hides where the drop would float it or is not allowed.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnSplitterDragged(App.Controls.IconSet icons)
 		{
+			Content c = ((Host)dragSourceControl).Pane.Selected;
+			CDnmDockingState state = DropState(dragPoint);
+			Rectangle area = container.ClientRectangle;
+			Size s = c.DisplaySize;
+			icons.Visible = state != CDnmDockingState.Floating && CanDockContent((Host)dragSourceControl, state, c);
+			if (state == CDnmDockingState.Left)
+				icons.Bounds = new Rectangle(area.Left, area.Top, s.Width, area.Height);
+			else if (state == CDnmDockingState.Right)
+				icons.Bounds = new Rectangle(area.Right - s.Width, area.Top, s.Width, area.Height);
+			else if (state == CDnmDockingState.Top)
+				icons.Bounds = new Rectangle(area.Left, area.Top, area.Width, s.Height);
+			else if (state == CDnmDockingState.Bottom)
+				icons.Bounds = new Rectangle(area.Left, area.Bottom - s.Height, area.Width, s.Height);
+			else
+				icons.Bounds = area;
+			icons.BringToFront();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFocusChanged(object sender, EventArgs e)

@@ -1,6 +1,6 @@
 /*
  * Provides static helpers that test, set and clear single bits of an int. All three number the
- * bits from 0 (the lowest, BitMasks[0]) to 31.
+ * bits from 1 (the lowest, BitMasks[0]) to 32, as TestBit's note says.
  */
 using System.Net.Sockets;
 using System.Windows.Forms;
@@ -51,31 +51,31 @@ namespace App.Sessions
             0x80000000
         };
         /// <summary>
-        /// 位号从 0（最低位）到 31
+        /// 首位,从左向右是:32~1
         /// </summary>
         /// <param name="bit">位</param>
         public static bool TestBit(int value, int bit)
         {
-            // Indexes BitMasks with bit, so bit must be 0 to 31 or an IndexOutOfRangeException
+            // Indexes BitMasks with bit - 1, so bit must be 1 to 32 or an IndexOutOfRangeException
             // is thrown; the &= changes only the local copy.
-            return (value &= (int)BitMasks[bit]) == (int)BitMasks[bit];
+            return (value &= (int)BitMasks[bit - 1]) == (int)BitMasks[bit - 1];
         }
         /// <param name="bit">位</param>
         public static bool SetBit(int value, int bit, bool bSet)
         {
-            // Whether setting or clearing the bit changes the value: SetBit(2, 1, true) is false
-            // (bit 1 is set already), SetBit(2, 1, false) and SetBit(0, 1, true) are true.
+            // Whether setting or clearing the bit changes the value: SetBit(2, 2, true) is false
+            // (bit 2 is set already), SetBit(2, 2, false) and SetBit(0, 2, true) are true.
             return SetBitValue(value, bit, bSet) != value;
         }
         /// <param name="bit">位</param>
         public static int SetBitValue(int value, int bit, bool bSet)
         {
-            // An int shift uses only the low five bits of its count, so bit 32 acts as bit 0;
-            // SetBitValue(5, 1, true) returns 7 and SetBitValue(7, 0, false) returns 6.
+            // Bit 1 is the lowest, as in TestBit: SetBitValue(5, 2, true) returns 7 and
+            // SetBitValue(7, 1, false) returns 6.
             if (bSet)
-                return (int)(value |= ((int)1) << bit);
+                return (int)(value |= ((int)1) << (bit - 1));
             else
-                return (int)(value &= ~(((int)1) << bit));
+                return (int)(value &= ~(((int)1) << (bit - 1)));
         }
     }
 }

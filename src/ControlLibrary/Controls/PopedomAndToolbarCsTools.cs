@@ -109,7 +109,7 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void FlashButton(int nButton)
         {
-            ForEachButton(nButton, btn => { if (btn is CircleButton) ((CircleButton)btn).Flash(); });
+            ForEachButton(nButton, btn => { if (btn is CircleButton) ((CircleButton)btn).Flash(); else if (btn is TimedToolButton) ((TimedToolButton)btn).Flash(); });
         }
 
         /// <summary>
@@ -122,11 +122,6 @@ namespace ControlLibrary.Controls
             ForEachButton(nButton, btn => SetStatus(btn, eStatus));
         }
 
-        /// <summary>
-        /// Idle is 0, which is also default(ButtonStatus), so a status field that is never assigned
-        /// reads as Idle. The values run 0 to 10 with no gaps. Casting an int outside that range
-        /// still compiles and produces an unnamed value.
-        /// </summary>
         private static void ForEachButton(int nButton, Action<object> action)
         {
             if (ButtonGroups[nButton] != null)
@@ -165,6 +160,11 @@ namespace ControlLibrary.Controls
             return btn is CircleButton || btn is TimedToolButton;
         }
 
+        /// <summary>
+        /// Idle is 0, which is also default(ButtonStatus), so a status field that is never assigned
+        /// reads as Idle. The values run 0 to 10 with no gaps. Casting an int outside that range
+        /// still compiles and produces an unnamed value.
+        /// </summary>
         public enum ButtonStatus
         {
             Idle = 0,
@@ -1062,6 +1062,7 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Reset()
         {
+            flashTimer.Stop();
             SetStatus(ButtonManager.ButtonStatus.Idle);
         }
 
@@ -1071,6 +1072,9 @@ namespace ControlLibrary.Controls
             animationTimer = new System.Windows.Forms.Timer();
             animationTimer.Interval = 200;
             animationTimer.Tick += new System.EventHandler(OnAnimationTimerTick);
+            flashTimer = new System.Windows.Forms.Timer();
+            flashTimer.Interval = 300;
+            flashTimer.Tick += new System.EventHandler(OnFlashTimerTick);
             frameTexts = new string[] { "|", "/", "-", "\\" };
             statusTexts = System.Enum.GetNames(typeof(ButtonManager.ButtonStatus));
             useStatusText = true;
@@ -1156,6 +1160,28 @@ namespace ControlLibrary.Controls
         {
             string strText = useStatusText && status != ButtonManager.ButtonStatus.Idle ? statusText : buttonText;
             Text = isAnimating ? strText + " " + frameTexts[frameIndex] : strText;
+            if (flashTimer.Enabled && flashCount % 2 == 0)
+                BackColor = System.Drawing.SystemColors.Highlight;
+            else
+                ResetBackColor();
+        }
+
+        private void OnFlashTimerTick(object sender, EventArgs e)
+        {
+            // Six ticks: three flashes, as CircleButton flashes.
+            if (++flashCount >= 6)
+                flashTimer.Stop();
+            UpdateAppearance();
+        }
+
+        /// <summary>
+        /// Starts three flashes of the button.
+        /// </summary>
+        internal void Flash()
+        {
+            flashCount = 0;
+            flashTimer.Start();
+            UpdateAppearance();
         }
     }
 }
