@@ -205,6 +205,8 @@ namespace Tests
 			Assert.Equal(2, root.ChildCount);
 			Assert.Same(root, root.Children[1].Parent);
 			Assert.Equal(1, root.Children[1].Depth);
+			TocNode adopter = new TocNode { Children = other };
+			Assert.Same(adopter, other[0].Parent);
 		}
 
 		[Fact]

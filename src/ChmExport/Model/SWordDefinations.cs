@@ -126,7 +126,7 @@ namespace ChmExport.Model
 			set
 			{
 				this.children = value;
-				// A collection handed in (by the XML serializer too) adopts its nodes.
+				// A collection handed in adopts its nodes.
 				if (value == null) return;
 				value.ownerNode = this;
 				foreach (TocNode node in value) node.Parent = this;
