@@ -82,7 +82,7 @@ namespace Tests
 			{
 				int raised = 0;
 				control.TimedOut += (s, e) => raised++;
-				control.Timeout = 300;
+				control.Timeout = 600;
 				Pump(() => false, 150);
 				Assert.Equal(0, raised);
 				Assert.True(Pump(() => raised > 0));

@@ -128,6 +128,10 @@ namespace Tests
 			Assert.Same(first, zone.Panes[0]);
 			Assert.Same(last, zone.Panes[2]);
 			Assert.Same(PaneOf(a), zone.Panes[1]);
+			Content d = Add(dl, "D", CDnmDockingState.Top);
+			DockingPanelBase top = dl.CreateZone(CDnmDockingState.Top);
+			dl.InsertContentAt(d, top, 0);
+			Assert.Same(form, top.Parent);
 		}
 
 		[Fact]
@@ -248,6 +252,7 @@ namespace Tests
 			string saved = null;
 			dl.SaveConfig += w => w.WriteElementString("Mine", "42");
 			dl.LoadConfig += r => saved = r.ReadInnerXml();
+			dl.ActivateContent(b);
 			string layout = dl.SaveLayoutToString();
 			Assert.False(dl.IsLoaded);
 			dl.Reset();
@@ -259,6 +264,7 @@ namespace Tests
 			Assert.Equal(CDnmDockingState.Left, a.DockState);
 			Assert.Equal(123, PaneOf(a).Parent.Width);
 			Assert.Same(PaneOf(b), PaneOf(c));
+			Assert.Same(b, PaneOf(b).Selected);
 			Assert.Equal(Content.ContentState.Floating, d.State);
 			Assert.Equal(new Rectangle(floatAt, new Size(260, 170)), PaneOf(d).Window.Bounds);
 			Assert.Equal(Content.ContentState.AutoHide, e.State);

@@ -137,6 +137,7 @@ namespace Tests
 			m_browser.NavigateTo(m_dir);
 			m_browser.EnableDrag = true;
 			string dropped = null;
+			bool ended = false;
 			List.AllowDrop = true;
 			List.DragEnter += (s, e) => e.Effect = DragDropEffects.Copy;
 			List.DragOver += (s, e) => e.Effect = DragDropEffects.Copy;
@@ -155,11 +156,16 @@ namespace Tests
 				// An XButtonEvent: ButtonRelease, sent, display, window, ..., x and y, state Button1Mask and button 1.
 				long[] ev = new long[24];
 				ev[0] = 5; ev[2] = 1; ev[3] = d.ToInt64(); ev[4] = win.ToInt64(); ev[8] = 110L << 32 | 110; ev[10] = 1L << 32 | 256; ev[11] = 1;
-				System.Threading.Thread.Sleep(300);
-				XSendEvent(d, win, true, (IntPtr)8, ev);
-				XFlush(d);
+				// Sent again until the drag has ended, in case the drag started after a release.
+				for (int n = 0; n < 20 && !ended; n++)
+				{
+					System.Threading.Thread.Sleep(300);
+					XSendEvent(d, win, true, (IntPtr)8, ev);
+					XFlush(d);
+				}
 			}) { IsBackground = true }.Start();
 			typeof(ListView).GetMethod("OnItemDrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(List, new object[] { new ItemDragEventArgs(MouseButtons.Left, List.Items[1]) });
+			ended = true;
 			// The drop comes back through the X server after the drag ends.
 			for (int i = 0; i < 50 && dropped == null; i++)
 			{
@@ -326,8 +332,9 @@ namespace Tests
 			{
 				m_form.Controls.Add(banner);
 				m_form.Controls.Add(link);
-				Assert.True(Field<Button>(banner, "okBtn").Visible);
-				Assert.True(Field<Button>(link, "Button1").Visible);
+				Button ok = Field<Button>(banner, "okBtn"), more = Field<Button>(link, "Button1");
+				Assert.True(ok.Visible && ok.Parent == banner);
+				Assert.True(more.Visible && more.Parent == link);
 			}
 		}
 	}

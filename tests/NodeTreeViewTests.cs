@@ -25,7 +25,13 @@ namespace Tests
 			public void Key(Keys k) { OnKeyDown(new KeyEventArgs(k)); }
 			public void Type(string s) { foreach (char c in s) OnKeyPress(new KeyPressEventArgs(c)); }
 			public void Drop(TreeNodeItem node, Point p) { OnDragDrop(new DragEventArgs(new DataObject(node), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move)); }
-			public void Over(TreeNodeItem node, Point p) { OnDragOver(new DragEventArgs(new DataObject(node), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move)); }
+			public DragDropEffects Over(TreeNodeItem node, Point p)
+			{
+				DragEventArgs e = new DragEventArgs(new DataObject(node), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move);
+				OnDragEnter(e);
+				OnDragOver(e);
+				return e.Effect;
+			}
 			/// <summary>Runs a private timer's tick, as its interval running out would.</summary>
 			public bool Tick(string timer)
 			{
@@ -114,6 +120,10 @@ namespace Tests
 			Assert.Equal(1, t.Nodes[0].Nodes.Count);
 			Assert.Same(t.Nodes[1], a1.ParentNode);
 			Assert.Throws<ArgumentException>(() => a1.Nodes.Add(t.Nodes[1]));
+			Tree u = new Tree();
+			u.Nodes = t.Nodes;
+			Assert.Equal(0, t.Nodes.Count);
+			Assert.Same(u, a1.Host);
 		}
 
 		// issue 4, job 2
@@ -219,6 +229,9 @@ namespace Tests
 			t.AllowExpandCollapse = false;
 			t.Down(BoxOf(t, t.Nodes[1]));
 			Assert.False(t.Nodes[1].IsExpanded);
+			t.SelectedNode = t.Nodes[2];
+			t.Key(Keys.Multiply);
+			Assert.False(t.Nodes[2].IsExpanded);
 			t.Nodes[1].Expand();
 			Assert.True(t.Nodes[1].IsExpanded);
 		}
@@ -459,6 +472,8 @@ namespace Tests
 			t.Over(c, t.PointToScreen(TextOf(t.Nodes[1])));
 			Assert.True(t.Tick("expandTimer"));
 			Assert.True(t.Nodes[1].IsExpanded);
+			t.NodeDragEntered += (s, e) => e.Effect = DragDropEffects.None;
+			Assert.Equal(DragDropEffects.None, t.Over(c, t.PointToScreen(TextOf(t.Nodes[1]))));
 			t.NodeDropped += (s, e) => e.Effect = DragDropEffects.None;
 			t.Drop(t.Nodes[1], t.PointToScreen(TextOf(t.Nodes[0])));
 			Assert.Null(t.Nodes[1].ParentNode);
@@ -484,6 +499,8 @@ namespace Tests
 			Assert.True(t.Nodes[2].ClientBounds.Y > before);
 			t.GroupBackColor = Color.Lime;
 			Assert.Equal(Color.Lime.ToArgb(), t.Render().GetPixel(t.Width - 40, t.Nodes[0].ClientBounds.Y + 4).ToArgb());
+			t.Font = new Font(t.Font.FontFamily, 20);
+			Assert.Equal(20f, t.GroupFont.Size);
 		}
 
 		// issue 5, job 5

@@ -124,6 +124,10 @@ namespace Tests
 			tgc.HostType = typeof(ListBox);
 			tgc.AddControl();
 			Assert.IsType<ListBox>(tgc.ActivePage.Control);
+			tgc.AddControl(new TextBox());
+			tgc.AddControl(new TextBox());
+			tgc.RemoveControl(tgc.SelectedLeaf.TabStrip);
+			Assert.Same(a, Assert.Single(tgc.GetAllPages()).Control);
 		}
 
 		[Fact]
@@ -255,6 +259,7 @@ namespace Tests
 			tgc.MergeAllLeaves();
 			Assert.Equal("b,a,c", Titles(tgc));
 			TabbedPage pageB = tgc.GetAllPages()[0];
+			tgc.PageCloseRequested += e => e.Cancel = e.Page.Text == "c";
 			tgc.LoadLayoutFromString(layout);
 			Assert.Equal(arrangement, Titles(tgc));
 			Assert.Equal(3, tgc.GetAllLeaves().Count);
@@ -353,6 +358,8 @@ namespace Tests
 			tgc.ShowProminent = true;
 			tgc.ToggleProminent();
 			Assert.True(first.Width > 700);
+			tgc.Orientation = App.Theming.DockAlignment.Vertical;
+			Assert.InRange(second.Height, 140, 150);
 		}
 
 		[Fact]
@@ -493,6 +500,8 @@ namespace Tests
 			tgc.SplitVertical();
 			tgc.CollapseAll();
 			tgc.AnimateTransition();
+			typeof(TabbedGroupsControl).GetMethod("HandleTimerTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tgc, new object[] { null, EventArgs.Empty });
+			Assert.InRange(tgc.GetFirstLeaf().Width, 100, 120);
 			tgc.StopAnimation();
 			Assert.InRange(tgc.GetFirstLeaf().Width, 195, 200);
 			TabGroupStack inner = new TabGroupStack(tgc, false);

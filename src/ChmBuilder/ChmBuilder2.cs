@@ -300,6 +300,7 @@ namespace ChmBuilder
 		}
 		private void OnExportFolderChanged()
 		{
+			// The derived paths are built on every get, so the code gives nothing to update here.
 		}
 		/// <summary>
 		/// Every path below is built by plain concatenation with a backslash, so a strExportFolder

@@ -1,5 +1,6 @@
 /*
- * Declares the public events of NodeTreeView, a Windows Forms Control subclass; no code here
+ * Declares the public events of NodeTreeView, a Windows Forms Control subclass (NodeTreeView.Core.cs
+ * raises them); no code here
  * raises any of them. Each is a field-like event, so its delegate is null until a handler is
  * added, and code that raises one must check for null or use the ?. operator first. The Category
  * attribute only sets the heading under which the Windows Forms property grid lists the event on

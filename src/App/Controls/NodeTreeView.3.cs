@@ -60,7 +60,7 @@ namespace App.Controls
         }
 
         /// <summary>
-        /// The getter returns true, which equals DefaultValue(true), so the designer treats the
+        /// It starts true, which equals DefaultValue(true), so the designer treats the
         /// property as unchanged and leaves it out of generated code.
         /// </summary>
         [Description("Do nodes enter editing after a delayed second click.")]
@@ -433,7 +433,7 @@ namespace App.Controls
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public NodeCollection Nodes { [MethodImpl(MethodImplOptions.NoInlining)] get { return RootNode; } [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+        public NodeCollection Nodes { [MethodImpl(MethodImplOptions.NoInlining)] get { return RootNode; } [MethodImpl(MethodImplOptions.NoInlining)] set { TreeNodeItem[] items = new System.Collections.Generic.List<TreeNodeItem>(value).ToArray(); RootNode.Clear(); foreach (TreeNodeItem node in items) RootNode.Add(node); } }
 
         /// <summary>
         /// Returns null on every call, so callers get no Theming.ArrowRenderer to work with.
@@ -780,7 +780,7 @@ namespace App.Controls
         /// </summary>
         [Description("Defines the font for drawing group text.")]
         [Category("Group")]
-        public Font GroupFont { [MethodImpl(MethodImplOptions.NoInlining)] get { return groupFont ?? (groupFont = new Font(Font, FontStyle.Bold)); } [MethodImpl(MethodImplOptions.NoInlining)] set { groupFont = value; PropertyChanged(TypefaceChanged, true); } }
+        public Font GroupFont { [MethodImpl(MethodImplOptions.NoInlining)] get { return groupFont ?? boldFont ?? (boldFont = new Font(Font, FontStyle.Bold)); } [MethodImpl(MethodImplOptions.NoInlining)] set { groupFont = value; PropertyChanged(TypefaceChanged, true); } }
 
         /// <summary>
         /// Designer default resolves to the system ControlText colour.

@@ -299,6 +299,7 @@ namespace App.Controls
 		protected override void OnFontChanged(EventArgs e)
 		{
 			base.OnFontChanged(e);
+			boldFont = null;
 			ResetLayout();
 		}
 
@@ -729,7 +730,7 @@ namespace App.Controls
 					break;
 				case Keys.Add: if (node != null) node.Expand(false); break;
 				case Keys.Subtract: if (node != null) node.Collapse(false); break;
-				case Keys.Multiply: if (node != null) node.ExpandAll(); break;
+				case Keys.Multiply: if (node != null && allowExpandCollapse) node.ExpandAll(); break;
 				case Keys.F2: if (node != null) BeginEdit(node); break;
 				case Keys.Space:
 					if (node != null && node.EffectiveCheckStyle != NodeCheckBoxStyle.None && string.IsNullOrEmpty(searchText))
@@ -962,20 +963,18 @@ namespace App.Controls
 			NodeDragDropEventArgs args = new NodeDragDropEventArgs(dragged, null, dragged != null ? DragDropEffects.Move : DragDropEffects.None);
 			if (dragged != null && NodeDragEntered != null)
 				NodeDragEntered(this, args);
-			drgevent.Effect = args.Effect & drgevent.AllowedEffect;
+			drgevent.Effect = dragEffect = args.Effect & drgevent.AllowedEffect;
 		}
 
 		protected override void OnDragOver(DragEventArgs drgevent)
 		{
 			base.OnDragOver(drgevent);
 			TreeNodeItem dragged = DraggedNode(drgevent);
-			if (dragged == null)
-			{
-				drgevent.Effect = DragDropEffects.None;
+			// the effect NodeDragEntered left holds for the whole drag over the view
+			drgevent.Effect = dragged != null ? dragEffect : DragDropEffects.None;
+			if (drgevent.Effect == DragDropEffects.None)
 				return;
-			}
 			TreeNodeItem target = DropTarget(drgevent, dragged);
-			drgevent.Effect = DragDropEffects.Move & drgevent.AllowedEffect;
 			if (target != dropNode)
 			{
 				dropNode = target;

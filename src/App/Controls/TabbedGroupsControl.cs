@@ -1377,6 +1377,8 @@ namespace App.Controls
                     Invalidate(true);
                     rootStack.Horizontal = value == App.Theming.DockAlignment.Horizontal;
                     rootStack.Reflow();
+                    // Sizes follow the old direction; the groups share the new one evenly.
+                    RebalanceGroups();
                     // Raised after the field is updated, so a handler that reads Orientation
                     // already sees the new value. Invalidate only queues the repaint, so painting
                     // happens later on the message loop.
@@ -2021,13 +2023,17 @@ namespace App.Controls
             // container itself is never removed.
             if (pageRemove == default(TabbedPage))
             {
-                for (int i = 0; i < cntl.Controls.Count; i++)
+                // Walks a copy, because removing a page takes it (and an emptied group) out of the
+                // collections being walked.
+                Control[] children = new Control[cntl.Controls.Count];
+                cntl.Controls.CopyTo(children, 0);
+                for (int i = 0; i < children.Length; i++)
                 {
                     // Skips null entries so the recursive call's null check is not triggered by an
                     // empty slot.
-                    if (cntl.Controls[i] != default(Control))
+                    if (children[i] != default(Control))
                     {
-                        RemoveControl(cntl.Controls[i]);
+                        RemoveControl(children[i]);
                     }
                 }
                 // Returns after the children so the container, which has no page, is not passed to
@@ -2232,7 +2238,8 @@ namespace App.Controls
             {
                 OnGlobalLoading(SubReader(root["CustomGlobalData"]));
             }
-            // Pages a handler refused to close stay, and go to the first group afterwards.
+            // Pages a handler refused to close stay; those the layout does not place go to the
+            // selected group afterwards.
             List<TabbedPage> kept = GetAllPages();
             List<TabGroupLeaf> oldLeaves = GetAllLeaves();
             rootStack.Items.Clear();
@@ -2248,7 +2255,10 @@ namespace App.Controls
             }
             foreach (TabbedPage tp in kept)
             {
-                GetDefaultLeaf().TabStrip.TabPages.Add(tp);
+                if (FindLeafByPage(tp) == null)
+                {
+                    GetDefaultLeaf().TabStrip.TabPages.Add(tp);
+                }
             }
             foreach (TabGroupLeaf tgl in oldLeaves)
             {

@@ -72,6 +72,7 @@ namespace App.Controls
 			nodes = new ChildNodeList(this, null);
 			imageIndex = selectedImageIndex = -1;
 			indicator = IconSource.None;
+			toolTipText = "";
 			isVisible = isSelectable = isDraggable = true;
 		}
 
@@ -176,7 +177,7 @@ namespace App.Controls
 		}
 
 		/// <summary>
-		/// DefaultValue(true) equals what the getter returns, so the property grid shows the value
+		/// DefaultValue(true) equals the start value, so the property grid shows the value
 		/// as unchanged and the designer writes no assignment for it.
 		/// </summary>
 		[Category("Behavior"), Description("Can the Node be selected."), DefaultValue(true)]

@@ -1009,6 +1009,14 @@ namespace App.Docking
 		public DockNode InsertContentAt(Content c, DockingPanelBase z, int index)
 		{
 			DetachContent(c);
+			if (!zones.Contains(z))
+			{
+				// Detaching the zone's last content took the zone out of the host: it comes back.
+				zones.Add(z);
+				if (z.Splitter != null)
+					container.Controls.Add(z.Splitter);
+				container.Controls.Add(z);
+			}
 			DockNode p = CreatePane(c);
 			p.Zone = z;
 			z.Panes.Insert(Math.Max(0, Math.Min(index, z.Panes.Count)), p);
@@ -1512,6 +1520,7 @@ namespace App.Docking
 			Reset();
 			DockNode pane = null;
 			string group = null;
+			List<Content> selected = new List<Content>();
 			while (reader.Read())
 			{
 				if (reader.NodeType == XmlNodeType.Element && reader.Name == "CustomConfig" && loadConfigEvent != null)
@@ -1536,10 +1545,13 @@ namespace App.Docking
 				pane = state == Content.ContentState.Hidden ? null : c.Pane;
 				group = reader.GetAttribute("Group");
 				if (reader.GetAttribute("Selected") == "True")
-				{
-					pane.Selected = c;
-					BuildPane(pane);
-				}
+					selected.Add(c);
+			}
+			// Each content added to a pane becomes its selected one, so the saved selection comes last.
+			foreach (Content s in selected)
+			{
+				s.Pane.Selected = s;
+				BuildPane(s.Pane);
 			}
 			UpdateLayout();
 		}

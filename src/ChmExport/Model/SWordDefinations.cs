@@ -50,7 +50,7 @@ namespace ChmExport.Model
 		}
 		/// <summary>
 		/// XmlIgnore keeps the child-to-parent link out of XML, which would otherwise form a cycle;
-		/// after deserialization Parent is not restored by the serializer.
+		/// after deserialization the Children collection's Add restores it.
 		/// </summary>
 		[XmlIgnore, Browsable(false)]
 		public virtual TocNode Parent

@@ -328,7 +328,7 @@ namespace ControlLibrary.Controls
         private System.Windows.Forms.Timer flashTimer;
         private System.Windows.Forms.Timer circleTimer;
         /// <summary>
-        /// Starts at Idle (0), which is also the value the Status getter returns.
+        /// Starts at Idle (0); SetStatus changes it and the Status getter returns it.
         /// </summary>
         private ButtonManager.ButtonStatus status;
         private System.Windows.Forms.ContextMenuStrip contextMenu;
@@ -653,6 +653,16 @@ namespace ControlLibrary.Controls
             flashCount = 0;
             flashTimer.Start();
             UpdateAppearance();
+        }
+
+        /// <summary>
+        /// Stops and releases the timers with the button, so a disposed button does not go on turning.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
     }
 
@@ -1182,6 +1192,19 @@ namespace ControlLibrary.Controls
             flashCount = 0;
             flashTimer.Start();
             UpdateAppearance();
+        }
+
+        /// <summary>
+        /// Stops and releases the timers with the button, as CircleButton does.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                animationTimer.Dispose();
+                flashTimer.Dispose();
+            }
+            base.Dispose(disposing);
         }
     }
 }

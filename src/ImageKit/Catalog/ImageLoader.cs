@@ -1252,7 +1252,7 @@ namespace ImageKit.Catalog {
 			PendingCount = 0;
 			// This replaces the empty array created by the field initializer with a new empty
 			// array. Since type initialization runs only once, every later reader sees this one
-			// array until outside code assigns another.
+			// array until the preload methods or outside code assign another.
 			CachedImagePaths = new string[0];
 		}
 	}
