@@ -1848,17 +1848,25 @@ namespace App.Controls
             else if (stack.Items.Count < 2 && parent != null)
             {
                 // An empty stack goes away, and a stack of one item is replaced by that item.
-                int index = parent.Items.IndexOf(stack);
-                parent.Items.RemoveAt(index);
-                parent.Items.InsertRange(index, stack.Items);
-                stack.Items.Clear();
-                parent.Reflow();
-                stack.Dispose();
+                MergeIntoParent(stack, parent);
                 CollapseStack(parent);
                 return;
             }
             stack.Reflow();
             stack.Rebalance();
+        }
+
+        /// <summary>
+        /// Puts the items of stack in its place in parent, and disposes the emptied stack.
+        /// </summary>
+        private static void MergeIntoParent(TabGroupStack stack, TabGroupStack parent)
+        {
+            int index = parent.Items.IndexOf(stack);
+            parent.Items.RemoveAt(index);
+            parent.Items.InsertRange(index, stack.Items);
+            stack.Items.Clear();
+            parent.Reflow();
+            stack.Dispose();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -2727,12 +2735,7 @@ namespace App.Controls
                 TabGroupStack parent = stack == null ? null : stack.ParentStack;
                 if (parent != null && (stack.Items.Count < 2 || parent.Horizontal == stack.Horizontal))
                 {
-                    int index = parent.Items.IndexOf(stack);
-                    parent.Items.RemoveAt(index);
-                    parent.Items.InsertRange(index, stack.Items);
-                    stack.Items.Clear();
-                    parent.Reflow();
-                    stack.Dispose();
+                    MergeIntoParent(stack, parent);
                 }
             }
             CollapseStack(rootStack);
