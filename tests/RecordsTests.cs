@@ -159,6 +159,19 @@ namespace Tests
 			Assert.Equal("Id\tName\tBorn", table.SerializeHeader(false));
 			Assert.Equal("1", table.SerializeFooter(true));
 			Assert.Equal("4", table.SerializeFooter(false));
+			table.SaveRecord(8, "8\tDee\t");
+			Assert.True(table.LoadRecord(8).Success);
+			Assert.Null(table.GetFieldValue(2));
+			DataTable blobs = new DataTable { Fields = new DataTable.FieldDef[2] };
+			blobs.Fields[0].Create("Id", "id");
+			blobs.Fields[1].Create("Data", "data");
+			blobs.Fields[1].Type = "BLOB";
+			blobs.CreateConnection(file, false);
+			Assert.True(blobs.OpenTable("blobs").Success);
+			blobs.SaveRecord(1, "1\tAAH/");
+			Assert.True(blobs.LoadRecord(1).Success);
+			Assert.Equal("1\tAAH/", blobs.Serialize(false));
+			blobs.Close();
 		}
 
 		[Fact]

@@ -501,7 +501,15 @@ namespace App.Records {
             values[0] = nIndex;
             string[] names = new string[Math.Min(values.Count, Fields.Length)];
             for (int i = 0; i < names.Length; i++)
+            {
                 names[i] = Fields[i].Name;
+                // Serialize writes null as empty and a BLOB as base64.
+                string strValue = values[i] as string;
+                if (strValue == "")
+                    values[i] = null;
+                else if (strValue != null && string.Equals(Fields[i].Type, "BLOB", StringComparison.OrdinalIgnoreCase))
+                    values[i] = Convert.FromBase64String(strValue);
+            }
             ExecuteNonQuery("INSERT OR REPLACE INTO " + TableName + " (" + string.Join(", ", names) + ") VALUES (" + string.Join(", ", Array.ConvertAll(names, n => Param(values[Array.IndexOf(names, n)]))) + ")");
         }
 
