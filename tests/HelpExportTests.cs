@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Xml.Serialization;
 using ChmBuilder;
@@ -12,6 +11,7 @@ using Xunit;
 
 namespace Tests
 {
+	[Serializable]
 	public class HelpExportTests : IDisposable
 	{
 		private readonly string dir = Path.Combine(Path.GetTempPath(), "h7help" + Guid.NewGuid().ToString("N"));
@@ -30,11 +30,6 @@ namespace Tests
 					if (Directory.Exists(f)) Directory.Delete(f, true); else File.Delete(f);
 		}
 
-		private static string StandIn([CallerFilePath] string me = null)
-		{
-			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(me), "..", "stubs", "hhc", "hhc.sh"));
-		}
-
 		private ChmBuilder2 NewBuilder()
 		{
 			ChmBuilder2 b = new ChmBuilder2();
@@ -43,7 +38,6 @@ namespace Tests
 			b.ProjectName = "Guide";
 			b.strCHMFullName = "Help";
 			b.Start();
-			b.Compiler.CompilerPath = StandIn();
 			return b;
 		}
 
@@ -118,7 +112,16 @@ namespace Tests
 		[Fact]
 		public void CompileRunsTheCompilerReportsProgressAndKeepsTheStatistics()
 		{
+			// In a domain based, as the program's own is, on a folder ending in a separator (ImagesFolder joins
+			// on it; xunit's has none), so the default CompilerPath is the stand-in the build puts there.
+			AppDomain domain = AppDomain.CreateDomain("program", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/" });
+			try { domain.DoCallBack(CompileWithTheDefaultCompiler); } finally { AppDomain.Unload(domain); }
+		}
+
+		private void CompileWithTheDefaultCompiler()
+		{
 			ChmBuilder2 b = NewBuilder();
+			b.ProjectName = "Proj";
 			string page = Path.Combine(dir, "page.htm");
 			File.WriteAllText(page, "<p>x</p>");
 			b.IncludedFiles = new List<string> { page, Path.Combine(dir, "missing.htm") };

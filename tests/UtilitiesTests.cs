@@ -235,6 +235,9 @@ namespace Tests
 				grid.SelectedObject = new[] { new Sample(), new Sample() };
 				Assert.Equal(2, grid.SelectedObjects.Length);
 				Assert.Equal(new[] { "Count", "Name" }, Shown(grid));
+				grid.HiddenAttributes = new AttributeCollection(new CategoryAttribute("Data"));
+				grid.HiddenAttributes = null;
+				Assert.Equal(new[] { "Count", "Name" }, Shown(grid));
 			}
 		}
 

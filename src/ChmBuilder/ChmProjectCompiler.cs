@@ -119,6 +119,8 @@ namespace ChmBuilder
 				}
 			}
 			Directory.CreateDirectory(this.owner.strExportSiteFolder);
+			// The compiled file goes under ProjectName, which can differ from HelpTitle.
+			Directory.CreateDirectory(this.owner.strExportFolder + "\\" + this.owner.ProjectName);
 			return FileHelper.SaveWithEncoding(sb.ToString(), this.ProjectFile, this.owner.OutputEncoding ?? Encoding.Default);
 		}
 	}

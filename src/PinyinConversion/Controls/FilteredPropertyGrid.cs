@@ -201,7 +201,7 @@ namespace PinyinConversion.Controls
             {
                 // Contains with an array needs all of the attributes, so a property is hidden only
                 // when it carries every one of them.
-                if (HiddenAttributes != null && pd.Attributes.Contains(HiddenAttributes.Cast<System.Attribute>().ToArray()))
+                if (HiddenAttributes != null && HiddenAttributes.Count > 0 && pd.Attributes.Contains(HiddenAttributes.Cast<System.Attribute>().ToArray()))
                     continue;
                 // With Browsable(true) and Category("Data") both required, a property in
                 // Category("Layout") is dropped. Attributes of one type are alternatives, so
