@@ -216,6 +216,11 @@ namespace Tests
 			t.Nodes[1].ExpandAll();
 			t.Nodes[1].CollapseAll();
 			Assert.False(t.Nodes[1].IsExpanded);
+			a.Expand();
+			t.SelectedNode = a.Nodes[1];
+			t.Down(BoxOf(t, a));
+			t.Key(Keys.Down);
+			Assert.Same(t.Nodes[1], t.SelectedNode);
 		}
 
 		[Fact]
@@ -367,6 +372,10 @@ namespace Tests
 			Assert.Equal("B", t.SelectedNode.Text);
 			t.Type("a2");
 			Assert.Equal("A2", t.SelectedNode.Text);
+			t.CheckStyle = CheckAppearance.CheckBox;
+			System.Threading.Thread.Sleep(1100);
+			t.Key(Keys.Space);
+			Assert.Equal(NodeCheckState.Checked, t.SelectedNode.CheckStatus);
 		}
 
 		// issue 5, job 1

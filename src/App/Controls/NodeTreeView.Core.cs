@@ -733,6 +733,8 @@ namespace App.Controls
 				case Keys.Multiply: if (node != null && allowExpandCollapse) node.ExpandAll(); break;
 				case Keys.F2: if (node != null) BeginEdit(node); break;
 				case Keys.Space:
+					if ((DateTime.Now - lastSearchTime).TotalMilliseconds > 1000)
+						searchText = "";
 					if (node != null && node.EffectiveCheckStyle != NodeCheckBoxStyle.None && string.IsNullOrEmpty(searchText))
 					{
 						ToggleCheck(node);

@@ -874,6 +874,8 @@ namespace App.Controls
 			if (!isExpanded || (!bNoUser && treeControl != null && !treeControl.AllowExpandCollapse) || RaiseBefore(OnBeforeCollapse))
 				return;
 			isExpanded = false;
+			if (treeControl != null && treeControl.SelectedNode != null && treeControl.SelectedNode.Level > Level && treeControl.SelectedNode.FindNode(Level) == this)
+				treeControl.SelectNode(this, TreeViewAction.Collapse, Keys.None);
 			RaiseChange(NodeChangeKind.Expand, true);
 			OnAfterCollapse();
 		}
