@@ -89,6 +89,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RightToLeftHostSwapsZonesMadeBeforeAndAfterLoad()
+		{
+			Form form;
+			DockLayout dl = Make(out form);
+			form.RightToLeft = RightToLeft.Yes;
+			Content a = Add(dl, "A", CDnmDockingState.Left);
+			form.Show();
+			Content b = Add(dl, "B", CDnmDockingState.Right);
+			Application.DoEvents();
+			DockingPanelBase left = (DockingPanelBase)PaneOf(a).Parent, right = (DockingPanelBase)PaneOf(b).Parent;
+			Assert.Equal(DockStyle.Right, left.Splitter.Dock);
+			Assert.True(left.Left > right.Right);
+			form.Dispose();
+		}
+
+		[Fact]
 		public void TwoPanesShareTheirZoneAndNestedDockingMakesTabs()
 		{
 			Form form;
@@ -164,6 +180,26 @@ namespace Tests
 			Assert.DoesNotContain(a, dl.Contents);
 			Assert.False(dl.CanShowContent(a));
 			Assert.Equal(new[] { "added A", "Hidden>Docked", "activated A", "Docked>Hidden", "Hidden>Docked", "Docked>Hidden", "removed A", "closed A" }, log);
+			form.Dispose();
+		}
+
+		[Fact]
+		public void ClearingOrReplacingContentsTakesTheirPanesAway()
+		{
+			Form form;
+			DockLayout dl = Make(out form);
+			form.Show();
+			Content a = Add(dl, "A", CDnmDockingState.Left);
+			Content b = Add(dl, "B", CDnmDockingState.Right);
+			List<string> removed = new List<string>();
+			dl.ContentRemoved += (c, e) => removed.Add(c.Title);
+			dl.Contents[0] = new Content { Control = new TextBox(), Title = "C", UniqueName = "C" };
+			Assert.Null(a.Control.Parent);
+			dl.Contents.Clear();
+			Application.DoEvents();
+			Assert.Equal(new[] { "A", "C", "B" }, removed);
+			Assert.Empty(form.Controls.OfType<DockingPanelBase>());
+			Assert.Equal(Content.ContentState.Hidden, b.State);
 			form.Dispose();
 		}
 
@@ -244,6 +280,9 @@ namespace Tests
 			Content c = Add(dl, "C", CDnmDockingState.Right);
 			Content d = Add(dl, "D", CDnmDockingState.Floating);
 			Content e = Add(dl, "E", CDnmDockingState.Top);
+			dl.AllowNestedZones = true;
+			Content f = dl.Contents.Add(new TextBox(), "F");
+			dl.InsertContentAt(f, dl.CreateZone(CDnmDockingState.Left), 1);
 			dl.SetContentWidth("A", 123);
 			PaneOf(e).Caption.PinButton.PerformClick();
 			Point floatAt = PaneOf(d).Window.Location = new Point(40, 50);
@@ -263,6 +302,7 @@ namespace Tests
 			Assert.Contains("42", saved);
 			Assert.Equal(CDnmDockingState.Left, a.DockState);
 			Assert.Equal(123, PaneOf(a).Parent.Width);
+			Assert.NotSame(PaneOf(a).Parent, PaneOf(f).Parent);
 			Assert.Same(PaneOf(b), PaneOf(c));
 			Assert.Same(b, PaneOf(b).Selected);
 			Assert.Equal(Content.ContentState.Floating, d.State);
@@ -376,6 +416,14 @@ namespace Tests
 			pane.Caption.PinButton.PerformClick();
 			Assert.Equal(Content.ContentState.Docked, a.State);
 			Assert.False(strip.Visible);
+			Assert.Equal("|", PaneOf(a).Caption.PinButton.Text);
+			dl.AllowNestedDocking = true;
+			Content b = Add(dl, "B", CDnmDockingState.Right);
+			PaneOf(b).Caption.PinButton.PerformClick();
+			((Button)strip.Controls[0]).PerformClick();
+			PaneOf(b).Caption.PinButton.PerformClick();
+			Assert.Same(PaneOf(a), PaneOf(b));
+			Assert.Equal("|", PaneOf(b).Caption.PinButton.Text);
 			dl.AutoHideAllowed = false;
 			Assert.False(PaneOf(a).Caption.PinButton.Visible);
 			form.Dispose();

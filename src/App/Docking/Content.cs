@@ -140,6 +140,18 @@ namespace App.Theming
 			base.RemoveItem(index);
 			layout.OnContentRemoved(c);
 		}
+
+		protected override void SetItem(int index, Content item)
+		{
+			RemoveItem(index);
+			InsertItem(index, item);
+		}
+
+		protected override void ClearItems()
+		{
+			while (Count > 0)
+				RemoveItem(0);
+		}
 	}
 
 	/// <summary>What made the theme change: the system settings or the appearance settings.</summary>

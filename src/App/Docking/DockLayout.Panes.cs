@@ -115,8 +115,8 @@ namespace App.Docking
 			pane.Contents.Add(c);
 			c.Pane = pane;
 			pane.Selected = c;
-			BuildPane(pane);
 			UpdateContentState(c, pane.Window != null ? Content.ContentState.Floating : Content.ContentState.Docked);
+			BuildPane(pane);
 			if (pane.Window != null && windowDetailOpenedEvent != null)
 				windowDetailOpenedEvent(pane.Window, c);
 		}

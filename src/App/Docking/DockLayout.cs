@@ -1021,8 +1021,8 @@ namespace App.Docking
 			p.Zone = z;
 			z.Panes.Insert(Math.Max(0, Math.Min(index, z.Panes.Count)), p);
 			c.DockState = z.State;
-			BuildPane(p);
 			UpdateContentState(c, Content.ContentState.Docked);
+			BuildPane(p);
 			ClearPaneCache();
 			UpdateLayout();
 			return p;
@@ -1521,6 +1521,7 @@ namespace App.Docking
 			DockNode pane = null;
 			string group = null;
 			List<Content> selected = new List<Content>();
+			Dictionary<string, DockingPanelBase> loaded = new Dictionary<string, DockingPanelBase>();
 			while (reader.Read())
 			{
 				if (reader.NodeType == XmlNodeType.Element && reader.Name == "CustomConfig" && loadConfigEvent != null)
@@ -1535,7 +1536,10 @@ namespace App.Docking
 					AddToPane(pane, c);
 				else if (state == Content.ContentState.Docked)
 				{
-					DockingPanelBase z = zones.Find(delegate (DockingPanelBase x) { return x.State == c.DockState; }) ?? CreateZone(c.DockState);
+					string zone = c.DockState + reader.GetAttribute("Zone");
+					if (!loaded.ContainsKey(zone))
+						loaded[zone] = CreateZone(c.DockState);
+					DockingPanelBase z = loaded[zone];
 					InsertContentAt(c, z, z.Panes.Count);
 				}
 				else if (state == Content.ContentState.Floating)
@@ -1593,6 +1597,7 @@ namespace App.Docking
 				writer.WriteAttributeString("Width", c.DisplaySize.Width.ToString());
 				writer.WriteAttributeString("Height", c.DisplaySize.Height.ToString());
 				writer.WriteAttributeString("Group", panes.IndexOf(c.Pane).ToString());
+				writer.WriteAttributeString("Zone", zones.IndexOf(c.Pane != null ? c.Pane.Zone : null).ToString());
 				writer.WriteAttributeString("Selected", (c.Pane != null && c.Pane.Selected == c).ToString());
 				if (c.Pane != null && c.Pane.Window != null)
 				{
@@ -1810,6 +1815,9 @@ namespace App.Docking
 				DockStyle dockStyle;
 				App.Theming.DockAlignment alignment;
 				SplitStateToDock(z.State, out dockStyle, out alignment);
+				z.Dock = dockStyle;
+				if (z.Splitter != null)
+					z.Splitter.Dock = dockStyle;
 				int length = alignment == App.Theming.DockAlignment.Vertical ? z.Height : z.Width;
 				ArrangeZone(Math.Max(0, (length - splitterSize * (z.Panes.Count - 1)) / z.Panes.Count), new Anchor(z, 0), new Anchor(z, z.Panes.Count), alignment);
 			}
