@@ -180,26 +180,15 @@ namespace Tests
 			Assert.DoesNotContain(a, dl.Contents);
 			Assert.False(dl.CanShowContent(a));
 			Assert.Equal(new[] { "added A", "Hidden>Docked", "activated A", "Docked>Hidden", "Hidden>Docked", "Docked>Hidden", "removed A", "closed A" }, log);
-			form.Dispose();
-		}
-
-		[Fact]
-		public void ClearingOrReplacingContentsTakesTheirPanesAway()
-		{
-			Form form;
-			DockLayout dl = Make(out form);
-			form.Show();
-			Content a = Add(dl, "A", CDnmDockingState.Left);
-			Content b = Add(dl, "B", CDnmDockingState.Right);
-			List<string> removed = new List<string>();
-			dl.ContentRemoved += (c, e) => removed.Add(c.Title);
-			dl.Contents[0] = new Content { Control = new TextBox(), Title = "C", UniqueName = "C" };
-			Assert.Null(a.Control.Parent);
+			Content b = Add(dl, "B", CDnmDockingState.Left);
+			Content c = Add(dl, "C", CDnmDockingState.Right);
+			dl.Contents[0] = new Content { Control = new TextBox(), Title = "D", UniqueName = "D" };
+			Assert.Null(b.Control.Parent);
 			dl.Contents.Clear();
 			Application.DoEvents();
-			Assert.Equal(new[] { "A", "C", "B" }, removed);
+			Assert.Equal(new[] { "removed B", "removed D", "removed C" }, log.Where(l => l.StartsWith("removed ")).Skip(1));
 			Assert.Empty(form.Controls.OfType<DockingPanelBase>());
-			Assert.Equal(Content.ContentState.Hidden, b.State);
+			Assert.Equal(Content.ContentState.Hidden, c.State);
 			form.Dispose();
 		}
 
