@@ -46,6 +46,25 @@ namespace Tests
 			return string.Join("|", groups);
 		}
 
+		/// <summary>
+		/// Shows the control on a form with the focus in the active page's text box, where a user's
+		/// would be.
+		/// </summary>
+		private static Form Shown(KeyedGroups tgc)
+		{
+			Form form = new Form();
+			form.Controls.Add(tgc);
+			form.Show();
+			FocusPage(tgc);
+			return form;
+		}
+
+		private static void FocusPage(TabbedGroupsControl tgc)
+		{
+			tgc.ActivePage.Control.Focus();
+			Application.DoEvents();
+		}
+
 		[Fact]
 		public void CreatesRootStackWithOneLeafAndHonoursTabControlType()
 		{
@@ -128,6 +147,26 @@ namespace Tests
 			tgc.AddControl(new TextBox());
 			tgc.RemoveControl(tgc.SelectedLeaf.TabStrip);
 			Assert.Same(a, Assert.Single(tgc.GetAllPages()).Control);
+		}
+
+		[Fact]
+		public void FocusedPagesOfAShownFormCloseDetachAndHideAndTheNextOneShows()
+		{
+			KeyedGroups tgc = Make("a", "b", "c", "d", "e");
+			Form form = Shown(tgc);
+			tgc.TryRemovePage(tgc.ActivePage);
+			FocusPage(tgc);
+			tgc.DetachPage();
+			Assert.Equal("a,b,c", Titles(tgc));
+			tgc.SelectFirstPage();
+			tgc.TryRemovePage(tgc.ActivePage);
+			Assert.True(tgc.ActivePage.Visible);
+			tgc.DetachPage();
+			Assert.True(tgc.ActivePage.Visible);
+			FocusPage(tgc);
+			tgc.HideAllPages();
+			Assert.Null(tgc.ActivePage);
+			form.Dispose();
 		}
 
 		[Fact]
@@ -246,6 +285,7 @@ namespace Tests
 		public void SavedLayoutLoadsBackToTheSameArrangement()
 		{
 			KeyedGroups tgc = Make("a", "b", "c");
+			Form form = Shown(tgc);
 			tgc.SplitVertical();
 			tgc.ShowPage(tgc.GetAllPages()[0]);
 			tgc.SplitHorizontal();
@@ -256,10 +296,12 @@ namespace Tests
 			tgc.GlobalLoading += r => saved.Add(r.ReadInnerXml());
 			string layout = tgc.SaveLayoutToString();
 			string arrangement = Titles(tgc);
+			FocusPage(tgc);
 			tgc.MergeAllLeaves();
 			Assert.Equal("b,a,c", Titles(tgc));
 			TabbedPage pageB = tgc.GetAllPages()[0];
 			tgc.PageCloseRequested += e => e.Cancel = e.Page.Text == "c";
+			FocusPage(tgc);
 			tgc.LoadLayoutFromString(layout);
 			Assert.Equal(arrangement, Titles(tgc));
 			Assert.Equal(3, tgc.GetAllLeaves().Count);
@@ -267,6 +309,7 @@ namespace Tests
 			Assert.Equal(new[] { "data-b", "data-a", "data-c" }, loaded);
 			Assert.Contains(pageB, tgc.GetAllPages());
 			Assert.Equal("a", tgc.ActivePage.Text);
+			form.Dispose();
 		}
 
 		[Fact]
@@ -305,18 +348,23 @@ namespace Tests
 		public void RearrangesGroups()
 		{
 			KeyedGroups tgc = Make("a", "b", "c");
+			Form form = Shown(tgc);
 			tgc.SplitVertical();
 			tgc.ShowPage(tgc.GetAllPages()[0]);
 			tgc.SplitVertical();
+			Assert.True(tgc.GetFirstLeaf().TabStrip.SelectedTab.Visible);
 			tgc.SplitVertical();
 			Assert.Equal("b|a|c", Titles(tgc));
+			FocusPage(tgc);
 			tgc.MoveToPreviousGroup();
 			Assert.Equal("b,a|c", Titles(tgc));
 			tgc.ReverseLeaves();
+			FocusPage(tgc);
 			tgc.SortPages();
 			Assert.Equal("c|a,b", Titles(tgc));
 			tgc.MoveToPreviousGroup();
 			Assert.Equal("c,a|b", Titles(tgc));
+			Assert.True(tgc.GetAllLeaves()[1].TabStrip.SelectedTab.Visible);
 			int prominentChanges = 0;
 			tgc.ProminentLeafChanged += (s, e) => prominentChanges++;
 			tgc.ToggleProminent();
@@ -328,11 +376,17 @@ namespace Tests
 			tgc.LockLayout();
 			tgc.AddControl(new TextBox { Text = "d" });
 			tgc.SplitHorizontal();
+			tgc.CloseActiveLeaf();
+			tgc.DetachPage();
 			Assert.Equal("b,d", Titles(tgc));
 			tgc.UnlockLayout();
 			tgc.SplitHorizontal();
 			tgc.SplitVertical();
 			Assert.Equal("b|d", Titles(tgc));
+			tgc.LockLayout();
+			tgc.ReverseLeaves();
+			Assert.Equal("b|d", Titles(tgc));
+			form.Dispose();
 		}
 
 		[Fact]
@@ -343,6 +397,12 @@ namespace Tests
 			TabGroupLeaf first = tgc.GetFirstLeaf(), second = tgc.SelectedLeaf;
 			tgc.RebalanceGroups();
 			Assert.InRange(first.Width, 195, 200);
+			tgc.LockLayout();
+			tgc.CollapseAll();
+			tgc.MaximizeGroup();
+			tgc.MinimizeGroup();
+			Assert.InRange(first.Width, 195, 200);
+			tgc.UnlockLayout();
 			tgc.MaximizeGroup();
 			Assert.True(second.Width > 300, second.Width.ToString());
 			tgc.RestoreGroup();
@@ -350,6 +410,11 @@ namespace Tests
 			tgc.SelectedLeaf = first;
 			tgc.MinimizeGroup();
 			Assert.Equal(24, first.Width);
+			tgc.LockLayout();
+			tgc.RebalanceGroups();
+			tgc.RestoreGroup();
+			Assert.Equal(24, first.Width);
+			tgc.UnlockLayout();
 			tgc.ExpandAll();
 			tgc.Width = 800;
 			Assert.InRange(first.Width, 390, 400);

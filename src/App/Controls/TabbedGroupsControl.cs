@@ -30,6 +30,12 @@ namespace App.Controls
 
         private TabGroupLeaf selectedLeaf;
 
+        /// <summary>
+        /// The group a layout being loaded marks as selected; the strips that take the focus while
+        /// it loads change selectedLeaf.
+        /// </summary>
+        private TabGroupLeaf loadedLeaf;
+
         private TabbedPage activePage;
 
         /// <summary>
@@ -1913,7 +1919,9 @@ namespace App.Controls
             }
             TabGroupLeaf tgl = FindLeafByPage(tpRemove);
             tgl.HiddenPages.Remove(tpRemove);
+            FreeFocus(tgl.TabStrip);
             tgl.TabStrip.TabPages.Remove(tpRemove);
+            ShowSelectedTab(tgl.TabStrip);
             OnPageClosed(e);
             if (tgl.Pages.Count == 0)
             {
@@ -2252,11 +2260,13 @@ namespace App.Controls
             List<TabGroupLeaf> oldLeaves = GetAllLeaves();
             rootStack.Items.Clear();
             selectedLeaf = null;
+            loadedLeaf = null;
             prominentLeaf = null;
             if (root["Stack"] != null)
             {
                 ReadStack(rootStack, root["Stack"], oldPages);
             }
+            selectedLeaf = loadedLeaf;
             if (rootStack.Items.Count == 0)
             {
                 SelectedLeaf = AddLeaf(rootStack, 0);
@@ -2300,6 +2310,10 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CollapseAll()
         {
+            if (locked)
+            {
+                return;
+            }
             foreach (Control c in AllNodes())
             {
                 TabGroupStack stack = c as TabGroupStack;
@@ -2338,6 +2352,7 @@ namespace App.Controls
                 {
                     continue;
                 }
+                FreeFocus(tgl.TabStrip);
                 foreach (TabbedPage tp in tgl.Pages)
                 {
                     tgl.TabStrip.TabPages.Remove(tp);
@@ -2351,6 +2366,10 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CloseActiveLeaf()
         {
+            if (locked)
+            {
+                return;
+            }
             if (selectedLeaf != null)
             {
                 RemoveLeaf(selectedLeaf);
@@ -2430,6 +2449,7 @@ namespace App.Controls
             foreach (TabGroupLeaf tgl in GetAllLeaves())
             {
                 tgl.HiddenPages.InsertRange(0, tgl.Pages.GetRange(0, tgl.TabStrip.TabCount));
+                FreeFocus(tgl.TabStrip);
                 tgl.TabStrip.TabPages.Clear();
             }
             CheckActivePage();
@@ -2494,6 +2514,7 @@ namespace App.Controls
                 TabPage selected = tgl.TabStrip.SelectedTab;
                 List<TabbedPage> pages = tgl.Pages.GetRange(0, tgl.TabStrip.TabCount);
                 pages.Sort(delegate (TabbedPage a, TabbedPage b) { return string.Compare(a.Text, b.Text, StringComparison.CurrentCulture); });
+                FreeFocus(tgl.TabStrip);
                 tgl.TabStrip.TabPages.Clear();
                 tgl.TabStrip.TabPages.AddRange(pages.ToArray());
                 tgl.TabStrip.SelectedTab = selected;
@@ -2503,6 +2524,10 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReverseLeaves()
         {
+            if (locked)
+            {
+                return;
+            }
             foreach (Control c in AllNodes())
             {
                 if (c is TabGroupStack)
@@ -2528,6 +2553,10 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RebalanceGroups()
         {
+            if (locked)
+            {
+                return;
+            }
             foreach (Control c in AllNodes())
             {
                 if (c is TabGroupStack)
@@ -2609,11 +2638,17 @@ namespace App.Controls
         public void DetachPage()
         {
             // Takes the active page out of its group without closing it; DockPage brings it back.
+            if (locked)
+            {
+                return;
+            }
             TabbedPage page = ActivePage;
             TabGroupLeaf tgl = selectedLeaf;
             if (allowDetach && page != null)
             {
+                FreeFocus(tgl.TabStrip);
                 tgl.TabStrip.TabPages.Remove(page);
+                ShowSelectedTab(tgl.TabStrip);
                 detachedPages.Add(page);
                 if (tgl.Pages.Count == 0)
                 {
@@ -2677,6 +2712,10 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void MinimizeGroup()
         {
+            if (locked)
+            {
+                return;
+            }
             if (selectedLeaf != null)
             {
                 SetShare(selectedLeaf, false);
@@ -2686,6 +2725,10 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void MaximizeGroup()
         {
+            if (locked)
+            {
+                return;
+            }
             if (selectedLeaf != null)
             {
                 SetShare(selectedLeaf, true);
@@ -2695,6 +2738,10 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RestoreGroup()
         {
+            if (locked)
+            {
+                return;
+            }
             for (TabGroupStack stack = selectedLeaf == null ? null : selectedLeaf.ParentStack; stack != null; stack = stack.ParentStack)
             {
                 stack.Rebalance();
@@ -3420,6 +3467,29 @@ namespace App.Controls
             }
         }
 
+        /// <summary>
+        /// Mono's TabControl throws when the page it removes holds the focus, so the strip takes
+        /// the focus first.
+        /// </summary>
+        private static void FreeFocus(TabStrip ts)
+        {
+            if (ts.ContainsFocus)
+            {
+                ts.Focus();
+            }
+        }
+
+        /// <summary>
+        /// After the first tab is removed, Mono selects the next one but leaves it hidden.
+        /// </summary>
+        private static void ShowSelectedTab(TabStrip ts)
+        {
+            if (ts.SelectedTab != null)
+            {
+                ts.SelectedTab.Show();
+            }
+        }
+
         private int MinShare(TabGroupStack stack)
         {
             return Math.Max(stack.Horizontal ? minGroupWidth : minGroupHeight, 24);
@@ -3471,7 +3541,9 @@ namespace App.Controls
                 index = 0;
             }
             stack.Horizontal = sideBySide;
+            FreeFocus(tgl.TabStrip);
             tgl.TabStrip.TabPages.Remove(page);
+            ShowSelectedTab(tgl.TabStrip);
             TabGroupLeaf newLeaf = AddLeaf(stack, index + 1);
             newLeaf.TabStrip.TabPages.Add(page);
             stack.Rebalance();
@@ -3490,7 +3562,9 @@ namespace App.Controls
             {
                 return;
             }
+            FreeFocus(source.TabStrip);
             source.TabStrip.TabPages.Remove(page);
+            ShowSelectedTab(source.TabStrip);
             target.TabStrip.TabPages.Add(page);
             ShowPage(page);
             if (source.Pages.Count == 0)
@@ -3607,7 +3681,7 @@ namespace App.Controls
                 tgl.TabStrip.SelectedIndex = Math.Min(int.Parse(xmlItem.GetAttribute("SelectedIndex")), tgl.TabStrip.TabCount - 1);
                 if (xmlItem.GetAttribute("Selected") == bool.TrueString)
                 {
-                    selectedLeaf = tgl;
+                    loadedLeaf = tgl;
                 }
                 if (xmlItem.GetAttribute("Prominent") == bool.TrueString)
                 {
