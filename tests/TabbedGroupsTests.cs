@@ -494,7 +494,7 @@ namespace Tests
 		public void DraggingATabReordersPastTheThresholdAndCancelDragPutsItBack()
 		{
 			KeyedGroups tgc = Make("a", "b", "c");
-			tgc.CreateControl();
+			Form form = Shown(tgc);
 			TabStrip strip = tgc.SelectedLeaf.TabStrip;
 			Rectangle first = strip.GetTabRect(0), last = strip.GetTabRect(2);
 			tgc.DragThreshold = 1000;
@@ -504,8 +504,20 @@ namespace Tests
 			tgc.DragThreshold = 2;
 			Raise(strip, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, last.X + 2, last.Y + 2, 0));
 			Assert.Equal("b,c,a", Titles(tgc));
+			strip.SelectedTab.Controls[0].Focus();
 			tgc.CancelDrag();
 			Assert.Equal("a,b,c", Titles(tgc));
+			Assert.Equal(0, strip.SelectedIndex);
+
+			// The focus in the dragged page: Mono's strip throws when the page it removes holds it.
+			strip.SelectedIndex = 2;
+			strip.SelectedTab.Controls[0].Focus();
+			Application.DoEvents();
+			Raise(strip, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, last.X + 2, last.Y + 2, 0));
+			Raise(strip, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, first.X + 2, first.Y + 2, 0));
+			Assert.Equal("c,a,b", Titles(tgc));
+			Assert.Equal(0, strip.SelectedIndex);
+			form.Dispose();
 		}
 
 		[Fact]

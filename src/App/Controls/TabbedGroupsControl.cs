@@ -2468,6 +2468,7 @@ namespace App.Controls
             TabStrip ts = dragPage == null ? null : dragPage.Parent as TabStrip;
             if (ts != null && ts.TabPages.IndexOf(dragPage) != dragIndex)
             {
+                FreeFocus(ts);
                 ts.TabPages.Remove(dragPage);
                 ts.TabPages.Insert(Math.Min(dragIndex, ts.TabCount), dragPage);
                 ts.SelectedTab = dragPage;
@@ -3746,6 +3747,7 @@ namespace App.Controls
             {
                 if (ts.TabPages[i] != dragPage && ts.GetTabRect(i).Contains(e.Location))
                 {
+                    FreeFocus(ts);
                     ts.TabPages.Remove(dragPage);
                     ts.TabPages.Insert(i, dragPage);
                     ts.SelectedTab = dragPage;
