@@ -83,6 +83,31 @@ namespace App.Controls
             return new Rectangle(r.Right - CloseSize, r.Y, CloseSize, r.Height);
         }
 
+        protected override Control.ControlCollection CreateControlsInstance()
+        {
+            return new PageCollection(this);
+        }
+
+        /// <summary>
+        /// Mono's TabControl throws when the page it removes holds the focus, so the strip takes
+        /// the focus first.
+        /// </summary>
+        private class PageCollection : ControlCollection
+        {
+            public PageCollection(TabStrip owner) : base(owner)
+            {
+            }
+
+            public override void Remove(Control value)
+            {
+                if (Owner.ContainsFocus)
+                {
+                    Owner.Focus();
+                }
+                base.Remove(value);
+            }
+        }
+
         protected override void OnSelectedIndexChanged(System.EventArgs e)
         {
             TabPage old = lastSelected;

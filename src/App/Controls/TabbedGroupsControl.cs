@@ -1919,7 +1919,6 @@ namespace App.Controls
             }
             TabGroupLeaf tgl = FindLeafByPage(tpRemove);
             tgl.HiddenPages.Remove(tpRemove);
-            FreeFocus(tgl.TabStrip);
             tgl.TabStrip.TabPages.Remove(tpRemove);
             ShowSelectedTab(tgl.TabStrip);
             OnPageClosed(e);
@@ -2352,7 +2351,6 @@ namespace App.Controls
                 {
                     continue;
                 }
-                FreeFocus(tgl.TabStrip);
                 foreach (TabbedPage tp in tgl.Pages)
                 {
                     tgl.TabStrip.TabPages.Remove(tp);
@@ -2449,7 +2447,6 @@ namespace App.Controls
             foreach (TabGroupLeaf tgl in GetAllLeaves())
             {
                 tgl.HiddenPages.InsertRange(0, tgl.Pages.GetRange(0, tgl.TabStrip.TabCount));
-                FreeFocus(tgl.TabStrip);
                 tgl.TabStrip.TabPages.Clear();
             }
             CheckActivePage();
@@ -2468,7 +2465,6 @@ namespace App.Controls
             TabStrip ts = dragPage == null ? null : dragPage.Parent as TabStrip;
             if (ts != null && ts.TabPages.IndexOf(dragPage) != dragIndex)
             {
-                FreeFocus(ts);
                 ts.TabPages.Remove(dragPage);
                 ts.TabPages.Insert(Math.Min(dragIndex, ts.TabCount), dragPage);
                 ts.SelectedTab = dragPage;
@@ -2515,7 +2511,6 @@ namespace App.Controls
                 TabPage selected = tgl.TabStrip.SelectedTab;
                 List<TabbedPage> pages = tgl.Pages.GetRange(0, tgl.TabStrip.TabCount);
                 pages.Sort(delegate (TabbedPage a, TabbedPage b) { return string.Compare(a.Text, b.Text, StringComparison.CurrentCulture); });
-                FreeFocus(tgl.TabStrip);
                 tgl.TabStrip.TabPages.Clear();
                 tgl.TabStrip.TabPages.AddRange(pages.ToArray());
                 tgl.TabStrip.SelectedTab = selected;
@@ -2647,7 +2642,6 @@ namespace App.Controls
             TabGroupLeaf tgl = selectedLeaf;
             if (allowDetach && page != null)
             {
-                FreeFocus(tgl.TabStrip);
                 tgl.TabStrip.TabPages.Remove(page);
                 ShowSelectedTab(tgl.TabStrip);
                 detachedPages.Add(page);
@@ -3469,18 +3463,6 @@ namespace App.Controls
         }
 
         /// <summary>
-        /// Mono's TabControl throws when the page it removes holds the focus, so the strip takes
-        /// the focus first.
-        /// </summary>
-        private static void FreeFocus(TabStrip ts)
-        {
-            if (ts.ContainsFocus)
-            {
-                ts.Focus();
-            }
-        }
-
-        /// <summary>
         /// After the first tab is removed, Mono selects the next one but leaves it hidden.
         /// </summary>
         private static void ShowSelectedTab(TabStrip ts)
@@ -3542,7 +3524,6 @@ namespace App.Controls
                 index = 0;
             }
             stack.Horizontal = sideBySide;
-            FreeFocus(tgl.TabStrip);
             tgl.TabStrip.TabPages.Remove(page);
             ShowSelectedTab(tgl.TabStrip);
             TabGroupLeaf newLeaf = AddLeaf(stack, index + 1);
@@ -3563,7 +3544,6 @@ namespace App.Controls
             {
                 return;
             }
-            FreeFocus(source.TabStrip);
             source.TabStrip.TabPages.Remove(page);
             ShowSelectedTab(source.TabStrip);
             target.TabStrip.TabPages.Add(page);
@@ -3747,7 +3727,6 @@ namespace App.Controls
             {
                 if (ts.TabPages[i] != dragPage && ts.GetTabRect(i).Contains(e.Location))
                 {
-                    FreeFocus(ts);
                     ts.TabPages.Remove(dragPage);
                     ts.TabPages.Insert(i, dragPage);
                     ts.SelectedTab = dragPage;
