@@ -153,6 +153,15 @@ namespace Tests
 			t.Invalidated += delegate { repaints++; };
 			t.SelectedBackColor = Color.Green;
 			Assert.True(repaints > 0);
+			using (Form form = new Form())
+			{
+				form.Controls.Add(t);
+				form.Show();
+				int painted = 0;
+				t.Paint += delegate { painted++; };
+				t.Refresh();
+				Assert.True(painted > 0);
+			}
 		}
 
 		// issue 4, job 3

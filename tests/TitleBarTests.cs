@@ -110,10 +110,13 @@ namespace Tests
 			using (Form form = new Form())
 			{
 				Bar bar = new Bar { BackColor = Color.Red, TitleImage = Solid(Color.Lime, 8, 8), LeftPadding = 5 };
+				int resized = 0;
+				bar.Resize += (s, e) => resized++;
 				form.Controls.Add(bar);
 				bar.Dock = DockStyle.Top;
 				Assert.Equal(DockStyle.Top, bar.Dock);
 				Assert.Equal(form.ClientSize.Width, bar.Width);
+				Assert.True(resized > 0);
 				Bitmap bmp = bar.Render();
 				Near(Color.Red, bmp.GetPixel(1, 1));
 				Near(Color.Lime, bmp.GetPixel(8, 12));
@@ -130,6 +133,8 @@ namespace Tests
 				Assert.True(bmp.GetPixel(1, 0).R > 200 && bmp.GetPixel(1, bar.Height - 1).B > 200);
 				bar.GradientColors = GradientSettings.GradientToBack;
 				Assert.True(bar.Render().GetPixel(1, 0).B > 200);
+				form.Dispose();
+				Assert.True(bar.IsDisposed);
 			}
 		}
 
@@ -176,6 +181,9 @@ namespace Tests
 			bar.ArrowHover += (s, e) => log += "H";
 			bar.ArrowLeave += (s, e) => log += "L";
 			bar.ArrowClick += (s, e) => log += "C";
+			int mouse = 0;
+			bar.MouseMove += (s, e) => mouse++;
+			bar.MouseDown += (s, e) => mouse++;
 			bar.Move(187);
 			bar.Move(50);
 			bar.Move(187);
@@ -185,6 +193,7 @@ namespace Tests
 			bar.Up(50);
 			bar.ClickArrow();
 			Assert.Equal("HLHCC", log);
+			Assert.Equal(5, mouse);
 			bar.Move(50);
 			bar.ArrowPlacement = Placement.Near;
 			bar.Move(12);

@@ -289,17 +289,18 @@ namespace DataExchange
         }
 
         /// <summary>
-        /// The handlers are attached on every click while the form is not disposed. If GetForm
-        /// returns the same instance each time, each handler then runs once for every earlier
-        /// click.
+        /// The handlers are attached on every click while the form is not disposed, once each:
+        /// GetForm returns the same instance each time, so an earlier click's are taken off first.
         /// </summary>
         private void OnIndexButtonClick(object sender, EventArgs e)
         {
             XtraForm xtraIndexNetFolder = (XtraForm)CommonUtils.GetForm(CommonUtils.FormKind.IndexNetFolder);
             if (!xtraIndexNetFolder.IsDisposed)
             {
+                xtraIndexNetFolder.VisibleChanged -= OnIndexFormVisibleChanged;
                 xtraIndexNetFolder.VisibleChanged += OnIndexFormVisibleChanged;
 
+                xtraIndexNetFolder.KeyDown -= OnIndexFormKeyDown;
                 xtraIndexNetFolder.KeyDown += OnIndexFormKeyDown;
                 
                 CommonUtils.ApplySkin(xtraIndexNetFolder);

@@ -88,7 +88,8 @@ namespace OctreeNodes
             if (!IsLeaf)
             {
                 // Each child is collapsed first, then its count and sums are added here and the
-                // child is detached. The node ends up a leaf holding the whole subtree's totals.
+                // child is detached. The node ends up a leaf holding the whole subtree's totals,
+                // and their average is written into the pixel.
                 for (int i = 0; i < 8; i++)
                 {
                     if (Children[i] != null)
@@ -102,6 +103,7 @@ namespace OctreeNodes
                     }
                 }
                 IsLeaf = true;
+                RemovePixel(pixel);
             }
             else
             {
