@@ -1,7 +1,6 @@
 /*
- * The small types NodeTreeView and TreeNodeItem use: the node collection (ChildNodeList is the
- * same class under its other name, see the using aliases), the setting enums, the hit-test
- * result, and the node event delegates with their arguments.
+ * The small types NodeTreeView and TreeNodeItem use: the node collection, the setting enums,
+ * the hit-test result, and the node event delegates with their arguments.
  */
 using System;
 using System.Collections;

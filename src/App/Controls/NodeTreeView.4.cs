@@ -19,7 +19,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using App.Theming;
 using ImageKit.Catalog;
-using ChildNodeList = App.Controls.NodeCollection;
 
 
 namespace App.Controls
@@ -56,7 +55,7 @@ namespace App.Controls
 		[Category("Nodes")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		[Description("The VODM616520 of root VODM191311.")]
-		public ChildNodeList RootNode { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+		public NodeCollection RootNode { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
 		[Category("Nodes")]
 		[DefaultValue(true)]

@@ -13,8 +13,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using App.Theming;
-using ChildNodeList = App.Controls.NodeCollection;
-using LabelEditEventHandler = App.Controls.LabelControlEventHandler;
 
 namespace App.Controls
 {
@@ -323,7 +321,7 @@ namespace App.Controls
         /// throws until it is assigned. string.IsNullOrEmpty treats both states alike.
         /// </summary>
         private string searchText;
-        private ChildNodeList sortComparer;
+        private NodeCollection sortComparer;
         private bool isSortAscending;
         private System.Collections.Hashtable stateTable;
         private System.Drawing.Color activeColor;
@@ -383,7 +381,7 @@ namespace App.Controls
         private NodeEventHandler afterCollapseEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private LabelEditEventHandler beforeLabelEditEvent;
+        private LabelControlEventHandler beforeLabelEditEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private NodeEventHandler beforeSelectEvent;
@@ -420,7 +418,7 @@ namespace App.Controls
         private NodeActionEventHandler tertiaryActionEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private LabelEditEventHandler afterLabelEditEvent;
+        private LabelControlEventHandler afterLabelEditEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private NodeActionEventHandler quaternaryActionEvent;

@@ -17,8 +17,6 @@ using System.Security.Permissions;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Linq;
-using ChildNodeList = App.Controls.NodeCollection;
-using TreeControl = App.Controls.NodeTreeView;
 
 namespace App.Controls
 {
@@ -69,7 +67,7 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Initialize()
 		{
-			nodes = new ChildNodeList(this, null);
+			nodes = new NodeCollection(this, null);
 			imageIndex = selectedImageIndex = -1;
 			indicator = IconSource.None;
 			toolTipText = "";
@@ -145,7 +143,7 @@ namespace App.Controls
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ChildNodeList Children
+		public NodeCollection Children
 		{
 			// The same list as Nodes.
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -213,7 +211,7 @@ namespace App.Controls
 			isBuilt = value;
 		}
 
-		private ChildNodeList children;
+		private NodeCollection children;
 
 		/// <summary>
 		/// The selected icon for node.
@@ -313,7 +311,7 @@ namespace App.Controls
 		private bool isExpanded;
 		private int indent;
 		private System.Drawing.Color backColor;
-		private TreeControl treeControl;
+		private NodeTreeView treeControl;
 		private NodeCheckState checkState; //node's check state
 		private NodeCheckBoxStyle checkBoxStyle; //node's CheckBox state
 		private TreeNodeItem.NodeChangeKind changeKind;
@@ -326,7 +324,7 @@ namespace App.Controls
 		private System.Drawing.Font font; //node font
 		private System.Drawing.Font hoverFont;
 		private int sortOrder;
-		private ChildNodeList nodes;
+		private NodeCollection nodes;
 		private System.Drawing.Icon selectedIcon; //selected node icon
 		private System.Drawing.Image selectedImage; //selected node image
 		private int selectedImageIndex; //selected image index
@@ -339,7 +337,7 @@ namespace App.Controls
 		private ImageSource appearance;
 		private bool isVisible, isSelectable, isDraggable, isBuilt, savedExpanded;
 		private NodeCheckState savedCheck;
-		private ChildNodeList collection; // the list this node sits in
+		private NodeCollection collection; // the list this node sits in
 		private int updateCount, imageWidth;
 		private string comment;
 		private Rectangle textBounds; // in content coordinates, like contentBounds
@@ -1220,7 +1218,7 @@ namespace App.Controls
 			return list != null && index >= 0 && index < list.Images.Count ? list.Images[index] : null;
 		}
 
-		internal ChildNodeList Collection { get { return collection; } }
+		internal NodeCollection Collection { get { return collection; } }
 
 		internal Rectangle TextRect { get { return textBounds; } set { textBounds = value; } }
 
@@ -1533,7 +1531,7 @@ namespace App.Controls
 		/// Sets the parent, the list and the view of the node (all null when it is taken out).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void AttachTo(TreeNodeItem parent, ChildNodeList collection, NodeTreeView view)
+		internal void AttachTo(TreeNodeItem parent, NodeCollection collection, NodeTreeView view)
 		{
 			owner = parent;
 			this.collection = collection;
@@ -1913,7 +1911,7 @@ namespace App.Controls
 		/// <summary>
 		/// Get the current tree or null if none is connected..
 		/// </summary>
-		protected internal TreeControl Owner
+		protected internal NodeTreeView Owner
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -2033,7 +2031,7 @@ namespace App.Controls
 		/// items rather than assign the collection itself.
 		/// </summary>
 		[Browsable(false), Description("The VODM616520 of child nodes in the node."), Category("Data"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public ChildNodeList Nodes
+		public NodeCollection Nodes
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
