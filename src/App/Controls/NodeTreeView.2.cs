@@ -50,7 +50,7 @@ namespace App.Controls
         public event NodeDragDropEventHandler NodeDropped;
 
         [Category("Property Changed")]
-        public event EventHandler ScrollPositionChanged2;
+        public event EventHandler ScrollPositionChanged;
 
         [Category("Property Changed")]
         public event EventHandler InnerSpacingChanged;
@@ -68,16 +68,16 @@ namespace App.Controls
         public event EventHandler RowHeightChanged;
 
         [Category("Property Changed")]
-        public event EventHandler ImageListChanged3;
+        public event EventHandler ImageListChanged;
 
         [Category("Property Changed")]
-        public event EventHandler CheckBoxesChanged2;
+        public event EventHandler CheckBoxesChanged;
 
         [Category("Property Changed")]
-        public event EventHandler ShowLinesChanged2;
+        public event EventHandler ShowLinesChanged;
 
         [Category("Property Changed")]
-        public event EventHandler ShowRootChanged2;
+        public event EventHandler ShowRootChanged;
 
         [Category("Property Changed")]
         public event EventHandler HotTrackingChanged;
@@ -86,7 +86,7 @@ namespace App.Controls
         public event EventHandler FullRowSelectChanged;
 
         [Category("Property Changed")]
-        public event EventHandler LabelEditChanged2;
+        public event EventHandler LabelEditChanged;
 
         [Category("Property Changed")]
         public event EventHandler SortOrderChanged;

@@ -110,7 +110,7 @@ namespace App.Controls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Description("Specifies indentation between border and inside drawing")]
         [Category("Border")]
-        public BorderInset BorderPadding { [MethodImpl(MethodImplOptions.NoInlining)] get { return viewStyle; } }
+        public BorderInset BorderPadding { [MethodImpl(MethodImplOptions.NoInlining)] get { return borderPadding; } }
 
         /// <summary>
         /// The designer default is BorderKind.Theme.
@@ -121,9 +121,9 @@ namespace App.Controls
         public BorderKind BorderTheme
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return themeInfo; }
+            get { return borderTheme; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { themeInfo = value; PropertyChanged(BorderChanged, true); }
+            set { borderTheme = value; PropertyChanged(BorderChanged, true); }
         }
 
         /// <summary>
@@ -150,9 +150,9 @@ namespace App.Controls
         public DrawStyle BoxDrawStyle
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return itemPainter; }
+            get { return boxDrawStyle; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { itemPainter = value; PropertyChanged(null, false); }
+            set { boxDrawStyle = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -220,9 +220,9 @@ namespace App.Controls
         public LineVisibilityMode BoxVisibility
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return dragTracker; }
+            get { return boxVisibility; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { dragTracker = value; PropertyChanged(null, true); }
+            set { boxVisibility = value; PropertyChanged(null, true); }
         }
 
         /// <summary>
@@ -277,9 +277,9 @@ namespace App.Controls
         public DrawStyle CheckDrawStyle
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return iconPainter; }
+            get { return checkDrawStyle; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { iconPainter = value; PropertyChanged(null, false); }
+            set { checkDrawStyle = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -384,9 +384,9 @@ namespace App.Controls
         public CheckAppearance CheckStyle
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return nodeList; }
+            get { return checkStyle; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { nodeList = value; PropertyChanged(CheckBoxesChanged2, true); }
+            set { checkStyle = value; PropertyChanged(CheckBoxesChanged, true); }
         }
 
         [Category("Check")]
@@ -422,9 +422,9 @@ namespace App.Controls
         public ClickAction NodeClickAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return downHitInfo; }
+            get { return nodeClickAction; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { downHitInfo = value; PropertyChanged(null, false); }
+            set { nodeClickAction = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -515,9 +515,9 @@ namespace App.Controls
         public ClickAction DoubleClickAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return lastHitTest; }
+            get { return doubleClickAction; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { lastHitTest = value; PropertyChanged(null, false); }
+            set { doubleClickAction = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -684,9 +684,9 @@ namespace App.Controls
         public GroupBorderMode GroupBorder
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return searchInfo; }
+            get { return groupBorder; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { searchInfo = value; PropertyChanged(null, false); }
+            set { groupBorder = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -698,9 +698,9 @@ namespace App.Controls
         public ClickAction GroupClickAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return mouseHitInfo; }
+            get { return groupClickAction; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { mouseHitInfo = value; PropertyChanged(null, false); }
+            set { groupClickAction = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -712,9 +712,9 @@ namespace App.Controls
         public EditorHost GroupColoring
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return editorContainer; }
+            get { return groupColoring; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { editorContainer = value; PropertyChanged(null, false); }
+            set { groupColoring = value; PropertyChanged(null, false); }
         }
 
         /// <summary>
@@ -726,9 +726,9 @@ namespace App.Controls
         public ClickAction GroupDoubleClickAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return dragHitInfo; }
+            get { return groupDoubleClickAction; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { dragHitInfo = value; PropertyChanged(null, false); }
+            set { groupDoubleClickAction = value; PropertyChanged(null, false); }
         }
 
         /// <summary>

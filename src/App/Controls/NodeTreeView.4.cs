@@ -124,7 +124,7 @@ namespace App.Controls
 		[Category("Nodes")]
 		[Description("Specify how selection operates.")]
 		[DefaultValue(typeof(AccessibilityHelper), "Multiple")]
-		public AccessibilityHelper SelectionMode { [MethodImpl(MethodImplOptions.NoInlining)] get { return accessibility; } [MethodImpl(MethodImplOptions.NoInlining)] set { accessibility = value; PropertyChanged(SelectionModeChanged, false); } }
+		public AccessibilityHelper SelectionMode { [MethodImpl(MethodImplOptions.NoInlining)] get { return selectionMode; } [MethodImpl(MethodImplOptions.NoInlining)] set { selectionMode = value; PropertyChanged(SelectionModeChanged, false); } }
 
 		[DefaultValue(false)]
 		[Category("Nodes")]
@@ -175,7 +175,7 @@ namespace App.Controls
 		[Category("Scrolling")]
 		[DefaultValue(typeof(ScrollUnit), "Node")]
 		[Description("Defines the vertical scrolling granularity.")]
-		public ScrollUnit ScrollGranularity { [MethodImpl(MethodImplOptions.NoInlining)] get { return tooltipSupport; } [MethodImpl(MethodImplOptions.NoInlining)] set { tooltipSupport = value; PropertyChanged(null, true); } }
+		public ScrollUnit ScrollGranularity { [MethodImpl(MethodImplOptions.NoInlining)] get { return scrollGranularity; } [MethodImpl(MethodImplOptions.NoInlining)] set { scrollGranularity = value; PropertyChanged(null, true); } }
 
 		/// <summary>
 		/// The default of 0 means rows sit directly against each other with no extra vertical gap.
@@ -183,24 +183,24 @@ namespace App.Controls
 		[DefaultValue(0)]
 		[Description("Defines the vertical pixel gap between VODM191311.")]
 		[Category("Nodes")]
-		public int NodeSpacing { [MethodImpl(MethodImplOptions.NoInlining)] get { return indentLevel; } [MethodImpl(MethodImplOptions.NoInlining)] set { indentLevel = value; PropertyChanged(ItemSpacingChanged, true); } }
+		public int NodeSpacing { [MethodImpl(MethodImplOptions.NoInlining)] get { return nodeSpacing; } [MethodImpl(MethodImplOptions.NoInlining)] set { nodeSpacing = value; PropertyChanged(ItemSpacingChanged, true); } }
 
 		[Description("Decide when the vertical scrollbar is shown.")]
 		[DefaultValue(typeof(ScrollBarVisibility), "WhenNeeded")]
 		[Category("Scrolling")]
-		public ScrollBarVisibility ScrollBarVisibility { [MethodImpl(MethodImplOptions.NoInlining)] get { return scrollSupport; } [MethodImpl(MethodImplOptions.NoInlining)] set { scrollSupport = value; PropertyChanged(ScrollBarsChanged, true); } }
+		public ScrollBarVisibility ScrollBarVisibility { [MethodImpl(MethodImplOptions.NoInlining)] get { return scrollBarVisibility; } [MethodImpl(MethodImplOptions.NoInlining)] set { scrollBarVisibility = value; PropertyChanged(ScrollBarsChanged, true); } }
 
 		[Category("Nodes")]
 		[DefaultValue(typeof(ScrollAnimator), "Default")]
 		[Description("Which view controllers should be used.")]
-		public ScrollAnimator ViewControllers { [MethodImpl(MethodImplOptions.NoInlining)] get { return animator; } [MethodImpl(MethodImplOptions.NoInlining)] set { animator = value; PropertyChanged(null, true); } }
+		public ScrollAnimator ViewControllers { [MethodImpl(MethodImplOptions.NoInlining)] get { return viewControllers; } [MethodImpl(MethodImplOptions.NoInlining)] set { viewControllers = value; PropertyChanged(null, true); } }
 
-		public event StyleSet NodeSelected { [MethodImpl(MethodImplOptions.NoInlining)] add { activeStyle += value; } [MethodImpl(MethodImplOptions.NoInlining)] remove { activeStyle -= value; } }
+		public event StyleSet NodeSelected { [MethodImpl(MethodImplOptions.NoInlining)] add { nodeSelectedEvent += value; } [MethodImpl(MethodImplOptions.NoInlining)] remove { nodeSelectedEvent -= value; } }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual string OnNodeSelected(EventArgs e)
 		{
-			return activeStyle != null ? activeStyle(this, e) : null;
+			return nodeSelectedEvent != null ? nodeSelectedEvent(this, e) : null;
 		}
 	}
 }

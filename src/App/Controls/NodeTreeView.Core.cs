@@ -32,7 +32,7 @@ namespace App.Controls
 			SetStyle(System.Windows.Forms.ControlStyles.UserPaint | System.Windows.Forms.ControlStyles.AllPaintingInWmPaint | System.Windows.Forms.ControlStyles.OptimizedDoubleBuffer | System.Windows.Forms.ControlStyles.ResizeRedraw | System.Windows.Forms.ControlStyles.Selectable, true);
 			RootNode = new NodeCollection(null, this);
 			selectedSet = new NodeCollection();
-			viewStyle = new BorderInset { Owner = this };
+			borderPadding = new BorderInset { Owner = this };
 			WheelScrollLines = 10;
 			Selectable = true;
 			PathSeparator = "\\";
@@ -40,12 +40,12 @@ namespace App.Controls
 			SelectedForeColor = SystemColors.HighlightText;
 			UnfocusedSelectedBackColor = SystemColors.Control;
 			DefaultSelectedImageIndex = -1;
-			accessibility = AccessibilityHelper.Multiple;
+			selectionMode = AccessibilityHelper.Multiple;
 			showToolTips = true;
 			MaxFontHeight = 9f;
 			base.BackColor = SystemColors.Window;
 			borderColor = SystemColors.WindowText;
-			themeInfo = BorderKind.Theme;
+			borderTheme = BorderKind.Theme;
 			boxBorderColor = SystemColors.GrayText;
 			boxOutlineColor = checkFillColor = checkHotFillColor = SystemColors.Window;
 			boxSignColor = SystemColors.WindowText;
@@ -53,8 +53,8 @@ namespace App.Controls
 			mixedCheckFillColor = mixedCheckHotColor = tickColor = tickHotColor = groupForeColor = SystemColors.ControlText;
 			groupBackColor = SystemColors.ControlDark;
 			lineColor = SystemColors.GrayText;
-			itemPainter = iconPainter = DrawStyle.Themed;
-			dragTracker = LineVisibilityMode.Everywhere;
+			boxDrawStyle = checkDrawStyle = DrawStyle.Themed;
+			boxVisibility = LineVisibilityMode.Everywhere;
 			boxLength = 9;
 			checkBorderWidth = checkLeftGap = 1;
 			checkImageGap = 3;
@@ -63,11 +63,11 @@ namespace App.Controls
 			groupHeightPadding = 5;
 			groupLeftPadding = 3;
 			editOnSlowClick = allowExpandCollapse = mouseWheelScroll = expandOnDragHover = groupExpandOnDragHover = true;
-			lastHitTest = mouseHitInfo = ClickAction.Toggle;
-			dragHitInfo = ClickAction.Expand;
-			searchInfo = GroupBorderMode.AllEdges;
+			doubleClickAction = groupClickAction = ClickAction.Toggle;
+			groupDoubleClickAction = ClickAction.Expand;
+			groupBorder = GroupBorderMode.AllEdges;
 			hotFontStyle = FontStyle.Underline;
-			scrollSupport = ScrollBarVisibility.WhenNeeded;
+			scrollBarVisibility = ScrollBarVisibility.WhenNeeded;
 			verticalScroll = new VScrollBar { Visible = false };
 			horizontalScroll = new HScrollBar { Visible = false };
 			verticalScroll.ValueChanged += delegate { SetScroll(verticalScroll.Value); };
@@ -188,8 +188,8 @@ namespace App.Controls
 				LayoutNode(node, ref y);
 			maxHeight = y;
 			// the border and its padding, then the scroll bars
-			int border = themeInfo == BorderKind.None ? 0 : themeInfo == BorderKind.Sunken ? 2 : 1;
-			Rectangle inner = Rectangle.FromLTRB(border + viewStyle.Left, border + viewStyle.Top, Math.Max(border + viewStyle.Left, Width - border - viewStyle.Right), Math.Max(border + viewStyle.Top, Height - border - viewStyle.Bottom));
+			int border = borderTheme == BorderKind.None ? 0 : borderTheme == BorderKind.Sunken ? 2 : 1;
+			Rectangle inner = Rectangle.FromLTRB(border + borderPadding.Left, border + borderPadding.Top, Math.Max(border + borderPadding.Left, Width - border - borderPadding.Right), Math.Max(border + borderPadding.Top, Height - border - borderPadding.Bottom));
 			ScrollBarVisibility mode = ScrollBarVisibility;
 			bool vBar = mode == ScrollBarVisibility.Always || (mode == ScrollBarVisibility.WhenNeeded && maxHeight > inner.Height);
 			bool hBar = mode != ScrollBarVisibility.Never && maxWidth > inner.Width - (vBar ? SystemInformation.VerticalScrollBarWidth : 0);
@@ -264,8 +264,8 @@ namespace App.Controls
 			topOffset = top;
 			EndEdit(false);
 			Invalidate();
-			if (ScrollPositionChanged2 != null)
-				ScrollPositionChanged2(this, EventArgs.Empty);
+			if (ScrollPositionChanged != null)
+				ScrollPositionChanged(this, EventArgs.Empty);
 			if (ScrollOffsetChanged != null)
 				ScrollOffsetChanged(this, EventArgs.Empty);
 		}
@@ -325,11 +325,11 @@ namespace App.Controls
 			EnsureLayout();
 			Graphics g = e.Graphics;
 			Rectangle all = ClientRectangle;
-			if (themeInfo == BorderKind.Plain)
+			if (borderTheme == BorderKind.Plain)
 				ControlPaint.DrawBorder(g, all, borderColor, ButtonBorderStyle.Solid);
-			else if (themeInfo == BorderKind.Sunken)
+			else if (borderTheme == BorderKind.Sunken)
 				ControlPaint.DrawBorder3D(g, all, Border3DStyle.Sunken);
-			else if (themeInfo == BorderKind.Theme)
+			else if (borderTheme == BorderKind.Theme)
 				ControlPaint.DrawBorder(g, all, Application.RenderWithVisualStyles ? VisualStyleInformation.TextControlBorder : SystemColors.ControlDark, ButtonBorderStyle.Solid);
 			g.SetClip(clientBounds);
 			g.TextRenderingHint = TextRendering;
@@ -354,14 +354,14 @@ namespace App.Controls
 		private void DrawGroup(Graphics g, TreeNodeItem node, Rectangle r)
 		{
 			Rectangle row = new Rectangle(clientBounds.X, r.Y, clientBounds.Width - 1, r.Height - NodeSpacing - 1);
-			bool own = editorContainer == EditorHost.NodeProperties;
+			bool own = groupColoring == EditorHost.NodeProperties;
 			using (SolidBrush back = new SolidBrush(own && !node.BackgroundColor.IsEmpty ? node.BackgroundColor : groupBackColor))
 				g.FillRectangle(back, row);
 			using (Pen pen = new Pen(SystemColors.ControlDarkDark))
 			{
-				if (searchInfo == GroupBorderMode.AllEdges)
+				if (groupBorder == GroupBorderMode.AllEdges)
 					g.DrawRectangle(pen, row);
-				else if (searchInfo == GroupBorderMode.Bottom)
+				else if (groupBorder == GroupBorderMode.Bottom)
 					g.DrawLine(pen, row.Left, row.Bottom, row.Right, row.Bottom);
 			}
 			bool selected = selectedSet.Contains(node);
@@ -403,7 +403,7 @@ namespace App.Controls
 			if (!box.IsEmpty)
 			{
 				box = ToClient(box);
-				if (itemPainter == DrawStyle.Themed && Application.RenderWithVisualStyles && VisualStyleRenderer.IsElementDefined(VisualStyleElement.TreeView.Glyph.Opened))
+				if (boxDrawStyle == DrawStyle.Themed && Application.RenderWithVisualStyles && VisualStyleRenderer.IsElementDefined(VisualStyleElement.TreeView.Glyph.Opened))
 					new VisualStyleRenderer(node.IsExpanded ? VisualStyleElement.TreeView.Glyph.Opened : VisualStyleElement.TreeView.Glyph.Closed).DrawBackground(g, box);
 				else
 				{
@@ -468,7 +468,7 @@ namespace App.Controls
 		private void DrawCheck(Graphics g, TreeNodeItem node, Rectangle r, bool hot)
 		{
 			NodeCheckState state = node.CheckStatus;
-			if (iconPainter == DrawStyle.Themed && Application.RenderWithVisualStyles)
+			if (checkDrawStyle == DrawStyle.Themed && Application.RenderWithVisualStyles)
 			{
 				CheckBoxState cs = state == NodeCheckState.Checked ? (hot ? CheckBoxState.CheckedHot : CheckBoxState.CheckedNormal) : state == NodeCheckState.Indeterminate ? (hot ? CheckBoxState.MixedHot : CheckBoxState.MixedNormal) : (hot ? CheckBoxState.UncheckedHot : CheckBoxState.UncheckedNormal);
 				CheckBoxRenderer.DrawCheckBox(g, r.Location, cs);
@@ -489,7 +489,7 @@ namespace App.Controls
 		/// <summary>Whether the node has a lines and box column (not a group header, not a root when boxes show only below it).</summary>
 		private bool HasColumn(TreeNodeItem node)
 		{
-			return !IsGroup(node) && node.Indent >= 0 && dragTracker != LineVisibilityMode.Nowhere;
+			return !IsGroup(node) && node.Indent >= 0 && boxVisibility != LineVisibilityMode.Nowhere;
 		}
 
 		private int ColumnCenter(TreeNodeItem node)
@@ -607,7 +607,7 @@ namespace App.Controls
 				SelectNode(node, TreeViewAction.ByMouse, ModifierKeys);
 				downNode = node;
 				node.RaiseClick(false);
-				ApplyAction(node, IsGroup(node) ? mouseHitInfo : downHitInfo);
+				ApplyAction(node, IsGroup(node) ? groupClickAction : nodeClickAction);
 				if (wasSelected && (IsGroup(node) ? groupEditOnSlowClick : editOnSlowClick))
 				{
 					hoverTimer.Interval = SystemInformation.DoubleClickTime + 10;
@@ -639,7 +639,7 @@ namespace App.Controls
 			if (e.Button != MouseButtons.Left || hit.Node == null || hit.Area != HitTestArgs.Part.Text)
 				return;
 			hit.Node.RaiseClick(true);
-			ApplyAction(hit.Node, IsGroup(hit.Node) ? dragHitInfo : lastHitTest);
+			ApplyAction(hit.Node, IsGroup(hit.Node) ? groupDoubleClickAction : doubleClickAction);
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e)
@@ -1061,9 +1061,9 @@ namespace App.Controls
 
 		internal void RaiseExpandChanged(TreeNodeItem node, bool expanded)
 		{
-			EventHandler node1 = expanded ? NodeExpanded : NodeCollapsed, state = expanded ? ExpandStateChanged : CollapseStateChanged;
-			if (node1 != null)
-				node1(this, EventArgs.Empty);
+			EventHandler nodeEvent = expanded ? NodeExpanded : NodeCollapsed, state = expanded ? ExpandStateChanged : CollapseStateChanged;
+			if (nodeEvent != null)
+				nodeEvent(this, EventArgs.Empty);
 			if (state != null)
 				state(this, EventArgs.Empty);
 		}

@@ -48,7 +48,7 @@ namespace App.Controls
         /// with Transparent gives false even though both have alpha 0.
         /// </summary>
         private System.Drawing.Color lineColor;
-        private BorderInset viewStyle;
+        private BorderInset borderPadding;
         private bool showRootLines;
         /// <summary>
         /// Size defaults to Size.Empty, which is 0 wide and 0 high. The separate int indentWidth
@@ -56,9 +56,9 @@ namespace App.Controls
         /// unchanged.
         /// </summary>
         private System.Drawing.Size indentSize;
-        private BorderKind themeInfo;
+        private BorderKind borderTheme;
         private System.Drawing.Color hoverColor;
-        private DrawStyle itemPainter;
+        private DrawStyle boxDrawStyle;
         private System.Drawing.Color accentColor;
         /// <summary>
         /// This field and the other offset and scroll ints (topOffset, leftOffset, scrollX,
@@ -68,7 +68,7 @@ namespace App.Controls
         private int scrollOffset;
         private bool showCheckBoxes;
         private System.Drawing.Color disabledColor;
-        private LineVisibilityMode dragTracker;
+        private LineVisibilityMode boxVisibility;
         private bool allowDrop;
         /// <summary>
         /// Each Pen and Brush wraps a GDI+ handle and implements IDisposable, so it keeps that
@@ -116,7 +116,7 @@ namespace App.Controls
         /// expression gives 6.
         /// </summary>
         private int rowHeight;
-        private DrawStyle iconPainter;
+        private DrawStyle checkDrawStyle;
         private int topOffset;
         private int leftOffset;
         private System.Drawing.Color frameColor;
@@ -124,10 +124,10 @@ namespace App.Controls
         private int visibleCount;
         private System.Drawing.Color textColor;
         private System.Drawing.Color borderColor;
-        private CheckAppearance nodeList;
+        private CheckAppearance checkStyle;
         private System.Drawing.Color gridColor;
         private System.Drawing.Color focusColor;
-        private ClickAction downHitInfo;
+        private ClickAction nodeClickAction;
         /// <summary>
         /// Rectangle is a struct that defaults to Rectangle.Empty: position (0,0), size 0 by 0.
         /// Contains requires x &gt;= X and x &lt; X + Width, so an empty rectangle contains no
@@ -164,7 +164,7 @@ namespace App.Controls
         /// is still present once after one Remove call.
         /// </summary>
         private System.Collections.ArrayList pendingNodes;
-        private ClickAction lastHitTest;
+        private ClickAction doubleClickAction;
         private System.Windows.Forms.Timer scrollTimer;
         /// <summary>
         /// DragDropEffects is a flags enum that starts at None (0). Its values combine bitwise:
@@ -189,17 +189,17 @@ namespace App.Controls
         private System.Drawing.Font labelFont;
         private int indentWidth;
         private System.Drawing.Size itemSize;
-        private ScrollUnit tooltipSupport;
+        private ScrollUnit scrollGranularity;
         private bool isScrollingV;
         private bool isEditable;
         private bool showToolTips;
         private bool isLoading;
         private System.Drawing.Color highlightColor;
-        private GroupBorderMode searchInfo;
-        private ClickAction mouseHitInfo;
+        private GroupBorderMode groupBorder;
+        private ClickAction groupClickAction;
         private NodeCollection hoverSet;
-        private EditorHost editorContainer;
-        private ClickAction dragHitInfo;
+        private EditorHost groupColoring;
+        private ClickAction groupDoubleClickAction;
         private bool isScrollingH;
         private int scrollX;
         private int scrollY;
@@ -266,7 +266,7 @@ namespace App.Controls
         /// therefore cannot be told apart from a point at that corner.
         /// </summary>
         private System.Drawing.Point mouseLocation;
-        private ScrollBarVisibility scrollSupport;
+        private ScrollBarVisibility scrollBarVisibility;
         private bool isKeyboardSearch;
         private bool isCheckBoxHot;
         private int pageSize;
@@ -300,7 +300,7 @@ namespace App.Controls
         private LineVisibilityMode mouseDragTracker;
         private int scrollMin;
         private int scrollMax;
-        private int indentLevel;
+        private int nodeSpacing;
         private TreeNodeItem lastNode;
         private System.Drawing.Point dragStartPoint;
         private int clickCount;
@@ -329,7 +329,7 @@ namespace App.Controls
         private System.Drawing.Color tooltipColor;
         private int maxDepth;
         private System.Drawing.Color dropLineColor;
-        private AccessibilityHelper accessibility;
+        private AccessibilityHelper selectionMode;
         private bool isAccessible;
         private System.Drawing.Text.TextRenderingHint labelRenderingHint;
         /// <summary>
@@ -350,7 +350,7 @@ namespace App.Controls
         /// </summary>
         private System.Windows.Forms.VScrollBar verticalScroll;
         private int verticalDelta;
-        private ScrollAnimator animator;
+        private ScrollAnimator viewControllers;
         private ScrollBarVisibility touchScrollSupport;
         /// <summary>
         /// Unlike the static indicatorImages, this ImageList belongs to one instance. normalImages
@@ -762,12 +762,12 @@ namespace App.Controls
         private System.EventHandler labelBlurEvent;
 
         /// <summary>
-        /// Despite its name, this is a delegate field like the others: it holds attached
-        /// NodeExpandingEventHandler handlers, not a collection of nodes, and it is null until a
+        /// Like the others, this is a delegate field: it holds attached
+        /// NodeExpandingEventHandler handlers, and it is null until a
         /// handler is attached.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private NodeExpandingEventHandler registeredNodes;
+        private NodeExpandingEventHandler nodeExpandingEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private NodeDragDropEventHandler nodeDragMoveEvent;
@@ -854,6 +854,6 @@ namespace App.Controls
         /// without the attribute stay listed there.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private NodeTreeView.StyleSet activeStyle;
+        private NodeTreeView.StyleSet nodeSelectedEvent;
     }
 }
