@@ -95,7 +95,7 @@ namespace App.Controls
 				SetCheck(value);
 				if (value != NodeCheckState.Indeterminate)
 					SetChildCheckState(this, value == NodeCheckState.Checked);
-				for (TreeNodeItem p = owner; p != null; p = p.owner)
+				for (TreeNodeItem p = parentNode; p != null; p = p.parentNode)
 					if (p.EffectiveCheckStyle == NodeCheckBoxStyle.TriStateCheckBox)
 						p.SetCheck(p.nodes.All(n => n.checkState == NodeCheckState.Checked) ? NodeCheckState.Checked : p.nodes.All(n => n.checkState == NodeCheckState.Unchecked) ? NodeCheckState.Unchecked : NodeCheckState.Indeterminate);
 				if (treeControl != null)
@@ -103,7 +103,7 @@ namespace App.Controls
 			}
 		}
 
-		private TreeNodeItem owner;
+		private TreeNodeItem parentNode;
 
 		/// <summary>
 		/// Browsable(false) hides it from the property grid, and Hidden keeps the designer from
@@ -117,28 +117,28 @@ namespace App.Controls
 			get
 			{
 				TreeNodeItem node = this;
-				while (node.owner != null)
-					node = node.owner;
+				while (node.parentNode != null)
+					node = node.parentNode;
 				return node;
 			}
 		}
 
 		/// <summary>
 		/// SpecialName sets the metadata flag that compilers use to mark accessor-style methods;
-		/// here it pairs with SetOwner as a get/set pair for an internal owner.
+		/// here it pairs with SetOwner as a get/set pair for the parent node.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal TreeNodeItem GetOwner()
 		{
-			return owner;
+			return parentNode;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal void SetOwner(TreeNodeItem value)
 		{
-			owner = value;
+			parentNode = value;
 		}
 
 		[Browsable(false)]
@@ -953,7 +953,7 @@ namespace App.Controls
 			return !IsUpdating;
 		}
 
-		internal bool IsUpdating { get { return updateCount > 0 || (owner != null && owner.IsUpdating); } }
+		internal bool IsUpdating { get { return updateCount > 0 || (parentNode != null && parentNode.IsUpdating); } }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal System.Drawing.Font GetHoverFont()
@@ -1389,7 +1389,7 @@ namespace App.Controls
 
 		private void ExpandParents()
 		{
-			for (TreeNodeItem p = owner; p != null; p = p.owner)
+			for (TreeNodeItem p = parentNode; p != null; p = p.parentNode)
 				p.Expand();
 		}
 
@@ -1533,7 +1533,7 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void AttachTo(TreeNodeItem parent, NodeCollection collection, NodeTreeView view)
 		{
-			owner = parent;
+			parentNode = parent;
 			this.collection = collection;
 			Bind(view);
 		}
@@ -1706,7 +1706,7 @@ namespace App.Controls
 			TreeNodeItem node = this;
 			int level = Level;
 			for (; level > nLevel && node != null; level--)
-				node = node.owner;
+				node = node.parentNode;
 			return nLevel < 0 || nLevel > level ? null : node;
 		}
 
@@ -1751,7 +1751,7 @@ namespace App.Controls
 		{
 			// The texts from level nStartIndex down to this node.
 			List<string> parts = new List<string>();
-			for (TreeNodeItem node = this; node != null; node = node.owner)
+			for (TreeNodeItem node = this; node != null; node = node.parentNode)
 				parts.Insert(0, node.text);
 			return string.Join(strSeparator, parts.Skip(nStartIndex));
 		}
@@ -1820,7 +1820,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return owner;
+				return parentNode;
 			}
 		}
 
@@ -1973,7 +1973,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return owner == null;
+				return parentNode == null;
 			}
 		}
 
@@ -1994,7 +1994,7 @@ namespace App.Controls
 			get
 			{
 				// Not hidden, and every parent visible and expanded.
-				return isVisible && (owner == null || (owner.isExpanded && owner.IsVisibleNode));
+				return isVisible && (parentNode == null || (parentNode.isExpanded && parentNode.IsVisibleNode));
 			}
 		}
 
@@ -2103,7 +2103,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return owner == null ? 0 : owner.Level + 1;
+				return parentNode == null ? 0 : parentNode.Level + 1;
 			}
 		}
 
