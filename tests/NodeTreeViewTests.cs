@@ -460,12 +460,12 @@ namespace Tests
 			t.Nodes[1].BeginEdit();
 			Assert.False(t.Editor.Visible);
 			t.Down(TextOf(t.Nodes[0]));
-			Assert.True(t.Tick("hoverTimer"));
+			Assert.True(t.Tick("slowClickTimer"));
 			Assert.True(t.Editor.Visible);
 			t.EditOnSlowClick = false;
 			t.Nodes[0].EndEdit();
 			t.Down(TextOf(t.Nodes[0]));
-			Assert.False(t.Tick("hoverTimer"));
+			Assert.False(t.Tick("slowClickTimer"));
 		}
 
 		// issue 5, job 3

@@ -76,9 +76,9 @@ namespace App.Controls
 			labelEditor.KeyDown += delegate(object s, KeyEventArgs e) { if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape) { e.SuppressKeyPress = true; EndEdit(e.KeyCode == Keys.Escape); } };
 			labelEditor.LostFocus += delegate { EndEdit(false); };
 			Controls.AddRange(new Control[] { verticalScroll, horizontalScroll, labelEditor });
-			// hoverTimer starts the edit of a slow second click, expandTimer expands a node a drag hovers over
-			hoverTimer = new Timer();
-			hoverTimer.Tick += delegate { hoverTimer.Stop(); if (selectedNode != null && selectedNode == downNode) BeginEdit(selectedNode); };
+			// slowClickTimer starts the edit of a slow second click, expandTimer expands a node a drag hovers over
+			slowClickTimer = new Timer();
+			slowClickTimer.Tick += delegate { slowClickTimer.Stop(); if (selectedNode != null && selectedNode == downNode) BeginEdit(selectedNode); };
 			expandTimer = new Timer { Interval = 1000 };
 			expandTimer.Tick += delegate { expandTimer.Stop(); if (dropNode != null && (IsGroup(dropNode) ? groupExpandOnDragHover : expandOnDragHover)) dropNode.Expand(false); };
 			toolTip = new ToolTip();
@@ -92,7 +92,7 @@ namespace App.Controls
 			if (disposing)
 			{
 				toolTip.Dispose();
-				hoverTimer.Dispose();
+				slowClickTimer.Dispose();
 				expandTimer.Dispose();
 			}
 			base.Dispose(disposing);
@@ -591,7 +591,7 @@ namespace App.Controls
 				Focus();
 			HitTestArgs hit = HitTest(e.Location);
 			TreeNodeItem node = hit.Node;
-			hoverTimer.Stop();
+			slowClickTimer.Stop();
 			isMouseDown = e.Button == MouseButtons.Left;
 			dragStartPoint = e.Location;
 			downNode = null;
@@ -610,8 +610,8 @@ namespace App.Controls
 				ApplyAction(node, IsGroup(node) ? groupClickAction : nodeClickAction);
 				if (wasSelected && (IsGroup(node) ? groupEditOnSlowClick : editOnSlowClick))
 				{
-					hoverTimer.Interval = SystemInformation.DoubleClickTime + 10;
-					hoverTimer.Start();
+					slowClickTimer.Interval = SystemInformation.DoubleClickTime + 10;
+					slowClickTimer.Start();
 				}
 			}
 		}
@@ -634,7 +634,7 @@ namespace App.Controls
 		protected override void OnMouseDoubleClick(MouseEventArgs e)
 		{
 			base.OnMouseDoubleClick(e);
-			hoverTimer.Stop();
+			slowClickTimer.Stop();
 			HitTestArgs hit = HitTest(e.Location);
 			if (e.Button != MouseButtons.Left || hit.Node == null || hit.Area != HitTestArgs.Part.Text)
 				return;
@@ -648,7 +648,7 @@ namespace App.Controls
 			if (isMouseDown && downNode != null && downNode.IsDraggable && (Math.Abs(e.X - dragStartPoint.X) > SystemInformation.DragSize.Width || Math.Abs(e.Y - dragStartPoint.Y) > SystemInformation.DragSize.Height))
 			{
 				isMouseDown = false;
-				hoverTimer.Stop();
+				slowClickTimer.Stop();
 				StartDrag(downNode);
 				return;
 			}

@@ -39,7 +39,7 @@ namespace App.Controls
         /// waits until the current handler returns. scrollTimer, expandTimer and tooltipTimer
         /// behave the same way, and each is null until created.
         /// </summary>
-        private System.Windows.Forms.Timer hoverTimer;
+        private System.Windows.Forms.Timer slowClickTimer;
         private System.Windows.Forms.Border3DStyle borderStyle3D;
         private System.Windows.Forms.ButtonBorderStyle buttonBorder;
         /// <summary>
