@@ -267,7 +267,7 @@ namespace Tests
 			Tree t = Sample();
 			int count = 0, second = 0, styled = 0;
 			t.SelectionCountChanged += delegate { count++; };
-			t.NodeSelected2 += delegate { second++; };
+			t.AfterSelect += delegate { second++; };
 			t.NodeSelected += delegate { styled++; return null; };
 			t.Down(TextOf(t.Nodes[0]));
 			Assert.Same(t.Nodes[0], t.SelectedNode);

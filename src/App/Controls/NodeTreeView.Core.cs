@@ -841,8 +841,8 @@ namespace App.Controls
 			foreach (TreeNodeItem n in added)
 			{
 				n.RaiseAfterSelect();
-				if (NodeSelected2 != null)
-					NodeSelected2(this, new NodeEventArgs(n));
+				if (AfterSelect != null)
+					AfterSelect(this, new NodeEventArgs(n));
 				OnNodeSelected(new NodeEventArgs(n));
 			}
 			if (oldCount != selectedSet.Count && SelectionCountChanged != null)

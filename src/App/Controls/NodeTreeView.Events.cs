@@ -44,7 +44,7 @@ namespace App.Controls
         /// drag events can't be attached here without its own signature.
         /// </summary>
         [Category("Group")]
-        public event NodeEventHandler NodeSelected2;
+        public event NodeEventHandler AfterSelect;
 
         [Category("Group")]
         public event NodeDragDropEventHandler NodeDropped;
