@@ -275,7 +275,7 @@ namespace Tests
 			t.Key(Keys.Down | Keys.Shift);
 			Assert.Equal(2, t.SelectedNodes.Count);
 			Assert.Same(t.Nodes[1], t.SelectedNode);
-			t.SelectionMode = AccessibilityHelper.Single;
+			t.SelectionMode = TreeSelectionMode.Single;
 			t.Key(Keys.Down | Keys.Shift);
 			Assert.Equal(new[] { t.Nodes[2] }, t.SelectedNodes);
 			Assert.Equal(3, count);
@@ -504,7 +504,7 @@ namespace Tests
 		{
 			Tree t = Sample();
 			t.Height = 300;
-			t.ViewControllers = ScrollAnimator.Group;
+			t.ViewControllers = NodeViewMode.Group;
 			t.GroupCollapseSiblings = true;
 			t.Down(TextOf(t.Nodes[0]));
 			Assert.True(t.Nodes[0].IsExpanded);
@@ -560,7 +560,7 @@ namespace Tests
 			a.NodeFont = new Font(t.Font.FontFamily, 20);
 			Assert.True(a.ContentSize.Height >= new Font(t.Font.FontFamily, 20).Height);
 			a.NodeImage = new Bitmap(16, 16);
-			a.IndicatorKind = (IconSource)2;
+			a.IndicatorKind = (NodeIndicator)2;
 			a.UserData = "x";
 			Assert.Equal(new[] { "fore", "back", "font", "image", "image", "tag" }, log);
 			Assert.Equal(Color.Red, a.GetType().GetMethod("GetDefaultColor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(a, null));
@@ -623,7 +623,7 @@ namespace Tests
 			t.ColorChanged += delegate { log.Add("color"); };
 			t.ScrollBarsChanged += delegate { log.Add("bars"); };
 			t.SortOrderChanged += delegate { log.Add("sortorder"); };
-			t.SelectionMode = AccessibilityHelper.Single;
+			t.SelectionMode = TreeSelectionMode.Single;
 			t.FullWidthSelection = true;
 			t.BorderPadding.Left = 2;
 			t.TickColor = Color.Red;

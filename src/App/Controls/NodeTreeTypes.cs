@@ -157,20 +157,20 @@ namespace App.Controls
 	public enum GroupBorderMode { None, Bottom, AllEdges }
 
 	/// <summary>How group headers are coloured: by the view's Group* colours or by the node's own.</summary>
-	public enum EditorHost { ControlProperties, NodeProperties }
+	public enum GroupColorSource { ControlProperties, NodeProperties }
 
 	public enum ScrollUnit { Node, Pixel }
 
 	public enum ScrollBarVisibility { Never, Always, WhenNeeded }
 
 	/// <summary>Group draws the root nodes as group headers.</summary>
-	public enum ScrollAnimator { Default, Group }
+	public enum NodeViewMode { Default, Group }
 
 	/// <summary>The selection mode of the view.</summary>
-	public enum AccessibilityHelper { Single, Multiple }
+	public enum TreeSelectionMode { Single, Multiple }
 
 	/// <summary>A tile of the 13x13 indicator strip (its index); None draws no indicator.</summary>
-	public enum IconSource { None = -1 }
+	public enum NodeIndicator { None = -1 }
 
 	public enum GradientDirection { }
 
@@ -234,7 +234,7 @@ namespace App.Controls
 	public partial class NodeTreeView
 	{
 		/// <summary>Handles NodeSelected; the string it returns is what OnNodeSelected returns.</summary>
-		public delegate string StyleSet(object sender, EventArgs e);
+		public delegate string NodeSelectedHandler(object sender, EventArgs e);
 	}
 
 	public partial class TreeNodeItem

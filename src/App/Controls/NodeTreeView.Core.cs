@@ -40,7 +40,7 @@ namespace App.Controls
 			SelectedForeColor = SystemColors.HighlightText;
 			UnfocusedSelectedBackColor = SystemColors.Control;
 			DefaultSelectedImageIndex = -1;
-			selectionMode = AccessibilityHelper.Multiple;
+			selectionMode = TreeSelectionMode.Multiple;
 			showToolTips = true;
 			MaxFontHeight = 9f;
 			base.BackColor = SystemColors.Window;
@@ -104,7 +104,7 @@ namespace App.Controls
 
 		internal FontStyle HotFontStyle { get { return hotFontStyle; } }
 
-		internal bool IsGroupView { get { return ViewControllers == ScrollAnimator.Group; } }
+		internal bool IsGroupView { get { return ViewControllers == NodeViewMode.Group; } }
 
 		/// <summary>With the Group view controllers the root nodes are group headers.</summary>
 		internal bool IsGroup(TreeNodeItem node) { return IsGroupView && node.ParentNode == null; }
@@ -147,7 +147,7 @@ namespace App.Controls
 			int x = IsGroup(node) ? groupLeftPadding : indent + linesColumnWidth;
 			if (node.EffectiveCheckStyle != NodeCheckBoxStyle.None)
 				x += checkLeftGap + checkSize + checkImageGap;
-			if (node.IndicatorKind != IconSource.None)
+			if (node.IndicatorKind != NodeIndicator.None)
 				x += 15;
 			if (node.ImageWidth > 0)
 				x += node.ImageWidth + 3;
@@ -354,7 +354,7 @@ namespace App.Controls
 		private void DrawGroup(Graphics g, TreeNodeItem node, Rectangle r)
 		{
 			Rectangle row = new Rectangle(clientBounds.X, r.Y, clientBounds.Width - 1, r.Height - NodeSpacing - 1);
-			bool own = groupColoring == EditorHost.NodeProperties;
+			bool own = groupColoring == GroupColorSource.NodeProperties;
 			using (SolidBrush back = new SolidBrush(own && !node.BackgroundColor.IsEmpty ? node.BackgroundColor : groupBackColor))
 				g.FillRectangle(back, row);
 			using (Pen pen = new Pen(SystemColors.ControlDarkDark))
@@ -427,7 +427,7 @@ namespace App.Controls
 				DrawCheck(g, node, check, node == hotNode && isCheckBoxHot);
 				x += checkLeftGap + checkSize + checkImageGap;
 			}
-			if (node.IndicatorKind != IconSource.None)
+			if (node.IndicatorKind != NodeIndicator.None)
 			{
 				if (indicatorImages != null && (int)node.IndicatorKind < indicatorImages.Images.Count)
 					g.DrawImage(indicatorImages.Images[(int)node.IndicatorKind], ToClient(new Rectangle(x, mid - top + node.ContentBounds.Y - 6, 13, 13)));
@@ -799,7 +799,7 @@ namespace App.Controls
 			if (node == null || !Selectable || !node.IsSelectable)
 				return;
 			EnsureLayout();
-			bool multiple = SelectionMode == AccessibilityHelper.Multiple;
+			bool multiple = SelectionMode == TreeSelectionMode.Multiple;
 			List<TreeNodeItem> selection;
 			if (multiple && (modifiers & Keys.Control) != 0)
 			{

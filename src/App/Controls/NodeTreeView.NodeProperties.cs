@@ -123,8 +123,8 @@ namespace App.Controls
 		/// </summary>
 		[Category("Nodes")]
 		[Description("Specify how selection operates.")]
-		[DefaultValue(typeof(AccessibilityHelper), "Multiple")]
-		public AccessibilityHelper SelectionMode { [MethodImpl(MethodImplOptions.NoInlining)] get { return selectionMode; } [MethodImpl(MethodImplOptions.NoInlining)] set { selectionMode = value; PropertyChanged(SelectionModeChanged, false); } }
+		[DefaultValue(typeof(TreeSelectionMode), "Multiple")]
+		public TreeSelectionMode SelectionMode { [MethodImpl(MethodImplOptions.NoInlining)] get { return selectionMode; } [MethodImpl(MethodImplOptions.NoInlining)] set { selectionMode = value; PropertyChanged(SelectionModeChanged, false); } }
 
 		[DefaultValue(false)]
 		[Category("Nodes")]
@@ -191,11 +191,11 @@ namespace App.Controls
 		public ScrollBarVisibility ScrollBarVisibility { [MethodImpl(MethodImplOptions.NoInlining)] get { return scrollBarVisibility; } [MethodImpl(MethodImplOptions.NoInlining)] set { scrollBarVisibility = value; PropertyChanged(ScrollBarsChanged, true); } }
 
 		[Category("Nodes")]
-		[DefaultValue(typeof(ScrollAnimator), "Default")]
+		[DefaultValue(typeof(NodeViewMode), "Default")]
 		[Description("Which view controllers should be used.")]
-		public ScrollAnimator ViewControllers { [MethodImpl(MethodImplOptions.NoInlining)] get { return viewControllers; } [MethodImpl(MethodImplOptions.NoInlining)] set { viewControllers = value; PropertyChanged(null, true); } }
+		public NodeViewMode ViewControllers { [MethodImpl(MethodImplOptions.NoInlining)] get { return viewControllers; } [MethodImpl(MethodImplOptions.NoInlining)] set { viewControllers = value; PropertyChanged(null, true); } }
 
-		public event StyleSet NodeSelected { [MethodImpl(MethodImplOptions.NoInlining)] add { nodeSelectedEvent += value; } [MethodImpl(MethodImplOptions.NoInlining)] remove { nodeSelectedEvent -= value; } }
+		public event NodeSelectedHandler NodeSelected { [MethodImpl(MethodImplOptions.NoInlining)] add { nodeSelectedEvent += value; } [MethodImpl(MethodImplOptions.NoInlining)] remove { nodeSelectedEvent -= value; } }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual string OnNodeSelected(EventArgs e)

@@ -704,12 +704,12 @@ namespace App.Controls
         }
 
         /// <summary>
-        /// Designer default is EditorHost.ControlProperties.
+        /// Designer default is GroupColorSource.ControlProperties.
         /// </summary>
         [Category("Group")]
-        [DefaultValue(EditorHost.ControlProperties)]
+        [DefaultValue(GroupColorSource.ControlProperties)]
         [Description("Defines how the groups are colored.")]
-        public EditorHost GroupColoring
+        public GroupColorSource GroupColoring
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return groupColoring; }

@@ -198,7 +198,7 @@ namespace App.Controls
         private GroupBorderMode groupBorder;
         private ClickAction groupClickAction;
         private NodeCollection hoverSet;
-        private EditorHost groupColoring;
+        private GroupColorSource groupColoring;
         private ClickAction groupDoubleClickAction;
         private bool isScrollingH;
         private int scrollX;
@@ -329,7 +329,7 @@ namespace App.Controls
         private System.Drawing.Color tooltipColor;
         private int maxDepth;
         private System.Drawing.Color dropLineColor;
-        private AccessibilityHelper selectionMode;
+        private TreeSelectionMode selectionMode;
         private bool isAccessible;
         private System.Drawing.Text.TextRenderingHint labelRenderingHint;
         /// <summary>
@@ -350,7 +350,7 @@ namespace App.Controls
         /// </summary>
         private System.Windows.Forms.VScrollBar verticalScroll;
         private int verticalDelta;
-        private ScrollAnimator viewControllers;
+        private NodeViewMode viewControllers;
         private ScrollBarVisibility touchScrollSupport;
         /// <summary>
         /// Unlike the static indicatorImages, this ImageList belongs to one instance. normalImages
@@ -849,11 +849,11 @@ namespace App.Controls
         private float zoomFactor;
 
         /// <summary>
-        /// Holds a NodeTreeView.StyleSet, a type nested in this class, and is null at first. Like
+        /// Holds a NodeTreeView.NodeSelectedHandler, a type nested in this class, and is null at first. Like
         /// the delegate fields, it is hidden from the debugger's variable windows, while the fields
         /// without the attribute stay listed there.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private NodeTreeView.StyleSet nodeSelectedEvent;
+        private NodeTreeView.NodeSelectedHandler nodeSelectedEvent;
     }
 }

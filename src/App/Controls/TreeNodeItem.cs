@@ -69,7 +69,7 @@ namespace App.Controls
 		{
 			nodes = new NodeCollection(this, null);
 			imageIndex = selectedImageIndex = -1;
-			indicator = IconSource.None;
+			indicator = NodeIndicator.None;
 			toolTipText = "";
 			isVisible = isSelectable = isDraggable = true;
 		}
@@ -319,7 +319,7 @@ namespace App.Controls
 		private System.Drawing.Icon icon; //node icon
 		private System.Drawing.Image image;
 		private int imageIndex;
-		private IconSource indicator;
+		private NodeIndicator indicator;
 		private object uniqueKey;
 		private System.Drawing.Font font; //node font
 		private System.Drawing.Font hoverFont;
@@ -1938,11 +1938,11 @@ namespace App.Controls
 		}
 
 		/// <summary>
-		/// The designer converts the string "None" to IconSource with the type's converter when it
+		/// The designer converts the string "None" to NodeIndicator with the type's converter when it
 		/// compares against the current value.
 		/// </summary>
-		[Category("Appearance"), Description("Indicator symbol for this node."), DefaultValue(typeof(IconSource), "None")]
-		public IconSource IndicatorKind
+		[Category("Appearance"), Description("Indicator symbol for this node."), DefaultValue(typeof(NodeIndicator), "None")]
+		public NodeIndicator IndicatorKind
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
