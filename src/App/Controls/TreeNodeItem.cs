@@ -17,8 +17,6 @@ using System.Security.Permissions;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Linq;
-using ChildNodeList = App.Controls.NodeCollection;
-using TreeControl = App.Controls.NodeTreeView;
 
 namespace App.Controls
 {
@@ -69,9 +67,9 @@ namespace App.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Initialize()
 		{
-			nodes = new ChildNodeList(this, null);
+			nodes = new NodeCollection(this, null);
 			imageIndex = selectedImageIndex = -1;
-			indicator = IconSource.None;
+			indicator = NodeIndicator.None;
 			toolTipText = "";
 			isVisible = isSelectable = isDraggable = true;
 		}
@@ -97,7 +95,7 @@ namespace App.Controls
 				SetCheck(value);
 				if (value != NodeCheckState.Indeterminate)
 					SetChildCheckState(this, value == NodeCheckState.Checked);
-				for (TreeNodeItem p = owner; p != null; p = p.owner)
+				for (TreeNodeItem p = parentNode; p != null; p = p.parentNode)
 					if (p.EffectiveCheckStyle == NodeCheckBoxStyle.TriStateCheckBox)
 						p.SetCheck(p.nodes.All(n => n.checkState == NodeCheckState.Checked) ? NodeCheckState.Checked : p.nodes.All(n => n.checkState == NodeCheckState.Unchecked) ? NodeCheckState.Unchecked : NodeCheckState.Indeterminate);
 				if (treeControl != null)
@@ -105,7 +103,7 @@ namespace App.Controls
 			}
 		}
 
-		private TreeNodeItem owner;
+		private TreeNodeItem parentNode;
 
 		/// <summary>
 		/// Browsable(false) hides it from the property grid, and Hidden keeps the designer from
@@ -119,33 +117,33 @@ namespace App.Controls
 			get
 			{
 				TreeNodeItem node = this;
-				while (node.owner != null)
-					node = node.owner;
+				while (node.parentNode != null)
+					node = node.parentNode;
 				return node;
 			}
 		}
 
 		/// <summary>
 		/// SpecialName sets the metadata flag that compilers use to mark accessor-style methods;
-		/// here it pairs with SetOwner as a get/set pair for an internal owner.
+		/// here it pairs with SetOwner as a get/set pair for the parent node.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal TreeNodeItem GetOwner()
 		{
-			return owner;
+			return parentNode;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal void SetOwner(TreeNodeItem value)
 		{
-			owner = value;
+			parentNode = value;
 		}
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ChildNodeList Children
+		public NodeCollection Children
 		{
 			// The same list as Nodes.
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -213,7 +211,7 @@ namespace App.Controls
 			isBuilt = value;
 		}
 
-		private ChildNodeList children;
+		private NodeCollection children;
 
 		/// <summary>
 		/// The selected icon for node.
@@ -313,7 +311,7 @@ namespace App.Controls
 		private bool isExpanded;
 		private int indent;
 		private System.Drawing.Color backColor;
-		private TreeControl treeControl;
+		private NodeTreeView treeControl;
 		private NodeCheckState checkState; //node's check state
 		private NodeCheckBoxStyle checkBoxStyle; //node's CheckBox state
 		private TreeNodeItem.NodeChangeKind changeKind;
@@ -321,12 +319,12 @@ namespace App.Controls
 		private System.Drawing.Icon icon; //node icon
 		private System.Drawing.Image image;
 		private int imageIndex;
-		private IconSource indicator;
+		private NodeIndicator indicator;
 		private object uniqueKey;
 		private System.Drawing.Font font; //node font
 		private System.Drawing.Font hoverFont;
 		private int sortOrder;
-		private ChildNodeList nodes;
+		private NodeCollection nodes;
 		private System.Drawing.Icon selectedIcon; //selected node icon
 		private System.Drawing.Image selectedImage; //selected node image
 		private int selectedImageIndex; //selected image index
@@ -339,7 +337,7 @@ namespace App.Controls
 		private ImageSource appearance;
 		private bool isVisible, isSelectable, isDraggable, isBuilt, savedExpanded;
 		private NodeCheckState savedCheck;
-		private ChildNodeList collection; // the list this node sits in
+		private NodeCollection collection; // the list this node sits in
 		private int updateCount, imageWidth;
 		private string comment;
 		private Rectangle textBounds; // in content coordinates, like contentBounds
@@ -955,7 +953,7 @@ namespace App.Controls
 			return !IsUpdating;
 		}
 
-		internal bool IsUpdating { get { return updateCount > 0 || (owner != null && owner.IsUpdating); } }
+		internal bool IsUpdating { get { return updateCount > 0 || (parentNode != null && parentNode.IsUpdating); } }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal System.Drawing.Font GetHoverFont()
@@ -1220,7 +1218,7 @@ namespace App.Controls
 			return list != null && index >= 0 && index < list.Images.Count ? list.Images[index] : null;
 		}
 
-		internal ChildNodeList Collection { get { return collection; } }
+		internal NodeCollection Collection { get { return collection; } }
 
 		internal Rectangle TextRect { get { return textBounds; } set { textBounds = value; } }
 
@@ -1391,7 +1389,7 @@ namespace App.Controls
 
 		private void ExpandParents()
 		{
-			for (TreeNodeItem p = owner; p != null; p = p.owner)
+			for (TreeNodeItem p = parentNode; p != null; p = p.parentNode)
 				p.Expand();
 		}
 
@@ -1533,9 +1531,9 @@ namespace App.Controls
 		/// Sets the parent, the list and the view of the node (all null when it is taken out).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void AttachTo(TreeNodeItem parent, ChildNodeList collection, NodeTreeView view)
+		internal void AttachTo(TreeNodeItem parent, NodeCollection collection, NodeTreeView view)
 		{
-			owner = parent;
+			parentNode = parent;
 			this.collection = collection;
 			Bind(view);
 		}
@@ -1708,7 +1706,7 @@ namespace App.Controls
 			TreeNodeItem node = this;
 			int level = Level;
 			for (; level > nLevel && node != null; level--)
-				node = node.owner;
+				node = node.parentNode;
 			return nLevel < 0 || nLevel > level ? null : node;
 		}
 
@@ -1753,7 +1751,7 @@ namespace App.Controls
 		{
 			// The texts from level nStartIndex down to this node.
 			List<string> parts = new List<string>();
-			for (TreeNodeItem node = this; node != null; node = node.owner)
+			for (TreeNodeItem node = this; node != null; node = node.parentNode)
 				parts.Insert(0, node.text);
 			return string.Join(strSeparator, parts.Skip(nStartIndex));
 		}
@@ -1822,7 +1820,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return owner;
+				return parentNode;
 			}
 		}
 
@@ -1913,7 +1911,7 @@ namespace App.Controls
 		/// <summary>
 		/// Get the current tree or null if none is connected..
 		/// </summary>
-		protected internal TreeControl Owner
+		protected internal NodeTreeView Owner
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -1940,11 +1938,11 @@ namespace App.Controls
 		}
 
 		/// <summary>
-		/// The designer converts the string "None" to IconSource with the type's converter when it
+		/// The designer converts the string "None" to NodeIndicator with the type's converter when it
 		/// compares against the current value.
 		/// </summary>
-		[Category("Appearance"), Description("Indicator symbol for this node."), DefaultValue(typeof(IconSource), "None")]
-		public IconSource IndicatorKind
+		[Category("Appearance"), Description("Indicator symbol for this node."), DefaultValue(typeof(NodeIndicator), "None")]
+		public NodeIndicator IndicatorKind
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -1975,7 +1973,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return owner == null;
+				return parentNode == null;
 			}
 		}
 
@@ -1996,7 +1994,7 @@ namespace App.Controls
 			get
 			{
 				// Not hidden, and every parent visible and expanded.
-				return isVisible && (owner == null || (owner.isExpanded && owner.IsVisibleNode));
+				return isVisible && (parentNode == null || (parentNode.isExpanded && parentNode.IsVisibleNode));
 			}
 		}
 
@@ -2033,7 +2031,7 @@ namespace App.Controls
 		/// items rather than assign the collection itself.
 		/// </summary>
 		[Browsable(false), Description("The VODM616520 of child nodes in the node."), Category("Data"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public ChildNodeList Nodes
+		public NodeCollection Nodes
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -2105,7 +2103,7 @@ namespace App.Controls
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return owner == null ? 0 : owner.Level + 1;
+				return parentNode == null ? 0 : parentNode.Level + 1;
 			}
 		}
 
