@@ -28,7 +28,7 @@ namespace Tests
 			return new DockLayout(form, VisualStyle.Office2007Blue);
 		}
 
-		private static Content Add(DockLayout dl, string title, CDnmDockingState state)
+		private static Content Add(DockLayout dl, string title, DockingState state)
 		{
 			Content c = dl.Contents.Add(new TextBox { Multiline = true, Text = title }, title);
 			dl.ChangeContentState(c, state);
@@ -59,7 +59,7 @@ namespace Tests
 			Assert.Equal(4, form.Controls.OfType<AutoHideStrip>().Count());
 			Content c = dl.Contents.Add(new Label(), "A");
 			Assert.Equal(1, f.Made);
-			FloatWindow w = dl.ChangeContentState(c, CDnmDockingState.Floating);
+			FloatWindow w = dl.ChangeContentState(c, DockingState.Floating);
 			dl.Dispose();
 			Assert.True(w.IsDisposed);
 		}
@@ -69,7 +69,7 @@ namespace Tests
 		{
 			Form form;
 			DockLayout dl = Make(out form);
-			foreach (CDnmDockingState s in new[] { CDnmDockingState.Left, CDnmDockingState.Right, CDnmDockingState.Top, CDnmDockingState.Bottom, CDnmDockingState.Fill })
+			foreach (DockingState s in new[] { DockingState.Left, DockingState.Right, DockingState.Top, DockingState.Bottom, DockingState.Fill })
 			{
 				Content c = Add(dl, s.ToString(), s);
 				Assert.Equal(Content.ContentState.Docked, c.State);
@@ -94,9 +94,9 @@ namespace Tests
 			Form form;
 			DockLayout dl = Make(out form);
 			form.RightToLeft = RightToLeft.Yes;
-			Content a = Add(dl, "A", CDnmDockingState.Left);
+			Content a = Add(dl, "A", DockingState.Left);
 			form.Show();
-			Content b = Add(dl, "B", CDnmDockingState.Right);
+			Content b = Add(dl, "B", DockingState.Right);
 			Application.DoEvents();
 			DockingPanelBase left = (DockingPanelBase)PaneOf(a).Parent, right = (DockingPanelBase)PaneOf(b).Parent;
 			Assert.Equal(DockStyle.Right, left.Splitter.Dock);
@@ -112,14 +112,14 @@ namespace Tests
 			form.Show();
 			List<TabStrip> strips = new List<TabStrip>();
 			dl.TabControlCreated += strips.Add;
-			Content a = Add(dl, "A", CDnmDockingState.Left);
-			Content b = Add(dl, "B", CDnmDockingState.Left);
+			Content a = Add(dl, "A", DockingState.Left);
+			Content b = Add(dl, "B", DockingState.Left);
 			Assert.NotSame(PaneOf(a), PaneOf(b));
 			Assert.Same(PaneOf(a).Parent, PaneOf(b).Parent);
 			Assert.True(PaneOf(a).Bottom <= PaneOf(b).Top);
 			Assert.Empty(strips);
 			dl.AllowNestedDocking = true;
-			Content c = Add(dl, "C", CDnmDockingState.Left);
+			Content c = Add(dl, "C", DockingState.Left);
 			Assert.Same(PaneOf(a), PaneOf(c));
 			Assert.IsType<PaneStrip>(Assert.Single(strips));
 			Assert.Equal(2, strips[0].TabPages.Count);
@@ -137,15 +137,15 @@ namespace Tests
 		{
 			Form form;
 			DockLayout dl = Make(out form);
-			Content a = Add(dl, "A", CDnmDockingState.Right);
-			DockingPanelBase zone = dl.CreateZone(CDnmDockingState.Right);
+			Content a = Add(dl, "A", DockingState.Right);
+			DockingPanelBase zone = dl.CreateZone(DockingState.Right);
 			DockNode first = dl.InsertContentAt(dl.Contents.Add(new Label(), "B"), zone, -5);
 			DockNode last = dl.InsertContentAt(dl.Contents.Add(new Label(), "C"), zone, 99);
 			Assert.Same(first, zone.Panes[0]);
 			Assert.Same(last, zone.Panes[2]);
 			Assert.Same(PaneOf(a), zone.Panes[1]);
-			Content d = Add(dl, "D", CDnmDockingState.Top);
-			DockingPanelBase top = dl.CreateZone(CDnmDockingState.Top);
+			Content d = Add(dl, "D", DockingState.Top);
+			DockingPanelBase top = dl.CreateZone(DockingState.Top);
 			dl.InsertContentAt(d, top, 0);
 			Assert.Same(form, top.Parent);
 		}
@@ -180,8 +180,8 @@ namespace Tests
 			Assert.DoesNotContain(a, dl.Contents);
 			Assert.False(dl.CanShowContent(a));
 			Assert.Equal(new[] { "added A", "Hidden>Docked", "activated A", "Docked>Hidden", "Hidden>Docked", "Docked>Hidden", "removed A", "closed A" }, log);
-			Content b = Add(dl, "B", CDnmDockingState.Left);
-			Content c = Add(dl, "C", CDnmDockingState.Right);
+			Content b = Add(dl, "B", DockingState.Left);
+			Content c = Add(dl, "C", DockingState.Right);
 			dl.Contents[0] = new Content { Control = new TextBox(), Title = "D", UniqueName = "D" };
 			Assert.Null(b.Control.Parent);
 			dl.Contents.Clear();
@@ -199,13 +199,13 @@ namespace Tests
 			DockLayout dl = Make(out form);
 			dl.Theme = VisualStyle.MediaPlayerBlue;
 			form.Show();
-			Content a = Add(dl, "A", CDnmDockingState.Left);
-			Content b = Add(dl, "B", CDnmDockingState.Bottom);
-			DockingPanelBase left = dl.CreateZone(CDnmDockingState.Left);
-			DockingPanelBase bottom = dl.CreateZone(CDnmDockingState.Bottom);
+			Content a = Add(dl, "A", DockingState.Left);
+			Content b = Add(dl, "B", DockingState.Bottom);
+			DockingPanelBase left = dl.CreateZone(DockingState.Left);
+			DockingPanelBase bottom = dl.CreateZone(DockingState.Bottom);
 			Assert.Same(PaneOf(a).Parent, left);
 			dl.AllowNestedZones = true;
-			DockingPanelBase inner = dl.CreateZone(CDnmDockingState.Left);
+			DockingPanelBase inner = dl.CreateZone(DockingState.Left);
 			Assert.NotSame(left, inner);
 			List<PairEventArgs> panes = new List<PairEventArgs>(), zones = new List<PairEventArgs>();
 			dl.PaneChanged += (s, e) => panes.Add(e);
@@ -236,7 +236,7 @@ namespace Tests
 		{
 			Form form;
 			DockLayout dl = Make(out form);
-			Content a = Add(dl, "A", CDnmDockingState.Left);
+			Content a = Add(dl, "A", DockingState.Left);
 			Host h = PaneOf(a).Caption;
 			Color blue = dl.GradientColor;
 			dl.Theme = VisualStyle.MediaPlayerOrange;
@@ -244,7 +244,7 @@ namespace Tests
 			Assert.Equal(dl.GradientColor, h.GradientColor);
 			dl.AppearanceSettings.InactiveCaptionColor = Color.Lime;
 			Assert.Equal(Color.Lime, h.BackColor);
-			Appearance2 other = new Appearance2 { InactiveCaptionColor = Color.Pink };
+			CaptionAppearance other = new CaptionAppearance { InactiveCaptionColor = Color.Pink };
 			dl.AppearanceSettings = other;
 			Assert.Equal(Color.Pink, h.BackColor);
 			dl.ShowCaption = false;
@@ -263,15 +263,15 @@ namespace Tests
 			Form form;
 			DockLayout dl = Make(out form);
 			form.Show();
-			Content a = Add(dl, "A", CDnmDockingState.Left);
-			Content b = Add(dl, "B", CDnmDockingState.Right);
+			Content a = Add(dl, "A", DockingState.Left);
+			Content b = Add(dl, "B", DockingState.Right);
 			dl.AllowNestedDocking = true;
-			Content c = Add(dl, "C", CDnmDockingState.Right);
-			Content d = Add(dl, "D", CDnmDockingState.Floating);
-			Content e = Add(dl, "E", CDnmDockingState.Top);
+			Content c = Add(dl, "C", DockingState.Right);
+			Content d = Add(dl, "D", DockingState.Floating);
+			Content e = Add(dl, "E", DockingState.Top);
 			dl.AllowNestedZones = true;
 			Content f = dl.Contents.Add(new TextBox(), "F");
-			dl.InsertContentAt(f, dl.CreateZone(CDnmDockingState.Left), 1);
+			dl.InsertContentAt(f, dl.CreateZone(DockingState.Left), 1);
 			dl.SetContentWidth("A", 123);
 			PaneOf(e).Caption.PinButton.PerformClick();
 			Point floatAt = PaneOf(d).Window.Location = new Point(40, 50);
@@ -289,7 +289,7 @@ namespace Tests
 			dl.LoadFrameLayout(layout);
 			Assert.True(dl.IsLoaded);
 			Assert.Contains("42", saved);
-			Assert.Equal(CDnmDockingState.Left, a.DockState);
+			Assert.Equal(DockingState.Left, a.DockState);
 			Assert.Equal(123, PaneOf(a).Parent.Width);
 			Assert.NotSame(PaneOf(a).Parent, PaneOf(f).Parent);
 			Assert.Same(PaneOf(b), PaneOf(c));
@@ -316,7 +316,7 @@ namespace Tests
 				object v = p.PropertyType == typeof(bool) ? (object)!(bool)p.GetValue(dl) : p.PropertyType == typeof(Color) ? Color.Red
 					: p.PropertyType == typeof(int) ? 7 : p.PropertyType == typeof(Size) ? new Size(3, 4) : p.PropertyType == typeof(VisualStyle) ? VisualStyle.Plain
 					: p.PropertyType == typeof(Font) ? new Font(FontFamily.GenericSerif, 9f) : p.PropertyType == typeof(Control) ? new Label()
-					: p.PropertyType == typeof(Icon) ? SystemIcons.Application : p.PropertyType == typeof(Appearance2) ? new Appearance2()
+					: p.PropertyType == typeof(Icon) ? SystemIcons.Application : p.PropertyType == typeof(CaptionAppearance) ? new CaptionAppearance()
 					: p.PropertyType == typeof(ContentFactory) ? new ContentFactory() : (object)new App.Theming.ContentCollection(dl);
 				if (p.Name == "AutoHideVisible") continue;
 				p.SetValue(dl, v);
@@ -350,18 +350,18 @@ namespace Tests
 			dl.FloatingFormChanged += (w, e) => log.Add("form");
 			dl.Restored += (s, e) => log.Add("restored");
 			dl.DockDoubleClicked += (c, e) => log.Add("double " + c.Title);
-			Content a = Add(dl, "A", CDnmDockingState.Bottom);
-			FloatWindow win = dl.ChangeContentState(a, CDnmDockingState.Floating);
+			Content a = Add(dl, "A", DockingState.Bottom);
+			FloatWindow win = dl.ChangeContentState(a, DockingState.Floating);
 			Assert.True(win.Visible);
 			Assert.Same(win, a.Control.FindForm());
 			Assert.Equal(Content.ContentState.Floating, a.State);
 			Raise(win.Pane.Caption, "OnDoubleClick", EventArgs.Empty);
 			Assert.Same(form, a.Control.FindForm());
-			Assert.Equal(CDnmDockingState.Bottom, a.DockState);
+			Assert.Equal(DockingState.Bottom, a.DockState);
 			Assert.True(win.IsDisposed);
 			Assert.Equal(new[] { "opened", "in A", "form", "double A", "closed", "form", "restored" }, log);
 			dl.AllowFloating = false;
-			Assert.Null(dl.ChangeContentState(a, CDnmDockingState.Floating));
+			Assert.Null(dl.ChangeContentState(a, DockingState.Floating));
 			Assert.Equal(Content.ContentState.Docked, a.State);
 		}
 
@@ -370,7 +370,7 @@ namespace Tests
 		{
 			Form form;
 			DockLayout dl = Make(out form);
-			Content a = Add(dl, "A", CDnmDockingState.Floating);
+			Content a = Add(dl, "A", DockingState.Floating);
 			FloatWindow win = PaneOf(a).Window;
 			bool veto = true;
 			dl.Closing += (s, e) => e.Cancel = veto;
@@ -388,10 +388,10 @@ namespace Tests
 			Form form;
 			DockLayout dl = Make(out form);
 			form.Show();
-			Content a = Add(dl, "A", CDnmDockingState.Right);
+			Content a = Add(dl, "A", DockingState.Right);
 			PaneOf(a).Caption.PinButton.PerformClick();
 			Assert.Equal(Content.ContentState.AutoHide, a.State);
-			AutoHideStrip strip = form.Controls.OfType<AutoHideStrip>().Single(s => s.Edge == CDnmDockingState.Right);
+			AutoHideStrip strip = form.Controls.OfType<AutoHideStrip>().Single(s => s.Edge == DockingState.Right);
 			Assert.True(strip.Visible);
 			Assert.Empty(form.Controls.OfType<DockingPanelBase>());
 			((Button)strip.Controls[0]).PerformClick();
@@ -407,7 +407,7 @@ namespace Tests
 			Assert.False(strip.Visible);
 			Assert.Equal("|", PaneOf(a).Caption.PinButton.Text);
 			dl.AllowNestedDocking = true;
-			Content b = Add(dl, "B", CDnmDockingState.Right);
+			Content b = Add(dl, "B", DockingState.Right);
 			PaneOf(b).Caption.PinButton.PerformClick();
 			((Button)strip.Controls[0]).PerformClick();
 			PaneOf(b).Caption.PinButton.PerformClick();
@@ -436,18 +436,18 @@ namespace Tests
 			Form form;
 			DockLayout dl = Make(out form);
 			form.Show();
-			Content a = Add(dl, "A", CDnmDockingState.Left);
+			Content a = Add(dl, "A", DockingState.Left);
 			Rectangle r = dl.GetScreenBounds(form);
 			Point right = new Point(r.Right - 3, r.Top + r.Height / 2);
 			Assert.Null(Drag(PaneOf(a).Caption, right));
-			Assert.Equal(CDnmDockingState.Left, a.DockState);
+			Assert.Equal(DockingState.Left, a.DockState);
 			dl.AllowEndUserDocking = true;
 			Rectangle shown = Drag(PaneOf(a).Caption, right).Bounds;
 			Assert.Equal(new Rectangle(form.ClientSize.Width - 200, 0, 200, form.ClientSize.Height), shown);
-			Assert.Equal(CDnmDockingState.Right, a.DockState);
+			Assert.Equal(DockingState.Right, a.DockState);
 			Assert.Empty(form.Controls.OfType<IconSet>());
 			Drag(PaneOf(a).Caption, new Point(r.Left + r.Width / 2, r.Top + r.Height / 2));
-			Assert.Equal(CDnmDockingState.Fill, a.DockState);
+			Assert.Equal(DockingState.Fill, a.DockState);
 			dl.AllowDocumentDrag = false;
 			Drag(PaneOf(a).Caption, new Point(r.Right + 50, r.Top));
 			Assert.Equal(Content.ContentState.Docked, a.State);
@@ -464,7 +464,7 @@ namespace Tests
 			Form form;
 			DockLayout dl = Make(out form);
 			form.Show();
-			Content a = Add(dl, "A", CDnmDockingState.Left);
+			Content a = Add(dl, "A", DockingState.Left);
 			ContextMenuStrip shown = null;
 			bool veto = true;
 			dl.ContextMenuOpening += (h, m, e) => { shown = m; e.Cancel = veto; };

@@ -10,7 +10,7 @@ using App.Docking;
 namespace App.Docking
 {
 	/// <summary>Where a content docks: an edge of the host, the filling centre, or its own window.</summary>
-	public enum CDnmDockingState
+	public enum DockingState
 	{
 		Left,
 		Right,
@@ -38,7 +38,7 @@ namespace App.Docking
 		/// <summary>Width used when docked left or right, height when docked top or bottom; size when floating.</summary>
 		public Size DisplaySize;
 		/// <summary>The edge (or Fill) the content docks at when it is not floating.</summary>
-		public CDnmDockingState DockState;
+		public DockingState DockState;
 		public ContentState State;
 		public bool CloseOnHide;
 		internal DockNode Pane;
@@ -75,7 +75,7 @@ namespace App.Docking
 	public delegate void ContextMenuCallback(Host host, Point screenPoint);
 
 	/// <summary>Caption colours of the panes; Changed tells the layout to repaint them.</summary>
-	public class Appearance2
+	public class CaptionAppearance
 	{
 		private Color activeCaptionColor = SystemColors.ActiveCaption;
 		private Color inactiveCaptionColor = SystemColors.InactiveCaption;

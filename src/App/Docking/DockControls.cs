@@ -16,11 +16,11 @@ namespace App.Docking
 	/// <summary>A zone: a panel docked at one edge (or filling) of the host, holding panes one after another.</summary>
 	public class DockingPanelBase : Panel
 	{
-		public readonly CDnmDockingState State;
+		public readonly DockingState State;
 		public readonly List<DockNode> Panes = new List<DockNode>();
 		internal Splitter Splitter;
 
-		public DockingPanelBase(CDnmDockingState state)
+		public DockingPanelBase(DockingState state)
 		{
 			State = state;
 		}
@@ -159,9 +159,9 @@ namespace App.Docking
 	/// <summary>The strip at one edge of the host with a button for each auto-hidden content.</summary>
 	public class AutoHideStrip : FlowLayoutPanel
 	{
-		public readonly CDnmDockingState Edge;
+		public readonly DockingState Edge;
 
-		public AutoHideStrip(CDnmDockingState edge)
+		public AutoHideStrip(DockingState edge)
 		{
 			Edge = edge;
 			Visible = false;
@@ -173,7 +173,7 @@ namespace App.Docking
 
 		private bool Vertical
 		{
-			get { return Edge == CDnmDockingState.Left || Edge == CDnmDockingState.Right; }
+			get { return Edge == DockingState.Left || Edge == DockingState.Right; }
 		}
 
 		public Button Add(Content c)

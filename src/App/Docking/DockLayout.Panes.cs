@@ -32,7 +32,7 @@ namespace App.Docking
 
 		private readonly List<DockingPanelBase> zones = new List<DockingPanelBase>();
 		private readonly List<FloatWindow> windows = new List<FloatWindow>();
-		private readonly Dictionary<CDnmDockingState, AutoHideStrip> strips = new Dictionary<CDnmDockingState, AutoHideStrip>();
+		private readonly Dictionary<DockingState, AutoHideStrip> strips = new Dictionary<DockingState, AutoHideStrip>();
 		private DockNode activePane;
 		private DockingPanelBase activeZone;
 		private DockNode autoHidePane;
@@ -130,7 +130,7 @@ namespace App.Docking
 			pane.Strip = null;
 			if (pane.Selected == null && pane.Contents.Count > 0)
 				pane.Selected = pane.Contents[0];
-			bool document = pane.Zone != null && pane.Zone.State == CDnmDockingState.Fill;
+			bool document = pane.Zone != null && pane.Zone.State == DockingState.Fill;
 			if (pane.Contents.Count > 1 && showTabs)
 			{
 				TabStrip strip = document ? CreateTabStrip(visualStyle) : CreatePaneStrip(visualStyle);
@@ -184,7 +184,7 @@ namespace App.Docking
 			if (headerFont != null)
 				h.Font = headerFont;
 			h.CloseButton.Visible = showCloseButton;
-			h.PinButton.Visible = showPinButton && autoHideAllowed && pane.Window == null && (pane.Zone == null || pane.Zone.State != CDnmDockingState.Fill);
+			h.PinButton.Visible = showPinButton && autoHideAllowed && pane.Window == null && (pane.Zone == null || pane.Zone.State != DockingState.Fill);
 			h.PinButton.Text = pane.Selected != null && pane.Selected.State == Content.ContentState.AutoHide ? "-" : "|";
 			h.BorderColor = tabBorderColor;
 			h.Invalidate();
@@ -210,7 +210,7 @@ namespace App.Docking
 			if (dockDoubleClickedEvent != null)
 				dockDoubleClickedEvent(c, e);
 			if (c.State != Content.ContentState.Floating)
-				ChangeContentState(c, CDnmDockingState.Floating);
+				ChangeContentState(c, DockingState.Floating);
 			else
 			{
 				ChangeContentState(c, c.DockState);
@@ -224,7 +224,7 @@ namespace App.Docking
 			Content c = ((DockNode)sender).Selected;
 			if (c != null && c.State == Content.ContentState.AutoHide)
 				ChangeContentState(c, c.DockState);
-			else if (c != null && autoHideAllowed && c.State == Content.ContentState.Docked && c.DockState != CDnmDockingState.Fill)
+			else if (c != null && autoHideAllowed && c.State == Content.ContentState.Docked && c.DockState != DockingState.Fill)
 				SetAutoHide(c);
 		}
 
@@ -283,11 +283,11 @@ namespace App.Docking
 			Rectangle area = container.ClientRectangle;
 			Size s = c.DisplaySize;
 			Rectangle r;
-			if (strip.Edge == CDnmDockingState.Left)
+			if (strip.Edge == DockingState.Left)
 				r = new Rectangle(strip.Right, area.Top, s.Width, area.Height);
-			else if (strip.Edge == CDnmDockingState.Right)
+			else if (strip.Edge == DockingState.Right)
 				r = new Rectangle(strip.Left - s.Width, area.Top, s.Width, area.Height);
-			else if (strip.Edge == CDnmDockingState.Top)
+			else if (strip.Edge == DockingState.Top)
 				r = new Rectangle(area.Left, strip.Bottom, area.Width, s.Height);
 			else
 				r = new Rectangle(area.Left, strip.Top - s.Height, area.Width, s.Height);
@@ -312,7 +312,7 @@ namespace App.Docking
 		private void OnDragMouseMove(object sender, MouseEventArgs e)
 		{
 			dragPoint = ((Control)sender).PointToScreen(e.Location);
-			OnSplitterDragged(dropIcons);
+			OnCaptionDragged(dropIcons);
 		}
 
 		private void OnDragMouseUp(object sender, MouseEventArgs e)
@@ -334,7 +334,7 @@ namespace App.Docking
 			isDragging = paneLocked = false;
 			dragSourceControl = null;
 			Content c = host.Pane.Selected;
-			CDnmDockingState state = DropState(screenPoint);
+			DockingState state = DropState(screenPoint);
 			if (c == null || !CanDockContent(host, state, c))
 				return;
 			FloatWindow w = ChangeContentState(c, state);
@@ -342,16 +342,16 @@ namespace App.Docking
 				w.Location = new Point(screenPoint.X - dragOffset.X, screenPoint.Y - dragOffset.Y);
 		}
 
-		private CDnmDockingState DropState(Point p)
+		private DockingState DropState(Point p)
 		{
 			Rectangle r = GetScreenBounds(container);
 			if (!r.Contains(p))
-				return CDnmDockingState.Floating;
+				return DockingState.Floating;
 			int[] d = { p.X - r.Left, r.Right - p.X, p.Y - r.Top, r.Bottom - p.Y };
 			int min = Math.Min(Math.Min(d[0], d[1]), Math.Min(d[2], d[3]));
 			if (min > Math.Min(r.Width, r.Height) / 4)
-				return CDnmDockingState.Fill;
-			return (CDnmDockingState)Array.IndexOf(d, min);
+				return DockingState.Fill;
+			return (DockingState)Array.IndexOf(d, min);
 		}
 	}
 }

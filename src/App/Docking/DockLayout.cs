@@ -336,7 +336,7 @@ namespace App.Docking
 		/// <summary>
 		/// The caption colours; a new object takes over the Changed subscription.
 		/// </summary>
-		public Appearance2 AppearanceSettings
+		public CaptionAppearance AppearanceSettings
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -951,12 +951,12 @@ namespace App.Docking
 			allowDocumentDrag = allowResize = showTabIcons = showAutoHideStrip = true;
 			splitterSize = 4;
 			defaultSize = new Size(200, 150);
-			appearance = new Appearance2();
+			appearance = new CaptionAppearance();
 			appearance.Changed += OnAppearanceChanged;
 			layoutTimer = new Timer();
 			layoutTimer.Interval = 200;
 			layoutTimer.Tick += OnTimerTick;
-			foreach (CDnmDockingState edge in new CDnmDockingState[] { CDnmDockingState.Left, CDnmDockingState.Right, CDnmDockingState.Top, CDnmDockingState.Bottom })
+			foreach (DockingState edge in new DockingState[] { DockingState.Left, DockingState.Right, DockingState.Top, DockingState.Bottom })
 			{
 				AutoHideStrip strip = new AutoHideStrip(edge);
 				strip.Resize += delegate { OnAutoHideStripResized(strip); };
@@ -1031,12 +1031,12 @@ namespace App.Docking
 		/// Returns the float window when newState is Floating, else null. SetContentState forwards here.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockWindow ChangeContentState(Content c, CDnmDockingState newState)
+		public DockWindow ChangeContentState(Content c, DockingState newState)
 		{
 			if (!CanDockContent(null, newState, c))
 				return null;
 			DetachContent(c);
-			if (newState == CDnmDockingState.Floating)
+			if (newState == DockingState.Floating)
 				return AttachContent(c, null);
 			c.DockState = newState;
 			Pane p = FindPaneByState(newState);
@@ -1054,7 +1054,7 @@ namespace App.Docking
 		private void ReorderZones()
 		{
 			foreach (DockingPanelBase z in zones)
-				if (z.State == CDnmDockingState.Fill)
+				if (z.State == DockingState.Fill)
 					z.BringToFront();
 			foreach (AutoHideStrip strip in strips.Values)
 				strip.SendToBack();
@@ -1066,11 +1066,11 @@ namespace App.Docking
 		/// content AllowDocumentDrag; floating needs AllowFloating.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool CanDockContent(Host cc, CDnmDockingState state, Content current)
+		public bool CanDockContent(Host cc, DockingState state, Content current)
 		{
-			if (current == null || (state == CDnmDockingState.Floating && !IsFloatingSupported()))
+			if (current == null || (state == DockingState.Floating && !IsFloatingSupported()))
 				return false;
-			return cc == null || (allowDocking && AllowEndUserDocking && (current.DockState != CDnmDockingState.Fill || allowDocumentDrag));
+			return cc == null || (allowDocking && AllowEndUserDocking && (current.DockState != DockingState.Fill || allowDocumentDrag));
 		}
 		/// <summary>
 		/// FindPaneOf returns the pane holding a content; FindPaneByState the first pane at an edge.
@@ -1081,20 +1081,20 @@ namespace App.Docking
 			return content.Pane;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal Pane FindPaneByState(CDnmDockingState state)
+		internal Pane FindPaneByState(DockingState state)
 		{
 			Pane[] cache = { leftPane, rightPane, topPane, bottomPane };
-			if (state < CDnmDockingState.Fill && cache[(int)state] != null)
+			if (state < DockingState.Fill && cache[(int)state] != null)
 				return cache[(int)state];
 			DockingPanelBase z = zones.Find(delegate (DockingPanelBase x) { return x.State == state; });
 			Pane p = z != null && z.Panes.Count > 0 ? z.Panes[0] : null;
-			if (state == CDnmDockingState.Left)
+			if (state == DockingState.Left)
 				leftPane = p;
-			else if (state == CDnmDockingState.Right)
+			else if (state == DockingState.Right)
 				rightPane = p;
-			else if (state == CDnmDockingState.Top)
+			else if (state == DockingState.Top)
 				topPane = p;
-			else if (state == CDnmDockingState.Bottom)
+			else if (state == DockingState.Bottom)
 				bottomPane = p;
 			return p;
 		}
@@ -1160,14 +1160,14 @@ namespace App.Docking
 		/// Public overload taking only a state; it makes the zone in the host.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual DockingPanelBase CreateZone(CDnmDockingState zoneState)
+		public virtual DockingPanelBase CreateZone(DockingState zoneState)
 		{
 			return CreateZone(zoneState, container);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected virtual DockingPanelBase CreateZone(CDnmDockingState zoneState, ScrollableControl destination)
+		protected virtual DockingPanelBase CreateZone(DockingState zoneState, ScrollableControl destination)
 		{
-			if (zoneState == CDnmDockingState.Floating)
+			if (zoneState == DockingState.Floating)
 				return null;
 			DockingPanelBase zone = allowNestedZones ? null : zones.Find(delegate (DockingPanelBase x) { return x.State == zoneState; });
 			if (zone != null)
@@ -1530,7 +1530,7 @@ namespace App.Docking
 				if (c == null)
 					continue;
 				c.DisplaySize = new Size(int.Parse(reader.GetAttribute("Width")), int.Parse(reader.GetAttribute("Height")));
-				c.DockState = (CDnmDockingState)Enum.Parse(typeof(CDnmDockingState), reader.GetAttribute("Dock"));
+				c.DockState = (DockingState)Enum.Parse(typeof(DockingState), reader.GetAttribute("Dock"));
 				Content.ContentState state = (Content.ContentState)Enum.Parse(typeof(Content.ContentState), reader.GetAttribute("State"));
 				if (pane != null && group != "-1" && reader.GetAttribute("Group") == group)
 					AddToPane(pane, c);
@@ -1644,20 +1644,20 @@ namespace App.Docking
 		/// dragPoint, and hides where the drop would float it or is not allowed.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void OnSplitterDragged(App.Controls.IconSet icons)
+		internal void OnCaptionDragged(App.Controls.IconSet icons)
 		{
 			Content c = ((Host)dragSourceControl).Pane.Selected;
-			CDnmDockingState state = DropState(dragPoint);
+			DockingState state = DropState(dragPoint);
 			Rectangle area = container.ClientRectangle;
 			Size s = c.DisplaySize;
-			icons.Visible = state != CDnmDockingState.Floating && CanDockContent((Host)dragSourceControl, state, c);
-			if (state == CDnmDockingState.Left)
+			icons.Visible = state != DockingState.Floating && CanDockContent((Host)dragSourceControl, state, c);
+			if (state == DockingState.Left)
 				icons.Bounds = new Rectangle(area.Left, area.Top, s.Width, area.Height);
-			else if (state == CDnmDockingState.Right)
+			else if (state == DockingState.Right)
 				icons.Bounds = new Rectangle(area.Right - s.Width, area.Top, s.Width, area.Height);
-			else if (state == CDnmDockingState.Top)
+			else if (state == DockingState.Top)
 				icons.Bounds = new Rectangle(area.Left, area.Top, area.Width, s.Height);
-			else if (state == CDnmDockingState.Bottom)
+			else if (state == DockingState.Bottom)
 				icons.Bounds = new Rectangle(area.Left, area.Bottom - s.Height, area.Width, s.Height);
 			else
 				icons.Bounds = area;
@@ -1793,7 +1793,7 @@ namespace App.Docking
 			layoutSuspended = true;
 			foreach (DockingPanelBase z in zones.FindAll(delegate (DockingPanelBase x) { return x.Panes.Count > 0; }))
 			{
-				bool vertical = z.State == CDnmDockingState.Left || z.State == CDnmDockingState.Right;
+				bool vertical = z.State == DockingState.Left || z.State == DockingState.Right;
 				if (z.Splitter != null)
 				{
 					z.Splitter.Enabled = IsSplitterEnabled();
@@ -1805,7 +1805,7 @@ namespace App.Docking
 				Content first = z.Panes[0].Selected;
 				if (vertical)
 					z.Width = first.DisplaySize.Width;
-				else if (z.State != CDnmDockingState.Fill)
+				else if (z.State != DockingState.Fill)
 					z.Height = first.DisplaySize.Height;
 			}
 			ReorderZones();
@@ -1900,7 +1900,7 @@ namespace App.Docking
 		/// Has the same arguments as ChangeContentState, forwards to it and returns nothing.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetContentState(Content c, CDnmDockingState newState)
+		public void SetContentState(Content c, DockingState newState)
 		{
 			ChangeContentState(c, newState);
 		}
@@ -1945,12 +1945,12 @@ namespace App.Docking
 		/// vertically, the others horizontally.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void SplitStateToDock(CDnmDockingState state, out DockStyle dockStyle, out App.Theming.DockAlignment alignment)
+		internal void SplitStateToDock(DockingState state, out DockStyle dockStyle, out App.Theming.DockAlignment alignment)
 		{
-			if (rightToLeftLayout && (state == CDnmDockingState.Left || state == CDnmDockingState.Right))
-				state = state == CDnmDockingState.Left ? CDnmDockingState.Right : CDnmDockingState.Left;
-			dockStyle = state == CDnmDockingState.Floating ? DockStyle.None : (DockStyle)Enum.Parse(typeof(DockStyle), state.ToString());
-			alignment = state == CDnmDockingState.Left || state == CDnmDockingState.Right ? App.Theming.DockAlignment.Vertical : App.Theming.DockAlignment.Horizontal;
+			if (rightToLeftLayout && (state == DockingState.Left || state == DockingState.Right))
+				state = state == DockingState.Left ? DockingState.Right : DockingState.Left;
+			dockStyle = state == DockingState.Floating ? DockStyle.None : (DockStyle)Enum.Parse(typeof(DockStyle), state.ToString());
+			alignment = state == DockingState.Left || state == DockingState.Right ? App.Theming.DockAlignment.Vertical : App.Theming.DockAlignment.Horizontal;
 		}
 		private DateTime lastClickTime;
 		private DateTime lastResizeTime;
@@ -1980,7 +1980,7 @@ namespace App.Docking
 		private Color tabBackColor;
 		private Font headerFont;
 		private ScrollableControl container;
-		private Appearance2 appearance;
+		private CaptionAppearance appearance;
 		private bool autoHideLocked;
 		private bool rightToLeftLayout;
 		private bool floatingSupported;
