@@ -1977,7 +1977,7 @@ namespace App.Controls
                     return tp;
                 }
             }
-            return default(TabbedPage);
+            return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1990,7 +1990,7 @@ namespace App.Controls
                     return tgl;
                 }
             }
-            return default(TabGroupLeaf);
+            return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -2036,7 +2036,7 @@ namespace App.Controls
             TabbedPage pageRemove = FindPageByControl(cntl);
             // No page wraps this control directly, so its children are searched instead. The
             // container itself is never removed.
-            if (pageRemove == default(TabbedPage))
+            if (pageRemove == null)
             {
                 // Walks a copy, because removing a page takes it (and an emptied group) out of the
                 // collections being walked.
@@ -2046,7 +2046,7 @@ namespace App.Controls
                 {
                     // Skips null entries so the recursive call's null check is not triggered by an
                     // empty slot.
-                    if (children[i] != default(Control))
+                    if (children[i] != null)
                     {
                         RemoveControl(children[i]);
                     }
@@ -2083,7 +2083,7 @@ namespace App.Controls
         public TabGroupStack FindStackByPage(TabbedPage pageSearch)
         {
             TabGroupLeaf tgl = FindLeafByPage(pageSearch);
-            return tgl == null ? default(TabGroupStack) : tgl.ParentStack;
+            return tgl == null ? null : tgl.ParentStack;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -2241,7 +2241,7 @@ namespace App.Controls
                 TryRemovePage(tpRemove);
             }
             ClosePageDialog();
-            if (xmlIn == default(XmlTextReader))
+            if (xmlIn == null)
             {
                 return;
             }
@@ -2904,7 +2904,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupLeaf GetFirstLeaf()
         {
-            return rootStack == null ? default(TabGroupLeaf) : FindLeaf(rootStack, true);
+            return rootStack == null ? null : FindLeaf(rootStack, true);
         }
 
         /// <summary>
@@ -2913,13 +2913,13 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupLeaf GetNextLeaf(TabGroupLeaf current)
         {
-            if (current == default(TabGroupLeaf))
+            if (current == null)
             {
                 throw new ArgumentNullException("current");
             }
             List<TabGroupLeaf> leaves = GetAllLeaves();
             int index = leaves.IndexOf(current) + 1;
-            return index > 0 && index < leaves.Count ? leaves[index] : default(TabGroupLeaf);
+            return index > 0 && index < leaves.Count ? leaves[index] : null;
         }
 
         /// <summary>
@@ -2928,13 +2928,13 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TabGroupLeaf GetPreviousLeaf(TabGroupLeaf current)
         {
-            if (current == default(TabGroupLeaf))
+            if (current == null)
             {
                 throw new ArgumentNullException("current");
             }
             List<TabGroupLeaf> leaves = GetAllLeaves();
             int index = leaves.IndexOf(current) - 1;
-            return index >= 0 ? leaves[index] : default(TabGroupLeaf);
+            return index >= 0 ? leaves[index] : null;
         }
 
         /// <summary>
@@ -3007,7 +3007,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void WriteLayoutXml(XmlTextWriter xmlOut)
         {
-            Debug.Assert(xmlOut != default(XmlTextWriter));
+            Debug.Assert(xmlOut != null);
             // Indented output puts each element on its own line. LoadLayoutFromStream ignores that
             // whitespace when reading the file back.
             xmlOut.Formatting = Formatting.Indented;
@@ -3069,7 +3069,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnActiveLeafChanged(EventArgs e)
         {
-            if (ActiveLeafChanged != default(EventHandler))
+            if (ActiveLeafChanged != null)
             {
                 ActiveLeafChanged(this, e);
             }
@@ -3082,7 +3082,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnDirtyChanged(EventArgs e)
         {
-            if (DirtyChanged != default(EventHandler))
+            if (DirtyChanged != null)
             {
                 DirtyChanged(this, e);
             }
@@ -3101,7 +3101,7 @@ namespace App.Controls
             bool allow = false;
             try
             {
-                if (ExternalDragEnter != default(ExternalDragHandler))
+                if (ExternalDragEnter != null)
                 {
                     // allow starts false and is read back after every handler has run, so the last
                     // handler's write decides.
@@ -3121,19 +3121,19 @@ namespace App.Controls
             }
             // These two subscriptions accept any data, because their handlers receive the drop
             // regardless of its format.
-            if (ExternalDrop != default(ExternalDropHandler))
+            if (ExternalDrop != null)
             {
                 return true;
             }
-            if (ExternalDropRaw != default(ExternalDropRawHandler))
+            if (ExternalDropRaw != null)
             {
                 return true;
             }
-            if (ExternalDropType != default(ExternalDropTypeHandler))
+            if (ExternalDropType != null)
             {
                 // Checks for null data before calling GetDataPresent, so a drag with no data
                 // object cannot throw here.
-                if (e.Data != default(IDataObject))
+                if (e.Data != null)
                 {
                     if (e.Data.GetDataPresent(typeof(DropData)))
                     {
@@ -3155,7 +3155,7 @@ namespace App.Controls
             bool allow = false;
             try
             {
-                if (ExternalDragOver != default(ExternalDragHandler))
+                if (ExternalDragOver != null)
                 {
                     ExternalDragOver(tgl, tc, e, ref allow);
                 }
@@ -3174,9 +3174,9 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnExternalDrop(TabGroupLeaf tgl, TabStrip tc, DropData dp)
         {
-            if (ExternalDrop != default(ExternalDropHandler))
+            if (ExternalDrop != null)
             {
-                ExternalDrop(tgl, tc, dp, default(DragEventArgs));
+                ExternalDrop(tgl, tc, dp, null);
             }
         }
 
@@ -3186,7 +3186,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnExternalDropRaw(TabGroupLeaf tgl, TabStrip tc, DragEventArgs rawData)
         {
-            if (ExternalDropRaw != default(ExternalDropRawHandler))
+            if (ExternalDropRaw != null)
             {
                 ExternalDropRaw(tgl, tc, rawData);
             }
@@ -3198,9 +3198,9 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnExternalDropType(TabGroupLeaf tgl, TabStrip tc, object data)
         {
-            if (ExternalDropType != default(ExternalDropTypeHandler))
+            if (ExternalDropType != null)
             {
-                ExternalDropType(tgl, tc, data, default(DragEventArgs));
+                ExternalDropType(tgl, tc, data, null);
             }
         }
 
@@ -3211,7 +3211,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnGlobalLoading(System.Xml.XmlTextReader xmlIn)
         {
-            if (GlobalLoading != default(GlobalLoadingHandler))
+            if (GlobalLoading != null)
             {
                 GlobalLoading(xmlIn);
             }
@@ -3223,7 +3223,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnGlobalSaving(System.Xml.XmlTextWriter xmlOut)
         {
-            if (GlobalSaving != default(GlobalSavingHandler))
+            if (GlobalSaving != null)
             {
                 GlobalSaving(xmlOut);
             }
@@ -3232,7 +3232,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnPageChanged(TabbedPage tp)
         {
-            if (PageChanged != default(PageChangeHandler))
+            if (PageChanged != null)
             {
                 PageChanged(tp);
             }
@@ -3245,7 +3245,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnPageCloseRequested(PageCloseEventArgs e)
         {
-            if (PageCloseRequested != default(PageCloseRequestHandler))
+            if (PageCloseRequested != null)
             {
                 PageCloseRequested(e);
             }
@@ -3254,7 +3254,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnPageClosed(PageCloseEventArgs e)
         {
-            if (PageClosed != default(PageCloseRequestHandler))
+            if (PageClosed != null)
             {
                 PageClosed(e);
             }
@@ -3263,7 +3263,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnPageContextMenu(PageContextMenuEventArgs e)
         {
-            if (PageContextMenu != default(PageContextMenuHandler))
+            if (PageContextMenu != null)
             {
                 PageContextMenu(e);
             }
@@ -3272,7 +3272,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnPageLoading(PageLoadingEventArgs e)
         {
-            if (PageLoading != default(PageLoadingHandler))
+            if (PageLoading != null)
             {
                 PageLoading(e);
             }
@@ -3281,7 +3281,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnPageSaving(PageSavingEventArgs e)
         {
-            if (PageSaving != default(PageSavingHandler))
+            if (PageSaving != null)
             {
                 PageSaving(e);
             }
@@ -3290,7 +3290,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnProminentLeafChanged(EventArgs e)
         {
-            if (ProminentLeafChanged != default(EventHandler))
+            if (ProminentLeafChanged != null)
             {
                 ProminentLeafChanged(this, e);
             }
@@ -3299,7 +3299,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnResizeFinish(TabGroupStack tgs)
         {
-            if (ResizeFinish != default(ResizeFinishedHandler))
+            if (ResizeFinish != null)
             {
                 ResizeFinish(tgs);
             }
@@ -3312,7 +3312,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool OnResizeStart(TabGroupStack tgs)
         {
-            if (ResizeStart != default(ResizeStartHandler))
+            if (ResizeStart != null)
             {
                 return ResizeStart(tgs);
             }
@@ -3331,7 +3331,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnTabControlCreated(TabStrip tc)
         {
-            if (TabControlCreated != default(TabControlCreatedHandler))
+            if (TabControlCreated != null)
             {
                 TabControlCreated(tc);
             }
@@ -3340,7 +3340,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnTabControlRemoved(TabStrip tc)
         {
-            if (TabControlRemoved != default(TabControlRemovedHandler))
+            if (TabControlRemoved != null)
             {
                 TabControlRemoved(tc);
             }
@@ -3352,7 +3352,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual Type OnTabControlType()
         {
-            if (TabControlType != default(TabControlTypeHandler))
+            if (TabControlType != null)
             {
                 return TabControlType();
             }
