@@ -69,7 +69,7 @@ namespace App.Controls
             }
             bool selected = owner.SelectedLeaf == this;
             tabStrip.Style = owner.ThemeStyle;
-            tabStrip.Appearance = (TabAppearance)(int)owner.Shape;
+            tabStrip.Appearance = (TabAppearance)owner.Shape;
             tabStrip.DrawMode = owner.RenderStyle == TabRenderStyle.Standard ? TabDrawMode.Normal : TabDrawMode.OwnerDrawFixed;
             tabStrip.ImageList = owner.ShowTabIcons ? owner.TabImages : null;
             tabStrip.ShowCloseButtons = owner.ShowCloseButtons;

@@ -252,7 +252,7 @@ namespace App.Controls
         /// Starts at -1, which equals the DefaultValue(-1) on DragThreshold, so the designer
         /// persists it only when it is set to another number.
         /// </summary>
-        private int dragThreshold = (-1);
+        private int dragThreshold = -1;
 
         private TabGroupStack activeStack;
 
