@@ -1505,8 +1505,8 @@ namespace App.Controls
             animationTimer.Interval = 20;
             animationTimer.Tick += HandleTimerTick;
             Load += HandleLoad;
-            Enter += HandleLeave;
-            Leave += HandleLeave;
+            Enter += HandleFocusChange;
+            Leave += HandleFocusChange;
             InitializeLayout();
             initializing = false;
             ApplyStyle();
@@ -3030,7 +3030,7 @@ namespace App.Controls
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HandleLeave(object sender, EventArgs e)
+        private void HandleFocusChange(object sender, EventArgs e)
         {
             // Focus entered or left the control: the groups change between active and soft colours.
             ApplyStyle();

@@ -972,35 +972,35 @@ namespace App.Docking
 			ApplyStyle(visualStyle);
 		}
 		/// <summary>
-		/// Moves a content into float window wc, or into a new float window when wc is null.
+		/// Moves a content into the given float window, or into a new float window when window is null.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockWindow AttachContent(Content c, DockWindow wc)
+		public DockWindow AttachContent(Content c, DockWindow window)
 		{
 			DetachContent(c);
-			if (wc != null)
+			if (window != null)
 			{
-				AddToPane(wc.Pane, c);
-				return wc;
+				AddToPane(window.Pane, c);
+				return window;
 			}
-			wc = new DockWindow(this, CreatePane(c));
-			wc.Text = c.Title;
-			wc.Icon = dockIcon;
-			wc.Bounds = new Rectangle(Control.MousePosition, c.DisplaySize);
-			wc.Owner = container.FindForm();
-			wc.Activated += OnFloatWindowActivated;
-			wc.Deactivate += OnFloatWindowDeactivate;
-			windows.Add(wc);
+			window = new DockWindow(this, CreatePane(c));
+			window.Text = c.Title;
+			window.Icon = dockIcon;
+			window.Bounds = new Rectangle(Control.MousePosition, c.DisplaySize);
+			window.Owner = container.FindForm();
+			window.Activated += OnFloatWindowActivated;
+			window.Deactivate += OnFloatWindowDeactivate;
+			windows.Add(window);
 			UpdateContentState(c, Content.ContentState.Floating);
-			UpdateCaption(wc.Pane);
-			wc.Show();
+			UpdateCaption(window.Pane);
+			window.Show();
 			if (windowOpenedEvent != null)
-				windowOpenedEvent(wc);
+				windowOpenedEvent(window);
 			if (windowDetailOpenedEvent != null)
-				windowDetailOpenedEvent(wc, c);
+				windowDetailOpenedEvent(window, c);
 			if (floatingFormChangedEvent != null)
-				floatingFormChangedEvent(wc, EventArgs.Empty);
-			return wc;
+				floatingFormChangedEvent(window, EventArgs.Empty);
+			return window;
 		}
 		/// <summary>
 		/// Puts a content in a new pane of zone z; the index is clamped to the zone's panes.
@@ -1062,15 +1062,15 @@ namespace App.Docking
 				autoHidePane.BringToFront();
 		}
 		/// <summary>
-		/// An end-user drag (cc not null) needs AllowDocking and AllowEndUserDocking, and for a filling
+		/// An end-user drag (caption not null) needs AllowDocking and AllowEndUserDocking, and for a filling
 		/// content AllowDocumentDrag; floating needs AllowFloating.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool CanDockContent(Host cc, DockingState state, Content current)
+		public bool CanDockContent(Host caption, DockingState state, Content current)
 		{
 			if (current == null || (state == DockingState.Floating && !IsFloatingSupported()))
 				return false;
-			return cc == null || (allowDocking && AllowEndUserDocking && (current.DockState != DockingState.Fill || allowDocumentDrag));
+			return caption == null || (allowDocking && AllowEndUserDocking && (current.DockState != DockingState.Fill || allowDocumentDrag));
 		}
 		/// <summary>
 		/// FindPaneOf returns the pane holding a content; FindPaneByState the first pane at an edge.
