@@ -73,7 +73,7 @@ namespace Tests
 			{
 				Content c = Add(dl, s.ToString(), s);
 				Assert.Equal(Content.ContentState.Docked, c.State);
-				Assert.Equal(s.ToString(), ((DockingPanelBase)PaneOf(c).Parent).Dock.ToString());
+				Assert.Equal(s.ToString(), ((DockZone)PaneOf(c).Parent).Dock.ToString());
 				Assert.Same(c, dl.FindContent(s.ToString()));
 			}
 			Assert.Null(dl.FindContent("none"));
@@ -84,7 +84,7 @@ namespace Tests
 			Assert.Equal(90, PaneOf(dl.FindContent("Top")).Parent.Height);
 			dl.Reset();
 			Assert.Equal(0, dl.GetDockCount());
-			Assert.Empty(form.Controls.OfType<DockingPanelBase>());
+			Assert.Empty(form.Controls.OfType<DockZone>());
 			Assert.False(dl.FindContent("Left").Visible);
 		}
 
@@ -98,7 +98,7 @@ namespace Tests
 			form.Show();
 			Content b = Add(dl, "B", DockingState.Right);
 			Application.DoEvents();
-			DockingPanelBase left = (DockingPanelBase)PaneOf(a).Parent, right = (DockingPanelBase)PaneOf(b).Parent;
+			DockZone left = (DockZone)PaneOf(a).Parent, right = (DockZone)PaneOf(b).Parent;
 			Assert.Equal(DockStyle.Right, left.Splitter.Dock);
 			Assert.True(left.Left > right.Right);
 			form.Dispose();
@@ -138,14 +138,14 @@ namespace Tests
 			Form form;
 			DockLayout dl = Make(out form);
 			Content a = Add(dl, "A", DockingState.Right);
-			DockingPanelBase zone = dl.CreateZone(DockingState.Right);
+			DockZone zone = dl.CreateZone(DockingState.Right);
 			DockNode first = dl.InsertContentAt(dl.Contents.Add(new Label(), "B"), zone, -5);
 			DockNode last = dl.InsertContentAt(dl.Contents.Add(new Label(), "C"), zone, 99);
 			Assert.Same(first, zone.Panes[0]);
 			Assert.Same(last, zone.Panes[2]);
 			Assert.Same(PaneOf(a), zone.Panes[1]);
 			Content d = Add(dl, "D", DockingState.Top);
-			DockingPanelBase top = dl.CreateZone(DockingState.Top);
+			DockZone top = dl.CreateZone(DockingState.Top);
 			dl.InsertContentAt(d, top, 0);
 			Assert.Same(form, top.Parent);
 		}
@@ -187,7 +187,7 @@ namespace Tests
 			dl.Contents.Clear();
 			Application.DoEvents();
 			Assert.Equal(new[] { "removed B", "removed D", "removed C" }, log.Where(l => l.StartsWith("removed ")).Skip(1));
-			Assert.Empty(form.Controls.OfType<DockingPanelBase>());
+			Assert.Empty(form.Controls.OfType<DockZone>());
 			Assert.Equal(Content.ContentState.Hidden, c.State);
 			form.Dispose();
 		}
@@ -201,11 +201,11 @@ namespace Tests
 			form.Show();
 			Content a = Add(dl, "A", DockingState.Left);
 			Content b = Add(dl, "B", DockingState.Bottom);
-			DockingPanelBase left = dl.CreateZone(DockingState.Left);
-			DockingPanelBase bottom = dl.CreateZone(DockingState.Bottom);
+			DockZone left = dl.CreateZone(DockingState.Left);
+			DockZone bottom = dl.CreateZone(DockingState.Bottom);
 			Assert.Same(PaneOf(a).Parent, left);
 			dl.AllowNestedZones = true;
-			DockingPanelBase inner = dl.CreateZone(DockingState.Left);
+			DockZone inner = dl.CreateZone(DockingState.Left);
 			Assert.NotSame(left, inner);
 			List<PairEventArgs> panes = new List<PairEventArgs>(), zones = new List<PairEventArgs>();
 			dl.PaneChanged += (s, e) => panes.Add(e);
@@ -237,7 +237,7 @@ namespace Tests
 			Form form;
 			DockLayout dl = Make(out form);
 			Content a = Add(dl, "A", DockingState.Left);
-			Host h = PaneOf(a).Caption;
+			PaneCaption h = PaneOf(a).Caption;
 			Color blue = dl.GradientColor;
 			dl.Theme = VisualStyle.MediaPlayerOrange;
 			Assert.NotEqual(blue, dl.GradientColor);
@@ -393,7 +393,7 @@ namespace Tests
 			Assert.Equal(Content.ContentState.AutoHide, a.State);
 			AutoHideStrip strip = form.Controls.OfType<AutoHideStrip>().Single(s => s.Edge == DockingState.Right);
 			Assert.True(strip.Visible);
-			Assert.Empty(form.Controls.OfType<DockingPanelBase>());
+			Assert.Empty(form.Controls.OfType<DockZone>());
 			((Button)strip.Controls[0]).PerformClick();
 			DockNode pane = PaneOf(a);
 			Assert.Same(form, pane.Parent);
@@ -418,7 +418,7 @@ namespace Tests
 			form.Dispose();
 		}
 
-		private static IconSet Drag(Host cap, Point screenTo)
+		private static IconSet Drag(PaneCaption cap, Point screenTo)
 		{
 			Point p = cap.PointToClient(screenTo);
 			Raise(cap, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
@@ -468,7 +468,7 @@ namespace Tests
 			ContextMenuStrip shown = null;
 			bool veto = true;
 			dl.ContextMenuOpening += (h, m, e) => { shown = m; e.Cancel = veto; };
-			Host cap = PaneOf(a).Caption;
+			PaneCaption cap = PaneOf(a).Caption;
 			Raise(cap, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
 			Assert.Equal(new[] { "Float", "Auto Hide", "Hide" }, shown.Items.Cast<ToolStripItem>().Select(i => i.Text));
 			Assert.False(shown.Visible);

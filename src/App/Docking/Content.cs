@@ -61,10 +61,10 @@ namespace App.Docking
 	/// <summary>A place in a zone: the zone and the index of a pane in it.</summary>
 	public struct Anchor
 	{
-		public DockingPanelBase Zone;
+		public DockZone Zone;
 		public int Index;
 
-		public Anchor(DockingPanelBase zone, int index)
+		public Anchor(DockZone zone, int index)
 		{
 			Zone = zone;
 			Index = index;
@@ -72,7 +72,7 @@ namespace App.Docking
 	}
 
 	/// <summary>Asks for the context menu of a pane caption at a screen point.</summary>
-	public delegate void ContextMenuCallback(Host host, Point screenPoint);
+	public delegate void ContextMenuCallback(PaneCaption host, Point screenPoint);
 
 	/// <summary>Caption colours of the panes; Changed tells the layout to repaint them.</summary>
 	public class CaptionAppearance

@@ -1,6 +1,6 @@
 /*
  * The controls DockLayout builds from: zones at the host's edges, captioned panes in them, the
- * caption (Host), the floating window, the auto-hide strips, the pane tab strip and the colours of
+ * caption (PaneCaption), the floating window, the auto-hide strips, the pane tab strip and the colours of
  * each visual style. The layout logic itself lives in DockLayout.
  */
 using System;
@@ -14,13 +14,13 @@ using App.Skins;
 namespace App.Docking
 {
 	/// <summary>A zone: a panel docked at one edge (or filling) of the host, holding panes one after another.</summary>
-	public class DockingPanelBase : Panel
+	public class DockZone : Panel
 	{
 		public readonly DockingState State;
 		public readonly List<DockNode> Panes = new List<DockNode>();
 		internal Splitter Splitter;
 
-		public DockingPanelBase(DockingState state)
+		public DockZone(DockingState state)
 		{
 			State = state;
 		}
@@ -30,23 +30,23 @@ namespace App.Docking
 	public class DockNode : Panel
 	{
 		public readonly List<Content> Contents = new List<Content>();
-		public readonly Host Caption;
+		public readonly PaneCaption Caption;
 		public Content Selected;
 		internal TabStrip Strip;
-		internal DockingPanelBase Zone;
+		internal DockZone Zone;
 		internal FloatWindow Window;
 		internal EventHandler Restore;
 		internal ContextMenuCallback ShowContextMenu;
 
 		public DockNode(DockLayout layout)
 		{
-			Caption = new Host(this, layout);
+			Caption = new PaneCaption(this, layout);
 			Dock = DockStyle.Fill;
 		}
 	}
 
 	/// <summary>The caption of a pane: title, close and pin buttons; drag, double-click and right-click source.</summary>
-	public class Host : Control
+	public class PaneCaption : Control
 	{
 		public readonly DockNode Pane;
 		public readonly Button CloseButton = new Button();
@@ -55,7 +55,7 @@ namespace App.Docking
 		private readonly DockLayout layout;
 		private Point? dragStart;
 
-		public Host(DockNode pane, DockLayout layout)
+		public PaneCaption(DockNode pane, DockLayout layout)
 		{
 			Pane = pane;
 			this.layout = layout;

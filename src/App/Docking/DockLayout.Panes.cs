@@ -21,7 +21,7 @@ namespace App.Docking
 		public delegate void LayoutChangedHandler(object sender, PairEventArgs e);
 		public delegate void ContentHandler(Content c, EventArgs e);
 		public delegate void ContentHidingHandler(Content c, CancelEventArgs e);
-		public delegate void ContextMenuHandler(Host host, ContextMenuStrip menu, CancelEventArgs e);
+		public delegate void ContextMenuHandler(PaneCaption host, ContextMenuStrip menu, CancelEventArgs e);
 		public delegate void DoubleClickDockHandler(Content c, EventArgs e);
 		public delegate void FloatingFormHandler(FloatWindow window, EventArgs e);
 		public delegate void LoadCustomConfigHandler(XmlTextReader xmlIn);
@@ -30,11 +30,11 @@ namespace App.Docking
 		public delegate void WindowHandler(FloatWindow window);
 		public delegate void WindowDetailHandler(FloatWindow window, Content c);
 
-		private readonly List<DockingPanelBase> zones = new List<DockingPanelBase>();
+		private readonly List<DockZone> zones = new List<DockZone>();
 		private readonly List<FloatWindow> windows = new List<FloatWindow>();
 		private readonly Dictionary<DockingState, AutoHideStrip> strips = new Dictionary<DockingState, AutoHideStrip>();
 		private DockNode activePane;
-		private DockingPanelBase activeZone;
+		private DockZone activeZone;
 		private DockNode autoHidePane;
 		private Point dragOffset;
 		private Point dragPoint;
@@ -89,7 +89,7 @@ namespace App.Docking
 				RemoveWindow(pane.Window);
 			else if (pane.Zone != null)
 			{
-				DockingPanelBase z = pane.Zone;
+				DockZone z = pane.Zone;
 				z.Panes.Remove(pane);
 				z.Controls.Remove(pane);
 				if (z.Panes.Count == 0)
@@ -174,7 +174,7 @@ namespace App.Docking
 
 		private void UpdateCaption(DockNode pane)
 		{
-			Host h = pane.Caption;
+			PaneCaption h = pane.Caption;
 			bool active = pane == activePane;
 			h.Visible = showCaption;
 			h.Text = pane.Selected != null ? pane.Selected.Title : "";
@@ -228,7 +228,7 @@ namespace App.Docking
 				SetAutoHide(c);
 		}
 
-		private void ShowPaneMenu(Host host, Point screenPoint)
+		private void ShowPaneMenu(PaneCaption host, Point screenPoint)
 		{
 			DockNode pane = host.Pane;
 			Content c = pane.Selected;
@@ -323,7 +323,7 @@ namespace App.Docking
 		/// <summary>Ends a caption drag: the content docks at the edge or centre dropped on, or floats outside the host.</summary>
 		private void EndDrag(Point screenPoint)
 		{
-			Host host = dragSourceControl as Host;
+			PaneCaption host = dragSourceControl as PaneCaption;
 			if (!isDragging || host == null)
 				return;
 			host.MouseUp -= OnDragMouseUp;

@@ -16,9 +16,6 @@ using System.Xml;
 using App.Controls;
 using App.Skins;
 using App.Theming;
-using Pane = App.Docking.DockNode;
-using DockWindow = App.Docking.FloatWindow;
-using DockContainer = App.Docking.Content;
 namespace App.Docking
 {
 	public partial class DockLayout : IDisposable
@@ -880,7 +877,7 @@ namespace App.Docking
 		/// Returns the content with that unique name, or null.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockContainer FindContent(string strUniqueName)
+		public Content FindContent(string strUniqueName)
 		{
 			foreach (Content c in contents)
 				if (c.UniqueName == strUniqueName)
@@ -975,7 +972,7 @@ namespace App.Docking
 		/// Moves a content into the given float window, or into a new float window when window is null.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockWindow AttachContent(Content c, DockWindow window)
+		public FloatWindow AttachContent(Content c, FloatWindow window)
 		{
 			DetachContent(c);
 			if (window != null)
@@ -983,7 +980,7 @@ namespace App.Docking
 				AddToPane(window.Pane, c);
 				return window;
 			}
-			window = new DockWindow(this, CreatePane(c));
+			window = new FloatWindow(this, CreatePane(c));
 			window.Text = c.Title;
 			window.Icon = dockIcon;
 			window.Bounds = new Rectangle(Control.MousePosition, c.DisplaySize);
@@ -1006,7 +1003,7 @@ namespace App.Docking
 		/// Puts a content in a new pane of zone z; the index is clamped to the zone's panes.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockNode InsertContentAt(Content c, DockingPanelBase z, int index)
+		public DockNode InsertContentAt(Content c, DockZone z, int index)
 		{
 			DetachContent(c);
 			if (!zones.Contains(z))
@@ -1031,7 +1028,7 @@ namespace App.Docking
 		/// Returns the float window when newState is Floating, else null. SetContentState forwards here.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockWindow ChangeContentState(Content c, DockingState newState)
+		public FloatWindow ChangeContentState(Content c, DockingState newState)
 		{
 			if (!CanDockContent(null, newState, c))
 				return null;
@@ -1039,12 +1036,12 @@ namespace App.Docking
 			if (newState == DockingState.Floating)
 				return AttachContent(c, null);
 			c.DockState = newState;
-			Pane p = FindPaneByState(newState);
+			DockNode p = FindPaneByState(newState);
 			if (AllowNestedDocking && p != null)
 				AddToPane(p, c);
 			else
 			{
-				DockingPanelBase z = zones.Find(delegate (DockingPanelBase x) { return x.State == newState; }) ?? CreateZone(newState);
+				DockZone z = zones.Find(delegate (DockZone x) { return x.State == newState; }) ?? CreateZone(newState);
 				InsertContentAt(c, z, z.Panes.Count);
 			}
 			UpdateLayout();
@@ -1053,7 +1050,7 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReorderZones()
 		{
-			foreach (DockingPanelBase z in zones)
+			foreach (DockZone z in zones)
 				if (z.State == DockingState.Fill)
 					z.BringToFront();
 			foreach (AutoHideStrip strip in strips.Values)
@@ -1066,7 +1063,7 @@ namespace App.Docking
 		/// content AllowDocumentDrag; floating needs AllowFloating.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool CanDockContent(Host caption, DockingState state, Content current)
+		public bool CanDockContent(PaneCaption caption, DockingState state, Content current)
 		{
 			if (current == null || (state == DockingState.Floating && !IsFloatingSupported()))
 				return false;
@@ -1076,18 +1073,18 @@ namespace App.Docking
 		/// FindPaneOf returns the pane holding a content; FindPaneByState the first pane at an edge.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal Pane FindPaneOf(Content content)
+		internal DockNode FindPaneOf(Content content)
 		{
 			return content.Pane;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal Pane FindPaneByState(DockingState state)
+		internal DockNode FindPaneByState(DockingState state)
 		{
-			Pane[] cache = { leftPane, rightPane, topPane, bottomPane };
+			DockNode[] cache = { leftPane, rightPane, topPane, bottomPane };
 			if (state < DockingState.Fill && cache[(int)state] != null)
 				return cache[(int)state];
-			DockingPanelBase z = zones.Find(delegate (DockingPanelBase x) { return x.State == state; });
-			Pane p = z != null && z.Panes.Count > 0 ? z.Panes[0] : null;
+			DockZone z = zones.Find(delegate (DockZone x) { return x.State == state; });
+			DockNode p = z != null && z.Panes.Count > 0 ? z.Panes[0] : null;
 			if (state == DockingState.Left)
 				leftPane = p;
 			else if (state == DockingState.Right)
@@ -1105,7 +1102,7 @@ namespace App.Docking
 				ChangeContentState(c, c.DockState);
 			if (c.State == Content.ContentState.AutoHide && autoHidePane != c.Pane)
 				ShowAutoHide(c);
-			Pane p = FindPaneOf(c);
+			DockNode p = FindPaneOf(c);
 			if (p == null)
 				return;
 			p.Selected = c;
@@ -1160,22 +1157,22 @@ namespace App.Docking
 		/// Public overload taking only a state; it makes the zone in the host.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual DockingPanelBase CreateZone(DockingState zoneState)
+		public virtual DockZone CreateZone(DockingState zoneState)
 		{
 			return CreateZone(zoneState, container);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected virtual DockingPanelBase CreateZone(DockingState zoneState, ScrollableControl destination)
+		protected virtual DockZone CreateZone(DockingState zoneState, ScrollableControl destination)
 		{
 			if (zoneState == DockingState.Floating)
 				return null;
-			DockingPanelBase zone = allowNestedZones ? null : zones.Find(delegate (DockingPanelBase x) { return x.State == zoneState; });
+			DockZone zone = allowNestedZones ? null : zones.Find(delegate (DockZone x) { return x.State == zoneState; });
 			if (zone != null)
 				return zone;
 			DockStyle dockStyle;
 			App.Theming.DockAlignment alignment;
 			SplitStateToDock(zoneState, out dockStyle, out alignment);
-			zone = new DockingPanelBase(zoneState);
+			zone = new DockZone(zoneState);
 			zone.Dock = dockStyle;
 			if (dockStyle != DockStyle.Fill)
 			{
@@ -1219,12 +1216,12 @@ namespace App.Docking
 			windows.Clear();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private DockingPanelBase GetInnerZone()
+		private DockZone GetInnerZone()
 		{
 			return null;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private DockingPanelBase GetOuterZone()
+		private DockZone GetOuterZone()
 		{
 			return null;
 		}
@@ -1279,7 +1276,7 @@ namespace App.Docking
 			return c.RectangleToScreen(c.ClientRectangle);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void RemoveWindow(DockWindow window)
+		internal void RemoveWindow(FloatWindow window)
 		{
 			if (!windows.Remove(window))
 				return;
@@ -1384,7 +1381,7 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnSplitterMoved(int position, object source)
 		{
-			DockingPanelBase z = source as DockingPanelBase;
+			DockZone z = source as DockZone;
 			if (z == null)
 				return;
 			bool vertical = z.Dock == DockStyle.Left || z.Dock == DockStyle.Right;
@@ -1432,7 +1429,7 @@ namespace App.Docking
 		/// Raises ContextMenuOpening; returns false when a handler cancels.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool RaiseContextMenu(Host host, ContextMenuStrip menu)
+		private bool RaiseContextMenu(PaneCaption host, ContextMenuStrip menu)
 		{
 			System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
 			if (contextMenuOpeningEvent != null)
@@ -1521,7 +1518,7 @@ namespace App.Docking
 			DockNode pane = null;
 			string group = null;
 			List<Content> selected = new List<Content>();
-			Dictionary<string, DockingPanelBase> loaded = new Dictionary<string, DockingPanelBase>();
+			Dictionary<string, DockZone> loaded = new Dictionary<string, DockZone>();
 			while (reader.Read())
 			{
 				if (reader.NodeType == XmlNodeType.Element && reader.Name == "CustomConfig" && loadConfigEvent != null)
@@ -1539,7 +1536,7 @@ namespace App.Docking
 					string zone = c.DockState + reader.GetAttribute("Zone");
 					if (!loaded.ContainsKey(zone))
 						loaded[zone] = CreateZone(c.DockState);
-					DockingPanelBase z = loaded[zone];
+					DockZone z = loaded[zone];
 					InsertContentAt(c, z, z.Panes.Count);
 				}
 				else if (state == Content.ContentState.Floating)
@@ -1577,7 +1574,7 @@ namespace App.Docking
 		internal void WriteLayoutXml(XmlTextWriter writer)
 		{
 			List<DockNode> panes = new List<DockNode>();
-			foreach (DockingPanelBase z in zones)
+			foreach (DockZone z in zones)
 				panes.AddRange(z.Panes);
 			foreach (FloatWindow w in windows)
 				panes.Add(w.Pane);
@@ -1622,7 +1619,7 @@ namespace App.Docking
 				HideAutoHide();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void BeginDrag(Host host, Point start)
+		internal void BeginDrag(PaneCaption host, Point start)
 		{
 			Content c = host.Pane.Selected;
 			if (isDragging || c == null || !CanDockContent(host, c.DockState, c))
@@ -1646,11 +1643,11 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnCaptionDragged(App.Controls.IconSet icons)
 		{
-			Content c = ((Host)dragSourceControl).Pane.Selected;
+			Content c = ((PaneCaption)dragSourceControl).Pane.Selected;
 			DockingState state = DropState(dragPoint);
 			Rectangle area = container.ClientRectangle;
 			Size s = c.DisplaySize;
-			icons.Visible = state != DockingState.Floating && CanDockContent((Host)dragSourceControl, state, c);
+			icons.Visible = state != DockingState.Floating && CanDockContent((PaneCaption)dragSourceControl, state, c);
 			if (state == DockingState.Left)
 				icons.Bounds = new Rectangle(area.Left, area.Top, s.Width, area.Height);
 			else if (state == DockingState.Right)
@@ -1747,7 +1744,7 @@ namespace App.Docking
 			container.Invalidate(true);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void OnActivePaneChanged(Pane pane)
+		internal void OnActivePaneChanged(DockNode pane)
 		{
 			DockNode old = activePane;
 			activePane = pane;
@@ -1765,17 +1762,17 @@ namespace App.Docking
 					OnPaneActivated(c.Pane);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void ActivateZone(DockingPanelBase zone)
+		public void ActivateZone(DockZone zone)
 		{
 			if (zone.Panes.Count > 0)
 				ActivateContent(zone.Panes[0].Selected);
-			DockingPanelBase old = activeZone;
+			DockZone old = activeZone;
 			activeZone = zone;
 			if (old != zone)
 				OnZoneChanged(new App.Skins.PairEventArgs(old, zone));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void HideZone(DockingPanelBase zone)
+		public void HideZone(DockZone zone)
 		{
 			foreach (DockNode p in zone.Panes.ToArray())
 				foreach (Content c in p.Contents.ToArray())
@@ -1791,7 +1788,7 @@ namespace App.Docking
 			if (layoutSuspended || disposed)
 				return;
 			layoutSuspended = true;
-			foreach (DockingPanelBase z in zones.FindAll(delegate (DockingPanelBase x) { return x.Panes.Count > 0; }))
+			foreach (DockZone z in zones.FindAll(delegate (DockZone x) { return x.Panes.Count > 0; }))
 			{
 				bool vertical = z.State == DockingState.Left || z.State == DockingState.Right;
 				if (z.Splitter != null)
@@ -1810,7 +1807,7 @@ namespace App.Docking
 			}
 			ReorderZones();
 			container.PerformLayout();
-			foreach (DockingPanelBase z in zones.FindAll(delegate (DockingPanelBase x) { return x.Panes.Count > 0; }))
+			foreach (DockZone z in zones.FindAll(delegate (DockZone x) { return x.Panes.Count > 0; }))
 			{
 				DockStyle dockStyle;
 				App.Theming.DockAlignment alignment;
@@ -1826,7 +1823,7 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ArrangeZone(int size, Anchor start, Anchor end, App.Theming.DockAlignment alignment)
 		{
-			DockingPanelBase z = start.Zone;
+			DockZone z = start.Zone;
 			bool vertical = alignment == App.Theming.DockAlignment.Vertical;
 			z.SuspendLayout();
 			z.Controls.Clear();
@@ -1965,10 +1962,10 @@ namespace App.Docking
 		/// <summary>
 		/// One Pane field exists for each edge: left, right, top and bottom.
 		/// </summary>
-		private Pane leftPane;
-		private Pane rightPane;
-		private Pane topPane;
-		private Pane bottomPane;
+		private DockNode leftPane;
+		private DockNode rightPane;
+		private DockNode topPane;
+		private DockNode bottomPane;
 		private bool allowDocking;
 		private bool showCaption;
 		private bool showTabs;
