@@ -10,7 +10,7 @@ using App.Docking;
 namespace App.Docking
 {
 	/// <summary>Where a content docks: an edge of the host, the filling centre, or its own window.</summary>
-	public enum CDnmDockingState
+	public enum DockingState
 	{
 		Left,
 		Right,
@@ -38,7 +38,7 @@ namespace App.Docking
 		/// <summary>Width used when docked left or right, height when docked top or bottom; size when floating.</summary>
 		public Size DisplaySize;
 		/// <summary>The edge (or Fill) the content docks at when it is not floating.</summary>
-		public CDnmDockingState DockState;
+		public DockingState DockState;
 		public ContentState State;
 		public bool CloseOnHide;
 		internal DockNode Pane;
@@ -61,10 +61,10 @@ namespace App.Docking
 	/// <summary>A place in a zone: the zone and the index of a pane in it.</summary>
 	public struct Anchor
 	{
-		public DockingPanelBase Zone;
+		public DockZone Zone;
 		public int Index;
 
-		public Anchor(DockingPanelBase zone, int index)
+		public Anchor(DockZone zone, int index)
 		{
 			Zone = zone;
 			Index = index;
@@ -72,10 +72,10 @@ namespace App.Docking
 	}
 
 	/// <summary>Asks for the context menu of a pane caption at a screen point.</summary>
-	public delegate void ContextMenuCallback(Host host, Point screenPoint);
+	public delegate void ContextMenuCallback(PaneCaption host, Point screenPoint);
 
 	/// <summary>Caption colours of the panes; Changed tells the layout to repaint them.</summary>
-	public class Appearance2
+	public class CaptionAppearance
 	{
 		private Color activeCaptionColor = SystemColors.ActiveCaption;
 		private Color inactiveCaptionColor = SystemColors.InactiveCaption;

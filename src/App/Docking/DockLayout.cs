@@ -16,9 +16,6 @@ using System.Xml;
 using App.Controls;
 using App.Skins;
 using App.Theming;
-using Pane = App.Docking.DockNode;
-using DockWindow = App.Docking.FloatWindow;
-using DockContainer = App.Docking.Content;
 namespace App.Docking
 {
 	public partial class DockLayout : IDisposable
@@ -336,7 +333,7 @@ namespace App.Docking
 		/// <summary>
 		/// The caption colours; a new object takes over the Changed subscription.
 		/// </summary>
-		public Appearance2 AppearanceSettings
+		public CaptionAppearance AppearanceSettings
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -880,7 +877,7 @@ namespace App.Docking
 		/// Returns the content with that unique name, or null.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockContainer FindContent(string strUniqueName)
+		public Content FindContent(string strUniqueName)
 		{
 			foreach (Content c in contents)
 				if (c.UniqueName == strUniqueName)
@@ -951,12 +948,12 @@ namespace App.Docking
 			allowDocumentDrag = allowResize = showTabIcons = showAutoHideStrip = true;
 			splitterSize = 4;
 			defaultSize = new Size(200, 150);
-			appearance = new Appearance2();
+			appearance = new CaptionAppearance();
 			appearance.Changed += OnAppearanceChanged;
 			layoutTimer = new Timer();
 			layoutTimer.Interval = 200;
 			layoutTimer.Tick += OnTimerTick;
-			foreach (CDnmDockingState edge in new CDnmDockingState[] { CDnmDockingState.Left, CDnmDockingState.Right, CDnmDockingState.Top, CDnmDockingState.Bottom })
+			foreach (DockingState edge in new DockingState[] { DockingState.Left, DockingState.Right, DockingState.Top, DockingState.Bottom })
 			{
 				AutoHideStrip strip = new AutoHideStrip(edge);
 				strip.Resize += delegate { OnAutoHideStripResized(strip); };
@@ -972,41 +969,41 @@ namespace App.Docking
 			ApplyStyle(visualStyle);
 		}
 		/// <summary>
-		/// Moves a content into float window wc, or into a new float window when wc is null.
+		/// Moves a content into the given float window, or into a new float window when window is null.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockWindow AttachContent(Content c, DockWindow wc)
+		public FloatWindow AttachContent(Content c, FloatWindow window)
 		{
 			DetachContent(c);
-			if (wc != null)
+			if (window != null)
 			{
-				AddToPane(wc.Pane, c);
-				return wc;
+				AddToPane(window.Pane, c);
+				return window;
 			}
-			wc = new DockWindow(this, CreatePane(c));
-			wc.Text = c.Title;
-			wc.Icon = dockIcon;
-			wc.Bounds = new Rectangle(Control.MousePosition, c.DisplaySize);
-			wc.Owner = container.FindForm();
-			wc.Activated += OnFloatWindowActivated;
-			wc.Deactivate += OnFloatWindowDeactivate;
-			windows.Add(wc);
+			window = new FloatWindow(this, CreatePane(c));
+			window.Text = c.Title;
+			window.Icon = dockIcon;
+			window.Bounds = new Rectangle(Control.MousePosition, c.DisplaySize);
+			window.Owner = container.FindForm();
+			window.Activated += OnFloatWindowActivated;
+			window.Deactivate += OnFloatWindowDeactivate;
+			windows.Add(window);
 			UpdateContentState(c, Content.ContentState.Floating);
-			UpdateCaption(wc.Pane);
-			wc.Show();
+			UpdateCaption(window.Pane);
+			window.Show();
 			if (windowOpenedEvent != null)
-				windowOpenedEvent(wc);
+				windowOpenedEvent(window);
 			if (windowDetailOpenedEvent != null)
-				windowDetailOpenedEvent(wc, c);
+				windowDetailOpenedEvent(window, c);
 			if (floatingFormChangedEvent != null)
-				floatingFormChangedEvent(wc, EventArgs.Empty);
-			return wc;
+				floatingFormChangedEvent(window, EventArgs.Empty);
+			return window;
 		}
 		/// <summary>
 		/// Puts a content in a new pane of zone z; the index is clamped to the zone's panes.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockNode InsertContentAt(Content c, DockingPanelBase z, int index)
+		public DockNode InsertContentAt(Content c, DockZone z, int index)
 		{
 			DetachContent(c);
 			if (!zones.Contains(z))
@@ -1031,20 +1028,20 @@ namespace App.Docking
 		/// Returns the float window when newState is Floating, else null. SetContentState forwards here.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DockWindow ChangeContentState(Content c, CDnmDockingState newState)
+		public FloatWindow ChangeContentState(Content c, DockingState newState)
 		{
 			if (!CanDockContent(null, newState, c))
 				return null;
 			DetachContent(c);
-			if (newState == CDnmDockingState.Floating)
+			if (newState == DockingState.Floating)
 				return AttachContent(c, null);
 			c.DockState = newState;
-			Pane p = FindPaneByState(newState);
+			DockNode p = FindPaneByState(newState);
 			if (AllowNestedDocking && p != null)
 				AddToPane(p, c);
 			else
 			{
-				DockingPanelBase z = zones.Find(delegate (DockingPanelBase x) { return x.State == newState; }) ?? CreateZone(newState);
+				DockZone z = zones.Find(delegate (DockZone x) { return x.State == newState; }) ?? CreateZone(newState);
 				InsertContentAt(c, z, z.Panes.Count);
 			}
 			UpdateLayout();
@@ -1053,8 +1050,8 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReorderZones()
 		{
-			foreach (DockingPanelBase z in zones)
-				if (z.State == CDnmDockingState.Fill)
+			foreach (DockZone z in zones)
+				if (z.State == DockingState.Fill)
 					z.BringToFront();
 			foreach (AutoHideStrip strip in strips.Values)
 				strip.SendToBack();
@@ -1062,39 +1059,39 @@ namespace App.Docking
 				autoHidePane.BringToFront();
 		}
 		/// <summary>
-		/// An end-user drag (cc not null) needs AllowDocking and AllowEndUserDocking, and for a filling
+		/// An end-user drag (caption not null) needs AllowDocking and AllowEndUserDocking, and for a filling
 		/// content AllowDocumentDrag; floating needs AllowFloating.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool CanDockContent(Host cc, CDnmDockingState state, Content current)
+		public bool CanDockContent(PaneCaption caption, DockingState state, Content current)
 		{
-			if (current == null || (state == CDnmDockingState.Floating && !IsFloatingSupported()))
+			if (current == null || (state == DockingState.Floating && !IsFloatingSupported()))
 				return false;
-			return cc == null || (allowDocking && AllowEndUserDocking && (current.DockState != CDnmDockingState.Fill || allowDocumentDrag));
+			return caption == null || (allowDocking && AllowEndUserDocking && (current.DockState != DockingState.Fill || allowDocumentDrag));
 		}
 		/// <summary>
 		/// FindPaneOf returns the pane holding a content; FindPaneByState the first pane at an edge.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal Pane FindPaneOf(Content content)
+		internal DockNode FindPaneOf(Content content)
 		{
 			return content.Pane;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal Pane FindPaneByState(CDnmDockingState state)
+		internal DockNode FindPaneByState(DockingState state)
 		{
-			Pane[] cache = { leftPane, rightPane, topPane, bottomPane };
-			if (state < CDnmDockingState.Fill && cache[(int)state] != null)
+			DockNode[] cache = { leftPane, rightPane, topPane, bottomPane };
+			if (state < DockingState.Fill && cache[(int)state] != null)
 				return cache[(int)state];
-			DockingPanelBase z = zones.Find(delegate (DockingPanelBase x) { return x.State == state; });
-			Pane p = z != null && z.Panes.Count > 0 ? z.Panes[0] : null;
-			if (state == CDnmDockingState.Left)
+			DockZone z = zones.Find(delegate (DockZone x) { return x.State == state; });
+			DockNode p = z != null && z.Panes.Count > 0 ? z.Panes[0] : null;
+			if (state == DockingState.Left)
 				leftPane = p;
-			else if (state == CDnmDockingState.Right)
+			else if (state == DockingState.Right)
 				rightPane = p;
-			else if (state == CDnmDockingState.Top)
+			else if (state == DockingState.Top)
 				topPane = p;
-			else if (state == CDnmDockingState.Bottom)
+			else if (state == DockingState.Bottom)
 				bottomPane = p;
 			return p;
 		}
@@ -1105,7 +1102,7 @@ namespace App.Docking
 				ChangeContentState(c, c.DockState);
 			if (c.State == Content.ContentState.AutoHide && autoHidePane != c.Pane)
 				ShowAutoHide(c);
-			Pane p = FindPaneOf(c);
+			DockNode p = FindPaneOf(c);
 			if (p == null)
 				return;
 			p.Selected = c;
@@ -1160,22 +1157,22 @@ namespace App.Docking
 		/// Public overload taking only a state; it makes the zone in the host.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual DockingPanelBase CreateZone(CDnmDockingState zoneState)
+		public virtual DockZone CreateZone(DockingState zoneState)
 		{
 			return CreateZone(zoneState, container);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected virtual DockingPanelBase CreateZone(CDnmDockingState zoneState, ScrollableControl destination)
+		protected virtual DockZone CreateZone(DockingState zoneState, ScrollableControl destination)
 		{
-			if (zoneState == CDnmDockingState.Floating)
+			if (zoneState == DockingState.Floating)
 				return null;
-			DockingPanelBase zone = allowNestedZones ? null : zones.Find(delegate (DockingPanelBase x) { return x.State == zoneState; });
+			DockZone zone = allowNestedZones ? null : zones.Find(delegate (DockZone x) { return x.State == zoneState; });
 			if (zone != null)
 				return zone;
 			DockStyle dockStyle;
 			App.Theming.DockAlignment alignment;
 			SplitStateToDock(zoneState, out dockStyle, out alignment);
-			zone = new DockingPanelBase(zoneState);
+			zone = new DockZone(zoneState);
 			zone.Dock = dockStyle;
 			if (dockStyle != DockStyle.Fill)
 			{
@@ -1219,12 +1216,12 @@ namespace App.Docking
 			windows.Clear();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private DockingPanelBase GetInnerZone()
+		private DockZone GetInnerZone()
 		{
 			return null;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private DockingPanelBase GetOuterZone()
+		private DockZone GetOuterZone()
 		{
 			return null;
 		}
@@ -1279,7 +1276,7 @@ namespace App.Docking
 			return c.RectangleToScreen(c.ClientRectangle);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void RemoveWindow(DockWindow window)
+		internal void RemoveWindow(FloatWindow window)
 		{
 			if (!windows.Remove(window))
 				return;
@@ -1384,7 +1381,7 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnSplitterMoved(int position, object source)
 		{
-			DockingPanelBase z = source as DockingPanelBase;
+			DockZone z = source as DockZone;
 			if (z == null)
 				return;
 			bool vertical = z.Dock == DockStyle.Left || z.Dock == DockStyle.Right;
@@ -1432,7 +1429,7 @@ namespace App.Docking
 		/// Raises ContextMenuOpening; returns false when a handler cancels.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool RaiseContextMenu(Host host, ContextMenuStrip menu)
+		private bool RaiseContextMenu(PaneCaption host, ContextMenuStrip menu)
 		{
 			System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
 			if (contextMenuOpeningEvent != null)
@@ -1521,7 +1518,7 @@ namespace App.Docking
 			DockNode pane = null;
 			string group = null;
 			List<Content> selected = new List<Content>();
-			Dictionary<string, DockingPanelBase> loaded = new Dictionary<string, DockingPanelBase>();
+			Dictionary<string, DockZone> loaded = new Dictionary<string, DockZone>();
 			while (reader.Read())
 			{
 				if (reader.NodeType == XmlNodeType.Element && reader.Name == "CustomConfig" && loadConfigEvent != null)
@@ -1530,7 +1527,7 @@ namespace App.Docking
 				if (c == null)
 					continue;
 				c.DisplaySize = new Size(int.Parse(reader.GetAttribute("Width")), int.Parse(reader.GetAttribute("Height")));
-				c.DockState = (CDnmDockingState)Enum.Parse(typeof(CDnmDockingState), reader.GetAttribute("Dock"));
+				c.DockState = (DockingState)Enum.Parse(typeof(DockingState), reader.GetAttribute("Dock"));
 				Content.ContentState state = (Content.ContentState)Enum.Parse(typeof(Content.ContentState), reader.GetAttribute("State"));
 				if (pane != null && group != "-1" && reader.GetAttribute("Group") == group)
 					AddToPane(pane, c);
@@ -1539,7 +1536,7 @@ namespace App.Docking
 					string zone = c.DockState + reader.GetAttribute("Zone");
 					if (!loaded.ContainsKey(zone))
 						loaded[zone] = CreateZone(c.DockState);
-					DockingPanelBase z = loaded[zone];
+					DockZone z = loaded[zone];
 					InsertContentAt(c, z, z.Panes.Count);
 				}
 				else if (state == Content.ContentState.Floating)
@@ -1577,7 +1574,7 @@ namespace App.Docking
 		internal void WriteLayoutXml(XmlTextWriter writer)
 		{
 			List<DockNode> panes = new List<DockNode>();
-			foreach (DockingPanelBase z in zones)
+			foreach (DockZone z in zones)
 				panes.AddRange(z.Panes);
 			foreach (FloatWindow w in windows)
 				panes.Add(w.Pane);
@@ -1622,7 +1619,7 @@ namespace App.Docking
 				HideAutoHide();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void BeginDrag(Host host, Point start)
+		internal void BeginDrag(PaneCaption host, Point start)
 		{
 			Content c = host.Pane.Selected;
 			if (isDragging || c == null || !CanDockContent(host, c.DockState, c))
@@ -1644,20 +1641,20 @@ namespace App.Docking
 		/// dragPoint, and hides where the drop would float it or is not allowed.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void OnSplitterDragged(App.Controls.IconSet icons)
+		internal void OnCaptionDragged(App.Controls.IconSet icons)
 		{
-			Content c = ((Host)dragSourceControl).Pane.Selected;
-			CDnmDockingState state = DropState(dragPoint);
+			Content c = ((PaneCaption)dragSourceControl).Pane.Selected;
+			DockingState state = DropState(dragPoint);
 			Rectangle area = container.ClientRectangle;
 			Size s = c.DisplaySize;
-			icons.Visible = state != CDnmDockingState.Floating && CanDockContent((Host)dragSourceControl, state, c);
-			if (state == CDnmDockingState.Left)
+			icons.Visible = state != DockingState.Floating && CanDockContent((PaneCaption)dragSourceControl, state, c);
+			if (state == DockingState.Left)
 				icons.Bounds = new Rectangle(area.Left, area.Top, s.Width, area.Height);
-			else if (state == CDnmDockingState.Right)
+			else if (state == DockingState.Right)
 				icons.Bounds = new Rectangle(area.Right - s.Width, area.Top, s.Width, area.Height);
-			else if (state == CDnmDockingState.Top)
+			else if (state == DockingState.Top)
 				icons.Bounds = new Rectangle(area.Left, area.Top, area.Width, s.Height);
-			else if (state == CDnmDockingState.Bottom)
+			else if (state == DockingState.Bottom)
 				icons.Bounds = new Rectangle(area.Left, area.Bottom - s.Height, area.Width, s.Height);
 			else
 				icons.Bounds = area;
@@ -1747,7 +1744,7 @@ namespace App.Docking
 			container.Invalidate(true);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void OnActivePaneChanged(Pane pane)
+		internal void OnActivePaneChanged(DockNode pane)
 		{
 			DockNode old = activePane;
 			activePane = pane;
@@ -1765,17 +1762,17 @@ namespace App.Docking
 					OnPaneActivated(c.Pane);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void ActivateZone(DockingPanelBase zone)
+		public void ActivateZone(DockZone zone)
 		{
 			if (zone.Panes.Count > 0)
 				ActivateContent(zone.Panes[0].Selected);
-			DockingPanelBase old = activeZone;
+			DockZone old = activeZone;
 			activeZone = zone;
 			if (old != zone)
 				OnZoneChanged(new App.Skins.PairEventArgs(old, zone));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void HideZone(DockingPanelBase zone)
+		public void HideZone(DockZone zone)
 		{
 			foreach (DockNode p in zone.Panes.ToArray())
 				foreach (Content c in p.Contents.ToArray())
@@ -1791,9 +1788,9 @@ namespace App.Docking
 			if (layoutSuspended || disposed)
 				return;
 			layoutSuspended = true;
-			foreach (DockingPanelBase z in zones.FindAll(delegate (DockingPanelBase x) { return x.Panes.Count > 0; }))
+			foreach (DockZone z in zones.FindAll(delegate (DockZone x) { return x.Panes.Count > 0; }))
 			{
-				bool vertical = z.State == CDnmDockingState.Left || z.State == CDnmDockingState.Right;
+				bool vertical = z.State == DockingState.Left || z.State == DockingState.Right;
 				if (z.Splitter != null)
 				{
 					z.Splitter.Enabled = IsSplitterEnabled();
@@ -1805,12 +1802,12 @@ namespace App.Docking
 				Content first = z.Panes[0].Selected;
 				if (vertical)
 					z.Width = first.DisplaySize.Width;
-				else if (z.State != CDnmDockingState.Fill)
+				else if (z.State != DockingState.Fill)
 					z.Height = first.DisplaySize.Height;
 			}
 			ReorderZones();
 			container.PerformLayout();
-			foreach (DockingPanelBase z in zones.FindAll(delegate (DockingPanelBase x) { return x.Panes.Count > 0; }))
+			foreach (DockZone z in zones.FindAll(delegate (DockZone x) { return x.Panes.Count > 0; }))
 			{
 				DockStyle dockStyle;
 				App.Theming.DockAlignment alignment;
@@ -1826,7 +1823,7 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ArrangeZone(int size, Anchor start, Anchor end, App.Theming.DockAlignment alignment)
 		{
-			DockingPanelBase z = start.Zone;
+			DockZone z = start.Zone;
 			bool vertical = alignment == App.Theming.DockAlignment.Vertical;
 			z.SuspendLayout();
 			z.Controls.Clear();
@@ -1900,7 +1897,7 @@ namespace App.Docking
 		/// Has the same arguments as ChangeContentState, forwards to it and returns nothing.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetContentState(Content c, CDnmDockingState newState)
+		public void SetContentState(Content c, DockingState newState)
 		{
 			ChangeContentState(c, newState);
 		}
@@ -1945,12 +1942,12 @@ namespace App.Docking
 		/// vertically, the others horizontally.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void SplitStateToDock(CDnmDockingState state, out DockStyle dockStyle, out App.Theming.DockAlignment alignment)
+		internal void SplitStateToDock(DockingState state, out DockStyle dockStyle, out App.Theming.DockAlignment alignment)
 		{
-			if (rightToLeftLayout && (state == CDnmDockingState.Left || state == CDnmDockingState.Right))
-				state = state == CDnmDockingState.Left ? CDnmDockingState.Right : CDnmDockingState.Left;
-			dockStyle = state == CDnmDockingState.Floating ? DockStyle.None : (DockStyle)Enum.Parse(typeof(DockStyle), state.ToString());
-			alignment = state == CDnmDockingState.Left || state == CDnmDockingState.Right ? App.Theming.DockAlignment.Vertical : App.Theming.DockAlignment.Horizontal;
+			if (rightToLeftLayout && (state == DockingState.Left || state == DockingState.Right))
+				state = state == DockingState.Left ? DockingState.Right : DockingState.Left;
+			dockStyle = state == DockingState.Floating ? DockStyle.None : (DockStyle)Enum.Parse(typeof(DockStyle), state.ToString());
+			alignment = state == DockingState.Left || state == DockingState.Right ? App.Theming.DockAlignment.Vertical : App.Theming.DockAlignment.Horizontal;
 		}
 		private DateTime lastClickTime;
 		private DateTime lastResizeTime;
@@ -1965,10 +1962,10 @@ namespace App.Docking
 		/// <summary>
 		/// One Pane field exists for each edge: left, right, top and bottom.
 		/// </summary>
-		private Pane leftPane;
-		private Pane rightPane;
-		private Pane topPane;
-		private Pane bottomPane;
+		private DockNode leftPane;
+		private DockNode rightPane;
+		private DockNode topPane;
+		private DockNode bottomPane;
 		private bool allowDocking;
 		private bool showCaption;
 		private bool showTabs;
@@ -1980,7 +1977,7 @@ namespace App.Docking
 		private Color tabBackColor;
 		private Font headerFont;
 		private ScrollableControl container;
-		private Appearance2 appearance;
+		private CaptionAppearance appearance;
 		private bool autoHideLocked;
 		private bool rightToLeftLayout;
 		private bool floatingSupported;
