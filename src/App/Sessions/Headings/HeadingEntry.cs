@@ -1,4 +1,4 @@
-namespace App.Sessions.Records2
+namespace App.Sessions.Headings
 {
 	/// <summary>
 	/// One entry under a HeadingInfo; nothing gives it members yet.

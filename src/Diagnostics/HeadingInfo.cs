@@ -9,7 +9,7 @@ using System.IO;
 
 public class HeadingInfo
 {
-	public List<App.Sessions.Records2.HeadingEntry> Entries;
+	public List<App.Sessions.Headings.HeadingEntry> Entries;
 	public string HeadingName;
 	public string HeadingAnchor;
 	public string HeadingFile;
