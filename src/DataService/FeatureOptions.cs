@@ -1,14 +1,13 @@
 /*
- * Feature settings derived from SettingsBase2 (the settings base, ProcessorBase) that keep what is
+ * Feature settings derived from ProcessorBase (the settings base) that keep what is
  * set; a feature counts as enabled once it has a display name.
  */
-using SettingsBase2 = DataService.ProcessorBase;
 using System.Windows.Forms;
 using System.ComponentModel;
 
 namespace DataService
 {
-    public class FeatureOptions : SettingsBase2
+    public class FeatureOptions : ProcessorBase
     {
         private int retryCount, bufferSize;
         private string displayName;

@@ -7,12 +7,11 @@
  * its own connection string, field names, result building, serialization and record loading or
  * saving.
  * The table is an SQLite table: its rows are read into memory as text, so First, Next and
- * Previous move both ways, and the current row is this record's Values. TableBase and ReportBase2,
- * the bases the records extend, are this class; their Refresh, Reset and Validate act on the
+ * Previous move both ways, and the current row is this record's Values. TableBase, the base
+ * the records extend, is this class; their Refresh, Reset and Validate act on the
  * properties they declare, matched to the columns by name.
  */
 global using TableBase = App.Records.DataTable;
-global using ReportBase2 = App.Records.DataTable;
 namespace App.Records {
 	using System;
 	using System.Collections.Generic;

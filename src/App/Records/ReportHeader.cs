@@ -1,5 +1,5 @@
 /*
- * Holds a report header's eight text fields on top of ReportBase2 as plain auto-properties with no
+ * Holds a report header's eight text fields on top of TableBase as plain auto-properties with no
  * logic of their own; each stays null until a caller sets it.
  */
 using System.Windows.Forms;
@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 
 namespace App.Records
 {
-    public class ReportHeader : ReportBase2
+    public class ReportHeader : TableBase
     {
         public string Title { get; set; }
         public string Code { get; set; }
