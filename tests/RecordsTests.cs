@@ -83,7 +83,7 @@ namespace Tests
 			Assert.Equal("Ann", table.GetFieldValue(1));
 			Assert.Null(table.GetFieldValue(0));
 			Assert.True(table.Next().Success);
-			Assert.Equal("Bob", table.GetValue2(0));
+			Assert.Equal("Bob", table.GetColumnValue(0));
 			Assert.True(table.Previous().Success);
 			Assert.False(table.Previous().Success);
 			Assert.True(table.SelectLast().Success);

@@ -67,20 +67,20 @@ namespace App.Records {
 
         #region protected
 
-        protected App.Sessions.QueryState Select(string strGash, App.Sessions.ReportRow sqlstring, params int[] values)
+        protected App.Sessions.QueryState Select(string strCondition, App.Sessions.ReportRow sqlstring, params int[] values)
         {
             Query = sqlstring ?? new ReportRow();
             Query.Name = TableName;
-            Query.Category = string.IsNullOrEmpty(Filter) ? strGash : string.IsNullOrEmpty(strGash) ? Filter : "(" + Filter + ") AND (" + strGash + ")";
+            Query.Category = string.IsNullOrEmpty(Filter) ? strCondition : string.IsNullOrEmpty(strCondition) ? Filter : "(" + Filter + ") AND (" + strCondition + ")";
             Query.Reference = SortExpression;
             BuildCommand(ref Query, Fields == null ? 0 : Fields.Length, values);
             return BuildResult(true, Query.Summary, Query.Flags);
         }
 
-        protected App.Sessions.QueryState Select(System.Data.SQLite.SQLiteConnection dbcMain, string strGash, App.Sessions.ReportRow sqlstring, params int[] values)
+        protected App.Sessions.QueryState Select(System.Data.SQLite.SQLiteConnection dbcMain, string strCondition, App.Sessions.ReportRow sqlstring, params int[] values)
         {
             Connection = dbcMain;
-            return Select(strGash, sqlstring, values);
+            return Select(strCondition, sqlstring, values);
         }
 
         protected App.Sessions.QueryState Where(string strWhereClauseNoWhere, App.Sessions.ReportRow sqlstring)
@@ -130,14 +130,14 @@ namespace App.Records {
 
         #region public
 
-        public System.Data.DataSet ToDataSet(System.Collections.Generic.List<App.Sessions.DbRecord> lstRecrds, System.Collections.Generic.Dictionary<int, string> dicFields, string strPwdMark)
+        public System.Data.DataSet ToDataSet(System.Collections.Generic.List<App.Sessions.DbRecord> lstRecords, System.Collections.Generic.Dictionary<int, string> dicFields, string strPwdMark)
         {
             // One column per entry of dicFields (field index, caption), one row per record; a field
             // whose name or caption speaks of a password (password, pwd) shows strPwdMark instead.
             System.Data.DataTable table = new System.Data.DataTable(TableName);
             foreach (KeyValuePair<int, string> field in dicFields)
                 table.Columns.Add(field.Value);
-            foreach (DbRecord rs in lstRecrds)
+            foreach (DbRecord rs in lstRecords)
             {
                 System.Data.DataRow row = table.NewRow();
                 foreach (KeyValuePair<int, string> field in dicFields)
@@ -164,10 +164,10 @@ namespace App.Records {
             return Select(null, values);
         }
 
-        public App.Sessions.QueryState Select(string strGash, params int[] values)
+        public App.Sessions.QueryState Select(string strCondition, params int[] values)
         {
-            // strGash is a condition (without WHERE) added to Filter; values pick the fields.
-            return Select(strGash, new ReportRow(), values);
+            // strCondition is a condition (without WHERE) added to Filter; values pick the fields.
+            return Select(strCondition, new ReportRow(), values);
         }
 
         public App.Sessions.QueryState Search(string strType)
@@ -201,9 +201,9 @@ namespace App.Records {
             return Select(null, new ReportRow());
         }
 
-        public App.Sessions.QueryState SelectFirst(string strGash)
+        public App.Sessions.QueryState SelectFirst(string strCondition)
         {
-            return Select(strGash, new ReportRow { Index = 1 });
+            return Select(strCondition, new ReportRow { Index = 1 });
         }
 
         public App.Sessions.QueryState SelectLast()
@@ -406,11 +406,11 @@ namespace App.Records {
             return Values == null || nColumn < 0 || nColumn >= Values.Length ? null : Values[nColumn];
         }
 
-        public void BuildCommand(ref App.Sessions.ReportRow stuSqlString, int nFiledSum, params int[] values)
+        public void BuildCommand(ref App.Sessions.ReportRow stuSqlString, int nFieldCount, params int[] values)
         {
-            stuSqlString.Flags = new bool[nFiledSum];
+            stuSqlString.Flags = new bool[nFieldCount];
             List<string> names = new List<string>();
-            for (int i = 0; i < nFiledSum; i++)
+            for (int i = 0; i < nFieldCount; i++)
                 if (values.Length == 0 || Array.IndexOf(values, i) >= 0)
                 {
                     UpdateField(i, ref stuSqlString);
@@ -517,7 +517,7 @@ namespace App.Records {
             return nIndex >= 0 && nIndex < rows.Count ? (string[])rows[nIndex].Clone() : null;
         }
 
-        public string GetValue2(int nIndex)
+        public string GetColumnValue(int nIndex)
         {
             // By the column's place in the result, where GetFieldValue goes by Fields.
             return Values == null || nIndex < 0 || nIndex >= Values.Length ? null : Values[nIndex];

@@ -1,10 +1,10 @@
 /*
- * Holds one order line's values as auto-properties and inherits Order2's Refresh and Reset.
+ * Holds one order line's values as auto-properties and inherits Order's Refresh and Reset.
  */
 namespace App.Records {
 	using System;
 
-    public class OrderDetail: Order2
+    public class OrderDetail: Order
     {
         public int Quantity5
         {

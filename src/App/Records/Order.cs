@@ -2,7 +2,7 @@
  * Adds parameterless Refresh and Reset to TableBase; OrderDetail builds on this class.
  */
 namespace App.Records {
-    public class Order2 : TableBase
+    public class Order : TableBase
     {
         public void Refresh()
         {
