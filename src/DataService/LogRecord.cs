@@ -11,9 +11,9 @@ namespace DataService
     public class LogRecord : HandlerBase
     {
 
-        public void WriteEntry(int nClass, int nType, int nValue, int nSubType, int nSubValue, string strContent, string strAddition)
+        public void WriteEntry(int nLevel, int nChannel, int nSequence, int nRetries, int nFlags, string strMessage, string strSource)
         {
-            Level = nClass; Channel = nType; Sequence = nValue; Retries = nSubType; Flags = nSubValue; Message = strContent; Source = strAddition;
+            Level = nLevel; Channel = nChannel; Sequence = nSequence; Retries = nRetries; Flags = nFlags; Message = strMessage; Source = strSource;
             if (!Validate())
                 throw new ArgumentException("A log entry needs a message and no negative number.");
             Insert();

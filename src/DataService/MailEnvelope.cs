@@ -32,12 +32,11 @@ namespace DataService
 		}
 
 		/// <summary>
-		/// strContent is the body; strVash the header's subject, strUash the sender, strTash the
-		/// recipient and strSash the signature.
+		/// strContent is the body; strSubject becomes the header's subject.
 		/// </summary>
-		public static MailEnvelope Create(string strContent, string strVash, string strUash, string strTash, string strSash)
+		public static MailEnvelope Create(string strContent, string strSubject, string strSender, string strRecipient, string strSignature)
 		{
-			return new MailEnvelope { _header = new MailHeader(strVash), _sender = strUash, _recipient = strTash, _body = strContent, _signature = strSash };
+			return new MailEnvelope { _header = new MailHeader(strSubject), _sender = strSender, _recipient = strRecipient, _body = strContent, _signature = strSignature };
 		}
 
 		public void Reset()
