@@ -73,9 +73,9 @@ namespace App.Sessions
             // Bit 1 is the lowest, as in TestBit: SetBitValue(5, 2, true) returns 7 and
             // SetBitValue(7, 1, false) returns 6.
             if (bSet)
-                return (int)(value |= ((int)1) << (bit - 1));
+                return value | (1 << (bit - 1));
             else
-                return (int)(value &= ~(((int)1) << (bit - 1)));
+                return value & ~(1 << (bit - 1));
         }
     }
 }
