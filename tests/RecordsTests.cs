@@ -229,9 +229,9 @@ namespace Tests
 		public void ExportSettingsNameEveryEnumValue()
 		{
 			foreach (ExportSettings.ExportStatus s in Enum.GetValues(typeof(ExportSettings.ExportStatus)))
-				Assert.Equal(s.ToString(), ExportSettings.ColumnNames[(int)s]);
+				Assert.Equal(s.ToString(), ExportSettings.StatusNames[(int)s]);
 			foreach (ExportSettings.ExportFormat f in Enum.GetValues(typeof(ExportSettings.ExportFormat)))
-				Assert.Equal(f.ToString(), ExportSettings.ColumnLabels[(int)f]);
+				Assert.Equal(f.ToString(), ExportSettings.FormatNames[(int)f]);
 		}
 	}
 }

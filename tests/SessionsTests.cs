@@ -64,9 +64,9 @@ namespace Tests
 			SummaryLog.Write("Cls", "line");
 			Assert.Equal(GradeLevel.Default, SummaryLog.Pending[1].Grade);
 			Assert.Equal(13, (int)SummaryLog.Pending[1].Grade);
-			SummaryLog.Enabled = true;
+			SummaryLog.Locked = true;
 			SummaryLog.Write("recursive");
-			SummaryLog.Enabled = false;
+			SummaryLog.Locked = false;
 			Assert.Equal(2, SummaryLog.Pending.Count);
 			SummaryLog.Clear();
 			Assert.Empty(SummaryLog.Pending);

@@ -2,7 +2,7 @@
  * Defines an appendix section on TableBase, and ExportSettings, which adds connection, path, mail
  * and culture settings for an export plus two nested enums for format and status. Two static
  * string arrays give display names by index next to those enums, so callers reach them as
- * ExportSettings.ColumnNames and ExportSettings.ExportFormat.
+ * ExportSettings.StatusNames and ExportSettings.ExportFormat.
  */
 using System.Windows.Forms;
 using System.Management;
@@ -37,9 +37,9 @@ namespace App.Records
         /// Indexes 0 to 4 match ExportStatus None through Completed by name, so
         /// (int)ExportStatus.Running, which is 2, picks "Running".
         /// </summary>
-        public static string[] ColumnNames = new string[] { "None", "Pending", "Running", "Failed", "Completed" };
+        public static string[] StatusNames = new string[] { "None", "Pending", "Running", "Failed", "Completed" };
 
-        public static string[] ColumnLabels = new string[] { "None", "Csv", "Xml", "Json", "Excel" };
+        public static string[] FormatNames = new string[] { "None", "Csv", "Xml", "Json", "Excel" };
 
         public enum ExportFormat { None, Csv, Xml, Json, Excel };
 

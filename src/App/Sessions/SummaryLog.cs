@@ -192,7 +192,7 @@ namespace App.Sessions
         /// <summary>
         /// 锁定日志，避免递归
         /// </summary>
-        public static bool Enabled = false;
+        public static bool Locked = false;
         /// <summary>
         /// The number of entries Add has made; each entry's Num.
         /// </summary>
@@ -230,10 +230,10 @@ namespace App.Sessions
         }
         public static void Add(DateTime dtTime, string strServer, string strFrom, string strTo, bool? status, bool? output, GradeLevel grade, DebugMode debug, string strClass, string strContent, List<string> lstPara, List<object> lstValue)
         {
-            // While Enabled (the lock) is set, an Add made from within logging is dropped.
-            if (Enabled)
+            // While Locked is set, an Add made from within logging is dropped.
+            if (Locked)
                 return;
-            Enabled = true;
+            Locked = true;
             try
             {
                 CSumLogItem item = new CSumLogItem(dtTime, strServer, strFrom, strTo, status, output, debug, grade, strClass, strContent, lstPara, lstValue);
@@ -242,7 +242,7 @@ namespace App.Sessions
             }
             finally
             {
-                Enabled = false;
+                Locked = false;
             }
 
         }
