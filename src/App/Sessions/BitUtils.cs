@@ -57,8 +57,8 @@ namespace App.Sessions
         public static bool TestBit(int value, int bit)
         {
             // Indexes BitMasks with bit - 1, so bit must be 1 to 32 or an IndexOutOfRangeException
-            // is thrown; the &= changes only the local copy.
-            return (value &= (int)BitMasks[bit - 1]) == (int)BitMasks[bit - 1];
+            // is thrown.
+            return (value & (int)BitMasks[bit - 1]) == (int)BitMasks[bit - 1];
         }
         /// <param name="bit">位</param>
         public static bool SetBit(int value, int bit, bool bSet)
