@@ -83,7 +83,7 @@ namespace Tests
 			Assert.Equal("Ann", table.GetFieldValue(1));
 			Assert.Null(table.GetFieldValue(0));
 			Assert.True(table.Next().Success);
-			Assert.Equal("Bob", table.GetValue2(0));
+			Assert.Equal("Bob", table.GetColumnValue(0));
 			Assert.True(table.Previous().Success);
 			Assert.False(table.Previous().Success);
 			Assert.True(table.SelectLast().Success);
@@ -229,9 +229,9 @@ namespace Tests
 		public void ExportSettingsNameEveryEnumValue()
 		{
 			foreach (ExportSettings.ExportStatus s in Enum.GetValues(typeof(ExportSettings.ExportStatus)))
-				Assert.Equal(s.ToString(), ExportSettings.ColumnNames[(int)s]);
+				Assert.Equal(s.ToString(), ExportSettings.StatusNames[(int)s]);
 			foreach (ExportSettings.ExportFormat f in Enum.GetValues(typeof(ExportSettings.ExportFormat)))
-				Assert.Equal(f.ToString(), ExportSettings.ColumnLabels[(int)f]);
+				Assert.Equal(f.ToString(), ExportSettings.FormatNames[(int)f]);
 		}
 	}
 }
