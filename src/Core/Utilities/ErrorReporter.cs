@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MessageKind = Core.Utilities.ErrorReporter.Severity;
 
 namespace Core.Utilities
 {
@@ -58,7 +57,7 @@ namespace Core.Utilities
             return Show(strSource, strMsg, severity, bForceExit, MessageBoxButtons.OK) == DialogResult.OK;
         }
 
-        public static bool ShowException(string strSource, string strMsg, MessageKind mt, int nExceptionStep = 0)
+        public static bool ShowException(string strSource, string strMsg, Severity mt, int nExceptionStep = 0)
         {
             return ShowMessageBox(strSource, strMsg, mt, false);
         }
