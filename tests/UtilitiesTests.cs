@@ -183,14 +183,14 @@ namespace Tests
 		[Fact]
 		public void QuantizerReturnsTheColoursCutToTheDepthsSize()
 		{
-			Pixel[] palette = new ColorQuantizer(2).Quantizer(Colours(Color.FromArgb(255, 0, 0), Color.FromArgb(0, 0, 255), Color.FromArgb(0, 0, 255)));
+			Pixel[] palette = new ColorQuantizer(2).Quantize(Colours(Color.FromArgb(255, 0, 0), Color.FromArgb(0, 0, 255), Color.FromArgb(0, 0, 255)));
 			Assert.Equal(2, palette.Length);
 			Assert.Equal(255, palette[1].R);
 			Assert.Equal(0, palette[1].B);
-			palette = new ColorQuantizer(1).Quantizer(Colours(Color.FromArgb(200, 0, 0), Color.FromArgb(0, 200, 0), Color.FromArgb(0, 0, 200), Color.FromArgb(200, 200, 200)));
+			palette = new ColorQuantizer(1).Quantize(Colours(Color.FromArgb(200, 0, 0), Color.FromArgb(0, 200, 0), Color.FromArgb(0, 0, 200), Color.FromArgb(200, 200, 200)));
 			Assert.Single(palette);
 			Assert.Equal(100, palette[0].R);
-			palette = new ColorQuantizer(2).Quantizer(Colours(Color.Black, Color.FromArgb(0x40, 0x40, 0x40), Color.FromArgb(0, 0, 0x40), Color.FromArgb(0, 0x40, 0), Color.FromArgb(0x40, 0, 0), Color.White));
+			palette = new ColorQuantizer(2).Quantize(Colours(Color.Black, Color.FromArgb(0x40, 0x40, 0x40), Color.FromArgb(0, 0, 0x40), Color.FromArgb(0, 0x40, 0), Color.FromArgb(0x40, 0, 0), Color.White));
 			Assert.InRange(palette.Length, 2, 4);
 		}
 
@@ -199,14 +199,14 @@ namespace Tests
 		{
 			OctreeQuantizer.Octree octree = new OctreeQuantizer.Octree(2);
 			Pixel a = new Pixel(0, 0, 0), b = new Pixel(0x40, 0x40, 0x40), c = new Pixel(0xC0, 0xC0, 0xC0);
-			octree.SetPixel(&a);
-			octree.SetPixel(&b);
+			octree.InsertPixel(&a);
+			octree.InsertPixel(&b);
 			Pixel[] palette = octree.GetPalette();
 			Assert.Equal(0x40, palette[octree.GetPixelIndex(&b)].R);
 			// c's top-level branch is absent, so the search goes on in a's and b's branch.
 			Assert.Equal(octree.GetPixelIndex(&b), octree.GetPixelIndex(&c));
 			// Folding a's and b's branch writes their merged average, not b's alone.
-			octree.NodesByLevel[0].Children[0].RemovePixel(&c);
+			octree.NodesByLevel[0].Children[0].Reduce(&c);
 			Assert.Equal(0x20, c.R);
 		}
 

@@ -2,7 +2,7 @@
  * Implements the octree nodes. An inner node picks one of eight children from one bit of red,
  * green and blue per level, and a leaf sums the colors of the pixels that reach it. InsertPixel
  * builds paths lazily, and AddPixels walks leaves in child order to emit averaged entries.
- * FindChildIndex follows the same path to read an entry's index back. RemovePixel folds a subtree
+ * FindPaletteIndex follows the same path to read an entry's index back. Reduce folds a subtree
  * into one leaf and writes an average color into the given pixel.
  */
 using System;
@@ -72,18 +72,18 @@ namespace OctreeNodes
             }
             else { PixelCount++; RedSum += pixel->R; GreenSum += pixel->G; BlueSum += pixel->B; }
         }
-        internal unsafe int FindChildIndex(PinyinConversion.Imaging.Pixel* pixel, int level)
+        internal unsafe int FindPaletteIndex(PinyinConversion.Imaging.Pixel* pixel, int level)
         {
             if (!IsLeaf)
             {
                 int index = (((pixel->R & Mask[level]) > 0) ? 4 : 0) | (((pixel->G & Mask[level]) > 0) ? 2 : 0) | (((pixel->B & Mask[level]) > 0) ? 1 : 0);
                 // If the exact child is missing, the search goes on in the first existing child.
-                if (Children[index] != null) return Children[index].FindChildIndex(pixel, level + 1);
-                else for (int i = 0; i < 8; i++) if (Children[i] != null) return Children[i].FindChildIndex(pixel, level + 1);
+                if (Children[index] != null) return Children[index].FindPaletteIndex(pixel, level + 1);
+                else for (int i = 0; i < 8; i++) if (Children[i] != null) return Children[i].FindPaletteIndex(pixel, level + 1);
             }
             return PaletteIndex;
         }
-        internal unsafe void RemovePixel(PinyinConversion.Imaging.Pixel* pixel)
+        internal unsafe void Reduce(PinyinConversion.Imaging.Pixel* pixel)
         {
             if (!IsLeaf)
             {
@@ -94,7 +94,7 @@ namespace OctreeNodes
                 {
                     if (Children[i] != null)
                     {
-                        Children[i].RemovePixel(pixel);
+                        Children[i].Reduce(pixel);
                         PixelCount += Children[i].PixelCount;
                         RedSum += Children[i].RedSum;
                         GreenSum += Children[i].GreenSum;
@@ -103,7 +103,7 @@ namespace OctreeNodes
                     }
                 }
                 IsLeaf = true;
-                RemovePixel(pixel);
+                Reduce(pixel);
             }
             else
             {

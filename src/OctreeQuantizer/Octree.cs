@@ -1,6 +1,6 @@
 /*
  * Holds the root of a color octree and routes pixel inserts, palette building and palette lookups
- * into it. SetPixel must be called for every pixel first, so that leaves collect color sums.
+ * into it. InsertPixel must be called for every pixel first, so that leaves collect color sums.
  * GetPalette then averages each leaf into one entry and stamps the entry's index on the leaf.
  * GetPixelIndex reads that index back for a pixel.
  */
@@ -50,7 +50,7 @@ namespace OctreeQuantizer
                     // The children are leaves, so folding them replaces that many leaves by one.
                     int children = 0;
                     foreach (OctreeNodes.OctreeNode child in nodes[i].Children) if (child != null) children++;
-                    nodes[i].RemovePixel(&average);
+                    nodes[i].Reduce(&average);
                     leafCount -= children - 1;
                 }
             }
@@ -74,8 +74,8 @@ namespace OctreeQuantizer
         }
         internal unsafe int GetPixelIndex(PinyinConversion.Imaging.Pixel* pixel)
         {
-            return NodesByLevel[0].FindChildIndex(pixel, 0);
+            return NodesByLevel[0].FindPaletteIndex(pixel, 0);
         }
-        internal unsafe void SetPixel(PinyinConversion.Imaging.Pixel* pixel) { NodesByLevel[0].InsertPixel(pixel, 0, this); }
+        internal unsafe void InsertPixel(PinyinConversion.Imaging.Pixel* pixel) { NodesByLevel[0].InsertPixel(pixel, 0, this); }
     }
 }

@@ -22,7 +22,7 @@ namespace PinyinConversion.Imaging
 			octree = new OctreeQuantizer.Octree(colorDepth); 
 		} 
 		
-		public Pixel[] Quantizer(Bitmap bmp) 
+		public Pixel[] Quantize(Bitmap bmp) 
 		{ 
 			BitmapData bitmapData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, 
 				PixelFormat.Format32bppRgb); 
@@ -45,7 +45,7 @@ namespace PinyinConversion.Imaging
 					Pixel* pixel = (Pixel*)((byte*)data.Scan0 + row * data.Stride); 
 					for (int column = 0; column < data.Width; ++column) 
 					{ 
-						octree.SetPixel(pixel); 
+						octree.InsertPixel(pixel); 
 						pixel++; 
 					} 
 				} 
