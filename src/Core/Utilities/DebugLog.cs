@@ -18,7 +18,7 @@ namespace Core.Utilities
         {
             if (!enabled)
                 return;
-            Refresh();
+            EnsureOpen();
             writer.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + "\t" + string.Join("\t", values));
         }
 
@@ -39,7 +39,7 @@ namespace Core.Utilities
         /// <summary>
         /// Opens the file for appending when it is not open.
         /// </summary>
-        private static void Refresh()
+        private static void EnsureOpen()
         {
             if (writer == null)
                 writer = new System.IO.StreamWriter(FileName, true);
@@ -48,7 +48,7 @@ namespace Core.Utilities
         public static void Start()
         {
             enabled = true;
-            Refresh();
+            EnsureOpen();
         }
     }
 }

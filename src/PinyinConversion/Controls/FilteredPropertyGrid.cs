@@ -293,7 +293,7 @@ namespace PinyinConversion.Controls
         /// </summary>
         public AttributeCollection ParseAttributes(string[] categorynames)
         {
-            List<System.Attribute> ilist = new List<System.Attribute>();
+            List<System.Attribute> matches = new List<System.Attribute>();
             foreach (System.Attribute attr in this.BrowsableAttributes)
             {
                 if (attr.GetType() == typeof(System.ComponentModel.CategoryAttribute))
@@ -304,30 +304,30 @@ namespace PinyinConversion.Controls
 
                         if (categoryattr.Category.Equals(s) == false) continue;
 
-                        ilist.Add(attr);
+                        matches.Add(attr);
 
                     }
                 }
             }
 
-            if (this.BrowsableAttributes.Count > 0 & ilist.Count > 0)
+            if (this.BrowsableAttributes.Count > 0 & matches.Count > 0)
             {
-                System.Collections.ArrayList aa = new System.Collections.ArrayList();
+                System.Collections.ArrayList kept = new System.Collections.ArrayList();
 
-                foreach (System.Attribute _a in this.BrowsableAttributes)
+                foreach (System.Attribute attribute in this.BrowsableAttributes)
                 {
-                    foreach (System.Attribute _b in ilist)
+                    foreach (System.Attribute match in matches)
                     {
-                        if (_a.Equals(_b))
+                        if (attribute.Equals(match))
                         {
-                            aa.Add(_a);
+                            kept.Add(attribute);
                         }
                     }
                 }
 
-                System.Attribute[] xc = (System.Attribute[])aa.ToArray(typeof(System.Attribute));
+                System.Attribute[] keptAttributes = (System.Attribute[])kept.ToArray(typeof(System.Attribute));
 
-                this.BrowsableAttributes = new System.ComponentModel.AttributeCollection(xc);
+                this.BrowsableAttributes = new System.ComponentModel.AttributeCollection(keptAttributes);
             }
 
             return this.BrowsableAttributes;
