@@ -52,7 +52,7 @@ namespace TypeDescriptors
         public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
         {
             List<PropertyDescriptor> props = new List<PropertyDescriptor>();
-            foreach (PropertyDescriptor prop in ((ICustomTypeDescriptor)this).GetProperties())
+            foreach (PropertyDescriptor prop in GetProperties())
             {
                 if (attributes == null || prop.Attributes.Contains(attributes))
                     props.Add(prop);
