@@ -7,10 +7,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.Windows.Forms;
-using PinyinConversion.FileTypes;
 
 namespace OctreeNodes
 {

@@ -5,9 +5,6 @@
  * GetPixelIndex reads that index back for a pixel.
  */
 using System.Collections.Generic;
-using System.Drawing.Imaging;
-using System.Windows.Forms;
-using PinyinConversion.FileTypes;
 
 namespace OctreeQuantizer
 {

@@ -2,9 +2,6 @@
  * Turns 768 bytes of blue-green-red triples into a 256-entry opaque palette, reordering each
  * triple to red, green, blue. A shorter array throws.
  */
-using System.Drawing.Imaging;
-using System.Windows.Forms;
-using PinyinConversion.FileTypes;
 
 namespace PixelConversion
 {

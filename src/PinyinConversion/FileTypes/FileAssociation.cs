@@ -5,19 +5,8 @@
  * on this instance.
  */
 using System;
-using System.Drawing.Imaging;
-using System.Windows.Forms;
-using System.IO;
 using Microsoft.Win32;
-using System.Runtime.InteropServices;
-using System.Security.AccessControl;
-using System.Xml;
 using System.Xml.Serialization;
-using System.Security.Principal;
-using Microsoft.VisualBasic;
-using System.Xml.Schema;
-using System.Runtime.Serialization.Formatters;
-using System.ServiceModel;
 
 namespace PinyinConversion.FileTypes
 {

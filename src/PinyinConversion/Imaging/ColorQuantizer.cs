@@ -4,8 +4,6 @@
  */
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Windows.Forms;
-using PinyinConversion.FileTypes;
 
 namespace PinyinConversion.Imaging
 { 	

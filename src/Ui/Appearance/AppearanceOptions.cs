@@ -3,10 +3,6 @@
  * false; its getter returns true whatever is assigned.
  */
 using System.ComponentModel;
-using System.Diagnostics.CodeAnalysis;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.Windows.Forms;
 
 namespace Ui.Appearance
 {
