@@ -96,24 +96,24 @@ namespace PinyinConversion.FileTypes
 		/// </summary>
 		public bool TryAssociate(string extension, string progId) 
 		{ 
-			bool flag = false; 
-			string str = this.ContentType; 
-			if (str == null) 
+			bool written = false; 
+			string subKey = this.ContentType; 
+			if (subKey == null) 
 			{ 
-				str = this.registry.GetContentType(); 
-				if (str == null) 
-					str = "OpenWithProgids"; 
+				subKey = this.registry.GetContentType(); 
+				if (subKey == null) 
+					subKey = "OpenWithProgids"; 
 			} 
 			string[] values = this.OpenWithList; 
 			if (values != null) 
 			{ 
 				foreach (string name in values) 
 				{ 
-					Registry.SetValue(@"HKEY_CLASSES_ROOT\" + extension + @"\" + str, name, progId); 
-					flag = true; 
+					Registry.SetValue(@"HKEY_CLASSES_ROOT\" + extension + @"\" + subKey, name, progId); 
+					written = true; 
 				} 
 			} 
-			return flag; 
+			return written; 
 		} 
 
 		public FileAssociation(string extension) 
