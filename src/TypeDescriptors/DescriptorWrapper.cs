@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Reflection;
 
 namespace TypeDescriptors
 {
@@ -52,7 +51,7 @@ namespace TypeDescriptors
         public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
         {
             List<PropertyDescriptor> props = new List<PropertyDescriptor>();
-            foreach (PropertyDescriptor prop in ((ICustomTypeDescriptor)this).GetProperties())
+            foreach (PropertyDescriptor prop in GetProperties())
             {
                 if (attributes == null || prop.Attributes.Contains(attributes))
                     props.Add(prop);

@@ -5,19 +5,8 @@
  * on this instance.
  */
 using System;
-using System.Drawing.Imaging;
-using System.Windows.Forms;
-using System.IO;
 using Microsoft.Win32;
-using System.Runtime.InteropServices;
-using System.Security.AccessControl;
-using System.Xml;
 using System.Xml.Serialization;
-using System.Security.Principal;
-using Microsoft.VisualBasic;
-using System.Xml.Schema;
-using System.Runtime.Serialization.Formatters;
-using System.ServiceModel;
 
 namespace PinyinConversion.FileTypes
 {
@@ -107,24 +96,24 @@ namespace PinyinConversion.FileTypes
 		/// </summary>
 		public bool TryAssociate(string extension, string progId) 
 		{ 
-			bool flag = false; 
-			string str = this.ContentType; 
-			if (str == null) 
+			bool written = false; 
+			string subKey = this.ContentType; 
+			if (subKey == null) 
 			{ 
-				str = this.registry.GetContentType(); 
-				if (str == null) 
-					str = "OpenWithProgids"; 
+				subKey = this.registry.GetContentType(); 
+				if (subKey == null) 
+					subKey = "OpenWithProgids"; 
 			} 
 			string[] values = this.OpenWithList; 
 			if (values != null) 
 			{ 
 				foreach (string name in values) 
 				{ 
-					Registry.SetValue(@"HKEY_CLASSES_ROOT\" + extension + @"\" + str, name, progId); 
-					flag = true; 
+					Registry.SetValue(@"HKEY_CLASSES_ROOT\" + extension + @"\" + subKey, name, progId); 
+					written = true; 
 				} 
 			} 
-			return flag; 
+			return written; 
 		} 
 
 		public FileAssociation(string extension) 
