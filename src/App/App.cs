@@ -843,15 +843,15 @@ namespace App
 
 		private IconSet Panel1;
 
-		private BrushSet Label3;
+		private Label Label3;
 
-		private BrushSet Label5;
+		private Label Label5;
 
-		private BrushSet Label7;
+		private Label Label7;
 
-		private BrushSet Label8;
+		private Label Label8;
 
-		private BrushSet Label10;
+		private Label Label10;
 
 		private Label Label9;
 
@@ -931,11 +931,11 @@ namespace App
 			TextBox1 = new TextBox();
 			TextBox2 = new TextBox();
 			TextBox3 = new TextBox();
-			Label3 = new BrushSet();
-			Label5 = new BrushSet();
-			Label7 = new BrushSet();
-			Label8 = new BrushSet();
-			Label10 = new BrushSet();
+			Label3 = new Label();
+			Label5 = new Label();
+			Label7 = new Label();
+			Label8 = new Label();
+			Label10 = new Label();
 			Panel1 = new IconSet();
 			LinkLabel1 = new LinkLabel();
 			Timer1 = new System.Windows.Forms.Timer(components);
