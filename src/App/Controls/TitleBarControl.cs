@@ -4,7 +4,7 @@
  * of those events, so a subclass can override instead of subscribing. A static constructor builds
  * one shared ImageList of six glyphs before the type is first used, and every instance uses that
  * same list. The drawing helpers for the arrow, image and buttons take the drawing bounds by
- * reference, so the paint path can pass one rectangle through them in turn. Restore and HasCustom
+ * reference, so the paint path can pass one rectangle through them in turn. Reset and ShouldSerialize
  * methods sit beside the properties they are named after, and the attributes on each property tell
  * the Visual Studio designer its category, description and default value.
  */
@@ -296,12 +296,12 @@ namespace App.Controls
             return backgroundStyle == BackgroundPolicy.Style && style != App.Skins.VisualStyle.Plain ? styleColors[(int)style][2] : ForeColor;
         }
 
-        private bool HasCustomBackColor()
+        private bool ShouldSerializeBackColor()
         {
             return true;
         }
 
-        private bool HasCustomForeColor()
+        private bool ShouldSerializeForeColor()
         {
             return true;
         }
@@ -761,27 +761,27 @@ namespace App.Controls
             }
         }
 
-        private void RestoreArrowStyle()
+        private void ResetArrowStyle()
         {
         }
 
-        private void RestoreIsActive()
+        private void ResetIsActive()
         {
         }
 
-        private void RestoreUseClearTypeOffice()
+        private void ResetUseClearTypeOffice()
         {
         }
 
-        private void RestoreUseClearTypeMediaPlayer()
+        private void ResetUseClearTypeMediaPlayer()
         {
         }
 
-        private void RestoreArrowPlacement()
+        private void ResetArrowPlacement()
         {
         }
 
-        private void RestoreArrowButtons()
+        private void ResetArrowButtons()
         {
         }
 
@@ -795,19 +795,19 @@ namespace App.Controls
             BackColor = SystemColors.ActiveCaption;
         }
 
-        private void RestoreTextDirection()
+        private void ResetTextDirection()
         {
         }
 
-        private void RestoreDock()
+        private void ResetDock()
         {
         }
 
-        private void RestoreArrowGap()
+        private void ResetArrowGap()
         {
         }
 
-        private void RestoreImageGap()
+        private void ResetImageGap()
         {
         }
 
@@ -842,106 +842,106 @@ namespace App.Controls
             IsActive = !isActive;
         }
 
-        private void RestoreTitleIcon()
+        private void ResetTitleIcon()
         {
         }
 
-        private void RestoreTitleImage()
+        private void ResetTitleImage()
         {
         }
 
-        private void RestoreImagePlacement()
+        private void ResetImagePlacement()
         {
         }
 
-        private void RestoreImageIndex()
+        private void ResetImageIndex()
         {
         }
 
-        private void RestoreImageSource()
+        private void ResetImageSource()
         {
         }
 
-        private void RestoreImageTextGap()
+        private void ResetImageTextGap()
         {
         }
 
-        private void RestoreInactiveBackColor()
+        private void ResetInactiveBackColor()
         {
         }
 
-        private void RestoreInactiveForeColor()
+        private void ResetInactiveForeColor()
         {
         }
 
-        private void RestoreVerticalAlignment()
+        private void ResetVerticalAlignment()
         {
         }
 
-        private void RestoreGradientStartColor()
+        private void ResetGradientStartColor()
         {
         }
 
-        private void RestoreBottomPadding()
+        private void ResetBottomPadding()
         {
         }
 
-        private void RestoreLeftPadding()
+        private void ResetLeftPadding()
         {
         }
 
-        private void RestoreRightPadding()
+        private void ResetRightPadding()
         {
         }
 
-        private void RestoreTopPadding()
+        private void ResetTopPadding()
         {
         }
 
-        private void RestorePostSeparator()
+        private void ResetPostSeparator()
         {
         }
 
-        private void RestorePostText()
+        private void ResetPostText()
         {
         }
 
-        private void RestorePreSeparator()
+        private void ResetPreSeparator()
         {
         }
 
-        private void RestorePreText()
+        private void ResetPreText()
         {
         }
 
-        private void RestoreStyle()
+        private void ResetStyle()
         {
         }
 
-        private void RestoreHorizontalAlignment()
+        private void ResetHorizontalAlignment()
         {
         }
 
-        private void RestoreTextRendering()
+        private void ResetTextRendering()
         {
         }
 
-        private bool HasCustomActiveGradientColor()
-        {
-            return true;
-        }
-
-        private bool HasCustomGradientColors()
+        private bool ShouldSerializeActiveGradientColor()
         {
             return true;
         }
 
-        private bool HasCustomBackgroundStyle()
+        private bool ShouldSerializeGradientColors()
         {
             return true;
         }
 
-        private bool HasCustomInactiveGradientColor()
+        private bool ShouldSerializeBackgroundStyle()
+        {
+            return true;
+        }
+
+        private bool ShouldSerializeInactiveGradientColor()
         {
             return true;
         }
