@@ -182,21 +182,15 @@ namespace App.Controls
             // Each glyph is fetched from ImageLoader by its enum value and passed through
             // ImageCache.Register. The image that Register returns, not the one that was loaded,
             // is the one added to the list.
-            Image image = App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_ImageUp_NOMARK));
-            Image image2 = App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_ImageDown_NOMARK));
-            Image image3 = App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_ImageLeft_NOMARK));
-            Image image4 = App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_ImageRight_NOMARK));
-            Image image5 = App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_Pinned_NOMARK));
-            Image image6 = App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_Unpinned_NOMARK));
             // The order of insertion fixes the indices: ImageUp is 0, ImageDown 1, ImageLeft 2,
             // ImageRight 3, Pinned 4 and Unpinned 5. Reordering these Add calls changes which
             // glyph any lookup by index gets.
-            arrowImages.Images.Add(image);
-            arrowImages.Images.Add(image2);
-            arrowImages.Images.Add(image3);
-            arrowImages.Images.Add(image4);
-            arrowImages.Images.Add(image5);
-            arrowImages.Images.Add(image6);
+            arrowImages.Images.Add(App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_ImageUp_NOMARK)));
+            arrowImages.Images.Add(App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_ImageDown_NOMARK)));
+            arrowImages.Images.Add(App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_ImageLeft_NOMARK)));
+            arrowImages.Images.Add(App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_ImageRight_NOMARK)));
+            arrowImages.Images.Add(App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_Pinned_NOMARK)));
+            arrowImages.Images.Add(App.Theming.ImageCache.Register(ImageLoader.GetImage(ImageLoader.ImageIndex.eImageIndexDNM_Unpinned_NOMARK)));
         }
 
         public TitleBarControl()
