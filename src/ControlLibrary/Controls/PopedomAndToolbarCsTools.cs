@@ -492,11 +492,9 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CircleButton() : base()
         {
-            System.EventArgs initArgs = null;
-            this.InitializeControls(null, initArgs);
+            this.InitializeControls(null, null);
             this.Click += new System.EventHandler(this.OnButtonClick);
-            System.EventArgs stateArgs = null;
-            this.InitializeState(null, stateArgs);
+            this.InitializeState(null, null);
         }
 
         /// <summary>
@@ -787,9 +785,7 @@ namespace ControlLibrary.Controls
                 // differ. For example, null to true differs on HasValue and updates, and true to
                 // false differs on value and updates. True to true and null to null both skip, so
                 // a repeated value never runs UpdateLoadState.
-                var current = this.loadSucceeded;
-                var next = value;
-                if (current.HasValue != next.HasValue || (current.HasValue && current.GetValueOrDefault() != next.GetValueOrDefault()))
+                if (this.loadSucceeded != value)
                 {
                     // The field is assigned before UpdateLoadState is called, so that method sees
                     // the new value in loadSucceeded.
