@@ -549,22 +549,22 @@ namespace ControlLibrary.Controls
         }
 
         /// <summary>
-        /// Status has no setter, so outside code passes the new value in here as ems.
+        /// Status has no setter, so outside code passes the new value in here as eStatus.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SetStatus(ButtonManager.ButtonStatus ems)
+        public void SetStatus(ButtonManager.ButtonStatus eStatus)
         {
-            status = ems;
+            status = eStatus;
             statusTime = System.DateTime.Now;
-            statusText = statusTexts[(int)ems];
+            statusText = statusTexts[(int)eStatus];
             // The text frames turn while the button is loading.
-            if (ems == ButtonManager.ButtonStatus.Loading && !animationTimer.Enabled)
+            if (eStatus == ButtonManager.ButtonStatus.Loading && !animationTimer.Enabled)
             {
                 startTime = System.DateTime.Now;
                 frameIndex = 0;
                 animationTimer.Start();
             }
-            else if (ems != ButtonManager.ButtonStatus.Loading)
+            else if (eStatus != ButtonManager.ButtonStatus.Loading)
                 animationTimer.Stop();
             UpdateAppearance();
         }
@@ -1043,25 +1043,25 @@ namespace ControlLibrary.Controls
         }
 
         /// <summary>
-        /// Status has no setter, so outside code passes the new value in here as ems.
+        /// Status has no setter, so outside code passes the new value in here as eStatus.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SetStatus(ButtonManager.ButtonStatus ems)
+        public void SetStatus(ButtonManager.ButtonStatus eStatus)
         {
-            status = ems;
+            status = eStatus;
             statusTime = System.DateTime.Now;
-            statusText = statusTexts[(int)ems];
+            statusText = statusTexts[(int)eStatus];
             // Loading animates; any other status ends the animation and records its end.
-            if (ems == ButtonManager.ButtonStatus.Loading && !isAnimating)
+            if (eStatus == ButtonManager.ButtonStatus.Loading && !isAnimating)
                 StartAnimation();
-            else if (ems != ButtonManager.ButtonStatus.Loading && isAnimating)
+            else if (eStatus != ButtonManager.ButtonStatus.Loading && isAnimating)
             {
                 isAnimating = false;
                 endTime = System.DateTime.Now;
                 animationTimer.Stop();
             }
             UpdateAppearance();
-            App.Skins.ValueEventArgs args = new App.Skins.ValueEventArgs(ems);
+            App.Skins.ValueEventArgs args = new App.Skins.ValueEventArgs(eStatus);
             OnItemChanged(ref args);
         }
 
