@@ -404,12 +404,12 @@ namespace App
 			LoadItems();
 		}
 
-		public void SelectItem(FileItem stvc, ViewMode evt = ViewMode.Default)
+		public void SelectItem(FileItem item, ViewMode mode = ViewMode.Default)
 		{
-			if (evt != ViewMode.Default)
-				DisplayMode = evt;
+			if (mode != ViewMode.Default)
+				DisplayMode = mode;
 			foreach (ListViewItem lvi in itemStore.Items)
-				lvi.Selected = stvc != null && ((FileItem)lvi.Tag).Path == stvc.Path;
+				lvi.Selected = item != null && ((FileItem)lvi.Tag).Path == item.Path;
 		}
 
 		public void SetViewMode(int nMode)
