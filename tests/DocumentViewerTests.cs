@@ -61,7 +61,7 @@ namespace Tests
 			Assert.True(Pump(() => report != null));
 			Assert.Same(profile, report.dpd);
 			Assert.Equal(path, report.strFilePath);
-			Assert.Equal(Path.GetFileName(path), report.nRet);
+			Assert.Equal(Path.GetFileName(path), report.strDisplayName);
 			Assert.True(closed);
 			Assert.True(ctl.IsDisposed);
 		}
@@ -95,7 +95,7 @@ namespace Tests
 			Process viewer = ctl.ViewerProcess;
 			((ToolStripMenuItem)Get(ctl, "closeMenuItem")).PerformClick();
 			Assert.True(viewer.HasExited);
-			Assert.Equal(ctl.DisplayName, closed.nRet);
+			Assert.Equal(ctl.DisplayName, closed.strDisplayName);
 		}
 
 		[Fact]

@@ -137,9 +137,9 @@ namespace DataExchange
             }
             cardStore.Clear();
             cardStore.OwnerName = this.Name;
-            OnLoadCompleted(new App.Skins.ValueEventArgs { dpd = profile, strFilePath = FilesInfoBus.strCurrFilePath, nRet = DisplayName });
+            OnLoadCompleted(new App.Skins.ValueEventArgs { dpd = profile, strFilePath = FilesInfoBus.strCurrFilePath, strDisplayName = DisplayName });
             refreshTimer.Enabled = false;
-            OnClosed(new App.Skins.ValueEventArgs { dpd = profile, strFilePath = FilesInfoBus.strCurrFilePath, nRet = DisplayName });
+            OnClosed(new App.Skins.ValueEventArgs { dpd = profile, strFilePath = FilesInfoBus.strCurrFilePath, strDisplayName = DisplayName });
         }
         
         /// <summary>

@@ -6,12 +6,12 @@ using System;
 
 namespace App.Skins
 {
-	/// <summary>Carries the values an event reports: the profile, the file path, a result and an item.</summary>
+	/// <summary>Carries the values an event reports: the profile, the file path, the display name and an item.</summary>
 	public class ValueEventArgs : EventArgs
 	{
 		public DocumentProfile dpd;
 		public string strFilePath;
-		public string nRet;
+		public string strDisplayName;
 		public object Item;
 
 		public ValueEventArgs()
