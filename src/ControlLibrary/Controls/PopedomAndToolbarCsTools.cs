@@ -492,11 +492,9 @@ namespace ControlLibrary.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CircleButton() : base()
         {
-            System.EventArgs initArgs = null;
-            this.InitializeControls(null, initArgs);
+            this.InitializeControls(null, null);
             this.Click += new System.EventHandler(this.OnButtonClick);
-            System.EventArgs stateArgs = null;
-            this.InitializeState(null, stateArgs);
+            this.InitializeState(null, null);
         }
 
         /// <summary>
@@ -551,22 +549,22 @@ namespace ControlLibrary.Controls
         }
 
         /// <summary>
-        /// Status has no setter, so outside code passes the new value in here as ems.
+        /// Status has no setter, so outside code passes the new value in here as eStatus.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SetStatus(ButtonManager.ButtonStatus ems)
+        public void SetStatus(ButtonManager.ButtonStatus eStatus)
         {
-            status = ems;
+            status = eStatus;
             statusTime = System.DateTime.Now;
-            statusText = statusTexts[(int)ems];
+            statusText = statusTexts[(int)eStatus];
             // The text frames turn while the button is loading.
-            if (ems == ButtonManager.ButtonStatus.Loading && !animationTimer.Enabled)
+            if (eStatus == ButtonManager.ButtonStatus.Loading && !animationTimer.Enabled)
             {
                 startTime = System.DateTime.Now;
                 frameIndex = 0;
                 animationTimer.Start();
             }
-            else if (ems != ButtonManager.ButtonStatus.Loading)
+            else if (eStatus != ButtonManager.ButtonStatus.Loading)
                 animationTimer.Stop();
             UpdateAppearance();
         }
@@ -787,9 +785,7 @@ namespace ControlLibrary.Controls
                 // differ. For example, null to true differs on HasValue and updates, and true to
                 // false differs on value and updates. True to true and null to null both skip, so
                 // a repeated value never runs UpdateLoadState.
-                var current = this.loadSucceeded;
-                var next = value;
-                if (current.HasValue != next.HasValue || (current.HasValue && current.GetValueOrDefault() != next.GetValueOrDefault()))
+                if (this.loadSucceeded != value)
                 {
                     // The field is assigned before UpdateLoadState is called, so that method sees
                     // the new value in loadSucceeded.
@@ -1047,25 +1043,25 @@ namespace ControlLibrary.Controls
         }
 
         /// <summary>
-        /// Status has no setter, so outside code passes the new value in here as ems.
+        /// Status has no setter, so outside code passes the new value in here as eStatus.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SetStatus(ButtonManager.ButtonStatus ems)
+        public void SetStatus(ButtonManager.ButtonStatus eStatus)
         {
-            status = ems;
+            status = eStatus;
             statusTime = System.DateTime.Now;
-            statusText = statusTexts[(int)ems];
+            statusText = statusTexts[(int)eStatus];
             // Loading animates; any other status ends the animation and records its end.
-            if (ems == ButtonManager.ButtonStatus.Loading && !isAnimating)
+            if (eStatus == ButtonManager.ButtonStatus.Loading && !isAnimating)
                 StartAnimation();
-            else if (ems != ButtonManager.ButtonStatus.Loading && isAnimating)
+            else if (eStatus != ButtonManager.ButtonStatus.Loading && isAnimating)
             {
                 isAnimating = false;
                 endTime = System.DateTime.Now;
                 animationTimer.Stop();
             }
             UpdateAppearance();
-            App.Skins.ValueEventArgs args = new App.Skins.ValueEventArgs(ems);
+            App.Skins.ValueEventArgs args = new App.Skins.ValueEventArgs(eStatus);
             OnItemChanged(ref args);
         }
 
