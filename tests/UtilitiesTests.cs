@@ -11,7 +11,7 @@ using Core.Utilities;
 using PinyinConversion.Controls;
 using PinyinConversion.FileTypes;
 using PinyinConversion.Imaging;
-using VODM683857.VODM133264.IO;
+using NamedPipeWrapper.IO;
 using Xunit;
 
 namespace Tests

@@ -1,7 +1,7 @@
 using System.IO.Pipes;
 using System.Runtime.Serialization.Formatters.Binary;
 
-namespace VODM683857.VODM133264.IO
+namespace NamedPipeWrapper.IO
 {
     public class PipeStreamReader<T> where T : class
     {

@@ -3,7 +3,7 @@ using System.IO.Pipes;
 using System.Net;
 using System.Runtime.Serialization.Formatters.Binary;
 
-namespace VODM683857.VODM133264.IO
+namespace NamedPipeWrapper.IO
 {
     /// <summary>
     /// Writes objects to a pipe as a 4-byte length in network byte order followed by the

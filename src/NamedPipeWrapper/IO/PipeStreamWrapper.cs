@@ -1,6 +1,6 @@
 using System.IO.Pipes;
 
-namespace VODM683857.VODM133264.IO
+namespace NamedPipeWrapper.IO
 {
     public class PipeStreamWrapper<TReadWrite> : PipeStreamWrapper<TReadWrite, TReadWrite> where TReadWrite : class
     {

@@ -1,6 +1,6 @@
 using System.IO.Pipes;
 
-namespace VODM683857.VODM133264.IO
+namespace NamedPipeWrapper.IO
 {
     /// <summary>
     /// Reads TRead objects from and writes TWrite objects to one pipe stream.
