@@ -1,10 +1,10 @@
 /*
  * Loads the application's embedded resources on demand. Manager creates a ResourceManager for the
- * VODM048262.Properties.Resources base name in this assembly the first time it is read, then
+ * ApplicationImage.Properties.Resources base name in this assembly the first time it is read, then
  * reuses it. Culture holds the culture passed to every lookup. The application property fetches
  * the bitmap stored under that key through both.
  */
-namespace VODM048262.Properties {
+namespace ApplicationImage.Properties {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -38,7 +38,7 @@ namespace VODM048262.Properties {
                 // base name must match the embedded resource's manifest name, or lookups throw
                 // MissingManifestResourceException.
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("VODM048262.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ApplicationImage.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
