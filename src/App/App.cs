@@ -7,7 +7,7 @@ using System.Resources;
 using System.Windows.Forms;
 using App.Controls;
 using App.Skins;
-using VODM991493;
+using ItemListView;
 namespace App
 {
 	public partial class ItemBrowserControl : UserControl

@@ -1,8 +1,7 @@
 /*
- * Stand-in for the renamed list-view library (namespaces ItemListView and VODM991493), which can't
+ * Stand-in for the renamed list-view library (namespace ItemListView), which can't
  * be had here. ItemStore is a framework ListView, ImageBuffer holds a framework ImageList,
  * ItemRendererBase draws one item and RenderState is the drawing state handed to a renderer.
- * VODM991493 names the same two designer types for the code that imports that namespace.
  */
 using System.ComponentModel;
 using System.Drawing;
@@ -43,19 +42,5 @@ namespace ItemListView
 	/// <summary>The state an item is drawn in.</summary>
 	public class RenderState
 	{
-	}
-}
-
-namespace VODM991493
-{
-	public class ItemStore : ItemListView.ItemStore
-	{
-	}
-
-	public class ImageBuffer : ItemListView.ImageBuffer
-	{
-		public ImageBuffer(IContainer container) : base(container)
-		{
-		}
 	}
 }
