@@ -192,7 +192,7 @@ namespace Tests
 			string path = Temp("h.html");
 			fh.documentSaver.FileName = path;
 			fh.documentSaver.SetStreamType(StreamType.HTMLFormat);
-			Answer<HTMLOptionsDialog>(d => { d.TitleTextBox.Text = "A & B"; d.CurrentPageRadioButton.Checked = true; d.OkButton.PerformClick(); });
+			Answer<HTMLOptionsDialog>(d => { d.TitleTextBox.Text = "A & B"; d.UnformattedFileRadioButton.Checked = true; d.OkButton.PerformClick(); });
 			Assert.True(fh.Save(null));
 			string html = File.ReadAllText(path);
 			Assert.Contains("<title>A &amp; B</title>", html);
@@ -211,7 +211,7 @@ namespace Tests
 			FileHandler fh = new FileHandler(new TextControl { Text = "x" });
 			using (HTMLOptionsDialog dialog = new HTMLOptionsDialog(fh))
 			{
-				dialog.SelectionRadioButton.Checked = true;
+				dialog.FormattedFragmentRadioButton.Checked = true;
 				dialog.Show();
 				dialog.OkButton.PerformClick();
 			}

@@ -20,7 +20,7 @@ namespace TX_Text_Control_Words
         private TextControl textControl;
         internal DocumentSaver documentSaver = new DocumentSaver();
         internal SaveSettings htmlSettings = new SaveSettings();
-        internal HtmlExportMode b4kp7r3YlGcVRrcxU5j = HtmlExportMode.Auto;
+        internal HtmlExportMode htmlExportMode = HtmlExportMode.Auto;
 
         #endregion
 
@@ -113,18 +113,18 @@ namespace TX_Text_Control_Words
         #region HTML options (called by HTMLOptionsDialog.ApplyOptions)
 
         /// <summary>File without formatting.</summary>
-        internal void WtGp7bZ1FIjANeoUc8Sk()
+        internal void SetUnformattedFile()
         {
             htmlSettings.Formatted = false;
             htmlSettings.Fragment = false;
         }
 
-        internal void RMgp7WPw7JCtiiufHWb()
+        internal void SetUnformatted()
         {
             htmlSettings.Formatted = false;
         }
 
-        internal void bzGp7RcAjLn30UUxTCV()
+        internal void UseFragment()
         {
             htmlSettings.Fragment = true;
         }
@@ -139,17 +139,17 @@ namespace TX_Text_Control_Words
         {
         }
 
-        internal void ISsp7CkqwPLb3bTLKh3()
+        internal void SetFragment()
         {
             htmlSettings.Fragment = true;
         }
 
-        internal void JQop7IrncaOgCGmkaeX()
+        internal void SetFile()
         {
             htmlSettings.Fragment = false;
         }
 
-        internal void KoGp7DAUWdPB22pRRBi()
+        internal void SetFormatted()
         {
             htmlSettings.Formatted = true;
         }

@@ -16,11 +16,11 @@ namespace TX_Text_Control_Words
     {
         internal GroupBox FormatGroupBox;
         internal TextBox TitleTextBox;
-        internal Label PathLabel;
-        internal RadioButton AllPagesRadioButton;
-        internal RadioButton CurrentPageRadioButton;
-        internal RadioButton SelectionRadioButton;
-        internal RadioButton CustomRangeRadioButton;
+        internal Label TitleLabel;
+        internal RadioButton UnformattedFragmentRadioButton;
+        internal RadioButton UnformattedFileRadioButton;
+        internal RadioButton FormattedFragmentRadioButton;
+        internal RadioButton FormattedFileRadioButton;
         internal Button OkButton;
         /// <summary>
         /// Hides Form.CancelButton with a Button field; InitializeComponent also assigns the same
@@ -39,7 +39,7 @@ namespace TX_Text_Control_Words
             this.InitializeComponent();
             // No radio button starts checked after InitializeComponent, so this makes the
             // formatted-file choice the default.
-            this.CustomRangeRadioButton.Checked = true;
+            this.FormattedFileRadioButton.Checked = true;
         }
 
         protected override void Dispose(bool disposing)
@@ -61,11 +61,11 @@ namespace TX_Text_Control_Words
         private void InitializeComponent()
         {
             GroupBox groupBox = new GroupBox();
-            this.CustomRangeRadioButton = new RadioButton();
-            this.SelectionRadioButton = new RadioButton();
-            this.CurrentPageRadioButton = new RadioButton();
-            this.AllPagesRadioButton = new RadioButton();
-            this.PathLabel = new Label();
+            this.FormattedFileRadioButton = new RadioButton();
+            this.FormattedFragmentRadioButton = new RadioButton();
+            this.UnformattedFileRadioButton = new RadioButton();
+            this.UnformattedFragmentRadioButton = new RadioButton();
+            this.TitleLabel = new Label();
             this.TitleTextBox = new TextBox();
             this.FormatGroupBox = new GroupBox();
             this.CancelButton = new Button();
@@ -74,11 +74,11 @@ namespace TX_Text_Control_Words
             this.SuspendLayout();
             groupBox.Controls.Add((Control) this.FormatGroupBox);
             groupBox.Controls.Add((Control) this.TitleTextBox);
-            groupBox.Controls.Add((Control) this.PathLabel);
-            groupBox.Controls.Add((Control) this.AllPagesRadioButton);
-            groupBox.Controls.Add((Control) this.CurrentPageRadioButton);
-            groupBox.Controls.Add((Control) this.SelectionRadioButton);
-            groupBox.Controls.Add((Control) this.CustomRangeRadioButton);
+            groupBox.Controls.Add((Control) this.TitleLabel);
+            groupBox.Controls.Add((Control) this.UnformattedFragmentRadioButton);
+            groupBox.Controls.Add((Control) this.UnformattedFileRadioButton);
+            groupBox.Controls.Add((Control) this.FormattedFragmentRadioButton);
+            groupBox.Controls.Add((Control) this.FormattedFileRadioButton);
             groupBox.Controls.Add((Control) this.OkButton);
             groupBox.Controls.Add((Control) this.CancelButton);
             groupBox.FlatStyle = FlatStyle.Flat;
@@ -88,42 +88,42 @@ namespace TX_Text_Control_Words
             groupBox.Size = new Size(268, 234);
             groupBox.TabIndex = 0;
             groupBox.TabStop = false;
-            this.CustomRangeRadioButton.Location = new Point(32, 80);
-            this.CustomRangeRadioButton.Name = "radioButton1";
-            this.CustomRangeRadioButton.Size = new Size(205, 23);
-            this.CustomRangeRadioButton.TabIndex = 0;
-            this.CustomRangeRadioButton.TabStop = true;
-            this.CustomRangeRadioButton.Text = "HTML File with Formatting";
-            this.CustomRangeRadioButton.UseVisualStyleBackColor = true;
-            this.SelectionRadioButton.Location = new Point(32, 56);
-            this.SelectionRadioButton.Name = "radioButton2";
-            this.SelectionRadioButton.Size = new Size(205, 24);
-            this.SelectionRadioButton.TabIndex = 1;
-            this.SelectionRadioButton.TabStop = true;
-            this.SelectionRadioButton.Text = "HTML Fragment with Formatting";
-            this.SelectionRadioButton.UseVisualStyleBackColor = true;
-            this.SelectionRadioButton.Visible = false;
-            this.CurrentPageRadioButton.Location = new Point(32, 104);
-            this.CurrentPageRadioButton.Name = "radioButton3";
-            this.CurrentPageRadioButton.Size = new Size(226, 24);
-            this.CurrentPageRadioButton.TabIndex = 2;
-            this.CurrentPageRadioButton.TabStop = true;
-            this.CurrentPageRadioButton.Text = "HTML File without Formatting";
-            this.CurrentPageRadioButton.UseVisualStyleBackColor = true;
-            this.AllPagesRadioButton.Location = new Point(32, 104);
-            this.AllPagesRadioButton.Name = "radioButton4";
-            this.AllPagesRadioButton.Size = new Size(216, 24);
-            this.AllPagesRadioButton.TabIndex = 3;
-            this.AllPagesRadioButton.TabStop = true;
-            this.AllPagesRadioButton.Text = "HTML Fragment without Formatting";
-            this.AllPagesRadioButton.UseVisualStyleBackColor = true;
-            this.AllPagesRadioButton.Visible = false;
-            this.PathLabel.AutoSize = true;
-            this.PathLabel.Location = new Point(26, 14);
-            this.PathLabel.Name = "label3";
-            this.PathLabel.Size = new Size(28, 15);
-            this.PathLabel.TabIndex = 0;
-            this.PathLabel.Text = "Title";
+            this.FormattedFileRadioButton.Location = new Point(32, 80);
+            this.FormattedFileRadioButton.Name = "radioButton1";
+            this.FormattedFileRadioButton.Size = new Size(205, 23);
+            this.FormattedFileRadioButton.TabIndex = 0;
+            this.FormattedFileRadioButton.TabStop = true;
+            this.FormattedFileRadioButton.Text = "HTML File with Formatting";
+            this.FormattedFileRadioButton.UseVisualStyleBackColor = true;
+            this.FormattedFragmentRadioButton.Location = new Point(32, 56);
+            this.FormattedFragmentRadioButton.Name = "radioButton2";
+            this.FormattedFragmentRadioButton.Size = new Size(205, 24);
+            this.FormattedFragmentRadioButton.TabIndex = 1;
+            this.FormattedFragmentRadioButton.TabStop = true;
+            this.FormattedFragmentRadioButton.Text = "HTML Fragment with Formatting";
+            this.FormattedFragmentRadioButton.UseVisualStyleBackColor = true;
+            this.FormattedFragmentRadioButton.Visible = false;
+            this.UnformattedFileRadioButton.Location = new Point(32, 104);
+            this.UnformattedFileRadioButton.Name = "radioButton3";
+            this.UnformattedFileRadioButton.Size = new Size(226, 24);
+            this.UnformattedFileRadioButton.TabIndex = 2;
+            this.UnformattedFileRadioButton.TabStop = true;
+            this.UnformattedFileRadioButton.Text = "HTML File without Formatting";
+            this.UnformattedFileRadioButton.UseVisualStyleBackColor = true;
+            this.UnformattedFragmentRadioButton.Location = new Point(32, 104);
+            this.UnformattedFragmentRadioButton.Name = "radioButton4";
+            this.UnformattedFragmentRadioButton.Size = new Size(216, 24);
+            this.UnformattedFragmentRadioButton.TabIndex = 3;
+            this.UnformattedFragmentRadioButton.TabStop = true;
+            this.UnformattedFragmentRadioButton.Text = "HTML Fragment without Formatting";
+            this.UnformattedFragmentRadioButton.UseVisualStyleBackColor = true;
+            this.UnformattedFragmentRadioButton.Visible = false;
+            this.TitleLabel.AutoSize = true;
+            this.TitleLabel.Location = new Point(26, 14);
+            this.TitleLabel.Name = "label3";
+            this.TitleLabel.Size = new Size(28, 15);
+            this.TitleLabel.TabIndex = 0;
+            this.TitleLabel.Text = "Title";
             this.TitleTextBox.Location = new Point(26, 33);
             this.TitleTextBox.Name = "label2";
             this.TitleTextBox.Size = new Size(232, 23);
@@ -182,37 +182,37 @@ namespace TX_Text_Control_Words
 
         /// <summary>
         /// Branches are tested in order and the first match wins. Trace: with the default
-        /// CustomRange choice and b4kp7r3YlGcVRrcxU5j equal to HtmlExportMode.Auto, it calls
-        /// KoGp7DAUWdPB22pRRBi and then JQop7IrncaOgCGmkaeX; with any other mode it calls
-        /// ISsp7CkqwPLb3bTLKh3 and then JQop7IrncaOgCGmkaeX.
+        /// formatted-file choice and htmlExportMode equal to HtmlExportMode.Auto, it calls
+        /// SetFormatted and then SetFile; with any other mode it calls
+        /// SetFragment and then SetFile.
         /// </summary>
         private void ApplyOptions(object sender, EventArgs e)
         {
-            if (this.CurrentPageRadioButton.Checked)
-                this.Handler.WtGp7bZ1FIjANeoUc8Sk();
-            else if (this.AllPagesRadioButton.Checked)
+            if (this.UnformattedFileRadioButton.Checked)
+                this.Handler.SetUnformattedFile();
+            else if (this.UnformattedFragmentRadioButton.Checked)
             {
-                this.Handler.RMgp7WPw7JCtiiufHWb();
-                this.Handler.bzGp7RcAjLn30UUxTCV();
+                this.Handler.SetUnformatted();
+                this.Handler.UseFragment();
                 this.Handler.lRgp7iuZBHHPO8e3yt6();
                 this.Handler.y8Ep7ljJ4upQi1oq5zE();
             }
-            else if (this.Handler.b4kp7r3YlGcVRrcxU5j != HtmlExportMode.Auto || this.CurrentPageRadioButton.Checked)
+            else if (this.Handler.htmlExportMode != HtmlExportMode.Auto || this.UnformattedFileRadioButton.Checked)
             {
-                this.Handler.ISsp7CkqwPLb3bTLKh3();
-                this.Handler.JQop7IrncaOgCGmkaeX();
+                this.Handler.SetFragment();
+                this.Handler.SetFile();
             }
             else
             {
-                if (this.SelectionRadioButton.Checked)
+                if (this.FormattedFragmentRadioButton.Checked)
                 {
-                    this.Handler.KoGp7DAUWdPB22pRRBi();
-                    this.Handler.ISsp7CkqwPLb3bTLKh3();
+                    this.Handler.SetFormatted();
+                    this.Handler.SetFragment();
                 }
-                if (!this.CustomRangeRadioButton.Checked)
+                if (!this.FormattedFileRadioButton.Checked)
                     return;
-                this.Handler.KoGp7DAUWdPB22pRRBi();
-                this.Handler.JQop7IrncaOgCGmkaeX();
+                this.Handler.SetFormatted();
+                this.Handler.SetFile();
             }
         }
 
