@@ -14,12 +14,12 @@ internal sealed class StringHasher2
 		uint hash = 0;
 		if (s != null)
 		{
-			hash = (uint)0x811C9DC5;
+			hash = 0x811C9DC5;
 			unchecked
 			{
 				for (int i = 0; i < s.Length; i++)
 				{
-					hash = ((uint)s[i] ^ hash) * (uint)0x1000193;
+					hash = (s[i] ^ hash) * (uint)0x1000193;
 				}
 			}
 		}

@@ -72,15 +72,15 @@ namespace TX_Text_Control_Words
             this.OkButton = new Button();
             groupBox.SuspendLayout();
             this.SuspendLayout();
-            groupBox.Controls.Add((Control) this.FormatGroupBox);
-            groupBox.Controls.Add((Control) this.TitleTextBox);
-            groupBox.Controls.Add((Control) this.TitleLabel);
-            groupBox.Controls.Add((Control) this.UnformattedFragmentRadioButton);
-            groupBox.Controls.Add((Control) this.UnformattedFileRadioButton);
-            groupBox.Controls.Add((Control) this.FormattedFragmentRadioButton);
-            groupBox.Controls.Add((Control) this.FormattedFileRadioButton);
-            groupBox.Controls.Add((Control) this.OkButton);
-            groupBox.Controls.Add((Control) this.CancelButton);
+            groupBox.Controls.Add(this.FormatGroupBox);
+            groupBox.Controls.Add(this.TitleTextBox);
+            groupBox.Controls.Add(this.TitleLabel);
+            groupBox.Controls.Add(this.UnformattedFragmentRadioButton);
+            groupBox.Controls.Add(this.UnformattedFileRadioButton);
+            groupBox.Controls.Add(this.FormattedFragmentRadioButton);
+            groupBox.Controls.Add(this.FormattedFileRadioButton);
+            groupBox.Controls.Add(this.OkButton);
+            groupBox.Controls.Add(this.CancelButton);
             groupBox.FlatStyle = FlatStyle.Flat;
             groupBox.Location = new Point(10, 15);
             groupBox.Name = "panel1";
@@ -152,13 +152,13 @@ namespace TX_Text_Control_Words
             this.OkButton.Text = "&OK";
             this.OkButton.UseVisualStyleBackColor = false;
             this.OkButton.Click += new EventHandler(this.OkButton_Click);
-            this.AcceptButton = (IButtonControl) this.OkButton;
+            this.AcceptButton = this.OkButton;
             this.AutoValidate = AutoValidate.EnableAllowFocusChange;
             this.BackColor = Color.White;
-            base.CancelButton = (IButtonControl) this.CancelButton;
+            base.CancelButton = this.CancelButton;
             this.ClientSize = new Size(288, 254);
             this.ControlBox = false;
-            this.Controls.Add((Control) groupBox);
+            this.Controls.Add(groupBox);
             this.Font = new Font("Calibri", 9.25f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.Icon = new Icon(typeof (HTMLOptionsDialog).Assembly.GetManifestResourceStream("Words.Resources.TXDocumentServerWords.ico"));
@@ -258,7 +258,7 @@ namespace TX_Text_Control_Words
                     mousePosition = Control.MousePosition;
                     if (mousePosition.X < this.Location.X + this.Width + 24)
                     {
-                        DialogResult dialogResult = MessageBox.Show("Mouse movement detected. The dialog is now closed.\n\nIf you want to cancel the dialog at any time, press the <ESC> key.", "Cancel", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show("Mouse movement detected. The dialog is now closed.\n\nIf you want to cancel the dialog at any time, press the <ESC> key.", "Cancel", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // Close runs once the user dismisses the message, and returning here skips
                         // re-subscribing the handler.
                         this.Close();
