@@ -53,7 +53,7 @@ namespace Tests
 			Assert.Equal("Manual", b.CompiledFileName);
 			Assert.Equal("index.htm", b.IndexFileName);
 			Assert.Null(b.StylesheetPath);
-			Assert.Equal("C:\\Out\\Guide\\Number", b.HhkFilePath);
+			Assert.Equal("C:\\Out\\Guide\\Number", b.NumberFolder);
 			Assert.Equal("C:\\Out\\Guide\\Guide.hhp", b.Compiler.ProjectFile);
 		}
 
@@ -112,7 +112,7 @@ namespace Tests
 		[Fact]
 		public void CompileRunsTheCompilerReportsProgressAndKeepsTheStatistics()
 		{
-			// In a domain based, as the program's own is, on a folder ending in a separator (ImagesFolder joins
+			// In a domain based, as the program's own is, on a folder ending in a separator (HelperToolFolder joins
 			// on it; xunit's has none), so the default CompilerPath is the stand-in the build puts there.
 			AppDomain domain = AppDomain.CreateDomain("program", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/" });
 			try { domain.DoCallBack(CompileWithTheDefaultCompiler); } finally { AppDomain.Unload(domain); }
@@ -134,9 +134,9 @@ namespace Tests
 			Assert.Equal(0, b.Summary.Errors);
 			Assert.Equal(1, b.Summary.Warnings);
 			Assert.False(b.Summary.Stopped);
-			Assert.Equal(b.GetDefaultTitle(), b.Summary.OutputFile);
+			Assert.Equal(b.GetChmFilePath(), b.Summary.OutputFile);
 			Assert.True(b.Summary.OutputSize > 0);
-			Assert.Contains("Compiled file=" + b.GetDefaultTitle(), File.ReadAllText(b.Compiler.ProjectFile));
+			Assert.Contains("Compiled file=" + b.GetChmFilePath(), File.ReadAllText(b.Compiler.ProjectFile));
 		}
 
 		[Fact]

@@ -315,7 +315,7 @@ namespace ChmBuilder
 				return result;
 			}
 		}
-		public string LogFilePath
+		public string TableStyleFolder
 		{
 			get
 			{
@@ -324,7 +324,7 @@ namespace ChmBuilder
 				return result;
 			}
 		}
-		public string ProjectFilePath
+		public string LineArtFolder
 		{
 			get
 			{
@@ -333,7 +333,7 @@ namespace ChmBuilder
 				return result;
 			}
 		}
-		public string HhcFilePath
+		public string TableHeaderFolder
 		{
 			get
 			{
@@ -342,7 +342,7 @@ namespace ChmBuilder
 				return result;
 			}
 		}
-		public string HhkFilePath
+		public string NumberFolder
 		{
 			get
 			{
@@ -351,7 +351,7 @@ namespace ChmBuilder
 				return result;
 			}
 		}
-		public string HhpFilePath
+		public string BulletsFolder
 		{
 			get
 			{
@@ -360,7 +360,7 @@ namespace ChmBuilder
 				return result;
 			}
 		}
-		public string IndexHtmlPath
+		public string ContentFolder
 		{
 			get
 			{
@@ -369,7 +369,7 @@ namespace ChmBuilder
 				return result;
 			}
 		}
-		public string DefaultPage
+		public string NumberingFolder
 		{
 			get
 			{
@@ -380,7 +380,7 @@ namespace ChmBuilder
 		}
 		/// <summary>
 		/// For example, strExportFolder "C:\Out" and HelpTitle "Guide" give "C:\Out\Guide", so
-		/// HhkFilePath becomes "C:\Out\Guide\Number"; a null HelpTitle concatenates as empty and
+		/// NumberFolder becomes "C:\Out\Guide\Number"; a null HelpTitle concatenates as empty and
 		/// gives "C:\Out\".
 		/// </summary>
 		public string strExportSiteFolder
@@ -396,7 +396,7 @@ namespace ChmBuilder
 		/// Based on the application's base directory rather than the export folder, and joined
 		/// without a separator, relying on BaseDirectory ending in one.
 		/// </summary>
-		public string ImagesFolder
+		public string HelperToolFolder
 		{
 			get
 			{
@@ -405,24 +405,24 @@ namespace ChmBuilder
 				return result;
 			}
 		}
-		public string ScriptsFolder
+		public string ZipLibraryPath
 		{
 			get
 			{
 				string result;
-				result = this.ImagesFolder + "\\DotNetZip.dll";
+				result = this.HelperToolFolder + "\\DotNetZip.dll";
 				return result;
 			}
 		}
 		/// <summary>
-		/// Rebuilds the same path as ScriptsFolder and returns true only when that file exists on
+		/// Rebuilds the same path as ZipLibraryPath and returns true only when that file exists on
 		/// disk.
 		/// </summary>
-		public bool IsExportComplete
+		public bool HasZipLibrary
 		{
 			get
 			{
-				if (!File.Exists(this.ImagesFolder + "\\DotNetZip.dll"))
+				if (!File.Exists(this.HelperToolFolder + "\\DotNetZip.dll"))
 				{
 					return false;
 				}
@@ -462,7 +462,7 @@ namespace ChmBuilder
 		/// give "C:\Out\Proj\Help.chm"; it uses ProjectName, not HelpTitle, so it can differ from
 		/// strExportSiteFolder.
 		/// </summary>
-		public string GetDefaultTitle()
+		public string GetChmFilePath()
 		{
 			return this.strExportFolder + "\\" + this.ProjectName + "\\" + this.strCHMFullName + ".chm";
 		}

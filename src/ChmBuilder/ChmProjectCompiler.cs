@@ -79,7 +79,7 @@ namespace ChmBuilder
 		public CompilerOptions(ChmBuilder2 owner)
 		{
 			this.owner = owner;
-			this.CompilerPath = owner.ImagesFolder + "\\hhc.exe";
+			this.CompilerPath = owner.HelperToolFolder + "\\hhc.exe";
 		}
 		/// <summary>
 		/// For example "C:\Out\Guide\Guide.hhp" for strExportFolder "C:\Out" and HelpTitle "Guide".
@@ -90,14 +90,14 @@ namespace ChmBuilder
 		}
 		public string OutputFile
 		{
-			get { return this.owner.GetDefaultTitle(); }
+			get { return this.owner.GetChmFilePath(); }
 		}
 		public int FileCount
 		{
 			get { return this.owner.IncludedFiles != null ? this.owner.IncludedFiles.Count : 0; }
 		}
 		/// <summary>
-		/// Writes the project: the compiled file is GetDefaultTitle(), the default topic
+		/// Writes the project: the compiled file is GetChmFilePath(), the default topic
 		/// IndexFileName, and the files are IncludedFiles.
 		/// </summary>
 		public string WriteProject()
