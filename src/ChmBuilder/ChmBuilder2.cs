@@ -42,11 +42,11 @@ namespace ChmBuilder
 		{
 			get
 			{
-				return this.enableSearch == true;
+				return this.enableSearch;
 			}
 			set
 			{
-				this.enableSearch = (value == true);
+				this.enableSearch = value;
 			}
 		}
 		private bool enableSearch;
@@ -117,22 +117,22 @@ namespace ChmBuilder
 		{
 			get
 			{
-				return this.useFullPaths == true;
+				return this.useFullPaths;
 			}
 			set
 			{
-				this.useFullPaths = (value == true);
+				this.useFullPaths = value;
 			}
 		}
 		public bool ShowProgress
 		{
 			get
 			{
-				return this.showProgress == true;
+				return this.showProgress;
 			}
 			set
 			{
-				this.showProgress = (value == true);
+				this.showProgress = value;
 			}
 		}
 		public System.Windows.Forms.TreeView NavigationTree
@@ -310,72 +310,56 @@ namespace ChmBuilder
 		{
 			get
 			{
-				string result;
-				result = this.strExportFolder;
-				return result;
+				return this.strExportFolder;
 			}
 		}
 		public string TableStyleFolder
 		{
 			get
 			{
-				string result;
-				result = this.TemporaryFolder + "\\表格样式";
-				return result;
+				return this.TemporaryFolder + "\\表格样式";
 			}
 		}
 		public string LineArtFolder
 		{
 			get
 			{
-				string result;
-				result = this.TemporaryFolder + "\\表格样式\\LineArt";
-				return result;
+				return this.TemporaryFolder + "\\表格样式\\LineArt";
 			}
 		}
 		public string TableHeaderFolder
 		{
 			get
 			{
-				string result;
-				result = this.TemporaryFolder + "\\表格样式\\TableHeader";
-				return result;
+				return this.TemporaryFolder + "\\表格样式\\TableHeader";
 			}
 		}
 		public string NumberFolder
 		{
 			get
 			{
-				string result;
-				result = this.strExportSiteFolder + "\\Number";
-				return result;
+				return this.strExportSiteFolder + "\\Number";
 			}
 		}
 		public string BulletsFolder
 		{
 			get
 			{
-				string result;
-				result = this.strExportSiteFolder + "\\Number\\Bullets";
-				return result;
+				return this.strExportSiteFolder + "\\Number\\Bullets";
 			}
 		}
 		public string ContentFolder
 		{
 			get
 			{
-				string result;
-				result = this.strExportSiteFolder + "\\Number\\Content";
-				return result;
+				return this.strExportSiteFolder + "\\Number\\Content";
 			}
 		}
 		public string NumberingFolder
 		{
 			get
 			{
-				string result;
-				result = this.strExportSiteFolder + "\\Number\\Numbering";
-				return result;
+				return this.strExportSiteFolder + "\\Number\\Numbering";
 			}
 		}
 		/// <summary>
@@ -387,9 +371,7 @@ namespace ChmBuilder
 		{
 			get
 			{
-				string result;
-				result = this.strExportFolder + "\\" + this.HelpTitle;
-				return result;
+				return this.strExportFolder + "\\" + this.HelpTitle;
 			}
 		}
 		/// <summary>
@@ -400,18 +382,14 @@ namespace ChmBuilder
 		{
 			get
 			{
-				string result;
-				result = AppDomain.CurrentDomain.BaseDirectory + "Helper\\DruidToHTML";
-				return result;
+				return AppDomain.CurrentDomain.BaseDirectory + "Helper\\DruidToHTML";
 			}
 		}
 		public string ZipLibraryPath
 		{
 			get
 			{
-				string result;
-				result = this.HelperToolFolder + "\\DotNetZip.dll";
-				return result;
+				return this.HelperToolFolder + "\\DotNetZip.dll";
 			}
 		}
 		/// <summary>

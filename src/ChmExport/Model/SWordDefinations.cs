@@ -30,11 +30,11 @@ namespace ChmExport.Model
 		{
 			get
 			{
-				return this.isVisible == true;
+				return this.isVisible;
 			}
 			set
 			{
-				this.isVisible = (value == true);
+				this.isVisible = value;
 			}
 		}
 		public string Title
@@ -196,12 +196,11 @@ namespace ChmExport.Model
 		/// </summary>
 		internal void AppendAll(TocNodeCollection nodes)
 		{
-			TocNodeCollection collection = nodes;
 			int i = 0;
-			int count = collection.Count;
+			int count = nodes.Count;
 			while (i < count)
 			{
-				TocNode node = collection[i];
+				TocNode node = nodes[i];
 				this.Add(node);
 				i++;
 			}
