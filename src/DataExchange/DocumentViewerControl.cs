@@ -102,9 +102,9 @@ namespace DataExchange
         /// call must wait for the first open to finish. The hash and quick-save values go into
         /// static FilesInfoBus fields because OnOpenWorkerDoWork reads them from there.
         /// </summary>
-        public void OpenDocument(ChmBuilder.ChmBuilder2 wcscd, App.Skins.DocumentProfile dpd, string strFileFullPathName, string strHash, int nQuickSave)
+        public void OpenDocument(ChmBuilder.ChmBuilder2 doc, App.Skins.DocumentProfile dpd, string strFileFullPathName, string strHash, int nQuickSave)
         {
-            Document = wcscd;
+            Document = doc;
             profile = dpd;
             FilesInfoBus.strHash = strHash;
             FilesInfoBus.nQuickSave = nQuickSave;
@@ -345,9 +345,9 @@ namespace DataExchange
         /// </summary>
         private void OnOpenWorkerDoWork(object sender, DoWorkEventArgs e)
         {
-            DocumentOpener fee = new DocumentOpener();
-            DisplayName = fee.Open(Document, profile, (string)(e.Argument), AllowPrinting, AllowSaving, FilesInfoBus.strHash, FilesInfoBus.nQuickSave);
-            ViewerProcess = fee.ViewerProcess;
+            DocumentOpener opener = new DocumentOpener();
+            DisplayName = opener.Open(Document, profile, (string)(e.Argument), AllowPrinting, AllowSaving, FilesInfoBus.strHash, FilesInfoBus.nQuickSave);
+            ViewerProcess = opener.ViewerProcess;
         }
 
         /// <summary>

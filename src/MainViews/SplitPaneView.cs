@@ -1,7 +1,7 @@
 /*
  * Holds a split container with a product view and passes that view's item selection on to outside
  * listeners. The inner view's selection handler hands its event arguments unchanged to
- * OnStateChanged, which raises ItemSelected with this control as the sender.
+ * OnItemSelected, which raises ItemSelected with this control as the sender.
  */
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -29,10 +29,10 @@ namespace MainViews
 
 		private void productView1_ItemSelected(object sender, ValueEventArgs e)
 		{
-			OnStateChanged(e);
+			OnItemSelected(e);
 		}
 
-		protected virtual void OnStateChanged(ValueEventArgs e)
+		protected virtual void OnItemSelected(ValueEventArgs e)
 		{
 			// The delegate is copied to a local first, so an unsubscribe between the null check
 			// and the call cannot leave a null to invoke.
