@@ -77,7 +77,7 @@ namespace Tests
 			Assert.Equal(3, copy.MaxDepth);
 			copy.HelpTitle = "Other";
 			Assert.Equal("C:\\Out\\Other\\Other.hhp", copy.Compiler.ProjectFile);
-			Assert.NotNull(copy.WebContentPath);
+			Assert.NotNull(copy.ProjectCompiler);
 		}
 
 		[Fact]

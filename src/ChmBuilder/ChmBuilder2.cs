@@ -269,7 +269,7 @@ namespace ChmBuilder
 		public System.Windows.Forms.TreeView ContentsTree;
 		public ProjectOptions ExportOptions;
 		public ProjectFlags ContentsMap;
-		public ChmProjectCompiler WebContentPath;
+		public ChmProjectCompiler ProjectCompiler;
 		public ExportFormat DocumentSource;
 		public ProgressTracker Progress;
 		public int PageWidth;
@@ -426,14 +426,14 @@ namespace ChmBuilder
 		public void Start()
 		{
 			this.ContentsMap = new ProjectFlags();
-			this.WebContentPath = new ChmProjectCompiler();
+			this.ProjectCompiler = new ChmProjectCompiler();
 			this.DocumentSource = new ExportFormat();
 			this.ExportOptions = new ProjectOptions();
 			this.Progress = new ProgressTracker();
 		}
 		public void Stop()
 		{
-			if (this.WebContentPath != null) this.WebContentPath.Stop();
+			if (this.ProjectCompiler != null) this.ProjectCompiler.Stop();
 		}
 		/// <summary>
 		/// Joins folder, ProjectName and strCHMFullName, for example "C:\Out", "Proj" and "Help"
@@ -445,7 +445,7 @@ namespace ChmBuilder
 			return this.strExportFolder + "\\" + this.ProjectName + "\\" + this.strCHMFullName + ".chm";
 		}
 		/// <summary>
-		/// Resets bChmOrWebpage to false and compiles through WebContentPath (created by Start);
+		/// Resets bChmOrWebpage to false and compiles through ProjectCompiler (created by Start);
 		/// its progress reaches ProgressChanged and its statistics become Summary.
 		/// </summary>
 		public void Compile()
@@ -454,7 +454,7 @@ namespace ChmBuilder
 			this.Progress.ProgressChanged += this.HandleProgress;
 			try
 			{
-				this.summary = this.WebContentPath.Compile(this.Compiler, this.Progress);
+				this.summary = this.ProjectCompiler.Compile(this.Compiler, this.Progress);
 			}
 			finally
 			{
@@ -472,7 +472,7 @@ namespace ChmBuilder
 				if (fi.Name != "Compiler" && fi.Name != "ProgressChanged") fi.SetValue(this, fi.GetValue(source));
 			}
 			this.ContentsMap = new ProjectFlags();
-			this.WebContentPath = new ChmProjectCompiler();
+			this.ProjectCompiler = new ChmProjectCompiler();
 			this.DocumentSource = new ExportFormat();
 			this.ExportOptions = new ProjectOptions();
 			this.Progress = new ProgressTracker();
