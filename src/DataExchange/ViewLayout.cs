@@ -36,18 +36,18 @@ namespace DataExchange
         /// arguments. Callers must pass the values in the order of the parameter list, because
         /// nothing checks their positions.
         /// </summary>
-        public ViewLayout(int nMain, int nPropertTab, int nTreeTab, int nRapidBar, int nProperty, int nExraProperty, int nEventReminder, int nSign, int nSignInBus, int nArchive, int nDirectory, int nAutoPlay, int nIndex, int nSearch, int nEnableReview, int nEnbaleAnnotation, int nEnableAutoShowCtrl, int nReadOnly)
+        public ViewLayout(int nMain, int nPropertyTab, int nTreeTab, int nRapidBar, int nProperty, int nExtraProperty, int nEventReminder, int nSign, int nSignInBus, int nArchive, int nDirectory, int nAutoPlay, int nIndex, int nSearch, int nEnableReview, int nEnableAnnotation, int nEnableAutoShowCtrl, int nReadOnly)
             :this()
         {
-            ApplySettings(nMain, nPropertTab, nTreeTab, nRapidBar, nProperty, nExraProperty, nEventReminder, nSign, nSignInBus,
-                    nArchive, nDirectory, nAutoPlay, nIndex, nSearch, nEnableReview, nEnbaleAnnotation, nEnableAutoShowCtrl, nReadOnly);
+            ApplySettings(nMain, nPropertyTab, nTreeTab, nRapidBar, nProperty, nExtraProperty, nEventReminder, nSign, nSignInBus,
+                    nArchive, nDirectory, nAutoPlay, nIndex, nSearch, nEnableReview, nEnableAnnotation, nEnableAutoShowCtrl, nReadOnly);
         }
 
-        public void ApplySettings(int nMain, int nPropertTab, int nTreeTab, int nRapidBar, int nProperty, int nExraProperty, int nEventReminder, int nSign, int nSignInBus, 
-                        int nArchive, int nDirectory, int nAutoPlay, int nIndex, int nSearch, int nEnableReview, int nEnbaleAnnotation, int nEnableAutoShowCtrl, int nReadOnly)
+        public void ApplySettings(int nMain, int nPropertyTab, int nTreeTab, int nRapidBar, int nProperty, int nExtraProperty, int nEventReminder, int nSign, int nSignInBus, 
+                        int nArchive, int nDirectory, int nAutoPlay, int nIndex, int nSearch, int nEnableReview, int nEnableAnnotation, int nEnableAutoShowCtrl, int nReadOnly)
         {
-            flags = new int[] { nMain, nPropertTab, nTreeTab, nRapidBar, nProperty, nExraProperty, nEventReminder, nSign, nSignInBus,
-                    nArchive, nDirectory, nAutoPlay, nIndex, nSearch, nEnableReview, nEnbaleAnnotation, nEnableAutoShowCtrl, nReadOnly };
+            flags = new int[] { nMain, nPropertyTab, nTreeTab, nRapidBar, nProperty, nExtraProperty, nEventReminder, nSign, nSignInBus,
+                    nArchive, nDirectory, nAutoPlay, nIndex, nSearch, nEnableReview, nEnableAnnotation, nEnableAutoShowCtrl, nReadOnly };
         }
 
         /// <summary>
