@@ -106,9 +106,9 @@ namespace ProductGallery
 
 		public int AddItem(string img, string cap, string url, string detail, bool fill)
 		{
-			CatalogItem vm = new CatalogItem(img, cap, url, detail, fill);
+			CatalogItem item = new CatalogItem(img, cap, url, detail, fill);
 
-			Catalog.Items.Add(vm);
+			Catalog.Items.Add(item);
 
 			// The same flag is stored on the item and decides whether the list is rebuilt. When it
 			// is false the list box lags behind the catalogue until LoadItems is called.
