@@ -42,11 +42,11 @@ namespace ChmBuilder
 		{
 			get
 			{
-				return this.enableSearch == true;
+				return this.enableSearch;
 			}
 			set
 			{
-				this.enableSearch = (value == true);
+				this.enableSearch = value;
 			}
 		}
 		private bool enableSearch;
@@ -117,22 +117,22 @@ namespace ChmBuilder
 		{
 			get
 			{
-				return this.useFullPaths == true;
+				return this.useFullPaths;
 			}
 			set
 			{
-				this.useFullPaths = (value == true);
+				this.useFullPaths = value;
 			}
 		}
 		public bool ShowProgress
 		{
 			get
 			{
-				return this.showProgress == true;
+				return this.showProgress;
 			}
 			set
 			{
-				this.showProgress = (value == true);
+				this.showProgress = value;
 			}
 		}
 		public System.Windows.Forms.TreeView NavigationTree
@@ -269,7 +269,7 @@ namespace ChmBuilder
 		public System.Windows.Forms.TreeView ContentsTree;
 		public ProjectOptions ExportOptions;
 		public ProjectFlags ContentsMap;
-		public ChmProjectCompiler WebContentPath;
+		public ChmProjectCompiler ProjectCompiler;
 		public ExportFormat DocumentSource;
 		public ProgressTracker Progress;
 		public int PageWidth;
@@ -310,119 +310,97 @@ namespace ChmBuilder
 		{
 			get
 			{
-				string result;
-				result = this.strExportFolder;
-				return result;
+				return this.strExportFolder;
 			}
 		}
-		public string LogFilePath
+		public string TableStyleFolder
 		{
 			get
 			{
-				string result;
-				result = this.TemporaryFolder + "\\表格样式";
-				return result;
+				return this.TemporaryFolder + "\\表格样式";
 			}
 		}
-		public string ProjectFilePath
+		public string LineArtFolder
 		{
 			get
 			{
-				string result;
-				result = this.TemporaryFolder + "\\表格样式\\LineArt";
-				return result;
+				return this.TemporaryFolder + "\\表格样式\\LineArt";
 			}
 		}
-		public string HhcFilePath
+		public string TableHeaderFolder
 		{
 			get
 			{
-				string result;
-				result = this.TemporaryFolder + "\\表格样式\\TableHeader";
-				return result;
+				return this.TemporaryFolder + "\\表格样式\\TableHeader";
 			}
 		}
-		public string HhkFilePath
+		public string NumberFolder
 		{
 			get
 			{
-				string result;
-				result = this.strExportSiteFolder + "\\Number";
-				return result;
+				return this.strExportSiteFolder + "\\Number";
 			}
 		}
-		public string HhpFilePath
+		public string BulletsFolder
 		{
 			get
 			{
-				string result;
-				result = this.strExportSiteFolder + "\\Number\\Bullets";
-				return result;
+				return this.strExportSiteFolder + "\\Number\\Bullets";
 			}
 		}
-		public string IndexHtmlPath
+		public string ContentFolder
 		{
 			get
 			{
-				string result;
-				result = this.strExportSiteFolder + "\\Number\\Content";
-				return result;
+				return this.strExportSiteFolder + "\\Number\\Content";
 			}
 		}
-		public string DefaultPage
+		public string NumberingFolder
 		{
 			get
 			{
-				string result;
-				result = this.strExportSiteFolder + "\\Number\\Numbering";
-				return result;
+				return this.strExportSiteFolder + "\\Number\\Numbering";
 			}
 		}
 		/// <summary>
 		/// For example, strExportFolder "C:\Out" and HelpTitle "Guide" give "C:\Out\Guide", so
-		/// HhkFilePath becomes "C:\Out\Guide\Number"; a null HelpTitle concatenates as empty and
+		/// NumberFolder becomes "C:\Out\Guide\Number"; a null HelpTitle concatenates as empty and
 		/// gives "C:\Out\".
 		/// </summary>
 		public string strExportSiteFolder
 		{
 			get
 			{
-				string result;
-				result = this.strExportFolder + "\\" + this.HelpTitle;
-				return result;
+				return this.strExportFolder + "\\" + this.HelpTitle;
 			}
 		}
 		/// <summary>
 		/// Based on the application's base directory rather than the export folder, and joined
 		/// without a separator, relying on BaseDirectory ending in one.
 		/// </summary>
-		public string ImagesFolder
+		public string HelperToolFolder
 		{
 			get
 			{
-				string result;
-				result = AppDomain.CurrentDomain.BaseDirectory + "Helper\\DruidToHTML";
-				return result;
+				return AppDomain.CurrentDomain.BaseDirectory + "Helper\\DruidToHTML";
 			}
 		}
-		public string ScriptsFolder
+		public string ZipLibraryPath
 		{
 			get
 			{
-				string result;
-				result = this.ImagesFolder + "\\DotNetZip.dll";
-				return result;
+				return this.HelperToolFolder + "\\DotNetZip.dll";
 			}
 		}
 		/// <summary>
-		/// Rebuilds the same path as ScriptsFolder and returns true only when that file exists on
+		/// Rebuilds the same path as ZipLibraryPath and returns true only when that file exists on
 		/// disk.
 		/// </summary>
-		public bool IsExportComplete
+		public bool HasZipLibrary
 		{
 			get
 			{
-				if (!File.Exists(this.ImagesFolder + "\\DotNetZip.dll"))
+				if (!File.Exists(this.HelperToolFolder + "\\DotNetZip.dll"))
 				{
 					return false;
 				}
@@ -448,26 +426,26 @@ namespace ChmBuilder
 		public void Start()
 		{
 			this.ContentsMap = new ProjectFlags();
-			this.WebContentPath = new ChmProjectCompiler();
+			this.ProjectCompiler = new ChmProjectCompiler();
 			this.DocumentSource = new ExportFormat();
 			this.ExportOptions = new ProjectOptions();
 			this.Progress = new ProgressTracker();
 		}
 		public void Stop()
 		{
-			if (this.WebContentPath != null) this.WebContentPath.Stop();
+			if (this.ProjectCompiler != null) this.ProjectCompiler.Stop();
 		}
 		/// <summary>
 		/// Joins folder, ProjectName and strCHMFullName, for example "C:\Out", "Proj" and "Help"
 		/// give "C:\Out\Proj\Help.chm"; it uses ProjectName, not HelpTitle, so it can differ from
 		/// strExportSiteFolder.
 		/// </summary>
-		public string GetDefaultTitle()
+		public string GetChmFilePath()
 		{
 			return this.strExportFolder + "\\" + this.ProjectName + "\\" + this.strCHMFullName + ".chm";
 		}
 		/// <summary>
-		/// Resets bChmOrWebpage to false and compiles through WebContentPath (created by Start);
+		/// Resets bChmOrWebpage to false and compiles through ProjectCompiler (created by Start);
 		/// its progress reaches ProgressChanged and its statistics become Summary.
 		/// </summary>
 		public void Compile()
@@ -476,7 +454,7 @@ namespace ChmBuilder
 			this.Progress.ProgressChanged += this.HandleProgress;
 			try
 			{
-				this.summary = this.WebContentPath.Compile(this.Compiler, this.Progress);
+				this.summary = this.ProjectCompiler.Compile(this.Compiler, this.Progress);
 			}
 			finally
 			{
@@ -494,7 +472,7 @@ namespace ChmBuilder
 				if (fi.Name != "Compiler" && fi.Name != "ProgressChanged") fi.SetValue(this, fi.GetValue(source));
 			}
 			this.ContentsMap = new ProjectFlags();
-			this.WebContentPath = new ChmProjectCompiler();
+			this.ProjectCompiler = new ChmProjectCompiler();
 			this.DocumentSource = new ExportFormat();
 			this.ExportOptions = new ProjectOptions();
 			this.Progress = new ProgressTracker();
