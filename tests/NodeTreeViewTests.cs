@@ -74,7 +74,6 @@ namespace Tests
 
 		static void Key(Control c, Keys k) { typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new KeyEventArgs(k) }); }
 
-		// issue 4, job 1
 		[Fact]
 		public void HierarchyIsBuiltAndEditedFromCode()
 		{
@@ -126,7 +125,6 @@ namespace Tests
 			Assert.Same(u, a1.Host);
 		}
 
-		// issue 4, job 2
 		[Fact]
 		public void PaintsSelectionBoxesAndLines()
 		{
@@ -164,7 +162,6 @@ namespace Tests
 			}
 		}
 
-		// issue 4, job 3
 		[Fact]
 		public void LaysOutRowsAndScrolls()
 		{
@@ -203,7 +200,6 @@ namespace Tests
 			Assert.Equal(y - 7, t.Nodes[0].ClientBounds.Y);
 		}
 
-		// issue 4, job 4
 		[Fact]
 		public void ExpandsAndCollapsesByCodeAndByTheBox()
 		{
@@ -260,7 +256,6 @@ namespace Tests
 			Assert.False(t.Nodes[0].IsExpanded);
 		}
 
-		// issue 4, job 5
 		[Fact]
 		public void ClickAndShiftKeysSelect()
 		{
@@ -317,7 +312,6 @@ namespace Tests
 			Assert.Same(t.Nodes[2], t.SelectedNode);
 		}
 
-		// issue 4, job 6
 		[Fact]
 		public void ClickActionsAndClickEvents()
 		{
@@ -356,7 +350,6 @@ namespace Tests
 			Assert.Equal("background", opened);
 		}
 
-		// issue 4, job 7
 		[Fact]
 		public void KeysMoveExpandAndSearch()
 		{
@@ -387,7 +380,6 @@ namespace Tests
 			Assert.Equal(NodeCheckState.Checked, t.SelectedNode.CheckStatus);
 		}
 
-		// issue 5, job 1
 		[Fact]
 		public void ChecksReachChildrenAndParentsShowMixed()
 		{
@@ -428,7 +420,6 @@ namespace Tests
 			Assert.Equal(NodeCheckState.Unchecked, t.Nodes[1].CheckStatus);
 		}
 
-		// issue 5, job 2
 		[Fact]
 		public void LabelEditCommitsCancelsAndValidates()
 		{
@@ -468,7 +459,6 @@ namespace Tests
 			Assert.False(t.Tick("slowClickTimer"));
 		}
 
-		// issue 5, job 3
 		[Fact]
 		public void DraggedNodesDropBelowTheTarget()
 		{
@@ -498,7 +488,6 @@ namespace Tests
 			Assert.Equal(3, drops);
 		}
 
-		// issue 5, job 4
 		[Fact]
 		public void GroupHeadersActOnGroupSettings()
 		{
@@ -521,7 +510,6 @@ namespace Tests
 			Assert.Equal(20f, t.GroupFont.Size);
 		}
 
-		// issue 5, job 5
 		[Fact]
 		public void ToolTipsShowClippedTextOrTheNodeTip()
 		{
@@ -540,7 +528,6 @@ namespace Tests
 			Assert.Equal("", t.Tip.GetToolTip(t));
 		}
 
-		// issue 5, job 6
 		[Fact]
 		public void NodeAppearanceRaisesChangedEventsAndRelaysOut()
 		{
@@ -566,7 +553,6 @@ namespace Tests
 			Assert.Equal(Color.Red, a.GetType().GetMethod("GetDefaultColor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(a, null));
 		}
 
-		// issue 5, job 7
 		[Fact]
 		public void UpdatesSortCloneStateAndVisibility()
 		{
@@ -611,7 +597,6 @@ namespace Tests
 			Assert.Equal("B1", t.SelectedNode.Text);
 		}
 
-		// issue 5, job 8
 		[Fact]
 		public void PropertyChangedEventsFire()
 		{
@@ -633,7 +618,6 @@ namespace Tests
 			Assert.Equal(3, t.Nodes[0].ClientBounds.X);
 		}
 
-		// issue 5, job 9
 		[Fact]
 		public void StoreTreeHelperListsFoldersFilesAndTags()
 		{
