@@ -191,7 +191,7 @@ namespace App.Controls
 	}
 
 	/// <summary>What lies under a point of the view.</summary>
-	public class HitTestArgs
+	public class HitTestInfo
 	{
 		public enum Part { None, Row, Box, Check, Text }
 
@@ -221,15 +221,15 @@ namespace App.Controls
 	public delegate void NodeDragDropEventHandler(object sender, NodeDragDropEventArgs e);
 
 	/// <summary>The label typed for a node; CancelEdit rejects it.</summary>
-	public class LabelControlEventArgs : EventArgs
+	public class NodeLabelEditEventArgs : EventArgs
 	{
-		public LabelControlEventArgs(TreeNodeItem node, string label) { Node = node; Label = label; }
+		public NodeLabelEditEventArgs(TreeNodeItem node, string label) { Node = node; Label = label; }
 		public TreeNodeItem Node { get; private set; }
 		public string Label { get; private set; }
 		public bool CancelEdit { get; set; }
 	}
 
-	public delegate void LabelControlEventHandler(object sender, LabelControlEventArgs e);
+	public delegate void NodeLabelEditEventHandler(object sender, NodeLabelEditEventArgs e);
 
 	public partial class NodeTreeView
 	{

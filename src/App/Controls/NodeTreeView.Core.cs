@@ -539,10 +539,10 @@ namespace App.Controls
 		#region Hit testing and mouse
 
 		/// <summary>The node and the part of it at a client point.</summary>
-		public HitTestArgs HitTest(Point point)
+		public HitTestInfo HitTest(Point point)
 		{
 			EnsureLayout();
-			HitTestArgs result = new HitTestArgs();
+			HitTestInfo result = new HitTestInfo();
 			if (!clientBounds.Contains(point))
 				return result;
 			Point p = new Point(point.X - clientBounds.X + leftOffset, point.Y - clientBounds.Y + topOffset);
@@ -551,15 +551,15 @@ namespace App.Controls
 				return result;
 			result.Node = node;
 			if (IsGroup(node) || fullWidthSelection && p.X >= node.TextRect.X)
-				result.Area = HitTestArgs.Part.Text;
+				result.Area = HitTestInfo.Part.Text;
 			else if (BoxRect(node).Contains(p))
-				result.Area = HitTestArgs.Part.Box;
+				result.Area = HitTestInfo.Part.Box;
 			else if (CheckRect(node).Contains(p))
-				result.Area = HitTestArgs.Part.Check;
+				result.Area = HitTestInfo.Part.Check;
 			else if (p.X >= node.Indent + linesColumnWidth && p.X < node.TextRect.Right)
-				result.Area = HitTestArgs.Part.Text;
+				result.Area = HitTestInfo.Part.Text;
 			else
-				result.Area = HitTestArgs.Part.Row;
+				result.Area = HitTestInfo.Part.Row;
 			return result;
 		}
 
@@ -589,7 +589,7 @@ namespace App.Controls
 			base.OnMouseDown(e);
 			if (!Focused)
 				Focus();
-			HitTestArgs hit = HitTest(e.Location);
+			HitTestInfo hit = HitTest(e.Location);
 			TreeNodeItem node = hit.Node;
 			slowClickTimer.Stop();
 			isMouseDown = e.Button == MouseButtons.Left;
@@ -597,11 +597,11 @@ namespace App.Controls
 			downNode = null;
 			if (e.Button != MouseButtons.Left || node == null || e.Clicks > 1)
 				return;
-			if (hit.Area == HitTestArgs.Part.Box)
+			if (hit.Area == HitTestInfo.Part.Box)
 				ApplyAction(node, ClickAction.Toggle);
-			else if (hit.Area == HitTestArgs.Part.Check)
+			else if (hit.Area == HitTestInfo.Part.Check)
 				ToggleCheck(node);
-			else if (hit.Area == HitTestArgs.Part.Text)
+			else if (hit.Area == HitTestInfo.Part.Text)
 			{
 				bool wasSelected = selectedNode == node && selectedSet.Count == 1;
 				SelectNode(node, TreeViewAction.ByMouse, ModifierKeys);
@@ -622,8 +622,8 @@ namespace App.Controls
 			isMouseDown = false;
 			if (e.Button != MouseButtons.Right)
 				return;
-			HitTestArgs hit = HitTest(e.Location);
-			bool onNode = hit.Node != null && hit.Area != HitTestArgs.Part.Row;
+			HitTestInfo hit = HitTest(e.Location);
+			bool onNode = hit.Node != null && hit.Area != HitTestInfo.Part.Row;
 			if (onNode && !selectedSet.Contains(hit.Node))
 				SelectNode(hit.Node, TreeViewAction.ByMouse, Keys.None);
 			ContextMenuStrip menu = onNode ? nodeMenu : emptyMenu;
@@ -635,8 +635,8 @@ namespace App.Controls
 		{
 			base.OnMouseDoubleClick(e);
 			slowClickTimer.Stop();
-			HitTestArgs hit = HitTest(e.Location);
-			if (e.Button != MouseButtons.Left || hit.Node == null || hit.Area != HitTestArgs.Part.Text)
+			HitTestInfo hit = HitTest(e.Location);
+			if (e.Button != MouseButtons.Left || hit.Node == null || hit.Area != HitTestInfo.Part.Text)
 				return;
 			hit.Node.RaiseClick(true);
 			ApplyAction(hit.Node, IsGroup(hit.Node) ? groupDoubleClickAction : doubleClickAction);
@@ -652,8 +652,8 @@ namespace App.Controls
 				StartDrag(downNode);
 				return;
 			}
-			HitTestArgs hit = HitTest(e.Location);
-			bool checkHot = hit.Area == HitTestArgs.Part.Check;
+			HitTestInfo hit = HitTest(e.Location);
+			bool checkHot = hit.Area == HitTestInfo.Part.Check;
 			if (hit.Node != hotNode || checkHot != isCheckBoxHot)
 			{
 				bool changed = hit.Node != hotNode;
@@ -913,7 +913,7 @@ namespace App.Controls
 					EditCanceled(this, EventArgs.Empty);
 				return;
 			}
-			LabelControlEventArgs args = new LabelControlEventArgs(node, labelEditor.Text);
+			NodeLabelEditEventArgs args = new NodeLabelEditEventArgs(node, labelEditor.Text);
 			if (LabelEdited != null)
 				LabelEdited(this, args);
 			if (args.CancelEdit)

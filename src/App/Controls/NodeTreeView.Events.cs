@@ -203,12 +203,12 @@ namespace App.Controls
         public event EventHandler NodeExpanded;
 
         /// <summary>
-        /// This is the only event under the Nodes category, and its LabelControlEventHandler
+        /// This is the only event under the Nodes category, and its NodeLabelEditEventHandler
         /// signature differs from every other event here, so label-edit handlers can't be shared
         /// with them.
         /// </summary>
         [Category("Nodes")]
-        public event LabelControlEventHandler LabelEdited;
+        public event NodeLabelEditEventHandler LabelEdited;
 
         [Category("Property Changed")]
         public event EventHandler NodeCollapsed;

@@ -29,7 +29,7 @@ namespace App.Controls
         /// influence and a null hitTest is never dereferenced.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Skins.VisualStyle GetVisualStyle(HitTestArgs hitTest)
+        private Skins.VisualStyle GetVisualStyle(HitTestInfo hitTest)
         {
             return default(Skins.VisualStyle);
         }

@@ -381,7 +381,7 @@ namespace App.Controls
         private NodeEventHandler afterCollapseEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private LabelControlEventHandler beforeLabelEditEvent;
+        private NodeLabelEditEventHandler beforeLabelEditEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private NodeEventHandler beforeSelectEvent;
@@ -418,7 +418,7 @@ namespace App.Controls
         private NodeActionEventHandler tertiaryActionEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private LabelControlEventHandler afterLabelEditEvent;
+        private NodeLabelEditEventHandler afterLabelEditEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private NodeActionEventHandler quaternaryActionEvent;
@@ -738,7 +738,7 @@ namespace App.Controls
         private System.EventHandler itemUnlockedEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private LabelControlEventHandler labelControlEvent;
+        private NodeLabelEditEventHandler labelEditEvent;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private System.EventHandler labelClickEvent;
