@@ -125,18 +125,18 @@ namespace App.Controls
 
 		/// <summary>
 		/// SpecialName sets the metadata flag that compilers use to mark accessor-style methods;
-		/// here it pairs with SetOwner as a get/set pair for the parent node.
+		/// here it pairs with SetParent as a get/set pair for the parent node.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		internal TreeNodeItem GetOwner()
+		internal TreeNodeItem GetParent()
 		{
 			return parentNode;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		internal void SetOwner(TreeNodeItem value)
+		internal void SetParent(TreeNodeItem value)
 		{
 			parentNode = value;
 		}
@@ -334,7 +334,7 @@ namespace App.Controls
 		private int alternateTextWidth;
 		private bool isAlternateText; //check if this is an extern text node
 		private string toolTipText; //tooltip node
-		private ImageSource appearance;
+		private ImageSource imageSource;
 		private bool isVisible, isSelectable, isDraggable, isBuilt, savedExpanded;
 		private NodeCheckState savedCheck;
 		private NodeCollection collection; // the list this node sits in
@@ -373,17 +373,17 @@ namespace App.Controls
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ImageSource Appearance
+		public ImageSource ImageSource
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return appearance;
+				return imageSource;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				appearance = value;
+				imageSource = value;
 				RaiseChange(NodeChangeKind.Image, true);
 			}
 		}
@@ -1208,7 +1208,7 @@ namespace App.Controls
 		/// <summary>The image to draw: the selected image (or index) when selected, else the node's own.</summary>
 		internal Image GetImage(bool selected)
 		{
-			ImageList list = appearance != null ? appearance.Images : null;
+			ImageList list = imageSource != null ? imageSource.Images : null;
 			int selectedIndex = selectedImageIndex >= 0 || treeControl == null ? selectedImageIndex : treeControl.DefaultSelectedImageIndex;
 			int index = selected && selectedIndex >= 0 ? selectedIndex : imageIndex;
 			if (selected && selectedImage != null)
@@ -1468,7 +1468,7 @@ namespace App.Controls
 			text = source.text; alternateText = source.alternateText; alternateTextWidth = source.alternateTextWidth; isAlternateText = source.isAlternateText;
 			toolTipText = source.toolTipText; comment = source.comment; foreColor = source.foreColor; backColor = source.backColor; font = source.font;
 			icon = source.icon; image = source.image; imageIndex = source.imageIndex; selectedIcon = source.selectedIcon; selectedImage = source.selectedImage;
-			selectedImageIndex = source.selectedImageIndex; backgroundImage = source.backgroundImage; appearance = source.appearance; indicator = source.indicator;
+			selectedImageIndex = source.selectedImageIndex; backgroundImage = source.backgroundImage; imageSource = source.imageSource; indicator = source.indicator;
 			checkBoxStyle = source.checkBoxStyle; checkState = source.checkState; userData = source.userData; uniqueKey = source.uniqueKey; sortOrder = source.sortOrder;
 			isExpanded = source.isExpanded; isVisible = source.isVisible; isSelectable = source.isSelectable; isDraggable = source.isDraggable; textHeightOffset = source.textHeightOffset;
 			RaiseChange(NodeChangeKind.Layout, true);
