@@ -1,11 +1,11 @@
 /*
  * Declares the designer-facing surface of a tree control. The static constructor builds one
- * indicator image list that every instance shares. The instance members are auto-properties whose
+ * indicator image list that every instance shares. The instance members are properties whose
  * attributes tell the Windows Forms designer how to group, describe, default and serialize them.
  * Nodes-category members cover selection rules, highlight colors, font styles, text rendering,
  * tooltips and spacing. Scrolling-category members cover wheel step, granularity and scrollbar
- * visibility. Members marked Browsable(false), such as Nodes, VisibleNodes-adjacent state and
- * SelectedNode, are runtime state and stay out of the property grid.
+ * visibility. Members marked Browsable(false), such as SelectedNode, VisibleRowCount and
+ * ControllerCache, are runtime state and stay out of the property grid.
  */
 using System;
 using System.ComponentModel;
