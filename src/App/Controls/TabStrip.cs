@@ -157,7 +157,7 @@ namespace App.Controls
             if (e.Index == SelectedIndex)
             {
                 // The selected tab carries the accent of the visual style along its top.
-                using (Brush accent = new SolidBrush(new Renderer(style).ActiveCaption))
+                using (Brush accent = new SolidBrush(new StyleColors(style).ActiveCaption))
                 {
                     e.Graphics.FillRectangle(accent, r.X, r.Y, r.Width, 2);
                 }

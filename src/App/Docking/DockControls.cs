@@ -217,11 +217,11 @@ namespace App.Controls
 	}
 
 	/// <summary>The colours of a visual style for captions, text, tabs and borders.</summary>
-	public class Renderer
+	public class StyleColors
 	{
 		public readonly Color ActiveCaption, InactiveCaption, Gradient, ActiveText, InactiveText, TabBack, Border;
 
-		public Renderer(VisualStyle style)
+		public StyleColors(VisualStyle style)
 		{
 			switch (style)
 			{

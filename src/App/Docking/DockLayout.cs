@@ -1123,8 +1123,8 @@ namespace App.Docking
 		{
 			foreach (AutoHideStrip strip in strips.Values)
 			{
-				strip.BackColor = renderer.TabBack;
-				strip.ForeColor = renderer.InactiveText;
+				strip.BackColor = styleColors.TabBack;
+				strip.ForeColor = styleColors.InactiveText;
 			}
 			UpdateCaptions();
 		}
@@ -1633,7 +1633,7 @@ namespace App.Docking
 			host.MouseMove += OnDragMouseMove;
 			dropIcons = new App.Controls.IconSet();
 			dropIcons.Visible = false;
-			dropIcons.BackColor = renderer.ActiveCaption;
+			dropIcons.BackColor = styleColors.ActiveCaption;
 			container.Controls.Add(dropIcons);
 		}
 		/// <summary>
@@ -1713,7 +1713,7 @@ namespace App.Docking
 		private void ApplyStyle(App.Skins.VisualStyle style)
 		{
 			visualStyle = style;
-			renderer = new App.Controls.Renderer(style);
+			styleColors = new App.Controls.StyleColors(style);
 			ResetColors();
 			styleApplied = true;
 			ApplyTheme();
@@ -1726,13 +1726,13 @@ namespace App.Docking
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ResetColors()
 		{
-			activeTextColor = renderer.ActiveText;
-			inactiveTextColor = renderer.InactiveText;
-			gradientColor = renderer.Gradient;
-			tabBackColor = renderer.TabBack;
-			tabBorderColor = renderer.Border;
-			appearance.ActiveCaptionColor = renderer.ActiveCaption;
-			appearance.InactiveCaptionColor = renderer.InactiveCaption;
+			activeTextColor = styleColors.ActiveText;
+			inactiveTextColor = styleColors.InactiveText;
+			gradientColor = styleColors.Gradient;
+			tabBackColor = styleColors.TabBack;
+			tabBorderColor = styleColors.Border;
+			appearance.ActiveCaptionColor = styleColors.ActiveCaption;
+			appearance.InactiveCaptionColor = styleColors.InactiveCaption;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Refresh()
@@ -1986,7 +1986,7 @@ namespace App.Docking
 		private bool autoHideActive;
 		private bool styleApplied;
 		private bool disposed;
-		private App.Controls.Renderer renderer;
+		private App.Controls.StyleColors styleColors;
 		private App.Skins.VisualStyle visualStyle;
 		private ContentFactory contentFactory;
 		private App.Theming.ContentCollection contents;
