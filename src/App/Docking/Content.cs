@@ -72,7 +72,7 @@ namespace App.Docking
 	}
 
 	/// <summary>Asks for the context menu of a pane caption at a screen point.</summary>
-	public delegate void ContextMenuCallback(PaneCaption host, Point screenPoint);
+	public delegate void ContextMenuCallback(PaneCaption caption, Point screenPoint);
 
 	/// <summary>Caption colours of the panes; Changed tells the layout to repaint them.</summary>
 	public class CaptionAppearance

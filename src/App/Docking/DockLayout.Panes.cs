@@ -21,7 +21,7 @@ namespace App.Docking
 		public delegate void LayoutChangedHandler(object sender, PairEventArgs e);
 		public delegate void ContentHandler(Content c, EventArgs e);
 		public delegate void ContentHidingHandler(Content c, CancelEventArgs e);
-		public delegate void ContextMenuHandler(PaneCaption host, ContextMenuStrip menu, CancelEventArgs e);
+		public delegate void ContextMenuHandler(PaneCaption caption, ContextMenuStrip menu, CancelEventArgs e);
 		public delegate void DoubleClickDockHandler(Content c, EventArgs e);
 		public delegate void FloatingFormHandler(FloatWindow window, EventArgs e);
 		public delegate void LoadCustomConfigHandler(XmlTextReader xmlIn);
@@ -38,7 +38,7 @@ namespace App.Docking
 		private DockNode autoHidePane;
 		private Point dragOffset;
 		private Point dragPoint;
-		private IconSet dropIcons;
+		private IconSet dropPreview;
 
 		internal void OnContentAdded(Content c)
 		{
@@ -228,9 +228,9 @@ namespace App.Docking
 				SetAutoHide(c);
 		}
 
-		private void ShowPaneMenu(PaneCaption host, Point screenPoint)
+		private void ShowPaneMenu(PaneCaption caption, Point screenPoint)
 		{
-			DockNode pane = host.Pane;
+			DockNode pane = caption.Pane;
 			Content c = pane.Selected;
 			if (c == null)
 				return;
@@ -238,7 +238,7 @@ namespace App.Docking
 			menu.Items.Add(c.State == Content.ContentState.Floating ? "Dock" : "Float", null, delegate { OnPaneRestore(pane, EventArgs.Empty); }).Enabled = allowFloating;
 			menu.Items.Add("Auto Hide", null, delegate { OnPaneInvertAutoHide(pane, EventArgs.Empty); }).Enabled = autoHideAllowed && c.State != Content.ContentState.Floating;
 			menu.Items.Add("Hide", null, delegate { HideContent(c); });
-			if (!RaiseContextMenu(host, menu))
+			if (!RaiseContextMenu(caption, menu))
 				return;
 			autoHideLocked = true;
 			menu.Closed += delegate { autoHideLocked = false; };
@@ -312,7 +312,7 @@ namespace App.Docking
 		private void OnDragMouseMove(object sender, MouseEventArgs e)
 		{
 			dragPoint = ((Control)sender).PointToScreen(e.Location);
-			OnCaptionDragged(dropIcons);
+			OnCaptionDragged(dropPreview);
 		}
 
 		private void OnDragMouseUp(object sender, MouseEventArgs e)
@@ -323,19 +323,19 @@ namespace App.Docking
 		/// <summary>Ends a caption drag: the content docks at the edge or centre dropped on, or floats outside the host.</summary>
 		private void EndDrag(Point screenPoint)
 		{
-			PaneCaption host = dragSourceControl as PaneCaption;
-			if (!isDragging || host == null)
+			PaneCaption caption = dragSourceControl as PaneCaption;
+			if (!isDragging || caption == null)
 				return;
-			host.MouseUp -= OnDragMouseUp;
-			host.MouseMove -= OnDragMouseMove;
-			dropIcons.Dispose();
-			host.Capture = false;
-			host.Cursor = Cursors.Default;
+			caption.MouseUp -= OnDragMouseUp;
+			caption.MouseMove -= OnDragMouseMove;
+			dropPreview.Dispose();
+			caption.Capture = false;
+			caption.Cursor = Cursors.Default;
 			isDragging = paneLocked = false;
 			dragSourceControl = null;
-			Content c = host.Pane.Selected;
+			Content c = caption.Pane.Selected;
 			DockingState state = DropState(screenPoint);
-			if (c == null || !CanDockContent(host, state, c))
+			if (c == null || !CanDockContent(caption, state, c))
 				return;
 			FloatWindow w = ChangeContentState(c, state);
 			if (w != null)

@@ -1429,11 +1429,11 @@ namespace App.Docking
 		/// Raises ContextMenuOpening; returns false when a handler cancels.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool RaiseContextMenu(PaneCaption host, ContextMenuStrip menu)
+		private bool RaiseContextMenu(PaneCaption caption, ContextMenuStrip menu)
 		{
 			System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
 			if (contextMenuOpeningEvent != null)
-				contextMenuOpeningEvent(host, menu, e);
+				contextMenuOpeningEvent(caption, menu, e);
 			return !e.Cancel;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1619,46 +1619,46 @@ namespace App.Docking
 				HideAutoHide();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void BeginDrag(PaneCaption host, Point start)
+		internal void BeginDrag(PaneCaption caption, Point start)
 		{
-			Content c = host.Pane.Selected;
-			if (isDragging || c == null || !CanDockContent(host, c.DockState, c))
+			Content c = caption.Pane.Selected;
+			if (isDragging || c == null || !CanDockContent(caption, c.DockState, c))
 				return;
 			isDragging = paneLocked = true;
-			dragSourceControl = host;
+			dragSourceControl = caption;
 			dragOffset = start;
-			host.Capture = true;
-			host.Cursor = Cursors.SizeAll;
-			host.MouseUp += OnDragMouseUp;
-			host.MouseMove += OnDragMouseMove;
-			dropIcons = new App.Controls.IconSet();
-			dropIcons.Visible = false;
-			dropIcons.BackColor = styleColors.ActiveCaption;
-			container.Controls.Add(dropIcons);
+			caption.Capture = true;
+			caption.Cursor = Cursors.SizeAll;
+			caption.MouseUp += OnDragMouseUp;
+			caption.MouseMove += OnDragMouseMove;
+			dropPreview = new App.Controls.IconSet();
+			dropPreview.Visible = false;
+			dropPreview.BackColor = styleColors.ActiveCaption;
+			container.Controls.Add(dropPreview);
 		}
 		/// <summary>
-		/// Called as a caption drag moves: icons covers where the content would dock if dropped at
+		/// Called as a caption drag moves: preview covers where the content would dock if dropped at
 		/// dragPoint, and hides where the drop would float it or is not allowed.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void OnCaptionDragged(App.Controls.IconSet icons)
+		internal void OnCaptionDragged(App.Controls.IconSet preview)
 		{
 			Content c = ((PaneCaption)dragSourceControl).Pane.Selected;
 			DockingState state = DropState(dragPoint);
 			Rectangle area = container.ClientRectangle;
 			Size s = c.DisplaySize;
-			icons.Visible = state != DockingState.Floating && CanDockContent((PaneCaption)dragSourceControl, state, c);
+			preview.Visible = state != DockingState.Floating && CanDockContent((PaneCaption)dragSourceControl, state, c);
 			if (state == DockingState.Left)
-				icons.Bounds = new Rectangle(area.Left, area.Top, s.Width, area.Height);
+				preview.Bounds = new Rectangle(area.Left, area.Top, s.Width, area.Height);
 			else if (state == DockingState.Right)
-				icons.Bounds = new Rectangle(area.Right - s.Width, area.Top, s.Width, area.Height);
+				preview.Bounds = new Rectangle(area.Right - s.Width, area.Top, s.Width, area.Height);
 			else if (state == DockingState.Top)
-				icons.Bounds = new Rectangle(area.Left, area.Top, area.Width, s.Height);
+				preview.Bounds = new Rectangle(area.Left, area.Top, area.Width, s.Height);
 			else if (state == DockingState.Bottom)
-				icons.Bounds = new Rectangle(area.Left, area.Bottom - s.Height, area.Width, s.Height);
+				preview.Bounds = new Rectangle(area.Left, area.Bottom - s.Height, area.Width, s.Height);
 			else
-				icons.Bounds = area;
-			icons.BringToFront();
+				preview.Bounds = area;
+			preview.BringToFront();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFocusChanged(object sender, EventArgs e)
