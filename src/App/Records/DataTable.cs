@@ -1,8 +1,8 @@
 /*
  * Defines a table-access class that keeps its query state in public fields: table name, field
- * definitions, filter, sort expression and a ReportRow query. It also holds a shared data reader
+ * definitions, filter, sort expression and a SqlStatement query. It also holds a shared data reader
  * and a connection. Its selection, filtering, navigation, execution and serialization methods
- * mostly return an App.Sessions.QueryState. The protected builders take the ReportRow by ref, so
+ * mostly return an App.Sessions.QueryState. The protected builders take the SqlStatement by ref, so
  * the caller's variable carries whatever they assign. Virtual members let a derived table supply
  * its own connection string, field names, result building, serialization and record loading or
  * saving.
@@ -43,7 +43,7 @@ namespace App.Records {
 
         public string SortExpression;
 
-        public App.Sessions.ReportRow Query;
+        public App.Sessions.SqlStatement Query;
 
         /// <summary>
         /// The rows and column names of the last result, the current row, the file CreateConnection
@@ -67,23 +67,23 @@ namespace App.Records {
 
         #region protected
 
-        protected App.Sessions.QueryState Select(string strCondition, App.Sessions.ReportRow sqlstring, params int[] values)
+        protected App.Sessions.QueryState Select(string strCondition, App.Sessions.SqlStatement sqlstring, params int[] values)
         {
-            Query = sqlstring ?? new ReportRow();
-            Query.Name = TableName;
-            Query.Category = string.IsNullOrEmpty(Filter) ? strCondition : string.IsNullOrEmpty(strCondition) ? Filter : "(" + Filter + ") AND (" + strCondition + ")";
-            Query.Reference = SortExpression;
+            Query = sqlstring ?? new SqlStatement();
+            Query.Table = TableName;
+            Query.Condition = string.IsNullOrEmpty(Filter) ? strCondition : string.IsNullOrEmpty(strCondition) ? Filter : "(" + Filter + ") AND (" + strCondition + ")";
+            Query.OrderBy = SortExpression;
             BuildCommand(ref Query, Fields == null ? 0 : Fields.Length, values);
-            return BuildResult(true, Query.Summary, Query.Flags);
+            return BuildResult(true, Query.Sql, Query.Flags);
         }
 
-        protected App.Sessions.QueryState Select(System.Data.SQLite.SQLiteConnection dbcMain, string strCondition, App.Sessions.ReportRow sqlstring, params int[] values)
+        protected App.Sessions.QueryState Select(System.Data.SQLite.SQLiteConnection dbcMain, string strCondition, App.Sessions.SqlStatement sqlstring, params int[] values)
         {
             Connection = dbcMain;
             return Select(strCondition, sqlstring, values);
         }
 
-        protected App.Sessions.QueryState Where(string strWhereClauseNoWhere, App.Sessions.ReportRow sqlstring)
+        protected App.Sessions.QueryState Where(string strWhereClauseNoWhere, App.Sessions.SqlStatement sqlstring)
         {
             Filter = strWhereClauseNoWhere;
             return Select(null, sqlstring);
@@ -100,24 +100,24 @@ namespace App.Records {
             for (int i = 0, k = 0; i < pFieldSelectedIndex.Length; i++)
                 if (pFieldSelectedIndex[i])
                     conditions.Add(Fields[i].Name + (values == null ? " IS NOT NULL" : " = " + Param(values[k++])));
-            return Select(string.Join(" AND ", conditions), new ReportRow());
+            return Select(string.Join(" AND ", conditions), new SqlStatement());
         }
 
         /// <summary>
-        /// ReportRow is passed by ref, so the caller's variable reflects any new value assigned to
+        /// SqlStatement is passed by ref, so the caller's variable reflects any new value assigned to
         /// the parameter inside the method.
         /// </summary>
-        protected void UpdateField(int nFieldIndex, ref App.Sessions.ReportRow stuSqlString)
+        protected void UpdateField(int nFieldIndex, ref App.Sessions.SqlStatement stuSqlString)
         {
             stuSqlString.Flags[nFieldIndex] = true;
         }
 
-        protected void BuildCommand(ref App.Sessions.ReportRow stuSqlString)
+        protected void BuildCommand(ref App.Sessions.SqlStatement stuSqlString)
         {
             stuSqlString.Refresh();
         }
 
-        protected void BuildJoin(ref App.Sessions.ReportRow stuSqlString)
+        protected void BuildJoin(ref App.Sessions.SqlStatement stuSqlString)
         {
         }
 
@@ -167,7 +167,7 @@ namespace App.Records {
         public App.Sessions.QueryState Select(string strCondition, params int[] values)
         {
             // strCondition is a condition (without WHERE) added to Filter; values pick the fields.
-            return Select(strCondition, new ReportRow(), values);
+            return Select(strCondition, new SqlStatement(), values);
         }
 
         public App.Sessions.QueryState Search(string strType)
@@ -198,12 +198,12 @@ namespace App.Records {
 
         public App.Sessions.QueryState SelectAll()
         {
-            return Select(null, new ReportRow());
+            return Select(null, new SqlStatement());
         }
 
         public App.Sessions.QueryState SelectFirst(string strCondition)
         {
-            return Select(strCondition, new ReportRow { Index = 1 });
+            return Select(strCondition, new SqlStatement { Limit = 1 });
         }
 
         public App.Sessions.QueryState SelectLast()
@@ -242,7 +242,7 @@ namespace App.Records {
 
         public App.Sessions.QueryState GroupBy(string strText)
         {
-            return Select(null, new ReportRow { Note = strText });
+            return Select(null, new SqlStatement { GroupBy = strText });
         }
 
         public void Clear()
@@ -406,7 +406,7 @@ namespace App.Records {
             return Values == null || nColumn < 0 || nColumn >= Values.Length ? null : Values[nColumn];
         }
 
-        public void BuildCommand(ref App.Sessions.ReportRow stuSqlString, int nFieldCount, params int[] values)
+        public void BuildCommand(ref App.Sessions.SqlStatement stuSqlString, int nFieldCount, params int[] values)
         {
             stuSqlString.Flags = new bool[nFieldCount];
             List<string> names = new List<string>();
@@ -416,7 +416,7 @@ namespace App.Records {
                     UpdateField(i, ref stuSqlString);
                     names.Add(Fields[i].Name);
                 }
-            stuSqlString.Title = names.Count == 0 ? "*" : string.Join(", ", names);
+            stuSqlString.Columns = names.Count == 0 ? "*" : string.Join(", ", names);
             BuildCommand(ref stuSqlString);
         }
 

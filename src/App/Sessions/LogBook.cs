@@ -1,6 +1,6 @@
 /*
  * Groups LogRecord items in a public Records list, written and read one line a record, and defines
- * ReportRow, the parts of the SQL statement App.Records.DataTable builds.
+ * SqlStatement, the parts of the SQL statement App.Records.DataTable builds.
  */
 using System;
 using System.Collections.Generic;
@@ -43,28 +43,28 @@ namespace App.Sessions
         }
     }
     /// <summary>
-    /// Every field starts at its default: Index 0, and Flags and all strings null, so Flags must be
+    /// Every field starts at its default: Limit 0, and Flags and all strings null, so Flags must be
     /// allocated before it is indexed.
     /// </summary>
-    public class ReportRow
+    public class SqlStatement
     {
         /// <summary>
-        /// 随机数
+        /// The row limit; none when 0.
         /// </summary>
-        public int Index;
+        public int Limit;
         /// <summary>
-        /// 是否 写屏
+        /// Which of the table's fields the statement selects.
         /// </summary>
         public bool[] Flags;
-        public string Name;
-        public string Title;
-        public string Owner;
-        public string Category;
+        public string Table;
+        public string Columns;
+        public string Join;
+        public string Condition;
         /// <summary>
-        /// 单号段
+        /// The sort, as ORDER BY takes it.
         /// </summary>
-        public string Reference;
-        public string Note;
+        public string OrderBy;
+        public string GroupBy;
         /// <summary>
         /// 操作用户
         /// </summary>
@@ -74,21 +74,19 @@ namespace App.Sessions
         /// </summary>
         public string Target;
         /// <summary>
-        /// 业务区块，未用
+        /// The SELECT that Refresh writes.
         /// </summary>
-        public string Summary;
+        public string Sql;
         /// <summary>
-        /// Writes into Summary the SELECT the parts make: Title the column list, Name the table,
-        /// Owner a join, Category the condition, Note the grouping, Reference the sort and Index
-        /// the row limit (none when 0).
+        /// Writes into Sql the SELECT the parts make, Columns being "*" when empty.
         /// </summary>
         public void Refresh()
         {
-            Summary = "SELECT " + (string.IsNullOrEmpty(Title) ? "*" : Title) + " FROM " + Name + Owner
-                + (string.IsNullOrEmpty(Category) ? "" : " WHERE " + Category)
-                + (string.IsNullOrEmpty(Note) ? "" : " GROUP BY " + Note)
-                + (string.IsNullOrEmpty(Reference) ? "" : " ORDER BY " + Reference)
-                + (Index > 0 ? " LIMIT " + Index : "");
+            Sql = "SELECT " + (string.IsNullOrEmpty(Columns) ? "*" : Columns) + " FROM " + Table + Join
+                + (string.IsNullOrEmpty(Condition) ? "" : " WHERE " + Condition)
+                + (string.IsNullOrEmpty(GroupBy) ? "" : " GROUP BY " + GroupBy)
+                + (string.IsNullOrEmpty(OrderBy) ? "" : " ORDER BY " + OrderBy)
+                + (Limit > 0 ? " LIMIT " + Limit : "");
 
         }
     }
