@@ -296,10 +296,10 @@ namespace DataService
             /// <summary>
             /// 根据功能设置字典可用值
             /// </summary>
-            public void Load(string strFuctions)
+            public void Load(string strAccounts)
             {
                 Entries = new List<MailAccountEntry>();
-                foreach (string strItem in (strFuctions ?? "").Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+                foreach (string strItem in (strAccounts ?? "").Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
                 {
                     MailAccountEntry entry = new MailAccountEntry();
                     entry.Load(strItem);
@@ -362,10 +362,10 @@ namespace DataService
             /// <summary>
             /// 初始化邮箱
             /// </summary>
-            public void Load(string strFuctionItem)
+            public void Load(string strAccount)
             {
                 // "enabled,type,address"; the address keeps any further commas.
-                string[] parts = strFuctionItem.Split(new[] { ',' }, 3);
+                string[] parts = strAccount.Split(new[] { ',' }, 3);
                 Enabled = int.Parse(parts[0]);
                 EmailType = int.Parse(parts[1]);
                 Email = parts[2];

@@ -170,12 +170,12 @@ namespace App.Records {
             return Select(strCondition, new SqlStatement(), values);
         }
 
-        public App.Sessions.QueryState Search(string strType)
+        public App.Sessions.QueryState Search(string strText)
         {
             // Rows where any field contains the text.
             if (Fields == null || Fields.Length == 0)
                 return new QueryState(false, 0, "No fields to search");
-            string strParam = Param("%" + strType + "%");
+            string strParam = Param("%" + strText + "%");
             return Select(string.Join(" OR ", Array.ConvertAll(Fields, f => f.Name + " LIKE " + strParam)));
         }
 
