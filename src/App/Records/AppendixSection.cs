@@ -2,7 +2,7 @@
  * Defines an appendix section on TableBase, and ExportSettings, which adds connection, path, mail
  * and culture settings for an export plus two nested enums for format and status. Two static
  * string arrays give display names by index next to those enums, so callers reach them as
- * ExportSettings.StatusNames and ExportSettings.ExportFormat.
+ * ExportSettings.StatusNames and ExportSettings.FormatNames.
  */
 using System.Windows.Forms;
 using System.Management;

@@ -1,7 +1,7 @@
 namespace App.Sessions.Headings
 {
 	/// <summary>
-	/// One entry under a HeadingInfo; nothing gives it members yet.
+	/// One entry under a HeadingInfo; it has no members.
 	/// </summary>
 	public class HeadingEntry
 	{
