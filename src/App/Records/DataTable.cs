@@ -491,13 +491,13 @@ namespace App.Records {
         }
 
         /// <summary>
-        /// Stores a line Serialize wrote as the record of main id nIndex (its key field), with
+        /// Stores a line Serialize wrote as the record of main id nMainId (its key field), with
         /// the values in the order of Fields.
         /// </summary>
-        public virtual void SaveRecord(int nIndex, string strRecord)
+        public virtual void SaveRecord(int nMainId, string strRecord)
         {
             List<object> values = new List<object>(Array.ConvertAll(strRecord.Split('\t'), DbRecord.Unescape));
-            values[0] = nIndex;
+            values[0] = nMainId;
             string[] names = new string[Math.Min(values.Count, Fields.Length)];
             for (int i = 0; i < names.Length; i++)
             {
