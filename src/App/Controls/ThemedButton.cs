@@ -1,5 +1,5 @@
 /*
- * The button base of the themed controls; subclasses such as Painting.BackgroundPainter override
+ * The button base of the themed controls; subclasses such as Painting.NoBackgroundButton override
  * its painting.
  */
 using System.Windows.Forms;

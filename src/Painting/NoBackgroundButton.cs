@@ -6,11 +6,11 @@ using App.Controls;
 
 namespace Painting
 {
-	internal class BackgroundPainter : ThemedButton
+	internal class NoBackgroundButton : ThemedButton
 	{
 		private IconSet iconSet;
 
-		public BackgroundPainter(IconSet icons)
+		public NoBackgroundButton(IconSet icons)
 		{
 			iconSet = icons;
 		}
