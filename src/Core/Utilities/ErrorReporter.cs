@@ -57,9 +57,9 @@ namespace Core.Utilities
             return Show(strSource, strMsg, severity, bForceExit, MessageBoxButtons.OK) == DialogResult.OK;
         }
 
-        public static bool ShowException(string strSource, string strMsg, Severity mt, int nExceptionStep = 0)
+        public static bool ShowException(string strSource, string strMsg, Severity severity, int nExceptionStep = 0)
         {
-            return ShowMessageBox(strSource, strMsg, mt, false);
+            return ShowMessageBox(strSource, strMsg, severity, false);
         }
 
         public static bool ShowWarning(string strSource, string strMsg, int nExceptionStep, bool bForceExit = false)
@@ -95,9 +95,9 @@ namespace Core.Utilities
         /// <summary>
         /// Logs the event in the summary log, its class being the source and its severity.
         /// </summary>
-        public static void ReportEvent(string strSource, string strExceptionOrWarning, Severity emt)
+        public static void ReportEvent(string strSource, string strExceptionOrWarning, Severity severity)
         {
-            App.Sessions.SummaryLog.Write(strSource + " " + emt, strExceptionOrWarning);
+            App.Sessions.SummaryLog.Write(strSource + " " + severity, strExceptionOrWarning);
         }
     }
 }

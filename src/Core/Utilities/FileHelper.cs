@@ -229,7 +229,7 @@ namespace Core.Utilities
 
         public static FileInfo[] GetFiles(string sourceFolder,
                                                        string[] exts, SearchOption searchOption,
-                                                       ExtensionMode efc = ExtensionMode.Default)
+                                                       ExtensionMode mode = ExtensionMode.Default)
         {
             // Extensions count with or without the dot; Any takes every file, CaseSensitive
             // compares exactly, every other mode ignores case. The result is in natural order.
@@ -237,12 +237,12 @@ namespace Core.Utilities
             foreach (FileInfo fi in new DirectoryInfo(sourceFolder).GetFiles("*", searchOption))
             {
                 string strExt = fi.Extension.TrimStart('.');
-                if (efc == ExtensionMode.Any || Array.Exists(exts, e => string.Equals(e.TrimStart('.'), strExt,
-                        efc == ExtensionMode.CaseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase)))
+                if (mode == ExtensionMode.Any || Array.Exists(exts, e => string.Equals(e.TrimStart('.'), strExt,
+                        mode == ExtensionMode.CaseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase)))
                     files.Add(fi);
             }
             FileInfo[] result = files.ToArray();
-            Array.Sort(result, new FileInfoComparer(efc));
+            Array.Sort(result, new FileInfoComparer(mode));
             return result;
         }
 
@@ -251,16 +251,16 @@ namespace Core.Utilities
         /// </summary>
         public static string[] GetFileNames(string sourceFolder,
                                           string[] exts, SearchOption searchOption,
-                                          ExtensionMode efc = ExtensionMode.Default)
+                                          ExtensionMode mode = ExtensionMode.Default)
         {
-            return Array.ConvertAll(GetFiles(sourceFolder, exts, searchOption, efc), fi => fi.Name);
+            return Array.ConvertAll(GetFiles(sourceFolder, exts, searchOption, mode), fi => fi.Name);
         }
 
         public static string[] GetFilePaths(string sourceFolder,
                                               string[] exts, SearchOption searchOption,
-                                              ExtensionMode efc = ExtensionMode.Default)
+                                              ExtensionMode mode = ExtensionMode.Default)
         {
-            return Array.ConvertAll(GetFiles(sourceFolder, exts, searchOption, efc), fi => fi.FullName);
+            return Array.ConvertAll(GetFiles(sourceFolder, exts, searchOption, mode), fi => fi.FullName);
         }
 
         /// <summary>
@@ -515,12 +515,12 @@ namespace Core.Utilities
         private class FileInfoComparer : System.Collections.IComparer
         {
 
-            private readonly ExtensionMode _opt;
+            private readonly ExtensionMode _mode;
 
-            public FileInfoComparer(ExtensionMode opt)
+            public FileInfoComparer(ExtensionMode mode)
             {
 
-                _opt = opt;
+                _mode = mode;
             }
 
             /// <summary>
@@ -529,7 +529,7 @@ namespace Core.Utilities
             public int Compare(object x, object y)
             {
                 string a = ((FileInfo)x).Name, b = ((FileInfo)y).Name;
-                StringComparison cmp = _opt == ExtensionMode.CaseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+                StringComparison cmp = _mode == ExtensionMode.CaseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
                 int i = 0, j = 0;
                 while (i < a.Length && j < b.Length)
                 {
