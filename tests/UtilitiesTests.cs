@@ -206,7 +206,7 @@ namespace Tests
 			// c's top-level branch is absent, so the search goes on in a's and b's branch.
 			Assert.Equal(octree.GetPixelIndex(&b), octree.GetPixelIndex(&c));
 			// Folding a's and b's branch writes their merged average, not b's alone.
-			octree.NodesByLevel[0].Children[0].Reduce(&c);
+			octree.Nodes[0].Children[0].Reduce(&c);
 			Assert.Equal(0x20, c.R);
 		}
 

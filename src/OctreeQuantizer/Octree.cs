@@ -17,14 +17,14 @@ namespace OctreeQuantizer
         private int levelCount;
         private int previousColor;
 
-        internal OctreeNodes.OctreeNode[] NodesByLevel;
+        internal OctreeNodes.OctreeNode[] Nodes;
         internal Octree(int colorBits)
         {
             maxColorBits = colorBits;
             // One slot per possible node, 8 to the power colorBits: colorBits 3 gives 1 << 9 = 512
             // slots. Only slot 0, the root, is filled.
-            NodesByLevel = new OctreeNodes.OctreeNode[1 << (colorBits * 3)];
-            NodesByLevel[0] = new OctreeNodes.OctreeNode(0, colorBits, this);
+            Nodes = new OctreeNodes.OctreeNode[1 << (colorBits * 3)];
+            Nodes[0] = new OctreeNodes.OctreeNode(0, colorBits, this);
         }
         internal void AddLeaf(OctreeNodes.OctreeNode leaf)
         {
@@ -41,7 +41,7 @@ namespace OctreeQuantizer
             for (int level = maxColorBits - 1; level >= 0 && leafCount > (1 << maxColorBits); level--)
             {
                 List<OctreeNodes.OctreeNode> nodes = new List<OctreeNodes.OctreeNode>();
-                CollectInnerNodes(NodesByLevel[0], level, nodes);
+                CollectInnerNodes(Nodes[0], level, nodes);
                 for (int i = 0; i < nodes.Count && leafCount > (1 << maxColorBits); i++)
                 {
                     // The children are leaves, so folding them replaces that many leaves by one.
@@ -61,7 +61,7 @@ namespace OctreeQuantizer
         internal PinyinConversion.Imaging.Pixel[] GetPalette()
         {
             List<PinyinConversion.Imaging.Pixel> palette = new List<PinyinConversion.Imaging.Pixel>();
-            NodesByLevel[0].AddPixels(palette);
+            Nodes[0].AddPixels(palette);
             return palette.ToArray();
         }
         private void ResetLeafCount()
@@ -71,8 +71,8 @@ namespace OctreeQuantizer
         }
         internal unsafe int GetPixelIndex(PinyinConversion.Imaging.Pixel* pixel)
         {
-            return NodesByLevel[0].FindPaletteIndex(pixel, 0);
+            return Nodes[0].FindPaletteIndex(pixel, 0);
         }
-        internal unsafe void InsertPixel(PinyinConversion.Imaging.Pixel* pixel) { NodesByLevel[0].InsertPixel(pixel, 0, this); }
+        internal unsafe void InsertPixel(PinyinConversion.Imaging.Pixel* pixel) { Nodes[0].InsertPixel(pixel, 0, this); }
     }
 }
