@@ -15,23 +15,23 @@ namespace ProductGallery
 		public ProductCatalog Catalog;
 
 		private IContainer components = null;
-		private Button button1;
-		private Button button2;
-		private Button button3;
+		private Button loadButton;
+		private Button saveButton;
+		private Button addButton;
 		private Button button4;
 		private Button button5;
-		private ListBox listBox1;
-		private Label label1;
-		private TextBox textBox1;
+		private ListBox itemListBox;
+		private Label titleLabel;
+		private TextBox titleTextBox;
 		private Button button6;
-		private TextBox textBox2;
-		private Label label2;
+		private TextBox linkTextBox;
+		private Label linkLabel;
 		private Button button7;
-		private TextBox textBox3;
-		private ComboBox comboBox1;
-		private Label label3;
-		private Label label4;
-		private TextBox textBox4;
+		private TextBox imageTextBox;
+		private ComboBox fillComboBox;
+		private Label imageLabel;
+		private Label detailLabel;
+		private TextBox detailTextBox;
 		private Button button8;
 
 		public ProductEditor()
@@ -45,12 +45,12 @@ namespace ProductGallery
 		{
 			get
 			{
-				return listBox1.SelectedIndex;
+				return itemListBox.SelectedIndex;
 			}
 
 			set
 			{
-				listBox1.SelectedIndex = value;
+				itemListBox.SelectedIndex = value;
 			}
 		}
 
@@ -58,12 +58,12 @@ namespace ProductGallery
 		{
 			get
 			{
-				return textBox1.Text;
+				return titleTextBox.Text;
 			}
 
 			set
 			{
-				textBox1.Text = value;
+				titleTextBox.Text = value;
 			}
 		}
 
@@ -71,12 +71,12 @@ namespace ProductGallery
 		{
 			get
 			{
-				return textBox2.Text;
+				return linkTextBox.Text;
 			}
 
 			set
 			{
-				textBox2.Text = value;
+				linkTextBox.Text = value;
 			}
 		}
 
@@ -84,17 +84,17 @@ namespace ProductGallery
 		{
 			// The list is cleared before refilling so captions are not duplicated on repeated
 			// loads.
-			listBox1.Items.Clear();
+			itemListBox.Items.Clear();
 
 			foreach (CatalogItem item in Catalog.Items)
 			{
-				listBox1.Items.Add(item.Caption);
+				itemListBox.Items.Add(item.Caption);
 			}
 		}
 
 		public void SaveChanges()
 		{
-			int nIndex = listBox1.SelectedIndex;
+			int nIndex = itemListBox.SelectedIndex;
 			// Returns without changes when nothing is selected (-1) or the list has more rows than
 			// the catalogue.
 			if (nIndex < 0 || nIndex >= Catalog.Items.Count)
@@ -121,10 +121,10 @@ namespace ProductGallery
 			return Catalog.Items.Count-1;
 		}
 
-		private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
+		private void itemListBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// Choosing a row shows that item's title and link for editing.
-			int nIndex = listBox1.SelectedIndex;
+			int nIndex = itemListBox.SelectedIndex;
 			if (nIndex < 0 || nIndex >= Catalog.Items.Count)
 				return;
 
@@ -132,12 +132,12 @@ namespace ProductGallery
 			SelectedLink = Catalog.Items[nIndex].Url;
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void loadButton_Click(object sender, EventArgs e)
 		{
 			LoadItems();
 		}
 
-		private void button2_Click(object sender, EventArgs e)
+		private void saveButton_Click(object sender, EventArgs e)
 		{
 			// The list is reloaded so an edited title shows, and the row stays chosen.
 			int nIndex = SelectedIndex;
@@ -146,10 +146,10 @@ namespace ProductGallery
 			SelectedIndex = nIndex;
 		}
 
-		private void button3_Click(object sender, EventArgs e)
+		private void addButton_Click(object sender, EventArgs e)
 		{
 			// AddItem leaves the list as it is for a "Fit" item; the new row shows either way.
-			int nIndex = AddItem(textBox3.Text, SelectedTitle, SelectedLink, textBox4.Text, comboBox1.SelectedIndex == 1);
+			int nIndex = AddItem(imageTextBox.Text, SelectedTitle, SelectedLink, detailTextBox.Text, fillComboBox.SelectedIndex == 1);
 			LoadItems();
 			SelectedIndex = nIndex;
 		}
