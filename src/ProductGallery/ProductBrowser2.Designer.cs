@@ -14,20 +14,20 @@ namespace ProductGallery
 		{
 			components = new Container();
 			contextMenuStrip1 = new ContextMenuStrip(components);
-			toolStripMenuItem1 = new ToolStripMenuItem();
+			openMenuItem = new ToolStripMenuItem();
 			toolStripSeparator1 = new ToolStripSeparator();
-			toolStripMenuItem2 = new ToolStripMenuItem();
+			removeMenuItem = new ToolStripMenuItem();
 			contextMenuStrip1.SuspendLayout();
 			SuspendLayout();
 			//
 			// contextMenuStrip1
 			//
-			contextMenuStrip1.Items.AddRange(new ToolStripItem[] { toolStripMenuItem1, toolStripSeparator1, toolStripMenuItem2 });
+			contextMenuStrip1.Items.AddRange(new ToolStripItem[] { openMenuItem, toolStripSeparator1, removeMenuItem });
 			contextMenuStrip1.Opening += new CancelEventHandler(contextMenuStrip1_Opening);
-			toolStripMenuItem1.Text = "Open";
-			toolStripMenuItem1.Click += new System.EventHandler(toolStripMenuItem1_Click);
-			toolStripMenuItem2.Text = "Remove";
-			toolStripMenuItem2.Click += new System.EventHandler(toolStripMenuItem2_Click);
+			openMenuItem.Text = "Open";
+			openMenuItem.Click += new System.EventHandler(openMenuItem_Click);
+			removeMenuItem.Text = "Remove";
+			removeMenuItem.Click += new System.EventHandler(removeMenuItem_Click);
 			//
 			// ProductBrowser2
 			//

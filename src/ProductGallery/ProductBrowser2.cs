@@ -38,8 +38,8 @@ namespace ProductGallery
 		private ImageBuffer imageBuffer8;
 		private ImageBuffer imageBuffer9;
 		private ContextMenuStrip contextMenuStrip1;
-		private ToolStripMenuItem toolStripMenuItem1;
-		private ToolStripMenuItem toolStripMenuItem2;
+		private ToolStripMenuItem openMenuItem;
+		private ToolStripMenuItem removeMenuItem;
 		private ToolStripSeparator toolStripSeparator1;
 		private ToolStripMenuItem toolStripMenuItem3;
 		private ToolStripSeparator toolStripSeparator2;
@@ -228,17 +228,17 @@ namespace ProductGallery
 
 		private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
 		{
-			toolStripMenuItem1.Enabled = CanSelect;
-			toolStripMenuItem2.Enabled = CanSelect;
+			openMenuItem.Enabled = CanSelect;
+			removeMenuItem.Enabled = CanSelect;
 		}
 
-		private void toolStripMenuItem1_Click(object sender, EventArgs e)
+		private void openMenuItem_Click(object sender, EventArgs e)
 		{
 			if (SelectedProduct != null)
 				OnItemActivated(new ValueEventArgs(SelectedProduct));
 		}
 
-		private void toolStripMenuItem2_Click(object sender, EventArgs e)
+		private void removeMenuItem_Click(object sender, EventArgs e)
 		{
 			// Takes the selected card out of the gallery; the others close up.
 			LayoutSlot slot = m_layout.FindSelectedSlot();
