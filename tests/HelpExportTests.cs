@@ -125,7 +125,7 @@ namespace Tests
 			string page = Path.Combine(dir, "page.htm");
 			File.WriteAllText(page, "<p>x</p>");
 			b.IncludedFiles = new List<string> { page, Path.Combine(dir, "missing.htm") };
-			List<QuintEventArgs> reports = new List<QuintEventArgs>();
+			List<ExportProgressEventArgs> reports = new List<ExportProgressEventArgs>();
 			b.ProgressChanged += (s, e) => { reports.Add(e); return null; };
 			Assert.Null(b.Summary);
 			b.Compile();

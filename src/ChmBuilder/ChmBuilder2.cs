@@ -105,14 +105,14 @@ namespace ChmBuilder
 		/// <summary>
 		/// The statistics of the last Compile; null before the first.
 		/// </summary>
-		public TaskPlanner.TextPacking.ExportStatistics Summary
+		public ChmBuilder.Compilation.ExportStatistics Summary
 		{
 			get
 			{
 				return this.summary;
 			}
 		}
-		private TaskPlanner.TextPacking.ExportStatistics summary;
+		private ChmBuilder.Compilation.ExportStatistics summary;
 		public bool UseFullPaths
 		{
 			get
@@ -497,7 +497,7 @@ namespace ChmBuilder
 			encoding = match.Success ? Core.Utilities.FileHelper.GetEncodingByName(match.Groups[1].Value) : null;
 			return encoding ?? this.OutputEncoding ?? Encoding.Default;
 		}
-		private object HandleProgress(object sender, QuintEventArgs e)
+		private object HandleProgress(object sender, ExportProgressEventArgs e)
 		{
 			return this.OnProgress(e);
 		}
@@ -505,7 +505,7 @@ namespace ChmBuilder
 		/// Handlers return an object, which OnProgress passes back to its caller.
 		/// </summary>
 		public event ChmBuilder2.ExportProgressHandler ProgressChanged;
-		protected virtual object OnProgress(QuintEventArgs e)
+		protected virtual object OnProgress(ExportProgressEventArgs e)
 		{
 			// Copying the delegate to a local means an unsubscribe between the null check and the
 			// call cannot make the invocation hit null. With several subscribers, only the last

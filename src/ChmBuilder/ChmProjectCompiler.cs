@@ -14,7 +14,7 @@ namespace ChmBuilder
 {
 	public partial class ChmBuilder2
 	{
-		public delegate object ExportProgressHandler(object sender, QuintEventArgs e);
+		public delegate object ExportProgressHandler(object sender, ExportProgressEventArgs e);
 
 		/// <summary>
 		/// Elapsed-time patterns for the viewer: {0} hours, {1} minutes, {2} seconds, joined with the
@@ -42,14 +42,14 @@ namespace ChmBuilder
 	/// Five values of one progress report: lines read so far, files in the project, errors so far,
 	/// the project file and the compiler's line.
 	/// </summary>
-	public class QuintEventArgs : EventArgs
+	public class ExportProgressEventArgs : EventArgs
 	{
 		public int Current;
 		public int Total;
 		public int Errors;
 		public string FileName;
 		public string Message;
-		public QuintEventArgs(int nCurrent, int nTotal, int nErrors, string strFileName, string strMessage)
+		public ExportProgressEventArgs(int nCurrent, int nTotal, int nErrors, string strFileName, string strMessage)
 		{
 			this.Current = nCurrent;
 			this.Total = nTotal;
@@ -62,7 +62,7 @@ namespace ChmBuilder
 	public class ProgressTracker
 	{
 		public event ChmBuilder2.ExportProgressHandler ProgressChanged;
-		public object Report(QuintEventArgs e)
+		public object Report(ExportProgressEventArgs e)
 		{
 			ChmBuilder2.ExportProgressHandler handler = this.ProgressChanged;
 			return handler != null ? handler(this, e) : null;
@@ -133,9 +133,9 @@ namespace ChmBuilder
 		/// Writes the project, runs the compiler on it and reports each line it prints; lines
 		/// naming an error or a warning are counted.
 		/// </summary>
-		public TaskPlanner.TextPacking.ExportStatistics Compile(CompilerOptions options, ProgressTracker progress)
+		public ChmBuilder.Compilation.ExportStatistics Compile(CompilerOptions options, ProgressTracker progress)
 		{
-			TaskPlanner.TextPacking.ExportStatistics stats = new TaskPlanner.TextPacking.ExportStatistics();
+			ChmBuilder.Compilation.ExportStatistics stats = new ChmBuilder.Compilation.ExportStatistics();
 			string strProject = options.WriteProject();
 			DateTime dtStart = DateTime.Now;
 			ProcessStartInfo psi = new ProcessStartInfo(options.CompilerPath, "\"" + strProject + "\"");
@@ -151,7 +151,7 @@ namespace ChmBuilder
 				{
 					if (strLine.IndexOf("error", StringComparison.OrdinalIgnoreCase) >= 0) stats.Errors++;
 					else if (strLine.IndexOf("warning", StringComparison.OrdinalIgnoreCase) >= 0) stats.Warnings++;
-					progress.Report(new QuintEventArgs(++nLine, options.FileCount, stats.Errors, strProject, strLine));
+					progress.Report(new ExportProgressEventArgs(++nLine, options.FileCount, stats.Errors, strProject, strLine));
 				}
 				this.process.WaitForExit();
 			}
@@ -185,7 +185,7 @@ namespace ChmBuilder
 	}
 }
 
-namespace TaskPlanner.TextPacking
+namespace ChmBuilder.Compilation
 {
 	/// <summary>
 	/// The outcome of one compile run.
