@@ -19,7 +19,7 @@ internal sealed class StringHasher2
 			{
 				for (int i = 0; i < s.Length; i++)
 				{
-					hash = (s[i] ^ hash) * (uint)0x1000193;
+					hash = (s[i] ^ hash) * 0x1000193;
 				}
 			}
 		}

@@ -148,13 +148,12 @@ namespace DataExchange
         /// </summary>
         public static ProcessStartInfo CreateStartInfo(App.Skins.DocumentProfile dpd, string strFileFullPathName, bool silent = false)
         {
-            var psi = new ProcessStartInfo
+            return new ProcessStartInfo
             {
                 FileName = "CACAViewer.exe",
                 UseShellExecute = true,
                 Arguments = string.Format("\"{0}\"", strFileFullPathName)
             };
-            return psi;
         }
 
         /// <summary>
