@@ -170,7 +170,7 @@ namespace ChmBuilder
 		}
 	}
 
-	// Created by Start and CopyFrom; nothing reads or writes any member of these yet.
+	// Created by Start and CopyFrom; they have no members.
 	public class ProjectOptions
 	{
 	}
