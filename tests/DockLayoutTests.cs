@@ -418,13 +418,13 @@ namespace Tests
 			form.Dispose();
 		}
 
-		private static IconSet Drag(PaneCaption cap, Point screenTo)
+		private static DropPreviewPanel Drag(PaneCaption cap, Point screenTo)
 		{
 			Point p = cap.PointToClient(screenTo);
 			Raise(cap, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
 			Raise(cap, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0));
 			Raise(cap, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0));
-			IconSet icons = cap.FindForm().Controls.OfType<IconSet>().SingleOrDefault();
+			DropPreviewPanel icons = cap.FindForm().Controls.OfType<DropPreviewPanel>().SingleOrDefault();
 			bool shown = icons != null && icons.Visible;
 			Raise(cap, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
 			return shown ? icons : null;
@@ -445,7 +445,7 @@ namespace Tests
 			Rectangle shown = Drag(PaneOf(a).Caption, right).Bounds;
 			Assert.Equal(new Rectangle(form.ClientSize.Width - 200, 0, 200, form.ClientSize.Height), shown);
 			Assert.Equal(DockingState.Right, a.DockState);
-			Assert.Empty(form.Controls.OfType<IconSet>());
+			Assert.Empty(form.Controls.OfType<DropPreviewPanel>());
 			Drag(PaneOf(a).Caption, new Point(r.Left + r.Width / 2, r.Top + r.Height / 2));
 			Assert.Equal(DockingState.Fill, a.DockState);
 			dl.AllowDocumentDrag = false;

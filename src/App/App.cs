@@ -841,7 +841,7 @@ namespace App
 
 		private TextBox TextBox3;
 
-		private IconSet Panel1;
+		private Panel Panel1;
 
 		private Label Label3;
 
@@ -936,7 +936,7 @@ namespace App
 			Label7 = new Label();
 			Label8 = new Label();
 			Label10 = new Label();
-			Panel1 = new IconSet();
+			Panel1 = new Panel();
 			LinkLabel1 = new LinkLabel();
 			Timer1 = new System.Windows.Forms.Timer(components);
 			SuspendLayout();

@@ -8,9 +8,9 @@ namespace Painting
 {
 	internal class BackgroundPainter : ThemedButton
 	{
-		private IconSet iconSet;
+		private DropPreviewPanel iconSet;
 
-		public BackgroundPainter(IconSet icons)
+		public BackgroundPainter(DropPreviewPanel icons)
 		{
 			iconSet = icons;
 		}

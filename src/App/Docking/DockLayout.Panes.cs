@@ -38,7 +38,7 @@ namespace App.Docking
 		private DockNode autoHidePane;
 		private Point dragOffset;
 		private Point dragPoint;
-		private IconSet dropIcons;
+		private DropPreviewPanel dropIcons;
 
 		internal void OnContentAdded(Content c)
 		{

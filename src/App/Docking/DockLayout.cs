@@ -1631,7 +1631,7 @@ namespace App.Docking
 			host.Cursor = Cursors.SizeAll;
 			host.MouseUp += OnDragMouseUp;
 			host.MouseMove += OnDragMouseMove;
-			dropIcons = new App.Controls.IconSet();
+			dropIcons = new App.Controls.DropPreviewPanel();
 			dropIcons.Visible = false;
 			dropIcons.BackColor = renderer.ActiveCaption;
 			container.Controls.Add(dropIcons);
@@ -1641,7 +1641,7 @@ namespace App.Docking
 		/// dragPoint, and hides where the drop would float it or is not allowed.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void OnCaptionDragged(App.Controls.IconSet icons)
+		internal void OnCaptionDragged(App.Controls.DropPreviewPanel icons)
 		{
 			Content c = ((PaneCaption)dragSourceControl).Pane.Selected;
 			DockingState state = DropState(dragPoint);
