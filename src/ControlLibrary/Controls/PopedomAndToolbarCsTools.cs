@@ -246,7 +246,7 @@ namespace ControlLibrary.Controls
         /// the subscribers.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual void OnTimeOverd(System.EventArgs e)
+        protected virtual void OnTimedOut(System.EventArgs e)
         {
             timedOutHandler?.Invoke(this, e);
         }
@@ -263,7 +263,7 @@ namespace ControlLibrary.Controls
             if ((System.DateTime.Now - startTime).TotalMilliseconds < timeout)
                 return;
             timeoutTimer.Stop();
-            OnTimeOverd(System.EventArgs.Empty);
+            OnTimedOut(System.EventArgs.Empty);
         }
 
         /// <summary>
