@@ -58,26 +58,26 @@ namespace App
 		private ImageBuffer imageBuffer5;
 		private ImageList imageList;
 		private ContextMenuStrip contextMenu;
-		private ToolStripMenuItem menuItem1;
-		private ToolStripMenuItem menuItem2;
+		private ToolStripMenuItem iconsMenuItem;
+		private ToolStripMenuItem listMenuItem;
 		private ToolStripSeparator separator1;
 		private TextBox searchBox;
 		private Label searchLabel;
 		private System.Windows.Forms.Timer refreshTimer;
 		private Button clearButton;
 		private ToolStripSeparator separator2;
-		private ToolStripMenuItem menuItem3;
-		private ToolStripMenuItem menuItem4;
+		private ToolStripMenuItem tilesMenuItem;
+		private ToolStripMenuItem detailsMenuItem;
 		private ImageBuffer imageBuffer6;
 		private ToolTip toolTip;
 		private ToolStripSeparator separator3;
-		private ToolStripMenuItem menuItem5;
-		private ToolStripMenuItem menuItem6;
+		private ToolStripMenuItem thumbnailsMenuItem;
+		private ToolStripMenuItem sortByNameMenuItem;
 		private DateTimePicker datePicker;
-		private ToolStripMenuItem menuItem7;
+		private ToolStripMenuItem refreshMenuItem;
 		private ToolStripSeparator separator4;
-		private ToolStripMenuItem menuItem8;
-		private ToolStripMenuItem menuItem9;
+		private ToolStripMenuItem autoRefreshMenuItem;
+		private ToolStripMenuItem openFolderMenuItem;
 		private List<FileItem> allItems = new List<FileItem>();
 
 		public FileItem CurrentItem
@@ -444,22 +444,22 @@ namespace App
 
 		private void UpdateMenuState()
 		{
-			menuItem1.Checked = displayMode == ViewMode.Icons;
-			menuItem2.Checked = displayMode == ViewMode.List;
-			menuItem3.Checked = displayMode == ViewMode.Tiles;
-			menuItem4.Checked = displayMode == ViewMode.Details;
-			menuItem5.Checked = displayMode == ViewMode.Thumbnails;
-			menuItem6.Checked = sortState.HasValue;
-			menuItem8.Checked = autoRefresh;
-			menuItem9.Enabled = CurrentItem != null && CurrentItem.IsFolder;
+			iconsMenuItem.Checked = displayMode == ViewMode.Icons;
+			listMenuItem.Checked = displayMode == ViewMode.List;
+			tilesMenuItem.Checked = displayMode == ViewMode.Tiles;
+			detailsMenuItem.Checked = displayMode == ViewMode.Details;
+			thumbnailsMenuItem.Checked = displayMode == ViewMode.Thumbnails;
+			sortByNameMenuItem.Checked = sortState.HasValue;
+			autoRefreshMenuItem.Checked = autoRefresh;
+			openFolderMenuItem.Enabled = CurrentItem != null && CurrentItem.IsFolder;
 		}
 
-		private void MenuItem1_Click(object sender, EventArgs e)
+		private void IconsMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.Icons;
 		}
 
-		private void MenuItem2_Click(object sender, EventArgs e)
+		private void ListMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.List;
 		}
@@ -484,22 +484,22 @@ namespace App
 			RefreshView();
 		}
 
-		private void MenuItem3_Click(object sender, EventArgs e)
+		private void TilesMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.Tiles;
 		}
 
-		private void MenuItem4_Click(object sender, EventArgs e)
+		private void DetailsMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.Details;
 		}
 
-		private void MenuItem5_Click(object sender, EventArgs e)
+		private void ThumbnailsMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.Thumbnails;
 		}
 
-		private void MenuItem6_Click(object sender, EventArgs e)
+		private void SortByNameMenuItem_Click(object sender, EventArgs e)
 		{
 			// Sort by name: none, ascending, descending, then none again.
 			sortState = !sortState.HasValue ? true : sortState.Value ? false : (bool?)null;
@@ -514,12 +514,12 @@ namespace App
 			RefreshView();
 		}
 
-		private void MenuItem7_Click(object sender, EventArgs e)
+		private void RefreshMenuItem_Click(object sender, EventArgs e)
 		{
 			LoadItems();
 		}
 
-		private void MenuItem8_Click(object sender, EventArgs e)
+		private void AutoRefreshMenuItem_Click(object sender, EventArgs e)
 		{
 			AutoRefresh = !autoRefresh;
 		}
@@ -529,7 +529,7 @@ namespace App
 			UpdateMenuState();
 		}
 
-		private void MenuItem9_Click(object sender, EventArgs e)
+		private void OpenFolderMenuItem_Click(object sender, EventArgs e)
 		{
 			if (CurrentItem != null && CurrentItem.IsFolder)
 				NavigateTo(CurrentItem.Path);
@@ -563,15 +563,15 @@ namespace App
 			imageBuffer1 = new ImageBuffer(components);
 			imageList = new ImageList(components);
 			contextMenu = new ContextMenuStrip(components);
-			menuItem1 = new ToolStripMenuItem();
-			menuItem2 = new ToolStripMenuItem();
-			menuItem3 = new ToolStripMenuItem();
-			menuItem4 = new ToolStripMenuItem();
-			menuItem5 = new ToolStripMenuItem();
-			menuItem6 = new ToolStripMenuItem();
-			menuItem7 = new ToolStripMenuItem();
-			menuItem8 = new ToolStripMenuItem();
-			menuItem9 = new ToolStripMenuItem();
+			iconsMenuItem = new ToolStripMenuItem();
+			listMenuItem = new ToolStripMenuItem();
+			tilesMenuItem = new ToolStripMenuItem();
+			detailsMenuItem = new ToolStripMenuItem();
+			thumbnailsMenuItem = new ToolStripMenuItem();
+			sortByNameMenuItem = new ToolStripMenuItem();
+			refreshMenuItem = new ToolStripMenuItem();
+			autoRefreshMenuItem = new ToolStripMenuItem();
+			openFolderMenuItem = new ToolStripMenuItem();
 			separator1 = new ToolStripSeparator();
 			separator2 = new ToolStripSeparator();
 			separator3 = new ToolStripSeparator();
@@ -637,25 +637,25 @@ namespace App
 			//
 			// contextMenu: open, the view modes, sort, refresh and auto refresh
 			//
-			menuItem9.Text = "Open folder";
-			menuItem9.Click += new EventHandler(MenuItem9_Click);
-			menuItem1.Text = "Icons";
-			menuItem1.Click += new EventHandler(MenuItem1_Click);
-			menuItem2.Text = "List";
-			menuItem2.Click += new EventHandler(MenuItem2_Click);
-			menuItem3.Text = "Tiles";
-			menuItem3.Click += new EventHandler(MenuItem3_Click);
-			menuItem4.Text = "Details";
-			menuItem4.Click += new EventHandler(MenuItem4_Click);
-			menuItem5.Text = "Thumbnails";
-			menuItem5.Click += new EventHandler(MenuItem5_Click);
-			menuItem6.Text = "Sort by name";
-			menuItem6.Click += new EventHandler(MenuItem6_Click);
-			menuItem7.Text = "Refresh";
-			menuItem7.Click += new EventHandler(MenuItem7_Click);
-			menuItem8.Text = "Auto refresh";
-			menuItem8.Click += new EventHandler(MenuItem8_Click);
-			contextMenu.Items.AddRange(new ToolStripItem[] { menuItem9, separator4, menuItem1, menuItem2, menuItem3, menuItem4, menuItem5, separator1, menuItem6, separator2, menuItem7, separator3, menuItem8 });
+			openFolderMenuItem.Text = "Open folder";
+			openFolderMenuItem.Click += new EventHandler(OpenFolderMenuItem_Click);
+			iconsMenuItem.Text = "Icons";
+			iconsMenuItem.Click += new EventHandler(IconsMenuItem_Click);
+			listMenuItem.Text = "List";
+			listMenuItem.Click += new EventHandler(ListMenuItem_Click);
+			tilesMenuItem.Text = "Tiles";
+			tilesMenuItem.Click += new EventHandler(TilesMenuItem_Click);
+			detailsMenuItem.Text = "Details";
+			detailsMenuItem.Click += new EventHandler(DetailsMenuItem_Click);
+			thumbnailsMenuItem.Text = "Thumbnails";
+			thumbnailsMenuItem.Click += new EventHandler(ThumbnailsMenuItem_Click);
+			sortByNameMenuItem.Text = "Sort by name";
+			sortByNameMenuItem.Click += new EventHandler(SortByNameMenuItem_Click);
+			refreshMenuItem.Text = "Refresh";
+			refreshMenuItem.Click += new EventHandler(RefreshMenuItem_Click);
+			autoRefreshMenuItem.Text = "Auto refresh";
+			autoRefreshMenuItem.Click += new EventHandler(AutoRefreshMenuItem_Click);
+			contextMenu.Items.AddRange(new ToolStripItem[] { openFolderMenuItem, separator4, iconsMenuItem, listMenuItem, tilesMenuItem, detailsMenuItem, thumbnailsMenuItem, separator1, sortByNameMenuItem, separator2, refreshMenuItem, separator3, autoRefreshMenuItem });
 			contextMenu.Opening += new CancelEventHandler(ContextMenu_Opening);
 			//
 			// refreshTimer
