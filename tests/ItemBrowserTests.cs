@@ -259,10 +259,10 @@ namespace Tests
 				dlg.Show();
 				dlg.SetTitle("Pick");
 				Assert.Equal("Pick", dlg.Text);
-				Field<RadioButton>(dlg, "RadioButton4").Checked = true;
-				Field<Button>(dlg, "Button2").PerformClick();
+				Field<RadioButton>(dlg, "detailsRadio").Checked = true;
+				Field<Button>(dlg, "cancelBtn").PerformClick();
 				Assert.Equal(ItemBrowserControl.ViewMode.Icons, dlg.BrowserControl.DisplayMode);
-				Field<Button>(dlg, "Button1").PerformClick();
+				Field<Button>(dlg, "okBtn").PerformClick();
 				Assert.Equal(ItemBrowserControl.ViewMode.Details, dlg.BrowserControl.DisplayMode);
 				Assert.Equal(DialogResult.OK, dlg.DialogResult);
 			}
@@ -332,7 +332,7 @@ namespace Tests
 			{
 				m_form.Controls.Add(banner);
 				m_form.Controls.Add(link);
-				Button ok = Field<Button>(banner, "okBtn"), more = Field<Button>(link, "Button1");
+				Button ok = Field<Button>(banner, "okBtn"), more = Field<Button>(link, "moreBtn");
 				Assert.True(ok.Visible && ok.Parent == banner);
 				Assert.True(more.Visible && more.Parent == link);
 			}

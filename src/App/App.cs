@@ -686,23 +686,23 @@ namespace App
 
 		public ItemBrowserControl BrowserControl;
 
-		private Button Button1;
+		private Button okBtn;
 
-		private RadioButton RadioButton4;
+		private RadioButton detailsRadio;
 
-		private RadioButton RadioButton3;
+		private RadioButton listRadio;
 
-		private RadioButton RadioButton2;
+		private RadioButton iconsRadio;
 
-		private Button Button2;
+		private Button cancelBtn;
 
 		public OptionsDialog()
 		{
 			InitializeComponent();
 			// The radio button of the browser's current view starts checked.
-			RadioButton3.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.List;
-			RadioButton4.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.Details;
-			RadioButton2.Checked = !RadioButton3.Checked && !RadioButton4.Checked;
+			listRadio.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.List;
+			detailsRadio.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.Details;
+			iconsRadio.Checked = !listRadio.Checked && !detailsRadio.Checked;
 		}
 
 		public void SetTitle(string strTitle)
@@ -710,10 +710,10 @@ namespace App
 			Text = strTitle;
 		}
 
-		private void Button1_Click(object sender, EventArgs e)
+		private void OkBtn_Click(object sender, EventArgs e)
 		{
 			// OK applies the chosen view to the browser.
-			BrowserControl.DisplayMode = RadioButton4.Checked ? ItemBrowserControl.ViewMode.Details : RadioButton3.Checked ? ItemBrowserControl.ViewMode.List : ItemBrowserControl.ViewMode.Icons;
+			BrowserControl.DisplayMode = detailsRadio.Checked ? ItemBrowserControl.ViewMode.Details : listRadio.Checked ? ItemBrowserControl.ViewMode.List : ItemBrowserControl.ViewMode.Icons;
 			DialogResult = DialogResult.OK;
 			Close();
 		}
@@ -731,46 +731,46 @@ namespace App
 		{
 			components = new Container();
 			BrowserControl = new ItemBrowserControl();
-			RadioButton2 = new RadioButton();
-			RadioButton3 = new RadioButton();
-			RadioButton4 = new RadioButton();
-			Button1 = new Button();
-			Button2 = new Button();
+			iconsRadio = new RadioButton();
+			listRadio = new RadioButton();
+			detailsRadio = new RadioButton();
+			okBtn = new Button();
+			cancelBtn = new Button();
 			SuspendLayout();
 			BrowserControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			BrowserControl.Location = new Point(8, 8);
 			BrowserControl.Size = new Size(424, 300);
-			RadioButton2.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			RadioButton2.Location = new Point(8, 316);
-			RadioButton2.Size = new Size(80, 24);
-			RadioButton2.Text = "Icons";
-			RadioButton3.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			RadioButton3.Location = new Point(92, 316);
-			RadioButton3.Size = new Size(80, 24);
-			RadioButton3.Text = "List";
-			RadioButton4.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			RadioButton4.Location = new Point(176, 316);
-			RadioButton4.Size = new Size(80, 24);
-			RadioButton4.Text = "Details";
-			Button1.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			Button1.Location = new Point(276, 316);
-			Button1.Size = new Size(75, 24);
-			Button1.Text = "OK";
-			Button1.Click += new EventHandler(Button1_Click);
-			Button2.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			Button2.DialogResult = DialogResult.Cancel;
-			Button2.Location = new Point(357, 316);
-			Button2.Size = new Size(75, 24);
-			Button2.Text = "Cancel";
-			AcceptButton = Button1;
-			CancelButton = Button2;
+			iconsRadio.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			iconsRadio.Location = new Point(8, 316);
+			iconsRadio.Size = new Size(80, 24);
+			iconsRadio.Text = "Icons";
+			listRadio.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			listRadio.Location = new Point(92, 316);
+			listRadio.Size = new Size(80, 24);
+			listRadio.Text = "List";
+			detailsRadio.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			detailsRadio.Location = new Point(176, 316);
+			detailsRadio.Size = new Size(80, 24);
+			detailsRadio.Text = "Details";
+			okBtn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			okBtn.Location = new Point(276, 316);
+			okBtn.Size = new Size(75, 24);
+			okBtn.Text = "OK";
+			okBtn.Click += new EventHandler(OkBtn_Click);
+			cancelBtn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			cancelBtn.DialogResult = DialogResult.Cancel;
+			cancelBtn.Location = new Point(357, 316);
+			cancelBtn.Size = new Size(75, 24);
+			cancelBtn.Text = "Cancel";
+			AcceptButton = okBtn;
+			CancelButton = cancelBtn;
 			ClientSize = new Size(440, 348);
 			Controls.Add(BrowserControl);
-			Controls.Add(RadioButton2);
-			Controls.Add(RadioButton3);
-			Controls.Add(RadioButton4);
-			Controls.Add(Button1);
-			Controls.Add(Button2);
+			Controls.Add(iconsRadio);
+			Controls.Add(listRadio);
+			Controls.Add(detailsRadio);
+			Controls.Add(okBtn);
+			Controls.Add(cancelBtn);
 			Name = "OptionsDialog";
 			StartPosition = FormStartPosition.CenterParent;
 			ResumeLayout(false);
@@ -1166,7 +1166,7 @@ namespace App.Ads
 	{
 		private IContainer components;
 
-		private Button Button1;
+		private Button moreBtn;
 
 		public AdLinkControl()
 		{
@@ -1185,11 +1185,11 @@ namespace App.Ads
 		private void InitializeComponent()
 		{
 			components = new Container();
-			Button1 = new Button();
+			moreBtn = new Button();
 			SuspendLayout();
-			Button1.Dock = DockStyle.Fill;
-			Button1.Text = "More...";
-			Controls.Add(Button1);
+			moreBtn.Dock = DockStyle.Fill;
+			moreBtn.Text = "More...";
+			Controls.Add(moreBtn);
 			Name = "AdLinkControl";
 			Size = new Size(120, 30);
 			ResumeLayout(false);
