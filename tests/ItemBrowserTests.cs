@@ -295,19 +295,19 @@ namespace Tests
 			{
 				form.Show();
 				Assert.Equal("Celsius to Fahrenheit", form.Text);
-				Assert.Equal("°F", Field<Label>(form, "Label10").Text);
-				Assert.Equal((33.8).ToString(), Field<Label>(form, "Label8").Text);
-				MethodInfo tick = typeof(ConverterForm).GetMethod("Timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
-				Field<TextBox>(form, "TextBox1").Text = "100";
+				Assert.Equal("°F", Field<Label>(form, "resultUnitLabel").Text);
+				Assert.Equal((33.8).ToString(), Field<Label>(form, "resultLabel").Text);
+				MethodInfo tick = typeof(ConverterForm).GetMethod("UpdateTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
+				Field<TextBox>(form, "valueBox").Text = "100";
 				tick.Invoke(form, new object[] { null, EventArgs.Empty });
-				Assert.Equal("212", Field<Label>(form, "Label8").Text);
-				Field<TextBox>(form, "TextBox3").Text = "0";
+				Assert.Equal("212", Field<Label>(form, "resultLabel").Text);
+				Field<TextBox>(form, "offsetBox").Text = "0";
 				tick.Invoke(form, new object[] { null, EventArgs.Empty });
-				Assert.Equal("180", Field<Label>(form, "Label8").Text);
+				Assert.Equal("180", Field<Label>(form, "resultLabel").Text);
 				Assert.Equal(0, conv.Offset);
-				Field<TextBox>(form, "TextBox1").Text = "x";
+				Field<TextBox>(form, "valueBox").Text = "x";
 				tick.Invoke(form, new object[] { null, EventArgs.Empty });
-				Assert.Equal("", Field<Label>(form, "Label8").Text);
+				Assert.Equal("", Field<Label>(form, "resultLabel").Text);
 			}
 		}
 

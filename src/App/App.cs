@@ -825,39 +825,39 @@ namespace App
 
 		private IContainer components;
 
-		private PictureBox PictureBox1;
+		private PictureBox pictureBox;
 
-		private Label Label1;
+		private Label titleLabel;
 
-		private Label Label2;
+		private Label valueCaption;
 
-		private TextBox TextBox1;
+		private TextBox valueBox;
 
-		private Label Label4;
+		private Label factorCaption;
 
-		private LinkLabel LinkLabel1;
+		private LinkLabel aboutLink;
 
-		private Label Label6;
+		private Label offsetCaption;
 
-		private TextBox TextBox3;
+		private TextBox offsetBox;
 
-		private Panel Panel1;
+		private Panel resultPanel;
 
-		private Label Label3;
+		private Label fromUnitLabel;
 
-		private Label Label5;
+		private Label factorUnitLabel;
 
-		private Label Label7;
+		private Label offsetUnitLabel;
 
-		private Label Label8;
+		private Label resultLabel;
 
-		private Label Label10;
+		private Label resultUnitLabel;
 
-		private Label Label9;
+		private Label resultCaption;
 
-		private System.Windows.Forms.Timer Timer1;
+		private System.Windows.Forms.Timer updateTimer;
 
-		private TextBox TextBox2;
+		private TextBox factorBox;
 
 		public ConverterForm(DataService.UnitConverter conv)
 		{
@@ -868,17 +868,17 @@ namespace App
 		private void ConverterForm_Load(object sender, EventArgs e)
 		{
 			Text = converter.Title;
-			Label1.Text = converter.Title;
-			Label3.Text = converter.FromUnit;
-			Label5.Text = converter.ToUnit + " per " + converter.FromUnit;
-			Label7.Text = converter.ToUnit;
-			Label10.Text = converter.ToUnit;
-			TextBox1.Text = "1";
-			TextBox2.Text = converter.Factor.ToString(CultureInfo.CurrentCulture);
-			TextBox3.Text = converter.Offset.ToString(CultureInfo.CurrentCulture);
-			LinkLabel1.Visible = !string.IsNullOrEmpty(converter.Link);
+			titleLabel.Text = converter.Title;
+			fromUnitLabel.Text = converter.FromUnit;
+			factorUnitLabel.Text = converter.ToUnit + " per " + converter.FromUnit;
+			offsetUnitLabel.Text = converter.ToUnit;
+			resultUnitLabel.Text = converter.ToUnit;
+			valueBox.Text = "1";
+			factorBox.Text = converter.Factor.ToString(CultureInfo.CurrentCulture);
+			offsetBox.Text = converter.Offset.ToString(CultureInfo.CurrentCulture);
+			aboutLink.Visible = !string.IsNullOrEmpty(converter.Link);
 			UpdateResult();
-			Timer1.Start();
+			updateTimer.Start();
 		}
 
 		private void UpdateResult()
@@ -886,26 +886,26 @@ namespace App
 			// The factor and offset typed in become the converter's; the result is left empty while a box
 			// does not hold a number.
 			double dValue, dFactor, dOffset;
-			if (double.TryParse(TextBox1.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dValue)
-				&& double.TryParse(TextBox2.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dFactor)
-				&& double.TryParse(TextBox3.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dOffset))
+			if (double.TryParse(valueBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dValue)
+				&& double.TryParse(factorBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dFactor)
+				&& double.TryParse(offsetBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dOffset))
 			{
 				converter.Factor = dFactor;
 				converter.Offset = dOffset;
-				Label8.Text = converter.Convert(dValue).ToString("G10", CultureInfo.CurrentCulture);
+				resultLabel.Text = converter.Convert(dValue).ToString("G10", CultureInfo.CurrentCulture);
 			}
 			else
 			{
-				Label8.Text = "";
+				resultLabel.Text = "";
 			}
 		}
 
-		private void Timer1_Tick(object sender, EventArgs e)
+		private void UpdateTimer_Tick(object sender, EventArgs e)
 		{
 			UpdateResult();
 		}
 
-		private void LinkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		private void AboutLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			System.Diagnostics.Process.Start(converter.Link);
 		}
@@ -922,73 +922,73 @@ namespace App
 		private void InitializeComponent()
 		{
 			components = new Container();
-			PictureBox1 = new PictureBox();
-			Label1 = new Label();
-			Label2 = new Label();
-			Label4 = new Label();
-			Label6 = new Label();
-			Label9 = new Label();
-			TextBox1 = new TextBox();
-			TextBox2 = new TextBox();
-			TextBox3 = new TextBox();
-			Label3 = new Label();
-			Label5 = new Label();
-			Label7 = new Label();
-			Label8 = new Label();
-			Label10 = new Label();
-			Panel1 = new Panel();
-			LinkLabel1 = new LinkLabel();
-			Timer1 = new System.Windows.Forms.Timer(components);
+			pictureBox = new PictureBox();
+			titleLabel = new Label();
+			valueCaption = new Label();
+			factorCaption = new Label();
+			offsetCaption = new Label();
+			resultCaption = new Label();
+			valueBox = new TextBox();
+			factorBox = new TextBox();
+			offsetBox = new TextBox();
+			fromUnitLabel = new Label();
+			factorUnitLabel = new Label();
+			offsetUnitLabel = new Label();
+			resultLabel = new Label();
+			resultUnitLabel = new Label();
+			resultPanel = new Panel();
+			aboutLink = new LinkLabel();
+			updateTimer = new System.Windows.Forms.Timer(components);
 			SuspendLayout();
-			PictureBox1.Location = new Point(12, 12);
-			PictureBox1.Size = new Size(32, 32);
-			PictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
-			Label1.Location = new Point(52, 18);
-			Label1.Size = new Size(300, 20);
-			Label1.Font = new Font(Font, FontStyle.Bold);
-			Label2.Location = new Point(12, 59);
-			Label2.Size = new Size(60, 20);
-			Label2.Text = "Value:";
-			TextBox1.Location = new Point(76, 56);
-			TextBox1.Size = new Size(120, 20);
-			Label3.Location = new Point(204, 59);
-			Label3.Size = new Size(150, 20);
-			Label4.Location = new Point(12, 87);
-			Label4.Size = new Size(60, 20);
-			Label4.Text = "Factor:";
-			TextBox2.Location = new Point(76, 84);
-			TextBox2.Size = new Size(120, 20);
-			Label5.Location = new Point(204, 87);
-			Label5.Size = new Size(150, 20);
-			Label6.Location = new Point(12, 115);
-			Label6.Size = new Size(60, 20);
-			Label6.Text = "Offset:";
-			TextBox3.Location = new Point(76, 112);
-			TextBox3.Size = new Size(120, 20);
-			Label7.Location = new Point(204, 115);
-			Label7.Size = new Size(150, 20);
-			Panel1.BorderStyle = BorderStyle.FixedSingle;
-			Panel1.Location = new Point(12, 144);
-			Panel1.Size = new Size(342, 32);
-			Label9.Location = new Point(4, 7);
-			Label9.Size = new Size(56, 20);
-			Label9.Text = "Result:";
-			Label8.Location = new Point(64, 7);
-			Label8.Size = new Size(128, 20);
-			Label8.Font = new Font(Font, FontStyle.Bold);
-			Label10.Location = new Point(192, 7);
-			Label10.Size = new Size(140, 20);
-			Panel1.Controls.Add(Label9);
-			Panel1.Controls.Add(Label8);
-			Panel1.Controls.Add(Label10);
-			LinkLabel1.Location = new Point(12, 186);
-			LinkLabel1.Size = new Size(200, 20);
-			LinkLabel1.Text = "About this conversion";
-			LinkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(LinkLabel1_LinkClicked);
-			Timer1.Interval = 250;
-			Timer1.Tick += new EventHandler(Timer1_Tick);
+			pictureBox.Location = new Point(12, 12);
+			pictureBox.Size = new Size(32, 32);
+			pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
+			titleLabel.Location = new Point(52, 18);
+			titleLabel.Size = new Size(300, 20);
+			titleLabel.Font = new Font(Font, FontStyle.Bold);
+			valueCaption.Location = new Point(12, 59);
+			valueCaption.Size = new Size(60, 20);
+			valueCaption.Text = "Value:";
+			valueBox.Location = new Point(76, 56);
+			valueBox.Size = new Size(120, 20);
+			fromUnitLabel.Location = new Point(204, 59);
+			fromUnitLabel.Size = new Size(150, 20);
+			factorCaption.Location = new Point(12, 87);
+			factorCaption.Size = new Size(60, 20);
+			factorCaption.Text = "Factor:";
+			factorBox.Location = new Point(76, 84);
+			factorBox.Size = new Size(120, 20);
+			factorUnitLabel.Location = new Point(204, 87);
+			factorUnitLabel.Size = new Size(150, 20);
+			offsetCaption.Location = new Point(12, 115);
+			offsetCaption.Size = new Size(60, 20);
+			offsetCaption.Text = "Offset:";
+			offsetBox.Location = new Point(76, 112);
+			offsetBox.Size = new Size(120, 20);
+			offsetUnitLabel.Location = new Point(204, 115);
+			offsetUnitLabel.Size = new Size(150, 20);
+			resultPanel.BorderStyle = BorderStyle.FixedSingle;
+			resultPanel.Location = new Point(12, 144);
+			resultPanel.Size = new Size(342, 32);
+			resultCaption.Location = new Point(4, 7);
+			resultCaption.Size = new Size(56, 20);
+			resultCaption.Text = "Result:";
+			resultLabel.Location = new Point(64, 7);
+			resultLabel.Size = new Size(128, 20);
+			resultLabel.Font = new Font(Font, FontStyle.Bold);
+			resultUnitLabel.Location = new Point(192, 7);
+			resultUnitLabel.Size = new Size(140, 20);
+			resultPanel.Controls.Add(resultCaption);
+			resultPanel.Controls.Add(resultLabel);
+			resultPanel.Controls.Add(resultUnitLabel);
+			aboutLink.Location = new Point(12, 186);
+			aboutLink.Size = new Size(200, 20);
+			aboutLink.Text = "About this conversion";
+			aboutLink.LinkClicked += new LinkLabelLinkClickedEventHandler(AboutLink_LinkClicked);
+			updateTimer.Interval = 250;
+			updateTimer.Tick += new EventHandler(UpdateTimer_Tick);
 			ClientSize = new Size(368, 214);
-			Controls.AddRange(new Control[] { PictureBox1, Label1, Label2, TextBox1, Label3, Label4, TextBox2, Label5, Label6, TextBox3, Label7, Panel1, LinkLabel1 });
+			Controls.AddRange(new Control[] { pictureBox, titleLabel, valueCaption, valueBox, fromUnitLabel, factorCaption, factorBox, factorUnitLabel, offsetCaption, offsetBox, offsetUnitLabel, resultPanel, aboutLink });
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			Name = "ConverterForm";
