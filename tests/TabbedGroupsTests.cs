@@ -423,7 +423,7 @@ namespace Tests
 			tgc.ShowProminent = true;
 			tgc.ToggleProminent();
 			Assert.True(first.Width > 700);
-			tgc.Orientation = App.Theming.DockAlignment.Vertical;
+			tgc.Orientation = Orientation.Vertical;
 			Assert.InRange(second.Height, 140, 150);
 		}
 

@@ -164,7 +164,7 @@ namespace Tests
 		[Fact]
 		public void VerticalTitleRunsDownFromTheTopInsideTheBar()
 		{
-			Bar bar = new Bar { Size = new Size(24, 200), TextDirection = DockAlignment.Vertical, Text = "Title", BackColor = Color.White, ForeColor = Color.Black };
+			Bar bar = new Bar { Size = new Size(24, 200), TextDirection = Orientation.Vertical, Text = "Title", BackColor = Color.White, ForeColor = Color.Black };
 			Bitmap bmp = bar.Render();
 			int top = 200, bottom = 0;
 			for (int x = 0; x < 24; x++)
@@ -277,7 +277,7 @@ namespace Tests
 				("ArrowStyle", ButtonStyle.Button, "ArrowStyleChanged"), ("UseClearTypeOffice", false, "ClearTypeChanged"),
 				("UseClearTypeMediaPlayer", false, "ClearTypeChanged"), ("ArrowPlacement", Placement.Near, "ArrowPlacementChanged"),
 				("ArrowButtons", ArrowButtonKind.Left, "ArrowVisibleChanged"), ("BackColor", Color.Red, "ColorChanged"),
-				("ForeColor", Color.Red, "ColorChanged"), ("TextDirection", DockAlignment.Vertical, "OrientationChanged"),
+				("ForeColor", Color.Red, "ColorChanged"), ("TextDirection", Orientation.Vertical, "OrientationChanged"),
 				("ArrowGap", 7, "ArrowGapChanged"), ("ImageGap", 7, "ImageGapChanged"), ("ImageTextGap", 7, "ImageGapChanged"),
 				("ActiveGradientColor", Color.Red, "ActiveColorChanged"), ("GradientColors", GradientSettings.StartToBack, "GradientChanged"),
 				("GradientStartColor", Color.Red, "GradientChanged"), ("BackgroundStyle", BackgroundPolicy.Gradient, "BackgroundChanged"),

@@ -296,7 +296,7 @@ namespace App.Controls
         /// <summary>
         /// Changing it through Orientation both repaints and raises ActiveLeafChanged.
         /// </summary>
-        private App.Theming.DockAlignment orientation;
+        private Orientation orientation;
 
         private TabGroupStack rootStack;
 
@@ -1364,9 +1364,9 @@ namespace App.Controls
             }
         }
 
-        [DefaultValue(typeof(App.Theming.DockAlignment), "Horizontal")]
+        [DefaultValue(typeof(Orientation), "Horizontal")]
         [Category("TabbedGroups")]
-        public App.Theming.DockAlignment Orientation
+        public Orientation Orientation
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -1381,7 +1381,7 @@ namespace App.Controls
                 {
                     orientation = value;
                     Invalidate(true);
-                    rootStack.Horizontal = value == App.Theming.DockAlignment.Horizontal;
+                    rootStack.Horizontal = value == Orientation.Horizontal;
                     rootStack.Reflow();
                     // Sizes follow the old direction; the groups share the new one evenly.
                     RebalanceGroups();
@@ -1524,7 +1524,7 @@ namespace App.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeLayout()
         {
-            rootStack = NewStack(orientation == App.Theming.DockAlignment.Horizontal);
+            rootStack = NewStack(orientation == Orientation.Horizontal);
             rootStack.Dock = DockStyle.Fill;
             Controls.Add(rootStack);
             SelectedLeaf = AddLeaf(rootStack, 0);

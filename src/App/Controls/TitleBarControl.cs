@@ -38,7 +38,7 @@ namespace App.Controls
         /// </summary>
         private static ImageList arrowImages;
         private App.Theming.ArrowRenderer arrowRenderer;
-        private App.Theming.DockAlignment textDirection;
+        private Orientation textDirection;
         private int arrowGap;
         private int imageGap;
         private App.Skins.VisualStyle renderStyle;
@@ -247,7 +247,7 @@ namespace App.Controls
         private Rectangle TakeCell(ref Rectangle bounds, int nLength, bool bFar, int nGap)
         {
             Rectangle cell;
-            if (textDirection == App.Theming.DockAlignment.Vertical)
+            if (textDirection == Orientation.Vertical)
             {
                 cell = new Rectangle(bounds.X, bFar ? bounds.Bottom - nLength : bounds.Y, bounds.Width, nLength);
                 bounds.Height -= nLength + nGap;
@@ -267,7 +267,7 @@ namespace App.Controls
         /// </summary>
         private Rectangle PlaceInCell(Rectangle cell, Size size)
         {
-            bool bVertical = textDirection == App.Theming.DockAlignment.Vertical;
+            bool bVertical = textDirection == Orientation.Vertical;
             int nSpace = bVertical ? cell.Width - size.Width : cell.Height - size.Height;
             int nOffset = verticalAlignment == StringAlignment.Near ? 0 : verticalAlignment == StringAlignment.Far ? nSpace : nSpace / 2;
             return bVertical ? new Rectangle(cell.X + nOffset, cell.Y, size.Width, size.Height) : new Rectangle(cell.X, cell.Y + nOffset, size.Width, size.Height);
@@ -355,7 +355,7 @@ namespace App.Controls
             }
             if (Width <= 0 || Height <= 0)
                 return;
-            float angle = textDirection == App.Theming.DockAlignment.Vertical ? 0f : 90f;
+            float angle = textDirection == Orientation.Vertical ? 0f : 90f;
             using (System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(ClientRectangle, first, second, angle))
                 e.Graphics.FillRectangle(brush, ClientRectangle);
         }
@@ -370,7 +370,7 @@ namespace App.Controls
                 return;
             bool bFar = imagePlacement == Placement.Far;
             TakeCell(ref bounds, imageGap, bFar, 0);
-            Rectangle rect = PlaceInCell(TakeCell(ref bounds, textDirection == App.Theming.DockAlignment.Vertical ? size.Height : size.Width, bFar, imageTextGap), size);
+            Rectangle rect = PlaceInCell(TakeCell(ref bounds, textDirection == Orientation.Vertical ? size.Height : size.Width, bFar, imageTextGap), size);
             if (titleIcon != null)
                 e.Graphics.DrawIcon(titleIcon, rect);
             else if (isActive)
@@ -636,7 +636,7 @@ namespace App.Controls
                 // draws it; turning the graphics places it alike on every GDI+ (libgdiplus misplaces DirectionVertical).
                 RectangleF rect = bounds;
                 System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
-                if (textDirection == App.Theming.DockAlignment.Vertical)
+                if (textDirection == Orientation.Vertical)
                 {
                     e.Graphics.TranslateTransform(bounds.Right, bounds.Top);
                     e.Graphics.RotateTransform(90f);
@@ -745,7 +745,7 @@ namespace App.Controls
             // Each button is a square cell at the far end, the first one outermost.
             foreach (ButtonItem item in buttons)
             {
-                int nLength = textDirection == App.Theming.DockAlignment.Vertical ? bounds.Width : bounds.Height;
+                int nLength = textDirection == Orientation.Vertical ? bounds.Width : bounds.Height;
                 item.Bounds = TakeCell(ref bounds, nLength, true, 1);
                 if (item.Image != null)
                     e.Graphics.DrawImage(item.Image, PlaceInCell(item.Bounds, item.Image.Size));
@@ -1041,8 +1041,8 @@ namespace App.Controls
             }
         }
 
-        [DefaultValue(typeof(App.Theming.DockAlignment), "Horizontal"), Category("Appearance"), Description("Direction that text and images are positioned.")]
-        public App.Theming.DockAlignment TextDirection
+        [DefaultValue(typeof(Orientation), "Horizontal"), Category("Appearance"), Description("Direction that text and images are positioned.")]
+        public Orientation TextDirection
         {
             get
             {

@@ -1170,7 +1170,7 @@ namespace App.Docking
 			if (zone != null)
 				return zone;
 			DockStyle dockStyle;
-			App.Theming.DockAlignment alignment;
+			Orientation alignment;
 			SplitStateToDock(zoneState, out dockStyle, out alignment);
 			zone = new DockZone(zoneState);
 			zone.Dock = dockStyle;
@@ -1178,7 +1178,7 @@ namespace App.Docking
 			{
 				zone.Splitter = new Splitter();
 				zone.Splitter.Dock = dockStyle;
-				zone.Splitter.SplitterMoved += delegate { OnSplitterMoved(alignment == App.Theming.DockAlignment.Vertical ? zone.Width : zone.Height, zone); };
+				zone.Splitter.SplitterMoved += delegate { OnSplitterMoved(alignment == Orientation.Vertical ? zone.Width : zone.Height, zone); };
 				destination.Controls.Add(zone.Splitter);
 			}
 			destination.Controls.Add(zone);
@@ -1810,21 +1810,21 @@ namespace App.Docking
 			foreach (DockZone z in zones.FindAll(delegate (DockZone x) { return x.Panes.Count > 0; }))
 			{
 				DockStyle dockStyle;
-				App.Theming.DockAlignment alignment;
+				Orientation alignment;
 				SplitStateToDock(z.State, out dockStyle, out alignment);
 				z.Dock = dockStyle;
 				if (z.Splitter != null)
 					z.Splitter.Dock = dockStyle;
-				int length = alignment == App.Theming.DockAlignment.Vertical ? z.Height : z.Width;
+				int length = alignment == Orientation.Vertical ? z.Height : z.Width;
 				ArrangeZone(Math.Max(0, (length - splitterSize * (z.Panes.Count - 1)) / z.Panes.Count), new Anchor(z, 0), new Anchor(z, z.Panes.Count), alignment);
 			}
 			layoutSuspended = false;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ArrangeZone(int size, Anchor start, Anchor end, App.Theming.DockAlignment alignment)
+		private void ArrangeZone(int size, Anchor start, Anchor end, Orientation alignment)
 		{
 			DockZone z = start.Zone;
-			bool vertical = alignment == App.Theming.DockAlignment.Vertical;
+			bool vertical = alignment == Orientation.Vertical;
 			z.SuspendLayout();
 			z.Controls.Clear();
 			for (int i = end.Index - 1; i >= start.Index; i--)
@@ -1942,12 +1942,12 @@ namespace App.Docking
 		/// vertically, the others horizontally.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void SplitStateToDock(DockingState state, out DockStyle dockStyle, out App.Theming.DockAlignment alignment)
+		internal void SplitStateToDock(DockingState state, out DockStyle dockStyle, out Orientation alignment)
 		{
 			if (rightToLeftLayout && (state == DockingState.Left || state == DockingState.Right))
 				state = state == DockingState.Left ? DockingState.Right : DockingState.Left;
 			dockStyle = state == DockingState.Floating ? DockStyle.None : (DockStyle)Enum.Parse(typeof(DockStyle), state.ToString());
-			alignment = state == DockingState.Left || state == DockingState.Right ? App.Theming.DockAlignment.Vertical : App.Theming.DockAlignment.Horizontal;
+			alignment = state == DockingState.Left || state == DockingState.Right ? Orientation.Vertical : Orientation.Horizontal;
 		}
 		private DateTime lastClickTime;
 		private DateTime lastResizeTime;

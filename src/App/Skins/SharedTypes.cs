@@ -1,6 +1,6 @@
 /*
  * Types shared by several areas: the value-carrying event arguments and their handler
- * delegates, the visual style of the controls, and the text/dock alignment.
+ * delegates, and the visual style of the controls.
  */
 using System;
 
@@ -39,13 +39,4 @@ namespace App.Skins
 	public delegate void ItemActivatedHandler(object sender, ValueEventArgs e);
 	public delegate void ViewChangedHandler(object sender, ValueEventArgs e);
 	public delegate void ToolItemEventHandler(object sender, ref ValueEventArgs e);
-}
-
-namespace App.Theming
-{
-	public enum DockAlignment
-	{
-		Horizontal,
-		Vertical
-	}
 }
