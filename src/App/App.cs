@@ -51,7 +51,7 @@ namespace App
 		private IContainer components;
 		private Label emptyLabel;
 		private ItemStore itemStore;
-		private ImageBuffer imageBuffer1;
+		private ImageBuffer smallImages;
 		private ImageBuffer imageBuffer2;
 		private ImageBuffer imageBuffer3;
 		private ImageBuffer imageBuffer4;
@@ -371,7 +371,7 @@ namespace App
 			int nSize = Math.Max(1, Math.Min(256, showThumbnails ? thumbnailWidth : zoomLevel * 16));
 			imageList.ImageSize = new Size(nSize, nSize);
 			// The small images set the height of a row in the list and details views.
-			imageBuffer1.Images.ImageSize = new Size(1, Math.Max(1, Math.Min(256, rowHeight)));
+			smallImages.Images.ImageSize = new Size(1, Math.Max(1, Math.Min(256, rowHeight)));
 			itemStore.TileSize = new Size(nSize + itemPadding * 6, nSize + itemPadding);
 			// The thumbnails are loaded again at the new size, or dropped when they are turned off.
 			imageList.Images.Clear();
@@ -560,7 +560,7 @@ namespace App
 			components = new Container();
 			emptyLabel = new Label();
 			itemStore = new ItemStore();
-			imageBuffer1 = new ImageBuffer(components);
+			smallImages = new ImageBuffer(components);
 			imageList = new ImageList(components);
 			contextMenu = new ContextMenuStrip(components);
 			iconsMenuItem = new ToolStripMenuItem();
@@ -606,7 +606,7 @@ namespace App
 			clearButton.Text = "Clear";
 			clearButton.Click += new EventHandler(ClearButton_Click);
 			//
-			// imageList, imageBuffer1
+			// imageList, smallImages
 			//
 			imageList.ColorDepth = ColorDepth.Depth32Bit;
 			//
@@ -618,7 +618,7 @@ namespace App
 			itemStore.HideSelection = false;
 			itemStore.MultiSelect = false;
 			itemStore.LargeImageList = imageList;
-			itemStore.SmallImageList = imageBuffer1.Images;
+			itemStore.SmallImageList = smallImages.Images;
 			itemStore.ContextMenuStrip = contextMenu;
 			itemStore.Columns.Add("Name", 200);
 			itemStore.Columns.Add("Size", 80, HorizontalAlignment.Right);
