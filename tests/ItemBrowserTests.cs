@@ -259,10 +259,10 @@ namespace Tests
 				dlg.Show();
 				dlg.SetTitle("Pick");
 				Assert.Equal("Pick", dlg.Text);
-				Field<RadioButton>(dlg, "RadioButton4").Checked = true;
-				Field<Button>(dlg, "Button2").PerformClick();
+				Field<RadioButton>(dlg, "detailsRadio").Checked = true;
+				Field<Button>(dlg, "cancelBtn").PerformClick();
 				Assert.Equal(ItemBrowserControl.ViewMode.Icons, dlg.BrowserControl.DisplayMode);
-				Field<Button>(dlg, "Button1").PerformClick();
+				Field<Button>(dlg, "okBtn").PerformClick();
 				Assert.Equal(ItemBrowserControl.ViewMode.Details, dlg.BrowserControl.DisplayMode);
 				Assert.Equal(DialogResult.OK, dlg.DialogResult);
 			}
@@ -295,19 +295,19 @@ namespace Tests
 			{
 				form.Show();
 				Assert.Equal("Celsius to Fahrenheit", form.Text);
-				Assert.Equal("°F", Field<Label>(form, "Label10").Text);
-				Assert.Equal((33.8).ToString(), Field<Label>(form, "Label8").Text);
-				MethodInfo tick = typeof(ConverterForm).GetMethod("Timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
-				Field<TextBox>(form, "TextBox1").Text = "100";
+				Assert.Equal("°F", Field<Label>(form, "resultUnitLabel").Text);
+				Assert.Equal((33.8).ToString(), Field<Label>(form, "resultLabel").Text);
+				MethodInfo tick = typeof(ConverterForm).GetMethod("UpdateTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
+				Field<TextBox>(form, "valueBox").Text = "100";
 				tick.Invoke(form, new object[] { null, EventArgs.Empty });
-				Assert.Equal("212", Field<Label>(form, "Label8").Text);
-				Field<TextBox>(form, "TextBox3").Text = "0";
+				Assert.Equal("212", Field<Label>(form, "resultLabel").Text);
+				Field<TextBox>(form, "offsetBox").Text = "0";
 				tick.Invoke(form, new object[] { null, EventArgs.Empty });
-				Assert.Equal("180", Field<Label>(form, "Label8").Text);
+				Assert.Equal("180", Field<Label>(form, "resultLabel").Text);
 				Assert.Equal(0, conv.Offset);
-				Field<TextBox>(form, "TextBox1").Text = "x";
+				Field<TextBox>(form, "valueBox").Text = "x";
 				tick.Invoke(form, new object[] { null, EventArgs.Empty });
-				Assert.Equal("", Field<Label>(form, "Label8").Text);
+				Assert.Equal("", Field<Label>(form, "resultLabel").Text);
 			}
 		}
 
@@ -332,7 +332,7 @@ namespace Tests
 			{
 				m_form.Controls.Add(banner);
 				m_form.Controls.Add(link);
-				Button ok = Field<Button>(banner, "okBtn"), more = Field<Button>(link, "Button1");
+				Button ok = Field<Button>(banner, "okBtn"), more = Field<Button>(link, "moreBtn");
 				Assert.True(ok.Visible && ok.Parent == banner);
 				Assert.True(more.Visible && more.Parent == link);
 			}

@@ -51,33 +51,33 @@ namespace App
 		private IContainer components;
 		private Label emptyLabel;
 		private ItemStore itemStore;
-		private ImageBuffer imageBuffer1;
+		private ImageBuffer smallImages;
 		private ImageBuffer imageBuffer2;
 		private ImageBuffer imageBuffer3;
 		private ImageBuffer imageBuffer4;
 		private ImageBuffer imageBuffer5;
 		private ImageList imageList;
 		private ContextMenuStrip contextMenu;
-		private ToolStripMenuItem menuItem1;
-		private ToolStripMenuItem menuItem2;
+		private ToolStripMenuItem iconsMenuItem;
+		private ToolStripMenuItem listMenuItem;
 		private ToolStripSeparator separator1;
 		private TextBox searchBox;
 		private Label searchLabel;
 		private System.Windows.Forms.Timer refreshTimer;
 		private Button clearButton;
 		private ToolStripSeparator separator2;
-		private ToolStripMenuItem menuItem3;
-		private ToolStripMenuItem menuItem4;
+		private ToolStripMenuItem tilesMenuItem;
+		private ToolStripMenuItem detailsMenuItem;
 		private ImageBuffer imageBuffer6;
 		private ToolTip toolTip;
 		private ToolStripSeparator separator3;
-		private ToolStripMenuItem menuItem5;
-		private ToolStripMenuItem menuItem6;
+		private ToolStripMenuItem thumbnailsMenuItem;
+		private ToolStripMenuItem sortByNameMenuItem;
 		private DateTimePicker datePicker;
-		private ToolStripMenuItem menuItem7;
+		private ToolStripMenuItem refreshMenuItem;
 		private ToolStripSeparator separator4;
-		private ToolStripMenuItem menuItem8;
-		private ToolStripMenuItem menuItem9;
+		private ToolStripMenuItem autoRefreshMenuItem;
+		private ToolStripMenuItem openFolderMenuItem;
 		private List<FileItem> allItems = new List<FileItem>();
 
 		public FileItem CurrentItem
@@ -371,7 +371,7 @@ namespace App
 			int nSize = Math.Max(1, Math.Min(256, showThumbnails ? thumbnailWidth : zoomLevel * 16));
 			imageList.ImageSize = new Size(nSize, nSize);
 			// The small images set the height of a row in the list and details views.
-			imageBuffer1.Images.ImageSize = new Size(1, Math.Max(1, Math.Min(256, rowHeight)));
+			smallImages.Images.ImageSize = new Size(1, Math.Max(1, Math.Min(256, rowHeight)));
 			itemStore.TileSize = new Size(nSize + itemPadding * 6, nSize + itemPadding);
 			// The thumbnails are loaded again at the new size, or dropped when they are turned off.
 			imageList.Images.Clear();
@@ -444,22 +444,22 @@ namespace App
 
 		private void UpdateMenuState()
 		{
-			menuItem1.Checked = displayMode == ViewMode.Icons;
-			menuItem2.Checked = displayMode == ViewMode.List;
-			menuItem3.Checked = displayMode == ViewMode.Tiles;
-			menuItem4.Checked = displayMode == ViewMode.Details;
-			menuItem5.Checked = displayMode == ViewMode.Thumbnails;
-			menuItem6.Checked = sortState.HasValue;
-			menuItem8.Checked = autoRefresh;
-			menuItem9.Enabled = CurrentItem != null && CurrentItem.IsFolder;
+			iconsMenuItem.Checked = displayMode == ViewMode.Icons;
+			listMenuItem.Checked = displayMode == ViewMode.List;
+			tilesMenuItem.Checked = displayMode == ViewMode.Tiles;
+			detailsMenuItem.Checked = displayMode == ViewMode.Details;
+			thumbnailsMenuItem.Checked = displayMode == ViewMode.Thumbnails;
+			sortByNameMenuItem.Checked = sortState.HasValue;
+			autoRefreshMenuItem.Checked = autoRefresh;
+			openFolderMenuItem.Enabled = CurrentItem != null && CurrentItem.IsFolder;
 		}
 
-		private void MenuItem1_Click(object sender, EventArgs e)
+		private void IconsMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.Icons;
 		}
 
-		private void MenuItem2_Click(object sender, EventArgs e)
+		private void ListMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.List;
 		}
@@ -484,22 +484,22 @@ namespace App
 			RefreshView();
 		}
 
-		private void MenuItem3_Click(object sender, EventArgs e)
+		private void TilesMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.Tiles;
 		}
 
-		private void MenuItem4_Click(object sender, EventArgs e)
+		private void DetailsMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.Details;
 		}
 
-		private void MenuItem5_Click(object sender, EventArgs e)
+		private void ThumbnailsMenuItem_Click(object sender, EventArgs e)
 		{
 			DisplayMode = ViewMode.Thumbnails;
 		}
 
-		private void MenuItem6_Click(object sender, EventArgs e)
+		private void SortByNameMenuItem_Click(object sender, EventArgs e)
 		{
 			// Sort by name: none, ascending, descending, then none again.
 			sortState = !sortState.HasValue ? true : sortState.Value ? false : (bool?)null;
@@ -514,12 +514,12 @@ namespace App
 			RefreshView();
 		}
 
-		private void MenuItem7_Click(object sender, EventArgs e)
+		private void RefreshMenuItem_Click(object sender, EventArgs e)
 		{
 			LoadItems();
 		}
 
-		private void MenuItem8_Click(object sender, EventArgs e)
+		private void AutoRefreshMenuItem_Click(object sender, EventArgs e)
 		{
 			AutoRefresh = !autoRefresh;
 		}
@@ -529,7 +529,7 @@ namespace App
 			UpdateMenuState();
 		}
 
-		private void MenuItem9_Click(object sender, EventArgs e)
+		private void OpenFolderMenuItem_Click(object sender, EventArgs e)
 		{
 			if (CurrentItem != null && CurrentItem.IsFolder)
 				NavigateTo(CurrentItem.Path);
@@ -560,18 +560,18 @@ namespace App
 			components = new Container();
 			emptyLabel = new Label();
 			itemStore = new ItemStore();
-			imageBuffer1 = new ImageBuffer(components);
+			smallImages = new ImageBuffer(components);
 			imageList = new ImageList(components);
 			contextMenu = new ContextMenuStrip(components);
-			menuItem1 = new ToolStripMenuItem();
-			menuItem2 = new ToolStripMenuItem();
-			menuItem3 = new ToolStripMenuItem();
-			menuItem4 = new ToolStripMenuItem();
-			menuItem5 = new ToolStripMenuItem();
-			menuItem6 = new ToolStripMenuItem();
-			menuItem7 = new ToolStripMenuItem();
-			menuItem8 = new ToolStripMenuItem();
-			menuItem9 = new ToolStripMenuItem();
+			iconsMenuItem = new ToolStripMenuItem();
+			listMenuItem = new ToolStripMenuItem();
+			tilesMenuItem = new ToolStripMenuItem();
+			detailsMenuItem = new ToolStripMenuItem();
+			thumbnailsMenuItem = new ToolStripMenuItem();
+			sortByNameMenuItem = new ToolStripMenuItem();
+			refreshMenuItem = new ToolStripMenuItem();
+			autoRefreshMenuItem = new ToolStripMenuItem();
+			openFolderMenuItem = new ToolStripMenuItem();
 			separator1 = new ToolStripSeparator();
 			separator2 = new ToolStripSeparator();
 			separator3 = new ToolStripSeparator();
@@ -606,7 +606,7 @@ namespace App
 			clearButton.Text = "Clear";
 			clearButton.Click += new EventHandler(ClearButton_Click);
 			//
-			// imageList, imageBuffer1
+			// imageList, smallImages
 			//
 			imageList.ColorDepth = ColorDepth.Depth32Bit;
 			//
@@ -618,7 +618,7 @@ namespace App
 			itemStore.HideSelection = false;
 			itemStore.MultiSelect = false;
 			itemStore.LargeImageList = imageList;
-			itemStore.SmallImageList = imageBuffer1.Images;
+			itemStore.SmallImageList = smallImages.Images;
 			itemStore.ContextMenuStrip = contextMenu;
 			itemStore.Columns.Add("Name", 200);
 			itemStore.Columns.Add("Size", 80, HorizontalAlignment.Right);
@@ -637,25 +637,25 @@ namespace App
 			//
 			// contextMenu: open, the view modes, sort, refresh and auto refresh
 			//
-			menuItem9.Text = "Open folder";
-			menuItem9.Click += new EventHandler(MenuItem9_Click);
-			menuItem1.Text = "Icons";
-			menuItem1.Click += new EventHandler(MenuItem1_Click);
-			menuItem2.Text = "List";
-			menuItem2.Click += new EventHandler(MenuItem2_Click);
-			menuItem3.Text = "Tiles";
-			menuItem3.Click += new EventHandler(MenuItem3_Click);
-			menuItem4.Text = "Details";
-			menuItem4.Click += new EventHandler(MenuItem4_Click);
-			menuItem5.Text = "Thumbnails";
-			menuItem5.Click += new EventHandler(MenuItem5_Click);
-			menuItem6.Text = "Sort by name";
-			menuItem6.Click += new EventHandler(MenuItem6_Click);
-			menuItem7.Text = "Refresh";
-			menuItem7.Click += new EventHandler(MenuItem7_Click);
-			menuItem8.Text = "Auto refresh";
-			menuItem8.Click += new EventHandler(MenuItem8_Click);
-			contextMenu.Items.AddRange(new ToolStripItem[] { menuItem9, separator4, menuItem1, menuItem2, menuItem3, menuItem4, menuItem5, separator1, menuItem6, separator2, menuItem7, separator3, menuItem8 });
+			openFolderMenuItem.Text = "Open folder";
+			openFolderMenuItem.Click += new EventHandler(OpenFolderMenuItem_Click);
+			iconsMenuItem.Text = "Icons";
+			iconsMenuItem.Click += new EventHandler(IconsMenuItem_Click);
+			listMenuItem.Text = "List";
+			listMenuItem.Click += new EventHandler(ListMenuItem_Click);
+			tilesMenuItem.Text = "Tiles";
+			tilesMenuItem.Click += new EventHandler(TilesMenuItem_Click);
+			detailsMenuItem.Text = "Details";
+			detailsMenuItem.Click += new EventHandler(DetailsMenuItem_Click);
+			thumbnailsMenuItem.Text = "Thumbnails";
+			thumbnailsMenuItem.Click += new EventHandler(ThumbnailsMenuItem_Click);
+			sortByNameMenuItem.Text = "Sort by name";
+			sortByNameMenuItem.Click += new EventHandler(SortByNameMenuItem_Click);
+			refreshMenuItem.Text = "Refresh";
+			refreshMenuItem.Click += new EventHandler(RefreshMenuItem_Click);
+			autoRefreshMenuItem.Text = "Auto refresh";
+			autoRefreshMenuItem.Click += new EventHandler(AutoRefreshMenuItem_Click);
+			contextMenu.Items.AddRange(new ToolStripItem[] { openFolderMenuItem, separator4, iconsMenuItem, listMenuItem, tilesMenuItem, detailsMenuItem, thumbnailsMenuItem, separator1, sortByNameMenuItem, separator2, refreshMenuItem, separator3, autoRefreshMenuItem });
 			contextMenu.Opening += new CancelEventHandler(ContextMenu_Opening);
 			//
 			// refreshTimer
@@ -686,23 +686,23 @@ namespace App
 
 		public ItemBrowserControl BrowserControl;
 
-		private Button Button1;
+		private Button okBtn;
 
-		private RadioButton RadioButton4;
+		private RadioButton detailsRadio;
 
-		private RadioButton RadioButton3;
+		private RadioButton listRadio;
 
-		private RadioButton RadioButton2;
+		private RadioButton iconsRadio;
 
-		private Button Button2;
+		private Button cancelBtn;
 
 		public OptionsDialog()
 		{
 			InitializeComponent();
 			// The radio button of the browser's current view starts checked.
-			RadioButton3.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.List;
-			RadioButton4.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.Details;
-			RadioButton2.Checked = !RadioButton3.Checked && !RadioButton4.Checked;
+			listRadio.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.List;
+			detailsRadio.Checked = BrowserControl.DisplayMode == ItemBrowserControl.ViewMode.Details;
+			iconsRadio.Checked = !listRadio.Checked && !detailsRadio.Checked;
 		}
 
 		public void SetTitle(string strTitle)
@@ -710,10 +710,10 @@ namespace App
 			Text = strTitle;
 		}
 
-		private void Button1_Click(object sender, EventArgs e)
+		private void OkBtn_Click(object sender, EventArgs e)
 		{
 			// OK applies the chosen view to the browser.
-			BrowserControl.DisplayMode = RadioButton4.Checked ? ItemBrowserControl.ViewMode.Details : RadioButton3.Checked ? ItemBrowserControl.ViewMode.List : ItemBrowserControl.ViewMode.Icons;
+			BrowserControl.DisplayMode = detailsRadio.Checked ? ItemBrowserControl.ViewMode.Details : listRadio.Checked ? ItemBrowserControl.ViewMode.List : ItemBrowserControl.ViewMode.Icons;
 			DialogResult = DialogResult.OK;
 			Close();
 		}
@@ -731,46 +731,46 @@ namespace App
 		{
 			components = new Container();
 			BrowserControl = new ItemBrowserControl();
-			RadioButton2 = new RadioButton();
-			RadioButton3 = new RadioButton();
-			RadioButton4 = new RadioButton();
-			Button1 = new Button();
-			Button2 = new Button();
+			iconsRadio = new RadioButton();
+			listRadio = new RadioButton();
+			detailsRadio = new RadioButton();
+			okBtn = new Button();
+			cancelBtn = new Button();
 			SuspendLayout();
 			BrowserControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			BrowserControl.Location = new Point(8, 8);
 			BrowserControl.Size = new Size(424, 300);
-			RadioButton2.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			RadioButton2.Location = new Point(8, 316);
-			RadioButton2.Size = new Size(80, 24);
-			RadioButton2.Text = "Icons";
-			RadioButton3.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			RadioButton3.Location = new Point(92, 316);
-			RadioButton3.Size = new Size(80, 24);
-			RadioButton3.Text = "List";
-			RadioButton4.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			RadioButton4.Location = new Point(176, 316);
-			RadioButton4.Size = new Size(80, 24);
-			RadioButton4.Text = "Details";
-			Button1.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			Button1.Location = new Point(276, 316);
-			Button1.Size = new Size(75, 24);
-			Button1.Text = "OK";
-			Button1.Click += new EventHandler(Button1_Click);
-			Button2.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			Button2.DialogResult = DialogResult.Cancel;
-			Button2.Location = new Point(357, 316);
-			Button2.Size = new Size(75, 24);
-			Button2.Text = "Cancel";
-			AcceptButton = Button1;
-			CancelButton = Button2;
+			iconsRadio.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			iconsRadio.Location = new Point(8, 316);
+			iconsRadio.Size = new Size(80, 24);
+			iconsRadio.Text = "Icons";
+			listRadio.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			listRadio.Location = new Point(92, 316);
+			listRadio.Size = new Size(80, 24);
+			listRadio.Text = "List";
+			detailsRadio.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			detailsRadio.Location = new Point(176, 316);
+			detailsRadio.Size = new Size(80, 24);
+			detailsRadio.Text = "Details";
+			okBtn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			okBtn.Location = new Point(276, 316);
+			okBtn.Size = new Size(75, 24);
+			okBtn.Text = "OK";
+			okBtn.Click += new EventHandler(OkBtn_Click);
+			cancelBtn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			cancelBtn.DialogResult = DialogResult.Cancel;
+			cancelBtn.Location = new Point(357, 316);
+			cancelBtn.Size = new Size(75, 24);
+			cancelBtn.Text = "Cancel";
+			AcceptButton = okBtn;
+			CancelButton = cancelBtn;
 			ClientSize = new Size(440, 348);
 			Controls.Add(BrowserControl);
-			Controls.Add(RadioButton2);
-			Controls.Add(RadioButton3);
-			Controls.Add(RadioButton4);
-			Controls.Add(Button1);
-			Controls.Add(Button2);
+			Controls.Add(iconsRadio);
+			Controls.Add(listRadio);
+			Controls.Add(detailsRadio);
+			Controls.Add(okBtn);
+			Controls.Add(cancelBtn);
 			Name = "OptionsDialog";
 			StartPosition = FormStartPosition.CenterParent;
 			ResumeLayout(false);
@@ -825,39 +825,39 @@ namespace App
 
 		private IContainer components;
 
-		private PictureBox PictureBox1;
+		private PictureBox pictureBox;
 
-		private Label Label1;
+		private Label titleLabel;
 
-		private Label Label2;
+		private Label valueCaption;
 
-		private TextBox TextBox1;
+		private TextBox valueBox;
 
-		private Label Label4;
+		private Label factorCaption;
 
-		private LinkLabel LinkLabel1;
+		private LinkLabel aboutLink;
 
-		private Label Label6;
+		private Label offsetCaption;
 
-		private TextBox TextBox3;
+		private TextBox offsetBox;
 
-		private IconSet Panel1;
+		private Panel resultPanel;
 
-		private Label Label3;
+		private Label fromUnitLabel;
 
-		private Label Label5;
+		private Label factorUnitLabel;
 
-		private Label Label7;
+		private Label offsetUnitLabel;
 
-		private Label Label8;
+		private Label resultLabel;
 
-		private Label Label10;
+		private Label resultUnitLabel;
 
-		private Label Label9;
+		private Label resultCaption;
 
-		private System.Windows.Forms.Timer Timer1;
+		private System.Windows.Forms.Timer updateTimer;
 
-		private TextBox TextBox2;
+		private TextBox factorBox;
 
 		public ConverterForm(DataService.UnitConverter conv)
 		{
@@ -868,17 +868,17 @@ namespace App
 		private void ConverterForm_Load(object sender, EventArgs e)
 		{
 			Text = converter.Title;
-			Label1.Text = converter.Title;
-			Label3.Text = converter.FromUnit;
-			Label5.Text = converter.ToUnit + " per " + converter.FromUnit;
-			Label7.Text = converter.ToUnit;
-			Label10.Text = converter.ToUnit;
-			TextBox1.Text = "1";
-			TextBox2.Text = converter.Factor.ToString(CultureInfo.CurrentCulture);
-			TextBox3.Text = converter.Offset.ToString(CultureInfo.CurrentCulture);
-			LinkLabel1.Visible = !string.IsNullOrEmpty(converter.Link);
+			titleLabel.Text = converter.Title;
+			fromUnitLabel.Text = converter.FromUnit;
+			factorUnitLabel.Text = converter.ToUnit + " per " + converter.FromUnit;
+			offsetUnitLabel.Text = converter.ToUnit;
+			resultUnitLabel.Text = converter.ToUnit;
+			valueBox.Text = "1";
+			factorBox.Text = converter.Factor.ToString(CultureInfo.CurrentCulture);
+			offsetBox.Text = converter.Offset.ToString(CultureInfo.CurrentCulture);
+			aboutLink.Visible = !string.IsNullOrEmpty(converter.Link);
 			UpdateResult();
-			Timer1.Start();
+			updateTimer.Start();
 		}
 
 		private void UpdateResult()
@@ -886,26 +886,26 @@ namespace App
 			// The factor and offset typed in become the converter's; the result is left empty while a box
 			// does not hold a number.
 			double dValue, dFactor, dOffset;
-			if (double.TryParse(TextBox1.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dValue)
-				&& double.TryParse(TextBox2.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dFactor)
-				&& double.TryParse(TextBox3.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dOffset))
+			if (double.TryParse(valueBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dValue)
+				&& double.TryParse(factorBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dFactor)
+				&& double.TryParse(offsetBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dOffset))
 			{
 				converter.Factor = dFactor;
 				converter.Offset = dOffset;
-				Label8.Text = converter.Convert(dValue).ToString("G10", CultureInfo.CurrentCulture);
+				resultLabel.Text = converter.Convert(dValue).ToString("G10", CultureInfo.CurrentCulture);
 			}
 			else
 			{
-				Label8.Text = "";
+				resultLabel.Text = "";
 			}
 		}
 
-		private void Timer1_Tick(object sender, EventArgs e)
+		private void UpdateTimer_Tick(object sender, EventArgs e)
 		{
 			UpdateResult();
 		}
 
-		private void LinkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		private void AboutLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			System.Diagnostics.Process.Start(converter.Link);
 		}
@@ -922,73 +922,73 @@ namespace App
 		private void InitializeComponent()
 		{
 			components = new Container();
-			PictureBox1 = new PictureBox();
-			Label1 = new Label();
-			Label2 = new Label();
-			Label4 = new Label();
-			Label6 = new Label();
-			Label9 = new Label();
-			TextBox1 = new TextBox();
-			TextBox2 = new TextBox();
-			TextBox3 = new TextBox();
-			Label3 = new Label();
-			Label5 = new Label();
-			Label7 = new Label();
-			Label8 = new Label();
-			Label10 = new Label();
-			Panel1 = new IconSet();
-			LinkLabel1 = new LinkLabel();
-			Timer1 = new System.Windows.Forms.Timer(components);
+			pictureBox = new PictureBox();
+			titleLabel = new Label();
+			valueCaption = new Label();
+			factorCaption = new Label();
+			offsetCaption = new Label();
+			resultCaption = new Label();
+			valueBox = new TextBox();
+			factorBox = new TextBox();
+			offsetBox = new TextBox();
+			fromUnitLabel = new Label();
+			factorUnitLabel = new Label();
+			offsetUnitLabel = new Label();
+			resultLabel = new Label();
+			resultUnitLabel = new Label();
+			resultPanel = new Panel();
+			aboutLink = new LinkLabel();
+			updateTimer = new System.Windows.Forms.Timer(components);
 			SuspendLayout();
-			PictureBox1.Location = new Point(12, 12);
-			PictureBox1.Size = new Size(32, 32);
-			PictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
-			Label1.Location = new Point(52, 18);
-			Label1.Size = new Size(300, 20);
-			Label1.Font = new Font(Font, FontStyle.Bold);
-			Label2.Location = new Point(12, 59);
-			Label2.Size = new Size(60, 20);
-			Label2.Text = "Value:";
-			TextBox1.Location = new Point(76, 56);
-			TextBox1.Size = new Size(120, 20);
-			Label3.Location = new Point(204, 59);
-			Label3.Size = new Size(150, 20);
-			Label4.Location = new Point(12, 87);
-			Label4.Size = new Size(60, 20);
-			Label4.Text = "Factor:";
-			TextBox2.Location = new Point(76, 84);
-			TextBox2.Size = new Size(120, 20);
-			Label5.Location = new Point(204, 87);
-			Label5.Size = new Size(150, 20);
-			Label6.Location = new Point(12, 115);
-			Label6.Size = new Size(60, 20);
-			Label6.Text = "Offset:";
-			TextBox3.Location = new Point(76, 112);
-			TextBox3.Size = new Size(120, 20);
-			Label7.Location = new Point(204, 115);
-			Label7.Size = new Size(150, 20);
-			Panel1.BorderStyle = BorderStyle.FixedSingle;
-			Panel1.Location = new Point(12, 144);
-			Panel1.Size = new Size(342, 32);
-			Label9.Location = new Point(4, 7);
-			Label9.Size = new Size(56, 20);
-			Label9.Text = "Result:";
-			Label8.Location = new Point(64, 7);
-			Label8.Size = new Size(128, 20);
-			Label8.Font = new Font(Font, FontStyle.Bold);
-			Label10.Location = new Point(192, 7);
-			Label10.Size = new Size(140, 20);
-			Panel1.Controls.Add(Label9);
-			Panel1.Controls.Add(Label8);
-			Panel1.Controls.Add(Label10);
-			LinkLabel1.Location = new Point(12, 186);
-			LinkLabel1.Size = new Size(200, 20);
-			LinkLabel1.Text = "About this conversion";
-			LinkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(LinkLabel1_LinkClicked);
-			Timer1.Interval = 250;
-			Timer1.Tick += new EventHandler(Timer1_Tick);
+			pictureBox.Location = new Point(12, 12);
+			pictureBox.Size = new Size(32, 32);
+			pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
+			titleLabel.Location = new Point(52, 18);
+			titleLabel.Size = new Size(300, 20);
+			titleLabel.Font = new Font(Font, FontStyle.Bold);
+			valueCaption.Location = new Point(12, 59);
+			valueCaption.Size = new Size(60, 20);
+			valueCaption.Text = "Value:";
+			valueBox.Location = new Point(76, 56);
+			valueBox.Size = new Size(120, 20);
+			fromUnitLabel.Location = new Point(204, 59);
+			fromUnitLabel.Size = new Size(150, 20);
+			factorCaption.Location = new Point(12, 87);
+			factorCaption.Size = new Size(60, 20);
+			factorCaption.Text = "Factor:";
+			factorBox.Location = new Point(76, 84);
+			factorBox.Size = new Size(120, 20);
+			factorUnitLabel.Location = new Point(204, 87);
+			factorUnitLabel.Size = new Size(150, 20);
+			offsetCaption.Location = new Point(12, 115);
+			offsetCaption.Size = new Size(60, 20);
+			offsetCaption.Text = "Offset:";
+			offsetBox.Location = new Point(76, 112);
+			offsetBox.Size = new Size(120, 20);
+			offsetUnitLabel.Location = new Point(204, 115);
+			offsetUnitLabel.Size = new Size(150, 20);
+			resultPanel.BorderStyle = BorderStyle.FixedSingle;
+			resultPanel.Location = new Point(12, 144);
+			resultPanel.Size = new Size(342, 32);
+			resultCaption.Location = new Point(4, 7);
+			resultCaption.Size = new Size(56, 20);
+			resultCaption.Text = "Result:";
+			resultLabel.Location = new Point(64, 7);
+			resultLabel.Size = new Size(128, 20);
+			resultLabel.Font = new Font(Font, FontStyle.Bold);
+			resultUnitLabel.Location = new Point(192, 7);
+			resultUnitLabel.Size = new Size(140, 20);
+			resultPanel.Controls.Add(resultCaption);
+			resultPanel.Controls.Add(resultLabel);
+			resultPanel.Controls.Add(resultUnitLabel);
+			aboutLink.Location = new Point(12, 186);
+			aboutLink.Size = new Size(200, 20);
+			aboutLink.Text = "About this conversion";
+			aboutLink.LinkClicked += new LinkLabelLinkClickedEventHandler(AboutLink_LinkClicked);
+			updateTimer.Interval = 250;
+			updateTimer.Tick += new EventHandler(UpdateTimer_Tick);
 			ClientSize = new Size(368, 214);
-			Controls.AddRange(new Control[] { PictureBox1, Label1, Label2, TextBox1, Label3, Label4, TextBox2, Label5, Label6, TextBox3, Label7, Panel1, LinkLabel1 });
+			Controls.AddRange(new Control[] { pictureBox, titleLabel, valueCaption, valueBox, fromUnitLabel, factorCaption, factorBox, factorUnitLabel, offsetCaption, offsetBox, offsetUnitLabel, resultPanel, aboutLink });
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			Name = "ConverterForm";
@@ -1166,7 +1166,7 @@ namespace App.Ads
 	{
 		private IContainer components;
 
-		private Button Button1;
+		private Button moreBtn;
 
 		public AdLinkControl()
 		{
@@ -1185,11 +1185,11 @@ namespace App.Ads
 		private void InitializeComponent()
 		{
 			components = new Container();
-			Button1 = new Button();
+			moreBtn = new Button();
 			SuspendLayout();
-			Button1.Dock = DockStyle.Fill;
-			Button1.Text = "More...";
-			Controls.Add(Button1);
+			moreBtn.Dock = DockStyle.Fill;
+			moreBtn.Text = "More...";
+			Controls.Add(moreBtn);
 			Name = "AdLinkControl";
 			Size = new Size(120, 30);
 			ResumeLayout(false);

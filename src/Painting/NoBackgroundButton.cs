@@ -8,11 +8,11 @@ namespace Painting
 {
 	internal class NoBackgroundButton : ThemedButton
 	{
-		private IconSet iconSet;
+		private DropPreviewPanel dropPreview;
 
-		public NoBackgroundButton(IconSet icons)
+		public NoBackgroundButton(DropPreviewPanel preview)
 		{
-			iconSet = icons;
+			dropPreview = preview;
 		}
 
 		/// <summary>

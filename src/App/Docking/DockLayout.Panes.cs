@@ -38,7 +38,7 @@ namespace App.Docking
 		private DockNode autoHidePane;
 		private Point dragOffset;
 		private Point dragPoint;
-		private IconSet dropPreview;
+		private DropPreviewPanel dropPreview;
 
 		internal void OnContentAdded(Content c)
 		{
